@@ -1,0 +1,37 @@
+using System;
+
+namespace Beltefen
+{
+	/// <summary>
+	/// Request to remove one friend by guid.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name="DelFriend")]
+	[Serializable]
+	public class DelFriend : global::ProtoBuf.IExtensible
+	{
+		/// <summary>
+		/// FixedSize guid encoding must match the server field type, or the value is misread.
+		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, IsRequired=true, Name="player_guid", DataFormat=global::ProtoBuf.DataFormat.FixedSize)]
+		public ulong player_guid
+		{
+			get
+			{
+				return this._player_guid;
+			}
+			set
+			{
+				this._player_guid = value;
+			}
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private ulong _player_guid;
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

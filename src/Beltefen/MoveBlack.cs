@@ -1,0 +1,37 @@
+using System;
+
+namespace Beltefen
+{
+	/// <summary>
+	/// Puts one player on the block list by guid.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name="MoveBlack")]
+	[Serializable]
+	public class MoveBlack : global::ProtoBuf.IExtensible
+	{
+		/// <summary>
+		/// FixedSize guid, matching every other player_guid field in these contracts.
+		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, IsRequired=true, Name="player_guid", DataFormat=global::ProtoBuf.DataFormat.FixedSize)]
+		public ulong player_guid
+		{
+			get
+			{
+				return this._player_guid;
+			}
+			set
+			{
+				this._player_guid = value;
+			}
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private ulong _player_guid;
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+
+namespace Beltefen
+{
+	/// <summary>
+	/// Sends a gift to one friend identified by guid.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name="SendFriendGift")]
+	[Serializable]
+	public class SendFriendGift : global::ProtoBuf.IExtensible
+	{
+		/// <summary>
+		/// FixedSize guid encoding, identical to the other friend requests.
+		/// </summary>
+		[global::ProtoBuf.ProtoMember(1, IsRequired=true, Name="player_guid", DataFormat=global::ProtoBuf.DataFormat.FixedSize)]
+		public ulong player_guid
+		{
+			get
+			{
+				return this._player_guid;
+			}
+			set
+			{
+				this._player_guid = value;
+			}
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private ulong _player_guid;
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+namespace Game
+{
+	public class SkillBarXuanFengZhan : ISkillBase
+	{
+		public SkillBarXuanFengZhan()
+		{
+		}
+		public override void Start()
+		{
+			base.Start();
+			this.m_Action.PlayAnimation(3, "skill3", false);	
+			Vector3 v3;
+			v3 = new Vector3();
+			v3.y = 0.2f;
+			this.m_Action.SpawnEffect("xuanfengzhan", v3, this.m_Move.m_eDirection == ActorMove.Direction.Right, false);
+			// Sound uses no variation name, unlike the other skills.
+			MasterAudio.PlaySound("Battle_WhirlWind", 1f, null, 0f, null, false);
+		}
+		public override void HitPointReach(bool isBreak)
+		{
+			if (this.m_Showed) {
+				return;
+			}
+			// Zero-damage entries keep every target reacting when no damage was precomputed.
+			if (this.m_DamageList.Count == 0){
+				foreach(GameObject _var in this.m_Target){
+					DamageInfo damage = new DamageInfo(_var, this.m_SkillId, 0,this.m_Sn, 0);
+					SetDamage(damage);
+				}
+			}
+			foreach (DamageInfo _var in this.m_DamageList) {
+
+				if(_var.m_Target!=null){
+					ActorAction action = _var.m_Target.GetComponent<ActorAction>();
+					action.OnHitPoint(_var.m_Damage, _var.m_Flag, this.m_SkillId, this.m_Sn, this.m_Sound.weaponType);
+				}
+			}
+			this.m_DamageList.Clear();
+			this.m_Showed = true;
+		}
+	}
+}

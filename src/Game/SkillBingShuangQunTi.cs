@@ -1,0 +1,78 @@
+using UnityEngine;
+
+namespace Game
+{
+    /// <summary>
+    /// Area melee skill: at the hit point every record is applied to its target at once.
+    /// </summary>
+    public class SkillBingShuangQunTi : ISkillBase
+    {
+        public SkillBingShuangQunTi()
+        {
+        }
+
+        public override void Start()
+        {
+            base.Start();
+
+			m_Action.PlayAnimation(ActorAction.LAYER.SKILL, "skill1", false);
+            Vector3 v = new Vector3();
+            v.y = 0.7f;
+            m_Action.SpawnEffect("monster_bingshuang_qunti", v, m_Move.m_eDirection == ActorMove.Direction.Right, true);
+            m_Sound.playYell(0.5f);
+        }
+
+        public override void OnAnimationEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)
+        {
+            if (e.Data.Name == "hit_point")
+            {
+                if (!m_Showed)
+                    HitPointReach(false);
+            }
+            else if (e.Data.Name == "hit_end")
+            {
+                // Unlike the base class, hit_end does not end the skill; it moves to DELAY and
+                // ends on the timeout in Update.
+                m_IsEnd = false;
+                m_State = SkillState.DELAY;
+            }
+        }
+		
+        public override void HitPointReach(bool isBreak)
+		{
+            // A broken cast deals nothing here.
+            if (isBreak)
+                return;
+
+            // With no server data yet, a placeholder record is made for each target so the hit
+            // reaction still plays.
+            if (m_DamageList.Count == 0)
+            {
+                foreach (GameObject goTarget in m_Target)
+                {
+                    DamageInfo damage = new DamageInfo(goTarget, m_SkillId, 0, m_Sn, 0);
+
+                    SetDamage(damage);
+                }
+            }
+
+            foreach (DamageInfo damage in m_DamageList)
+            {
+                if (damage.m_Target != null)
+                {
+                    ActorAction sba = damage.m_Target.GetComponent<ActorAction>();
+                    sba.OnHitPoint(damage.m_Damage,
+                                   damage.m_Flag,
+                                   m_SkillId,
+                                   m_Sn,
+                                   m_Sound.weaponType);
+                }
+            }
+
+            // Clearing the list stops records from being applied twice.
+            m_DamageList.Clear();
+
+            m_Showed = true;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CFX_AutodestructWhenNoChildren : MonoBehaviour
+{
+
+	void Update()
+	{
+		if (transform.GetChildCount() == 0)
+		{
+			GameObject.Destroy(gameObject);
+		}
+	}
+}
