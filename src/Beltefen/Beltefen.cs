@@ -105,7 +105,10 @@ namespace Beltefen {
     /// before it and push it up.
     /// </summary>
     [global::ProtoBuf.ProtoEnumAttribute(Name="MAXSTATE", Value=4)]
-    MAXSTATE = 4
+    MAXSTATE = 4,
+    
+    [global::ProtoBuf.ProtoEnumAttribute(Name="ONHOOK_CLOSED", Value=5)]
+    ONHOOK_CLOSED = 5
   }
 
   /// <summary>
@@ -126,7 +129,10 @@ namespace Beltefen {
     DECISIVE = 2,
     
     [global::ProtoBuf.ProtoEnumAttribute(Name="CAPTURE", Value=3)]
-    CAPTURE = 3
+    CAPTURE = 3,
+    
+    [global::ProtoBuf.ProtoEnumAttribute(Name="NATURE", Value=4)]
+    NATURE = 4
   }
 
   /// <summary>
@@ -178,6 +184,13 @@ namespace Beltefen {
     /// </summary>
     [global::ProtoBuf.ProtoEnumAttribute(Name="S_OK", Value=0)]
     S_OK = 0,
+    
+    /// <summary>
+    /// Other names of S_OK used by some callers.
+    /// </summary>
+    E_OK = S_OK,
+    
+    Success = S_OK,
     
     /// <summary>
     /// Values are grouped in numbered blocks with gaps (11-17 login, 21-22 player, 31-33 name,

@@ -262,7 +262,32 @@ namespace Beltefen
     /// suits arrays sized by this member. Adding a stat means raising it on both sides.
     /// </summary>
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"PROPERTY_MAX", Value=66)]
-    PROPERTY_MAX = 66
+    PROPERTY_MAX = 66,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"CriticalPercent", Value=67)]
+    CriticalPercent = 67,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"CriticalDamagePercent", Value=68)]
+    CriticalDamagePercent = 68,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"DodgePercent", Value=69)]
+    DodgePercent = 69,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"RebirthLv", Value=70)]
+    RebirthLv = 70,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamageColdPercent", Value=71)]
+    ElementDamageColdPercent = 71,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamageFirePercent", Value=72)]
+    ElementDamageFirePercent = 72,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamageLightningPercent", Value=73)]
+    ElementDamageLightningPercent = 73,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamageMagicPercent", Value=74)]
+    ElementDamageMagicPercent = 74,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamageNaturePercent", Value=75)]
+    ElementDamageNaturePercent = 75,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ElementDamagePoisonPercent", Value=76)]
+    ElementDamagePoisonPercent = 76,
+    /// <summary>
+    /// One past the last stat above; sizes the client stat arrays.
+    /// </summary>
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"PROPERTY_MAX_MAX", Value=77)]
+    PROPERTY_MAX_MAX = 77
   }
   
   /// <summary>

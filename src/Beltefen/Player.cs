@@ -1,10 +1,7 @@
 namespace Beltefen
 {
-	using Game.Context;
-    using Game.Environment;
     using System;
     using System.Collections.Generic;
-    using Game.Network;
     using ProtoBuf;
 
 	/// <summary>

@@ -1,9 +1,6 @@
 namespace Beltefen
 {
-	using Game.Context;
-    using Game.Environment;
     using System;
-    using Game.Network;
     using ProtoBuf;
 
 	/// <summary>

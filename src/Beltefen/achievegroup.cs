@@ -352,7 +352,11 @@ namespace Beltefen {
     /// Sentinel set to 10, leaving room for new death types between 6 and 9.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name=@"Type_Max", Value=10)]
-    Type_Max = 10
+    Type_Max = 10,
+    /// <summary>
+    /// Other name of Dead_Nomal (an ordinary death).
+    /// </summary>
+    Dead_Common = Dead_Nomal
   }
     
   /// <summary>
@@ -481,7 +485,9 @@ namespace Beltefen {
     PLAYER_SOLO_PLAYER_RUNNING = 70,
             
     [global::ProtoBuf.ProtoEnum(Name=@"PLAYER_SOLO_PLAYER_OVER", Value=71)]
-    PLAYER_SOLO_PLAYER_OVER = 71
+    PLAYER_SOLO_PLAYER_OVER = 71,
+    [global::ProtoBuf.ProtoEnum(Name=@"BATTLE_RETURN2NORMAL", Value=80)]
+    BATTLE_RETURN2NORMAL = 80
   }
     
   /// <summary>
@@ -522,7 +528,11 @@ namespace Beltefen {
     PLAYER_SOLO_PLAYER = 9,
             
     [global::ProtoBuf.ProtoEnum(Name=@"HOURS_PEOPLE_VS_PEOPLE", Value=10)]
-    HOURS_PEOPLE_VS_PEOPLE = 10
+    HOURS_PEOPLE_VS_PEOPLE = 10,
+    /// <summary>
+    /// Other name of BATTLE_DEFAULT: no battle under way.
+    /// </summary>
+    NONE = BATTLE_DEFAULT
   }
     
   /// <summary>

@@ -154,7 +154,11 @@ namespace Beltefen
 		/// EQUIPMENT_TYPE_MAIN_WEAPON is type 5.
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name=@"EQUIPMENT_MAX", Value=10)]
-		EQUIPMENT_MAX = 10
+		EQUIPMENT_MAX = 10,
+		/// <summary>
+		/// Other name of EQUIPMENT_MAX (slot count).
+		/// </summary>
+		EQUIPMENT_SIZE = EQUIPMENT_MAX
 	}
 	
 	/*********************装备类型*********************/
@@ -396,7 +400,9 @@ namespace Beltefen
 		GMADD = 99,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"DUMMYADD", Value=199)]
-		DUMMYADD = 199
+		DUMMYADD = 199,
+		[global::ProtoBuf.ProtoEnum(Name=@"NONE", Value=200)]
+		NONE = 200
 	}
 	
 	/*********************物品货币类型*********************/

@@ -11,10 +11,10 @@ namespace Game
         /// Stays null until Connect opens a connection and is cleared again on disconnect or error,
         /// so "null" means a new connection may be opened.
         /// </summary>
-        private zXero.Network.Connection _conn = null;
+        private dorvaVik.Network.Connection _conn = null;
         private string _ip = "127.0.0.1";
         private int _port = 9981;
-        private zXero.Network.Manager _manager = zXero.Network.Manager.Instance;
+        private dorvaVik.Network.NetManager _manager = dorvaVik.Network.NetManager.Instance;
         private Queue<object> _sendQueue = new Queue<object>();
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Game
         public override void SetEnable(bool enable)
         {
             // The manager's flag means paused, so it is the inverse of enable.
-            zXero.Network.Manager.Instance.PauseNetwork(!enable);
+            dorvaVik.Network.NetManager.Instance.PauseNetwork(!enable);
         }
 
         public override void Reset()
@@ -82,7 +82,7 @@ namespace Game
                 // the earliest, never in the frame it was pushed.
                 if (m_BufferedMessage[i].timeToRun < Time.time)
                 {
-                    zXero.Network.Manager.Instance.RunMessage(m_BufferedMessage[i].messageToRun);
+                    dorvaVik.Network.NetManager.Instance.RunMessage(m_BufferedMessage[i].messageToRun);
                     finished.Add(m_BufferedMessage[i]);
                 }
             }
@@ -108,14 +108,14 @@ namespace Game
 			_ip = ip;
 		}
 
-		public override void Register<T>(zXero.Network.Manager.MessageHandler<T> cb)
+		public override void Register<T>(dorvaVik.Network.Manager.MessageHandler<T> cb)
 		{
-            zXero.Network.Manager.Instance.RegisterHandler<T>(cb);
+            dorvaVik.Network.NetManager.Instance.RegisterHandler<T>(cb);
         }
 
-        public override void UnRegister<T>(zXero.Network.Manager.MessageHandler<T> cb)
+        public override void UnRegister<T>(dorvaVik.Network.Manager.MessageHandler<T> cb)
         {
-            zXero.Network.Manager.Instance.UnregisterHandler<T>(cb);
+            dorvaVik.Network.NetManager.Instance.UnregisterHandler<T>(cb);
         }
 
         public override void Connect ()
@@ -178,7 +178,7 @@ namespace Game
             _manager.Update(0);
         }
 
-        private bool onConnected(zXero.Network.Connection conn)
+        private bool onConnected(dorvaVik.Network.Connection conn)
         {
 			UnityEngine.Debug.Log ("onConnected msg in que: "+_sendQueue.Count);
             if (_conn != null)
@@ -195,7 +195,7 @@ namespace Game
             return true;
         }
 
-        private void onDisconnect(zXero.Network.Connection conn)
+        private void onDisconnect(dorvaVik.Network.Connection conn)
         {
             UnityEngine.Debug.Log("onDisconnect ");
 
@@ -209,7 +209,7 @@ namespace Game
             _sendQueue.Clear();
         }
 
-        private void onConnectionError(zXero.Network.Connection conn, System.Exception e)
+        private void onConnectionError(dorvaVik.Network.Connection conn, System.Exception e)
         {
             UnityEngine.Debug.Log("onConnectionError " + e);
 
@@ -221,11 +221,11 @@ namespace Game
             _sendQueue.Clear();
         }
 
-        private void log(zXero.Network.LogLevel level , String msg)
+        private void log(dorvaVik.Network.LogLevel level , String msg)
         {
-            if (level == zXero.Network.LogLevel.LogError)
+            if (level == dorvaVik.Network.LogLevel.LogError)
                 Debug.LogError(msg);
-            else if (level == zXero.Network.LogLevel.LogWarning)
+            else if (level == dorvaVik.Network.LogLevel.LogWarning)
                 Debug.LogWarning(msg);
             else if (output_netlog)
                 Debug.Log(level + " " + msg);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Game;
 
-using Beltefen = com.captain.beltefen;
+using Beltefen;
 
 namespace Game
 {

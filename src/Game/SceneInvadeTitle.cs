@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Beltefen = com.captain.beltefen;
+using Beltefen;
 using Game;
 
 namespace Game

@@ -1,0 +1,49 @@
+using System;
+
+namespace Beltefen
+{
+	/// <summary>
+	/// Request to enhance one piece of equipment.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name="EquipEnhance")]
+	[Serializable]
+	public class EquipEnhance : global::ProtoBuf.IExtensible
+	{
+		[global::ProtoBuf.ProtoMember(1, IsRequired=true, Name="guid", DataFormat=global::ProtoBuf.DataFormat.FixedSize)]
+		public ulong guid
+		{
+			get
+			{
+				return this._guid;
+			}
+			set
+			{
+				this._guid = value;
+			}
+		}
+
+		[global::ProtoBuf.ProtoMember(2, IsRequired=true, Name="is_equiped", DataFormat=global::ProtoBuf.DataFormat.Default)]
+		public bool is_equiped
+		{
+			get
+			{
+				return this._is_equiped;
+			}
+			set
+			{
+				this._is_equiped = value;
+			}
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private ulong _guid;
+
+		private bool _is_equiped;
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}

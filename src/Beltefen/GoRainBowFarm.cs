@@ -1,0 +1,34 @@
+using System;
+
+namespace Beltefen
+{
+	/// <summary>
+	/// Request to enter the rainbow farm activity.
+	/// </summary>
+	[global::ProtoBuf.ProtoContract(Name="GoRainBowFarm")]
+	[Serializable]
+	public class GoRainBowFarm : global::ProtoBuf.IExtensible
+	{
+		[global::ProtoBuf.ProtoMember(1, IsRequired=true, Name="activity_id", DataFormat=global::ProtoBuf.DataFormat.TwosComplement)]
+		public int activity_id
+		{
+			get
+			{
+				return this._activity_id;
+			}
+			set
+			{
+				this._activity_id = value;
+			}
+		}
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{
+			return global::ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+		}
+
+		private int _activity_id;
+
+		private global::ProtoBuf.IExtension extensionObject;
+	}
+}
