@@ -643,7 +643,7 @@ namespace Game
 			if (!need_copy_ab)
 			{
 				try{
-					string ab_version_file_path = GameResRootPath + "/dabolo/asset_bundle_version.txt";
+					string ab_version_file_path = GameResRootPath + "/alriza/asset_bundle_version.txt";
 					if (!System.IO.File.Exists(ab_version_file_path))
 					{
 						need_copy_ab = true;
@@ -664,7 +664,7 @@ namespace Game
 				
 				string AB_path_in_StreamingAssets = Application.streamingAssetsPath + "/AssetBundles/" + LoadAssetsSync.GetPlatformName() + "/"; 
 				string version_file = AB_path_in_StreamingAssets + "asset_bundle_version.txt";
-				string version_file_dest_path = GameResRootPath + "/dabolo";
+				string version_file_dest_path = GameResRootPath + "/alriza";
 
 				yield return StartCoroutine(CopyFileFromStreamingAssetsFolder(version_file,version_file_dest_path,"asset_bundle_version.txt"));          
 
@@ -683,7 +683,7 @@ namespace Game
 			
 			
 				string dic_file = AB_path_in_StreamingAssets + "dictionary_file.txt";
-				string dic_file_dest_path = GameResRootPath + "/dabolo";
+				string dic_file_dest_path = GameResRootPath + "/alriza";
 				yield return StartCoroutine(CopyFileFromStreamingAssetsFolder(dic_file,dic_file_dest_path,"dictionary_file.txt"));
 				if(m_Progress != null)
 				{
@@ -720,7 +720,7 @@ namespace Game
 
 		string[] GetAllAssetBundleNamesInVersionFile()
 		{
-			string version_file_path = GameResRootPath + "/dabolo/asset_bundle_version.txt";
+			string version_file_path = GameResRootPath + "/alriza/asset_bundle_version.txt";
 			
 			List <string> names = new List<string>();
 			
