@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public partial class Game : MonoBehaviour {
+namespace Game {
 
 	public class GlobalBattleStatistics : MonoBehaviour {
 		public WMG_Pie_Graph m_PieGraph;

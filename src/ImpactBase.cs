@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game;
 
 /// <summary>
 /// 所有super status的基类
@@ -208,10 +209,10 @@ public class ImpactBase
         public override void OnEffcet()
         {
             base.OnEffcet();
-            ImpactData ida = Game.skillmgr.GetImpact(m_Id);
+            ImpactData ida = Game.Game.skillmgr.GetImpact(m_Id);
             m_Action.ChangeTo(ida.m_StringParam1);
 
-            GameObject ae = Game.staticactormgr.GetParticleByName("TedDestroy");
+            GameObject ae = Game.Game.staticactormgr.GetParticleByName("TedDestroy");
             Vector3 pos = this.m_Action.transform.position;
             pos.z -= 0.5f;
             pos.y += 0.5f;

@@ -181,7 +181,7 @@ public class Mask : MonoBehaviour
         m_Hand.transform.position = start;
     }
 
-    public void HandGoto(bool show, Vector2 position, TipsPosition tipsPosition, int width, int height)
+    public void HandGoto(bool show, Vector2 position, TipsPosition tipsPosition, int width = 0, int height = 0)
     {
         m_HandSlide = false;
         if (show)

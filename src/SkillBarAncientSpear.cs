@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game;
 
 using DarkTonic.MasterAudio;
 /// <summary>
@@ -33,7 +34,7 @@ public class SkillBarAncientSpear : ISkillBase {
             return;
         }
 
-		Skill skill = Game.skillmgr.GetSkill(m_SkillId);
+		Skill skill = Game.Game.skillmgr.GetSkill(m_SkillId);
 
 		m_Bullete = SpawnBullet("barbarian_shangguzhimiao_zidan" ,m_Target[0],5.5f,m_Source,Vector3.zero,0,"barbarian_shangguzhimao_mingzhong",true,true,false);
 		m_Action.m_BattleGround.AddBullet(m_Bullete.gameObject);

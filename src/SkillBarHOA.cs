@@ -1,4 +1,5 @@
 using UnityEngine;
+using Game;
 using Spine;
 
 using DarkTonic.MasterAudio;

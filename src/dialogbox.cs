@@ -20,6 +20,9 @@ public class DialogBox : MonoBehaviour
 		Max,
 	}
 
+	// Number of buttons, passed as int to UiManager.Dialog and setButtonCount.
+	public enum ButtonCount { None = 0, One = 1, Two = 2 }
+
 	public UISprite mIcon;
 
 	public UISprite mCover;

@@ -2,7 +2,6 @@ namespace Game {
     using System;
     using UnityEngine;
     using System.Collections.Generic;
-    using Game;
     using Beltefen;
     using Object = UnityEngine.Object;
     

@@ -62,7 +62,7 @@ namespace Game
 
         void CloseSelf()
         {
-            Game.UiManager rMgr = Game.Global.GetUiManager();
+            UiManager rMgr = Global.GetUiManager();
             rMgr.ClosePanel(UI_NAME.ACHIEVEMENT_NOTIFY);
         }
     }

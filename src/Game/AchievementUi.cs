@@ -156,7 +156,7 @@ namespace Game
 
 		public void OnCloseClicked()
 		{
-			Game.UiManager mgr = Game.Global.GetUiManager();
+			UiManager mgr = Global.GetUiManager();
             mgr.ClosePanel(UI_NAME.ACHIEVEMENT);
 		}
 	}

@@ -30,6 +30,11 @@ namespace Game
             BEHITING,	//被攻击
         }
 
+        // Spine track of a skill animation, as passed to PlayAnimation (the skills that pass a
+        // number use 3).
+        public static class LAYER { public const int SKILL = 3; }
+        public static class LayerType { public const int SPEAK = 3; }
+
         const int FLAG_DODGED = 1;
         const int FLAG_CRIT = 2;
         const int FLAG_DEADLY = 8;
@@ -393,7 +398,7 @@ namespace Game
         {
             foreach (ISkillBase item in m_SkillRunning)
             {
-                if (item.m_State == ISkillBase.SKILL_STATE.CASTING)
+                if (item.m_State == SkillState.CASTING)
                 {
                     return true;
                 }
@@ -1199,7 +1204,7 @@ namespace Game
                 }
                 else
                 {
-                    if (skill.m_State == ISkillBase.SKILL_STATE.CASTING)
+                    if (skill.m_State == SkillState.CASTING)
                     {
                         isSkillCasting = true;
                     }

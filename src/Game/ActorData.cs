@@ -776,7 +776,7 @@ namespace Game
         }
 
         //改变战力前，预先计算
-        public void FightValueChangedAfterEquipThisEquipment(EquipmentSlot slot, Equipment e, out int attackValue, out int defenceValue, out int CureValue, int buildId)
+        public void FightValueChangedAfterEquipThisEquipment(EquipmentSlot slot, Equipment e, out int attackValue, out int defenceValue, out int CureValue, int buildId = -1)
         {
             if (buildId == -1)
             {

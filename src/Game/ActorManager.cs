@@ -31,6 +31,8 @@ namespace Game
 			SKILL_DATA,
 			FIGHT_VALUE,
 			EQUIP_BUILD,
+			SCENE,
+			SOUL_LIST_INDEX,
 		}
 		
 		

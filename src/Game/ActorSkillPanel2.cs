@@ -1,4 +1,5 @@
 using UnityEngine;
+using Beltefen;
 using DarkTonic.MasterAudio;
 
 namespace Game

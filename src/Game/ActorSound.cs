@@ -86,7 +86,7 @@ namespace Game
         }
 
         //播放戾气音
-        public void playYell( float chance )
+        public void playYell( float chance = 1f )
         {
             if ( string.IsNullOrEmpty(yellType) )
                 return;

@@ -75,7 +75,7 @@ namespace Game
             {
                 for (int i = 0; i < m_ActorHead.Length; i++)
                 {
-                    FormationInfo formation = Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA);
+                    Beltefen.FormationInfo formation = Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA);
                     if (i < formation.actors.Count)
                     {
                         ActorData actor = Game.actors.FindActor(formation.actors[i].actor_guid);

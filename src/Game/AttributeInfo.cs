@@ -120,7 +120,7 @@ namespace Game
 					tips = "[00ff00]" + Game.attributemng.GetTipsAttributeDescription(30, (int)(dmg_pecent * 100)) + "[-]";
 					AddTipsToList(tips);
 					
-					float value = avatar.GetProperty (PropertyType.CriticalRate, ( int )avatar.m_ActiveEquipBuildNum);
+					int value = avatar.GetProperty (PropertyType.CriticalRate, ( int )avatar.m_ActiveEquipBuildNum);
 					tips = "[00ff00]" + Game.attributemng.GetTipsAttributeDescription(25, (int)value) + "[-]";
 					AddTipsToList(tips);
 					

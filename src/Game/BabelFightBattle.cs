@@ -47,7 +47,7 @@ namespace Game
         }
 
 
-        public override void OnBattleResult(Connection conn, BattleResult result_)
+        public override void OnBattleResult(Connection conn, Beltefen.BattleResult result_)
         {
             base.OnBattleResult(conn, result_);
             // The tower result has no item drops, so the previous drop list is cleared before the

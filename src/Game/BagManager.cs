@@ -1298,6 +1298,9 @@ namespace Game
             UNEQUIP_REPLY,
             EQUIP_UPDATE,
             DEL,
+            BCT_ADD = ADD,
+            BCT_UPDATE = EQUIP_UPDATE,
+            UPDATE = ADD,
         }
         public event BagDataUpdateHandler onBagDataUpdate;
         public event BagItemUpdateHandler onBagItemUpdate;

@@ -1166,7 +1166,7 @@ namespace Game{
             action.SetHealthNow(aib.m_HpRevive);
         }
 
-		public void OnBattleResult(Connection conn, BattleResult result_)
+		public void OnBattleResult(Connection conn, Beltefen.BattleResult result_)
 		{
 			if (!m_Opened)
 			{

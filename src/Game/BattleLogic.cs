@@ -30,7 +30,7 @@ namespace Game
         /// <summary>
         /// Subclasses call this first so the winner is stored before ShowBattleResult reads it.
         /// </summary>
-        virtual public void OnBattleResult(Connection conn, BattleResult result_)
+        virtual public void OnBattleResult(Connection conn, Beltefen.BattleResult result_)
         {
             m_Victor = result_.victor;
 
@@ -112,7 +112,7 @@ namespace Game
                             m_BattleGround.MoveActorTo(actor.battle_index, actor.targetindex, actor.position.x, actor.position.y, actor.target_position.x, actor.target_position.y, MoveType.NORMAL);
                         }
 
-                        foreach (ActorImpact buffer in actor.impacts)
+                        foreach (Beltefen.ActorImpact buffer in actor.impacts)
                         {
                             ImpactData impact = Game.skillmgr.GetImpact(buffer.impactid);
                             if (impact == null) continue;

@@ -54,7 +54,7 @@ namespace Game
           
         }
 
-        public override void OnBattleResult(Connection conn, BattleResult result_)
+        public override void OnBattleResult(Connection conn, Beltefen.BattleResult result_)
         {
             base.OnBattleResult(conn, result_);
 

@@ -7,7 +7,7 @@ namespace Game
 {
     /// <summary>
     /// Tracks the ten challenge quests. Each per-challenge array is indexed by the integer value of
-    /// a Challenges member and sized by Challenges.MAX.
+    /// a Challenges member and sized by Challenges.MAX_CHALLENGE.
     /// </summary>
     public class ChallengesList
     {
@@ -72,15 +72,15 @@ namespace Game
         /// Init creates every slot. Until then, any access to m_ChallengeData or m_EventQueues hits
         /// null entries.
         /// </summary>
-        private ChallengeQuestData[] m_ChallengeData = new ChallengeQuestData[(int)Challenges.MAX];
-        private ChallengeHandler[] m_HandlerArray = new ChallengeHandler[(int)Challenges.MAX];
-        private ChallengeHandler[] m_HelpArray = new ChallengeHandler[(int)Challenges.MAX];
-        private int[] m_DetailStep = new int[(int)Challenges.MAX];
+        private ChallengeQuestData[] m_ChallengeData = new ChallengeQuestData[(int)Challenges.MAX_CHALLENGE];
+        private ChallengeHandler[] m_HandlerArray = new ChallengeHandler[(int)Challenges.MAX_CHALLENGE];
+        private ChallengeHandler[] m_HelpArray = new ChallengeHandler[(int)Challenges.MAX_CHALLENGE];
+        private int[] m_DetailStep = new int[(int)Challenges.MAX_CHALLENGE];
         /// <summary>
         /// Each challenge has its own event list. Battle and UI callbacks append to it, and
         /// CheckEvent consumes it.
         /// </summary>
-        private List<ChallengeEvent>[] m_EventQueues = new List<ChallengeEvent>[(int)Challenges.MAX];
+        private List<ChallengeEvent>[] m_EventQueues = new List<ChallengeEvent>[(int)Challenges.MAX_CHALLENGE];
         /// <summary>
         /// This index goes to the server only when the challenge reward is a choose-one reward.
         /// Otherwise TakeReward sends 0.
@@ -202,7 +202,7 @@ namespace Game
         {
             if (isOpen == false && panelName == UI_NAME.QUEST_NOTIFY)
             {
-                for(int i = 0; i < (int)Challenges.MAX; ++ i)
+                for(int i = 0; i < (int)Challenges.MAX_CHALLENGE; ++ i)
                 {
                     m_EventQueues[i].Add(ChallengeEvent.NOTIFY_END);
                 }
@@ -232,7 +232,7 @@ namespace Game
         /// </summary>
         public void Init()
         {
-            for (int i = 0; i < (int)Challenges.MAX; ++i)
+            for (int i = 0; i < (int)Challenges.MAX_CHALLENGE; ++i)
             {
                 m_ChallengeData[i] = new ChallengeQuestData();
                 m_EventQueues[i] = new List<ChallengeEvent>();
@@ -252,19 +252,19 @@ namespace Game
             m_ChallengeData[(int)Challenges.KILL_ANDARIEL_IN_TIME].nowInt = 0;
             m_ChallengeData[(int)Challenges.KILL_ANDARIEL_IN_TIME].suggestLevel = 20;
 
-            m_ChallengeData[(int)Challenges.CHALLENGE_BABEL_LAYER].name = "谁入地狱？";
-            m_ChallengeData[(int)Challenges.CHALLENGE_BABEL_LAYER].goalString = "通关地狱之门第{0:d}层";
-            m_ChallengeData[(int)Challenges.CHALLENGE_BABEL_LAYER].goalInt = 3;
-            m_ChallengeData[(int)Challenges.CHALLENGE_BABEL_LAYER].nowInt = 0;
-            m_ChallengeData[(int)Challenges.CHALLENGE_BABEL_LAYER].suggestLevel = 22;
+            m_ChallengeData[(int)Challenges.HELL_GATE_LEVEL3].name = "谁入地狱？";
+            m_ChallengeData[(int)Challenges.HELL_GATE_LEVEL3].goalString = "通关地狱之门第{0:d}层";
+            m_ChallengeData[(int)Challenges.HELL_GATE_LEVEL3].goalInt = 3;
+            m_ChallengeData[(int)Challenges.HELL_GATE_LEVEL3].nowInt = 0;
+            m_ChallengeData[(int)Challenges.HELL_GATE_LEVEL3].suggestLevel = 22;
 
-            m_ChallengeData[(int)Challenges.BUY_EQUIPMENT].name = "有本事你别进来";
-            m_ChallengeData[(int)Challenges.BUY_EQUIPMENT].goalString = "在神秘商店购买一件商品";
-            m_ChallengeData[(int)Challenges.BUY_EQUIPMENT].goalInt = 1;
-            m_ChallengeData[(int)Challenges.BUY_EQUIPMENT].nowInt = 0;
+            m_ChallengeData[(int)Challenges.BLACK_SHOPPING].name = "有本事你别进来";
+            m_ChallengeData[(int)Challenges.BLACK_SHOPPING].goalString = "在神秘商店购买一件商品";
+            m_ChallengeData[(int)Challenges.BLACK_SHOPPING].goalInt = 1;
+            m_ChallengeData[(int)Challenges.BLACK_SHOPPING].nowInt = 0;
             // A suggestLevel of -1 matches the level GetChallengeInfo reports for an out-of-range
             // challenge.
-            m_ChallengeData[(int)Challenges.BUY_EQUIPMENT].suggestLevel = -1;
+            m_ChallengeData[(int)Challenges.BLACK_SHOPPING].suggestLevel = -1;
 
             m_ChallengeData[(int)Challenges.ARENA_WIN].name = "与人斗其乐无穷";
             m_ChallengeData[(int)Challenges.ARENA_WIN].goalString = "在竞技场中获得一次胜利";
@@ -272,23 +272,23 @@ namespace Game
             m_ChallengeData[(int)Challenges.ARENA_WIN].nowInt = 0;
             m_ChallengeData[(int)Challenges.ARENA_WIN].suggestLevel = 16;
 
-            m_ChallengeData[(int)Challenges.GEM_LEVEL_5].name = "100克拉";
-            m_ChallengeData[(int)Challenges.GEM_LEVEL_5].goalString = "合成一颗{0:d}级的宝石";
-            m_ChallengeData[(int)Challenges.GEM_LEVEL_5].goalInt = 5;
-            m_ChallengeData[(int)Challenges.GEM_LEVEL_5].nowInt = 0;
-            m_ChallengeData[(int)Challenges.GEM_LEVEL_5].suggestLevel = -1;
+            m_ChallengeData[(int)Challenges.LEVEL_5_GEM].name = "100克拉";
+            m_ChallengeData[(int)Challenges.LEVEL_5_GEM].goalString = "合成一颗{0:d}级的宝石";
+            m_ChallengeData[(int)Challenges.LEVEL_5_GEM].goalInt = 5;
+            m_ChallengeData[(int)Challenges.LEVEL_5_GEM].nowInt = 0;
+            m_ChallengeData[(int)Challenges.LEVEL_5_GEM].suggestLevel = -1;
 
-            m_ChallengeData[(int)Challenges.FORGE_UNIQUE].name = "这是暗金色，不是铁锈";
-            m_ChallengeData[(int)Challenges.FORGE_UNIQUE].goalString = "在铁匠铺中锻造一件暗金装备";
-            m_ChallengeData[(int)Challenges.FORGE_UNIQUE].goalInt = 1;
-            m_ChallengeData[(int)Challenges.FORGE_UNIQUE].nowInt = 0;
-            m_ChallengeData[(int)Challenges.FORGE_UNIQUE].suggestLevel = -1;
+            m_ChallengeData[(int)Challenges.FORGE_UNIQE].name = "这是暗金色，不是铁锈";
+            m_ChallengeData[(int)Challenges.FORGE_UNIQE].goalString = "在铁匠铺中锻造一件暗金装备";
+            m_ChallengeData[(int)Challenges.FORGE_UNIQE].goalInt = 1;
+            m_ChallengeData[(int)Challenges.FORGE_UNIQE].nowInt = 0;
+            m_ChallengeData[(int)Challenges.FORGE_UNIQE].suggestLevel = -1;
 
-            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT].name = "宝剑锋从磨砺出";
-            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT].goalString = "把一件装备强化到{0:d}级";
-            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT].goalInt = 12;
-            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT].nowInt = 0;
-            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT].suggestLevel = -1;
+            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT_12].name = "宝剑锋从磨砺出";
+            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT_12].goalString = "把一件装备强化到{0:d}级";
+            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT_12].goalInt = 12;
+            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT_12].nowInt = 0;
+            m_ChallengeData[(int)Challenges.ENHANCE_EQUIPMENT_12].suggestLevel = -1;
 
             m_ChallengeData[(int)Challenges.MONSTER_PET_QUEST].name = "一定要当老板";
             m_ChallengeData[(int)Challenges.MONSTER_PET_QUEST].goalString = "指挥苦力去完成一个跑腿任务";
@@ -296,11 +296,11 @@ namespace Game
             m_ChallengeData[(int)Challenges.MONSTER_PET_QUEST].nowInt = 0;
             m_ChallengeData[(int)Challenges.MONSTER_PET_QUEST].suggestLevel = 22;
 
-            m_ChallengeData[(int)Challenges.TED_BARE].name = "可爱也是罪";
-            m_ChallengeData[(int)Challenges.TED_BARE].goalString = "完成一次彩虹关副本，并在其中击败泰迪熊Boss";
-            m_ChallengeData[(int)Challenges.TED_BARE].goalInt = 1;
-            m_ChallengeData[(int)Challenges.TED_BARE].nowInt = 0;
-            m_ChallengeData[(int)Challenges.TED_BARE].suggestLevel = 30;
+            m_ChallengeData[(int)Challenges.KILL_TED_BARE].name = "可爱也是罪";
+            m_ChallengeData[(int)Challenges.KILL_TED_BARE].goalString = "完成一次彩虹关副本，并在其中击败泰迪熊Boss";
+            m_ChallengeData[(int)Challenges.KILL_TED_BARE].goalInt = 1;
+            m_ChallengeData[(int)Challenges.KILL_TED_BARE].nowInt = 0;
+            m_ChallengeData[(int)Challenges.KILL_TED_BARE].suggestLevel = 30;
 
             InitHandler();
         }
@@ -359,7 +359,7 @@ namespace Game
         public bool IsDone(Challenges step)
         {
             // Values outside MIN..MAX report false instead of indexing out of range.
-            if (step >= Challenges.MIN && step < Challenges.MAX)
+            if (step >= Challenges.KILL_COW_KING && step < Challenges.MAX_CHALLENGE)
             {
                 return m_ChallengeData[(int)step].done == 2;
             }
@@ -372,7 +372,7 @@ namespace Game
             questGoal = string.Empty;
             level = -1;
             reward = string.Empty;
-            if (step >= Challenges.MIN && step < Challenges.MAX)
+            if (step >= Challenges.KILL_COW_KING && step < Challenges.MAX_CHALLENGE)
             {
                 questName = m_ChallengeData[(int)step].name;
                 if (questName == null)
@@ -398,7 +398,7 @@ namespace Game
         /// </summary>
         public void SetChallengeData()
         {
-            for (int i = 0; i < (int)Challenges.MAX; ++i)
+            for (int i = 0; i < (int)Challenges.MAX_CHALLENGE; ++i)
             {
                 // Shifting 1L rather than 1 keeps bits above 31 correct.
                 long mask = 1L << i;
@@ -425,7 +425,7 @@ namespace Game
         /// </summary>
         private void UpdateHandler()
         {
-            for (int i = 0; i < (int)Challenges.MAX; ++i)
+            for (int i = 0; i < (int)Challenges.MAX_CHALLENGE; ++i)
             {
                 if (m_HandlerArray[i] != null && m_ChallengeData[i].done != 2)
                 {
@@ -445,14 +445,14 @@ namespace Game
         {
             m_HandlerArray[(int)Challenges.KILL_COW_KING] = ProcessKillCowKing;
             m_HandlerArray[(int)Challenges.KILL_ANDARIEL_IN_TIME] = ProcessAndariel;
-            m_HandlerArray[(int)Challenges.CHALLENGE_BABEL_LAYER] = ProcessHellGate;
-            m_HandlerArray[(int)Challenges.BUY_EQUIPMENT] = ProcessBuyEquipment;
+            m_HandlerArray[(int)Challenges.HELL_GATE_LEVEL3] = ProcessHellGate;
+            m_HandlerArray[(int)Challenges.BLACK_SHOPPING] = ProcessBuyEquipment;
             m_HandlerArray[(int)Challenges.ARENA_WIN] = ProcessArenaWin;
-            m_HandlerArray[(int)Challenges.GEM_LEVEL_5] = ProcessLevel5Gem;
-            m_HandlerArray[(int)Challenges.FORGE_UNIQUE] = ProcessForgeUnique;
-            m_HandlerArray[(int)Challenges.ENHANCE_EQUIPMENT] = ProcessEnhanceEquipment;
+            m_HandlerArray[(int)Challenges.LEVEL_5_GEM] = ProcessLevel5Gem;
+            m_HandlerArray[(int)Challenges.FORGE_UNIQE] = ProcessForgeUnique;
+            m_HandlerArray[(int)Challenges.ENHANCE_EQUIPMENT_12] = ProcessEnhanceEquipment;
             m_HandlerArray[(int)Challenges.MONSTER_PET_QUEST] = ProcessMonsterPetQuest;
-            m_HandlerArray[(int)Challenges.TED_BARE] = ProcessTedBare;
+            m_HandlerArray[(int)Challenges.KILL_TED_BARE] = ProcessTedBare;
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ namespace Game
 		/// Copies activity rewards onto the player; int_value4 is read as cows or rainbows
 		/// depending on battle type.
 		/// </summary>
-		public void OnBattleResultSelf(BattleResult result_)
+		public void OnBattleResultSelf(Beltefen.BattleResult result_)
 		{
 			Game.player.m_ItemList.Clear();
 			ActivityBattleEnd activityend = result_.activityend;
@@ -151,7 +151,7 @@ namespace Game
 			}
 			ShowBattleResult();
 		}
-		public override void OnBattleResult(Connection conn,BattleResult result_)
+		public override void OnBattleResult(Connection conn,Beltefen.BattleResult result_)
 		{
 			base.OnBattleResult(conn,result_);
 			OnBattleResultSelf(result_);

@@ -67,7 +67,7 @@ namespace Game
         private ArenaPlayer m_MyselfArenaData;
         private List<ArenaPlayer> m_CompetitionList;
         private List<HoursOpponentPlayer> m_HoursCompetitionList;
-        private List<ArenaLog> m_ArenaLogList;
+        private List<Beltefen.ArenaLog> m_ArenaLogList;
         private Dictionary<ulong, ArenaActor> m_ArenaActors;
 
         public int m_HoursWinTimes;
@@ -208,7 +208,7 @@ namespace Game
             return m_Toplist;
         }
 
-        public List<ArenaLog> GetArenaLogList()
+        public List<Beltefen.ArenaLog> GetArenaLogList()
         {
             return m_ArenaLogList;
         }

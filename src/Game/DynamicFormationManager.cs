@@ -11,11 +11,11 @@ namespace Game
         public event DynamicFormationUpdateHandler onFormationUpdate;
         public event DataLoadedHandler OnDataLoaded;
 
-        Dictionary<FormationType, FormationInfo> m_Formationlist;
+        Dictionary<FormationType, Beltefen.FormationInfo> m_Formationlist;
 
         public DynamicFormationManager()
         {
-            m_Formationlist = new Dictionary<FormationType, FormationInfo>();
+            m_Formationlist = new Dictionary<FormationType, Beltefen.FormationInfo>();
         }
 
 
@@ -69,12 +69,12 @@ namespace Game
             }
         }
 
-        public Dictionary<FormationType, FormationInfo> GetFormationList()
+        public Dictionary<FormationType, Beltefen.FormationInfo> GetFormationList()
         {
             return m_Formationlist;
         }
 
-        public FormationInfo GetFormationByType(FormationType type)
+        public Beltefen.FormationInfo GetFormationByType(FormationType type)
         {
             if (m_Formationlist.ContainsKey(type))
             {

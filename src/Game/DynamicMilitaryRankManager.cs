@@ -102,7 +102,7 @@ namespace Game
         /// <summary>
         /// Returns null until the first Leaders message arrives.
         /// </summary>
-        public List<Leader> GetLeaders()
+        public List<Beltefen.Leader> GetLeaders()
         {
             if (m_LeadersData == null)
                 return null;
@@ -117,6 +117,7 @@ namespace Game
             PRESTIGE,
             TAKE_REWORD,
             OTHER,
+            DONATE = DONATE_TODAY,
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Game
         public SceneState m_State;
 
 
-        public DynamicScene(MapScene s)
+        public DynamicScene(Beltefen.MapScene s)
         {
             this.m_Id = s.id;
             this.m_State = s.state;
@@ -115,7 +115,7 @@ namespace Game
             }
         }
 
-        public void AddScene(MapScene scene)
+        public void AddScene(Beltefen.MapScene scene)
         {
             DynamicScene data;
 

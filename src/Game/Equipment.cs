@@ -22,6 +22,9 @@ namespace Game
     public EquipmentData m_EquipmentData;
     public bool m_IsNew;
     public int m_BuildId;
+    // EquipSlot.state: 0 locked (a slot can be opened), 1 open and empty, 2 holds a gem.
+    public enum SlotState { E_SLOT_STATE_EXPANDABLE = 0, E_SLOT_STATE_EMPTY = 1, E_SLOT_STATE_EMBED = 2 }
+    public enum SLOT_STATE { SS_ACTIVIED = 1 }
 
     /// <summary>
     /// Copies the server item into lists of its own and looks up its config; a missing config is

@@ -142,7 +142,7 @@ namespace Game {
 		}
 
 		public void OnCompareClosed() {
-			UI_Manager um = Global.GetUiManager ();
+			UiManager um = Global.GetUiManager ();
 			um.ClosePanel (UI_NAME.EQUIPMENT_COMPARE);
 		}
 

@@ -853,7 +853,7 @@ namespace Game
             return index;
         }
 
-        public void ShowOperation(Equipment e, ulong actor_guid, EquipmentSlot slot, int buildId)
+        public void ShowOperation(Equipment e, ulong actor_guid = ulong.MaxValue, EquipmentSlot slot = EquipmentSlot.EQUIPMENT_INVALID, int buildId = -1)
         {
             m_ShowOperation = true;
             ActorData actor = Game.actors.FindActor(e.m_EquipedToActor);

@@ -196,7 +196,7 @@ namespace Game
         /// Loads the skill lists from a formation and replaces whatever is cached for each actor in
         /// it. Entries whose guid is ulong.MaxValue are skipped.
         /// </summary>
-        public void SetFormation(FormationInfo formation)
+        public void SetFormation(Beltefen.FormationInfo formation)
         {
             foreach (FormationActor actor in formation.actors)
             {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Beltefen;
 using System.Collections.Generic;
 using Game;
-using CommonDefine;
+using static CommonDefine;
 using ProtoBuf;
 
 namespace Game

@@ -19,7 +19,7 @@ namespace Game
         /// <summary>
         /// m_Set always starts false here, so a new record can still be attached to a bullet.
         /// </summary>
-        public DamageInfo(GameObject Target, int Damage, int SkillId, int Sn, int Flag)
+        public DamageInfo(GameObject Target, int Damage, int SkillId, int Sn, int Flag = 0)
         {
             m_Target = Target;
             m_Damage = Damage;
@@ -201,7 +201,7 @@ namespace Game
                                       GameObject target, 
                                       float speed, 
                                       GameObject source, 
-                                      Vector3 SourcePosition, 
+                                      Vector3 SourcePosition = default(Vector3), 
                                       float delay = 0, 
                                       string HitEffect = null,
 									  bool flyfar = false, 

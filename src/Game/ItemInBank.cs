@@ -173,7 +173,7 @@ namespace Game
                     {
                         if(m_Gems[j] != null)
                         {
-                            if(e.slots[j].state == (int)SlotState.SLOT_EMBEDDED)
+                            if(e.slots[j].state == (int)Equipment.SlotState.E_SLOT_STATE_EMBED)
                             {
                                 m_Gems[j].gameObject.SetActive(true);
                                 ItemData itemData = Game.itemmgr.GetItemData(e.slots[j].cfgindex);
@@ -183,7 +183,7 @@ namespace Game
                                 }
                                 m_Gems[j].color = Color.white;
                             }
-                            else if (e.slots[j].state == (int)SlotState.SLOT_EMBEDDABLE)
+                            else if (e.slots[j].state == (int)Equipment.SlotState.E_SLOT_STATE_EMPTY)
                             {
                                 m_Gems[j].spriteName = EquipmentManager.GetCommonGem (-1);
                                 m_Gems[j].gameObject.SetActive(true);

@@ -25,6 +25,7 @@ namespace Game
             e_Box,				// 宝箱
 			e_Glyph_Enhance,	// 传奇之魂强化
 			e_Glyph_Embed,		// 传奇宝石镶嵌
+			e_Glyph_Change,
         }
 
         void Start()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Beltefen;
 using System.Collections.Generic;
 using Game;
-using CommonDefine;
+using static CommonDefine;
 using ProtoBuf;
 
 namespace Game
@@ -562,7 +562,7 @@ namespace Game
 
         public void OnEmbed()
         {
-            m_EquipmentSelector = Game.Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
+            m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
             m_EquipmentSelector.SetFilter(new FilterHelper(), EquipmentSelectList.SourceType.e_glyph_embed,
             "选择要镶嵌的装备！", "single", EquipmentSlot.EQUIPMENT_INVALID, ulong.MaxValue, -1, m_Guid);
             m_EquipmentSelector.OnSelectItemClieked += onSelectedItemClicked;
@@ -597,7 +597,7 @@ namespace Game
                 m_EquipmentSelector.OnSelectItemClieked -= onSelectedItemClicked;
                 m_EquipmentSelector.OnCloseClicked -= onSelectCloseClicked;
             }
-            Game.Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_SELECTOR);
+            Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_SELECTOR);
             OnCloseClicked();
         }
 

@@ -66,7 +66,7 @@ namespace Game
 		/// / m_max_level, e.g. base 10, max 20, m_max_level 10, level 4 gives 13 before the fix
 		/// multiplier. A m_max_level of 0 divides by zero and gives infinity or NaN.
 		/// </summary>
-		public string GetLegendDescription(int level, bool istips)
+		public string GetLegendDescription(int level = 1, bool istips = false)
 		{
 			level--;
 			if (level < 0)

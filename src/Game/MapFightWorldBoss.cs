@@ -68,7 +68,7 @@ namespace Game
 			m_BattleGround.m_battleUI.SetStartTime(starttime);
 			m_BattleGround.m_battleUI.m_BossHead.gameObject.SetActive(true);
 		}
-		public override void OnBattleResult(Connection conn,BattleResult result_)
+		public override void OnBattleResult(Connection conn,Beltefen.BattleResult result_)
 		{
 			base.OnBattleResult(conn,result_);
 			ShowBattleResult();

@@ -143,7 +143,7 @@ namespace Game
 				m_BattleGround.m_battleUI.m_MashalsSprite.gameObject.SetActive(true);
 			}
 		}
-		public override void OnBattleResult(Connection conn,BattleResult result_)
+		public override void OnBattleResult(Connection conn,Beltefen.BattleResult result_)
 		{
 			base.OnBattleResult(conn,result_);
 			

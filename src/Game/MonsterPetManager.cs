@@ -39,7 +39,7 @@ namespace Game
 
         public void RegisterPacket(INetwork network)
         {
-            network.Register<MonsterPetList>(OnAddMonsterPetList);
+            network.Register<Beltefen.MonsterPetList>(OnAddMonsterPetList);
             network.Register<ReplyOnhook>(OnReplyOnhook);
             network.Register<FinishOnhook>(OnFinishOnhook);
             network.Register<AddMonsterPet>(OnAddMonsterPet);
@@ -94,7 +94,7 @@ namespace Game
             AddMonsterPet(pet);
         }
 
-        private void OnAddMonsterPetList(Connection conn, MonsterPetList petlist)
+        private void OnAddMonsterPetList(Connection conn, Beltefen.MonsterPetList petlist)
         {
             foreach (Beltefen.MonsterPet pet in petlist.pet)
             {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Beltefen;
 using Game;
-using CommonDefine;
+using static CommonDefine;
 using ProtoBuf;
 
 namespace Game

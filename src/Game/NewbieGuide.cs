@@ -1818,7 +1818,7 @@ namespace Game
                         m_CurrentGuide = NewbieGuideContent.GUIDE_FIRST_MATE;
                         // Waits until a battle mode is active. m_CurrentGuide is claimed anyway,
                         // which blocks other guides while this one waits.
-                        if (m_BattleGround.m_BattleMode != BattleMode.NONE)
+                        if (m_BattleGround.m_BattleMode != BattleType.NONE)
                         {
                             m_Mask.TransparentMask(true);
                             m_UiManager.CloseAllUi();
@@ -2250,7 +2250,7 @@ namespace Game
                     if (m_GuideContentTrigger[(int)NewbieGuideContent.GUIDE_SECOND_MATE])
                     {
                         m_CurrentGuide = NewbieGuideContent.GUIDE_SECOND_MATE;
-                        if (m_BattleGround.m_BattleMode != BattleMode.NONE)
+                        if (m_BattleGround.m_BattleMode != BattleType.NONE)
                         {
                             m_Mask.TransparentMask(true);
                             m_UiManager.CloseAllUi();
@@ -2343,7 +2343,7 @@ namespace Game
                     if (m_GuideContentTrigger[(int)NewbieGuideContent.GUIDE_THIRD_MATE])
                     {
                         m_CurrentGuide = NewbieGuideContent.GUIDE_THIRD_MATE;
-                        if (m_BattleGround.m_BattleMode != BattleMode.NONE)
+                        if (m_BattleGround.m_BattleMode != BattleType.NONE)
                         {
                             m_UiManager.CloseAllUi();
                             m_Mask.TransparentMask(true);
@@ -3488,8 +3488,8 @@ namespace Game
                     m_Time = Time.time;
                     m_Mask.Off();
                     m_Mask.TransparentMask(true);
-                    GameObject gameO1 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
-                    FocusOnButton(gameO1, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面进行传奇宝石的升级");
+                    GameObject gameO0 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
+                    FocusOnButton(gameO0, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面进行传奇宝石的升级");
                     m_Step[(int)NewbieGuideContent.GUIDE_LEGEND_GEM_LEVEL]++;
                     break;
                 case 6:
@@ -4512,8 +4512,8 @@ namespace Game
                     m_Time = Time.time;
                     m_Mask.Off();
                     m_Mask.TransparentMask(true);
-                    GameObject gameO1 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
-                    FocusOnButton(gameO1, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面可以改变装备上镶嵌的传奇宝石");
+                    GameObject gameO0 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
+                    FocusOnButton(gameO0, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面可以改变装备上镶嵌的传奇宝石");
                     m_Step[(int)NewbieGuideContent.GUIDE_LEGEND_GEM_EXCHANGE]++;
                     break;
                 case 6:
@@ -4840,8 +4840,8 @@ namespace Game
                     m_Time = Time.time;
                     m_Mask.Off();
                     m_Mask.TransparentMask(true);
-                    GameObject gameO1 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
-                    FocusOnButton(gameO1, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面进行宝石相关的操作");
+                    GameObject gameO0 = m_HomeContent.transform.Find("Container/Horadric").gameObject;
+                    FocusOnButton(gameO0, Mask.TipsPosition.DOWN, "在赫拉迪克方块里面进行宝石相关的操作");
                     m_Step[(int)NewbieGuideContent.GUIDE_GEM]++;
                     break;
                 case 6:

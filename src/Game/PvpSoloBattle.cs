@@ -35,7 +35,7 @@ namespace  Game
 			m_BattleGround.m_battleUI.SetStartTime(starttime);
 		}
 
-		public override void OnBattleResult(Connection conn,BattleResult result_)
+		public override void OnBattleResult(Connection conn,Beltefen.BattleResult result_)
 		{
 
 			base.OnBattleResult(conn,result_);

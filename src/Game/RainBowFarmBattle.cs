@@ -114,7 +114,7 @@ namespace Game
 		/// Rewards are recorded before the result is shown, and the timer flag is cleared so the
 		/// next run shows its limit again.
 		/// </summary>
-		public void OnBattleResultSelf(BattleResult result_)
+		public void OnBattleResultSelf(Beltefen.BattleResult result_)
 		{
 			Game.player.m_ItemList.Clear();
 			ActivityBattleEnd activityend = result_.activityend;
@@ -138,7 +138,7 @@ namespace Game
 			ShowBattleResult();
 			
 		}
-		public override void OnBattleResult(Connection conn,BattleResult result_)
+		public override void OnBattleResult(Connection conn,Beltefen.BattleResult result_)
 		{
 			base.OnBattleResult(conn,result_);
 			OnBattleResultSelf(result_);

@@ -120,7 +120,7 @@ namespace Game
                         // equipment data are never lucky.
                         if (e.Value.market_type == type
                             && e.Value.m_Equipment.m_EquipmentData != null
-                            && (int)e.Value.m_Equipment.m_EquipmentData.quality > (int)(QualityType.e_Quality_Blue))
+                            && (int)e.Value.m_Equipment.m_EquipmentData.quality > (int)(Quality.QUALITY_MAGICAL))
                         {
                             isLucky = true;
                         }
@@ -245,7 +245,7 @@ namespace Game
                 	EquipmentData data = Game.equipmentmgr.GetEquipmentData(equip.cfgindex);
                 	if (data != null)
                		{
-                    	if ((int)data.quality > (int)(QualityType.e_Quality_Blue))
+                    	if ((int)data.quality > (int)(Quality.QUALITY_MAGICAL))
                     	{
                        		isLucky = true;
 

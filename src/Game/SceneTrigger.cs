@@ -68,7 +68,7 @@ namespace Game
         /// Only queues the message; nothing is shown here. Duplicates are kept, so pushing the same
         /// panel twice shows it twice.
         /// </summary>
-        public void PushNotifyMessage(UI_NAME name, int id, ulong guid, System.Object obj, bool condition = false)
+        public void PushNotifyMessage(UI_NAME name, int id, ulong guid, System.Object obj = null, bool condition = false)
         {
             Game.GameLog(Game.DEBUG_LOG_MODULE.PROBLEM, "push notify message " + name + " id: " + id + " obj: " + obj);
             // The cast below throws InvalidCastException if obj is set to anything other than a
@@ -1895,7 +1895,7 @@ namespace Game
         void SendFakeArenaFormation()
         {
             SaveOtherFormation fakeOtherFormation = new SaveOtherFormation();
-            fakeOtherFormation.formationinfo = new FormationInfo();
+            fakeOtherFormation.formationinfo = new Beltefen.FormationInfo();
             fakeOtherFormation.formationinfo.formation_type = FormationType.PVP_FIGHT_FORMA;
             foreach (ulong g in Game.player.GetActors())
             {

@@ -42,7 +42,7 @@ namespace Game
 			}
 		}
 		
-		public void AnimateIt(string animation, bool loop)
+		public void AnimateIt(string animation, bool loop = true)
 		{
 			if (m_CurrentAnimator != null)
 			{
@@ -73,7 +73,7 @@ namespace Game
 			m_CurrentAnimator.skeleton.SetBoneChildSlotsToSetupPose("skill3");
 		}
 		
-		public void ShowIt(Class profession, int[] equipments, float y, float scale, bool showBackground)
+		public void ShowIt(Class profession, int[] equipments, float y, float scale, bool showBackground = false)
 		{
 			// The old model is destroyed, but the field is overwritten right after, even when the
 			// lookup fails.

@@ -7,6 +7,8 @@ namespace Game
 	public class SkillSelectItem : MonoBehaviour
 	{
 		private int m_skillid;
+		// Passed as SetFiter's glyphlevel, which the filter does not read.
+		public static class FILTER_PER { public const int PER_CUSTOME = 0; }
 		
 		public UILabel m_SkillName;
 		public UISprite m_SkillIcon;

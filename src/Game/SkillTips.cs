@@ -25,7 +25,7 @@ namespace Game {
 		void Update () {
 		}
 		//-----------------------------------
-		public void ShowTips(Skill e, Beltefen.Class profession, int skillLevel, int skillExp, bool showLevelButton = false) {
+		public void ShowTips(Skill e, Beltefen.Class profession, int skillLevel = -1, int skillExp = -1, bool showLevelButton = false) {
 			// A null skill returns at once and leaves all labels from the previous show.
 			if (e == null) {
 				return;

@@ -82,7 +82,7 @@ namespace Game
             Game.monsters.GetMonsterModelPrefab("diablo_boss", true);
 
             string bundlename;
-            GameObject story_asset = Game.Global.GetLoadAssetsSync().LoadAsset<GameObject>("StoryScene", "login", out bundlename);
+            GameObject story_asset = Global.GetLoadAssetsSync().LoadAsset<GameObject>("StoryScene", "login", out bundlename);
             m_StoryScene = (GameObject)GameObject.Instantiate(story_asset);
             m_is_story_scene_ready = true;
 
@@ -92,7 +92,7 @@ namespace Game
             m_CG3 = m_StoryScene.transform.Find("loing_03").GetComponent<SkeletonAnimation>();
             m_BattleGround = m_StoryScene.transform.Find("BattleGround_Dont_Apply").gameObject;
 
-            Game.Global.GetLoadAssetsSync().UnLoadAssetBundle(bundlename);
+            Global.GetLoadAssetsSync().UnLoadAssetBundle(bundlename);
 
             yield break;
         }

@@ -213,7 +213,7 @@ namespace Game
                             // guid 0 and actor_guid 0 are sent with open set to 1.
                             BattleRequest br = new BattleRequest();
                             br.guid = 0;
-                            br.open = (uint)1;
+                            br.open = 1;
                             br.actor_guid = 0;
 
                             Game.network.Send(br);

@@ -334,7 +334,7 @@ public class SkillManager : IManager
     /// Linear scan that returns the first match in dictionary order; throws if t_skill has not
     /// loaded yet.
     /// </summary>
-    public Skill GetSkillByInfo(int group_id, int level)
+    public Skill GetSkillByInfo(int group_id, int level = 1)
     {
         foreach (KeyValuePair<int, Skill> entry in m_Skills)
         {
