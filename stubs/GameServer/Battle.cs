@@ -1,0 +1,485 @@
+// Stand-in for the game's server: going to battle and the short scripted battle the client plays.
+
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	using Beltefen;
+
+	/// <summary>
+	/// A battle is a plain script, not a simulation: on BattleRequest(open=1) the server sends the enemies
+	/// (MonsterList, or ArenaActors for a player opponent), Battle (both sides), BattleTimes, then for each enemy a
+	/// move, a skill, two hits and its death, spaced a few hundred ms apart, and finally BattleResult (victory)
+	/// with the rewards of the battle type. BattleRequest(open=0) stops a running script.
+	/// </summary>
+	public static class Battles
+	{
+		const string Tag = "battle";
+		const int Step = 250;
+		/// <summary>The cow farm's scene id (the rainbow farm's is the next one), as the client's FarmInfo uses them.</summary>
+		const int FarmScene = 1000;
+
+		public static void Register()
+		{
+			Server.On<GoBattle>(OnGoBattle);
+			Server.On<GoBabel>(OnGoBabel);
+			Server.On<GoCowFarm>((s, m) => GoFarm(s, BattleType.COW_FARM, m.activity_id));
+			Server.On<GoRainBowFarm>((s, m) => GoFarm(s, BattleType.RAIN_BOW_FARM, m.activity_id));
+			Server.On<ChallengePlayerSolo>((s, m) =>
+			{
+				PlayerState o = World.Find(m.player_guid);
+				if (o == null || o.Actors.Count == 0)
+					Reply(s, BattleType.PLAYER_SOLO_PLAYER, 0, Result.E_PLAYER_NOT_EXIST);
+				else
+				{
+					s.P.PvpOpponent = o.Guid;
+					Go(s, BattleType.PLAYER_SOLO_PLAYER, 0);
+				}
+			});
+			Server.On<GoStartBattle>((s, m) => BackToMap(s));
+			Server.On<GoDefaultBattle>((s, m) => BackToMap(s));
+			Server.On<BattleRequest>((s, m) =>
+			{
+				Server.Cancel(s, Tag);
+				s.P.BattleSteps.Clear();
+				if (m.open == 1)
+					Script(s);
+			});
+			Server.On<BattlegroundHeartBeat>((s, m) => { });
+			Server.On<UseAltar>(OnUseAltar);
+			Server.On<ControlBattle>((s, m) =>
+			{
+				s.P.BattlePaused = m.Control == 0;
+				s.Send(new BattleGrounddata { pause = s.P.BattlePaused ? 1 : 0 });
+				Resume(s);
+			});
+			Server.On<SetBattleRefreshMonsterTime>((s, m) =>
+			{
+				s.P.Info.refreshmonstertime = m.RefreshMonsterTime;
+				PlayerInfo info = new PlayerInfo { attribute_name = "msrf" };
+				info.attribute_value.Add(m.RefreshMonsterTime);
+				s.Send(info);
+			});
+			Server.On<BattleSetting>((s, m) =>
+			{
+				s.P.Info.auto_sell = QualityMask(m.auto_sell_quality);
+				s.P.Info.auto_smelt = QualityMask(m.auto_smelt_quality);
+				s.P.Info.hprevert_limit = m.hprevert_limit;
+			});
+			Server.On<RequestOnhookInfo>((s, m) => s.Send(m.offline == 1 ? s.P.OfflineHook : s.P.Hook));
+			Server.On<ResetBattleData>((s, m) =>
+			{
+				s.P.Hook = new BattleData { guid = s.P.Guid, start_time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+				s.Send(s.P.Hook);
+			});
+			Server.On<RequestPlayerInvadeInfo>((s, m) => s.Send(new PlayerInvadeInfoReply()));
+			Server.On<RequestInvadeSceneInfo>((s, m) => s.Send(new InvadeSceneInfoReply
+			{
+				sceneid = -1, state = SceneState.SAVAGE, kill_pro = new InvadeKillProgress(), boss_pro = new InvadeBossProgress()
+			}));
+			Server.On<GetStatistics>((s, m) =>
+			{
+				BattleStatistics st = new BattleStatistics();
+				foreach (Actor a in Team(s.P))
+					st.statistics.Add(new ActorBattleStatistics { actor_guid = a.guid });
+				s.Send(st);
+			});
+			Server.On<ResetStatistics>((s, m) => { });
+		}
+
+		static int QualityMask(List<int> qualities)
+		{
+			int mask = 0;
+			foreach (int q in qualities)
+				if (q >= 0 && q < 31)
+					mask |= 1 << q;
+			return mask;
+		}
+
+		static void Reply(Session s, BattleType type, int id, Result r)
+		{
+			s.Send(new FightRequestReply { battle_type = type, some_id = id, result = (int)r });
+		}
+
+		/// <summary>Accepts the battle: it becomes the player's current one and the client then asks BattleRequest(open=1).</summary>
+		static void Go(Session s, BattleType type, int id)
+		{
+			s.P.Info.Cur_BattleType = type;
+			s.P.Info.Cur_BattleId = (ulong)Math.Max(0, id);
+			s.P.Info.fight_type = type;
+			Reply(s, type, type == BattleType.COW_FARM ? FarmScene : type == BattleType.RAIN_BOW_FARM ? FarmScene + 1 : id, Result.S_OK);
+		}
+
+		static void OnGoBattle(Session s, GoBattle m)
+		{
+			if (Team(s.P).Count == 0)
+				Reply(s, m.type, m.id, Result.E_ACTOR_NOT_EXIST);
+			else if (Tables.Get("t_scene").Count > 0 && (m.type == BattleType.MAP_FIGHT || m.type == BattleType.MAP_INVADE || m.type == BattleType.BOSS_CHALLENGE)
+				&& Tables.Row("t_scene", "id", m.id) == null)
+				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
+			else if (m.type == BattleType.BOSS_CHALLENGE && m.id > s.P.Info.kill_boss_scene_id + 1)
+				Reply(s, m.type, m.id, Result.E_SCENE_NO_EXPLORED);
+			else
+				Go(s, m.type, m.id);
+		}
+
+		static void OnGoBabel(Session s, GoBabel m)
+		{
+			if (s.P.Day.babel_challenge_times <= 0)
+				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_NO_CHALLENGE_TIMES);
+			else if (m.floor > s.P.Info.babel_floor + 1)
+				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_NO_CHALLENGE_FLOOR);
+			else if (Tables.Get("t_babel").Count > 0 && Tables.Row("t_babel", "floor", m.floor) == null)
+				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_CFGDATA_NOT_EXIST);
+			else
+			{
+				s.P.BabelLevel = m.level;
+				Go(s, BattleType.BABEL_FIGHT, m.floor);
+			}
+		}
+
+		static void GoFarm(Session s, BattleType type, int activity)
+		{
+			int left = type == BattleType.COW_FARM ? s.P.Day.cow_farm_count : s.P.Day.rain_bow_farm_count;
+			if (left <= 0)
+				Reply(s, type, activity, Result.E_LIMIT_COUNT);
+			else if (Tables.Get("t_activity_farm").Count > 0 && Tables.Row("t_activity_farm", "id", activity) == null)
+				Reply(s, type, activity, Result.E_CFGDATA_NOT_EXIST);
+			else
+			{
+				Go(s, type, activity);
+				s.P.Info.Cur_BattleId = (ulong)Math.Max(0, activity);
+			}
+		}
+
+		/// <summary>Back to idle fighting on the player's map scene: RetGoingBattle, then the client sends GoBattle.</summary>
+		static void BackToMap(Session s)
+		{
+			int scene = s.P.Info.Cur_BattleType == BattleType.MAP_FIGHT ? (int)s.P.Info.Cur_BattleId : Math.Max(0, s.P.Info.kill_boss_scene_id);
+			s.Send(new RetGoingBattle { ret = Result.S_OK, battle_type = BattleType.MAP_FIGHT, battle_id = scene });
+		}
+
+		public static List<Actor> Team(PlayerState p)
+		{
+			List<Actor> team = new List<Actor>();
+			foreach (ulong g in p.Team)
+			{
+				Actor a = p.FindActor(g);
+				if (a != null)
+					team.Add(a);
+			}
+			if (team.Count == 0 && p.Actors.Count > 0)
+				team.Add(p.Actors[0]);
+			return team;
+		}
+
+		static void OnUseAltar(Session s, UseAltar m)
+		{
+			BattleType t = s.P.Info.Cur_BattleType;
+			if (t != BattleType.MAP_FIGHT && t != BattleType.MAP_INVADE)
+				s.Send(new UseAltarReply { result = Result.E_ALTAR_BATTLEMODE_ERROR, type = m.type, index = -1 });
+			else if (Tables.Row("t_altar", "id", m.altarid) == null)
+				s.Send(new UseAltarReply { result = Result.E_ALTAR_NO_UESED, type = m.type, index = -1 });
+			else
+			{
+				s.Send(new UseAltarReply { result = Result.S_OK, type = m.type, index = 0 });
+				s.Send(new BattleAltarData { altar_id = -1 });
+			}
+		}
+
+		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm), else the first non-boss types.</summary>
+		static List<int> EnemyTypes(BattleType type, int id)
+		{
+			List<int> ids = new List<int>();
+			Dictionary<string, string> row;
+			switch (type)
+			{
+				case BattleType.BOSS_CHALLENGE:
+				case BattleType.MAP_FIGHTWORLDBOSS:
+					ids.AddRange(Tables.Ints(Tables.Row("t_scene", "id", id), "boss_id"));
+					break;
+				case BattleType.BABEL_FIGHT:
+					row = Tables.Row("t_babel", "floor", id);
+					foreach (string c in new string[] { "monster_front", "monster_mid", "monster_back" })
+						ids.AddRange(Tables.Ints(row, c));
+					break;
+				case BattleType.COW_FARM:
+				case BattleType.RAIN_BOW_FARM:
+					row = Tables.Row("t_activity_farm", "id", id);
+					ids.AddRange(Tables.Ints(row, "monster_front"));
+					ids.AddRange(Tables.Ints(row, "monster_back"));
+					break;
+				default:
+					row = Tables.Row("t_monster_group", "id", Tables.Int(Tables.Row("t_scene", "id", id), "monster_group", -1));
+					foreach (string c in new string[] { "monster_front_0", "monster_back_0", "monster_front_1", "monster_back_1" })
+						ids.AddRange(Tables.Ints(row, c));
+					break;
+			}
+			ids.RemoveAll(x => x < 0 || Tables.Get("t_monster_type").Count > 0 && Tables.Row("t_monster_type", "id", x) == null);
+			List<int> unique = new List<int>();
+			foreach (int x in ids)
+				if (!unique.Contains(x))
+					unique.Add(x);
+			ids = unique;
+			if (ids.Count == 0)
+				foreach (Dictionary<string, string> r in Tables.Get("t_monster_type"))
+					if (Tables.Int(r, "is_boss", 0) == 0 && ids.Count < 3)
+						ids.Add(Tables.Int(r, "id", 1));
+			if (ids.Count == 0)
+				ids.Add(1);
+			return ids.GetRange(0, Math.Min(3, ids.Count));
+		}
+
+		static BattlePosition Pos(int x, int y)
+		{
+			return new BattlePosition { x = x, y = y };
+		}
+
+		static ActorInBattle Unit(ulong guid, int index, int x, int y, int hp)
+		{
+			return new ActorInBattle
+			{
+				guid = guid, battle_index = index, position = Pos(x, y), target_position = Pos(0, 0), home_position = Pos(x, y),
+				skill_slot_id = 0, hp = hp, max_hp = hp, targetindex = -1, speed = 1f
+			};
+		}
+
+		static int FirstSkill(Actor a)
+		{
+			foreach (int id in World.ActorSkillIds(a))
+				if (id > 0)
+					return id;
+			return -1;
+		}
+
+		/// <summary>Sends the start of the current battle and schedules its actions and its result.</summary>
+		static void Script(Session s)
+		{
+			PlayerState p = s.P;
+			BattleType type = p.Info.Cur_BattleType == BattleType.BATTLE_DEFAULT ? BattleType.MAP_FIGHT : p.Info.Cur_BattleType;
+			int id = (int)p.Info.Cur_BattleId;
+			List<Actor> team = Team(p);
+			if (team.Count == 0)
+				return;
+			bool pvp = type == BattleType.PEOPLE_VS_PEOPLE || type == BattleType.HOURS_PEOPLE_VS_PEOPLE || type == BattleType.PLAYER_SOLO_PLAYER;
+			PlayerState opponent = pvp ? World.Find(p.PvpOpponent) : null;
+			if (pvp && (opponent == null || opponent.Actors.Count == 0))
+				return;
+
+			List<ActorInBattle> home = new List<ActorInBattle>();
+			for (int i = 0; i < team.Count; i++)
+				home.Add(Unit(team[i].guid, i, 2 - i / 2, 1 + 2 * (i % 2), Math.Max(1, team[i].battle_propertys[(int)PropertyType.HPFinal])));
+			List<ActorInBattle> away = new List<ActorInBattle>();
+			List<int> skillOf = new List<int>();
+			if (pvp)
+			{
+				ArenaActors known = new ArenaActors();
+				List<Actor> theirs = Battles.Team(opponent);
+				for (int i = 0; i < theirs.Count; i++)
+				{
+					Actor a = theirs[i];
+					known.actor.Add(Arena.ArenaActorOf(opponent, a));
+					away.Add(Unit(a.guid, 10 + i, 14 + i / 2, 1 + 2 * (i % 2), Math.Max(1, a.battle_propertys[(int)PropertyType.HPFinal])));
+					skillOf.Add(FirstSkill(a));
+				}
+				s.Send(known);
+			}
+			else
+			{
+				MonsterList monsters = new MonsterList { type = type };
+				int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
+				List<int> kinds = EnemyTypes(type, id);
+				bool boss = type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS;
+				for (int i = 0; i < kinds.Count; i++)
+				{
+					Dictionary<string, string> mt = Tables.Row("t_monster_type", "id", kinds[i]);
+					Monster mon = new Monster
+					{
+						guid = World.NewGuid(), cfgindex = kinds[i], level = level, hp_max = 40 + 20 * level, hp_now = 40 + 20 * level,
+						classify = boss && i == 0 ? MonsterClass.E_MT_BOSS : MonsterClass.E_MT_COMMON, drop_exp = 5 * level, drop_coin = 10 * level
+					};
+					for (int k = 0; k < 10; k++)
+					{
+						int skill = Tables.Int(mt, "skill" + k, 0);
+						if (skill > 0)
+							mon.skills.Add(skill);
+					}
+					monsters.monsters.Add(mon);
+					away.Add(Unit(mon.guid, 10 + i, 14 + i / 2, 1 + 2 * (i % 2), mon.hp_max));
+					skillOf.Add(mon.skills.Count > 0 ? mon.skills[0] : -1);
+				}
+				s.Send(monsters);
+			}
+
+			int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			Battle b = new Battle { modetype = type, starttime = 0, endtime = 3000 };
+			switch (type)
+			{
+				case BattleType.BABEL_FIGHT:
+					b.babel = new babelbattle { babel_floor = id, state = BattleGroundState.BABEL_RUNNING, victor = BattleVictor.BATTLE_NONE };
+					b.babel.actors.AddRange(home);
+					b.babel.enemies.AddRange(away);
+					break;
+				case BattleType.BOSS_CHALLENGE:
+					b.boss = new challenge_boss { scene_id = id, state = BattleGroundState.CHALLENGE_BOSS_RUNNING, victor = BattleVictor.BATTLE_NONE };
+					b.boss.actors.AddRange(home);
+					b.boss.enemies.AddRange(away);
+					break;
+				case BattleType.COW_FARM:
+					b.cow = new cow_farm { activity_id = id, state = BattleGroundState.COW_FARM_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = 1 };
+					b.cow.actors.AddRange(home);
+					b.cow.enemies.AddRange(away);
+					break;
+				case BattleType.RAIN_BOW_FARM:
+					b.rain_bow = new rain_bow_farm { activity_id = id, state = BattleGroundState.RAIN_BOW_FARM_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = 1 };
+					b.rain_bow.actors.AddRange(home);
+					b.rain_bow.enemies.AddRange(away);
+					break;
+				case BattleType.MAP_FIGHTWORLDBOSS:
+					b.mapworldboss = new map_decisiveboss { scene_id = id, state = BattleGroundState.MAP_DECISIVE_BOSS_RUNNING, victor = BattleVictor.BATTLE_NONE, totaltime = 300, lefttime = 300 };
+					b.mapworldboss.actors.AddRange(home);
+					b.mapworldboss.enemies.AddRange(away);
+					break;
+				case BattleType.PEOPLE_VS_PEOPLE:
+				case BattleType.HOURS_PEOPLE_VS_PEOPLE:
+					b.pvp = new pvp_battle { state = BattleGroundState.PVP_RUNNING, victor = BattleVictor.BATTLE_NONE };
+					b.pvp.actors.AddRange(home);
+					b.pvp.enemies.AddRange(away);
+					break;
+				case BattleType.PLAYER_SOLO_PLAYER:
+					b.solo = new solo_battle { state = BattleGroundState.PLAYER_SOLO_PLAYER_RUNNING, victor = BattleVictor.BATTLE_NONE };
+					b.solo.actors.AddRange(home);
+					b.solo.enemies.AddRange(away);
+					break;
+				default:
+					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.boss_times + 1, altar_id = -1 };
+					b.mappush.actors.AddRange(home);
+					b.mappush.enemies.AddRange(away);
+					break;
+			}
+			s.Send(b);
+			s.Send(new BattleGrounddata { pause = p.BattlePaused ? 1 : 0 });
+			s.Send(new BattleTimes { battle_sceneid = id, battle_times = p.Hook.boss_times + 1, scene_explored = p.Info.scene_explored });
+
+			List<KeyValuePair<int, object>> steps = p.BattleSteps;
+			Action<int, object> At = (ms, msg) => steps.Add(new KeyValuePair<int, object>(ms, msg));
+			int t = Step;
+			int sn = 1;
+			for (int i = 0; i < away.Count; i++)
+			{
+				ActorInBattle foe = away[i];
+				ActorInBattle hero = home[i % home.Count];
+				int heroSkill = FirstSkill(team[i % team.Count]);
+				int hit = foe.max_hp / 2;
+				At(t, new Move { actor_index = hero.battle_index, targetactor_index = foe.battle_index, from = hero.position, to = Pos(foe.position.x - 1, foe.position.y), type = MoveType.NORMAL });
+				t += Step;
+				At(t, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
+				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = hit, sn = sn++, hp_remain = foe.max_hp - hit });
+				int back = Math.Max(1, hero.max_hp / 10);
+				At(t += Step, Skill(foe.battle_index, hero.battle_index, skillOf[i], sn));
+				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = skillOf[i], damage = back, sn = sn++, hp_remain = hero.max_hp - back });
+				At(t += Step, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
+				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = foe.max_hp - hit, sn = sn++, hp_remain = 0 });
+				At(t += Step, new Dead { index = foe.battle_index, dead_type = ActorDeadType.Dead_Nomal });
+				At(t += Step, new HpSyncronize { index = hero.battle_index, hp = hero.max_hp });
+			}
+			int kills = away.Count;
+			At(t + Step, (Action)(() => Victory(s, type, id, kills, opponent)));
+			Resume(s);
+		}
+
+		/// <summary>Schedules the held steps of the battle script (delays count from now), unless the battle is paused.</summary>
+		static void Resume(Session s)
+		{
+			if (s.P.BattlePaused)
+				return;
+			foreach (KeyValuePair<int, object> step in s.P.BattleSteps)
+				Server.Later(s, step.Key, step.Value, Tag);
+			s.P.BattleSteps.Clear();
+		}
+
+		/// <summary>After a map win: the first monster type of the scene that can become a pet (pet_drop_rate > 0) and is not owned yet.</summary>
+		static void CatchPet(Session s, int scene)
+		{
+			foreach (int kind in EnemyTypes(BattleType.MAP_FIGHT, scene))
+				if (Tables.Int(Tables.Row("t_monster_type", "id", kind), "pet_drop_rate", 0) > 0 && !s.P.Pets.Exists(x => x.id == kind))
+				{
+					MonsterPet pet = new MonsterPet { id = kind, character = 1, loyalvalue = 100 };
+					s.P.Pets.Add(pet);
+					s.Send(new AddMonsterPet { pet = pet });
+					return;
+				}
+		}
+
+		static SkillOnActor Skill(int source, int target, int skill, int sn)
+		{
+			SkillOnActor m = new SkillOnActor { source_index = source, skill_id = skill, sn = sn, skill_slot_id = 0 };
+			m.target_index.Add(target);
+			return m;
+		}
+
+		/// <summary>BattleResult (home wins) with the battle type's part, then the rewards.</summary>
+		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent)
+		{
+			PlayerState p = s.P;
+			Player i = p.Info;
+			int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", i.level));
+			int gold = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "monster_gold", 10 * level)) * kills;
+			int exp = 10 * level * kills;
+			BattleResult r = new BattleResult { victor = BattleVictor.BATTLE_HOME, battle_type = type };
+			switch (type)
+			{
+				case BattleType.BABEL_FIGHT:
+					int tokens = Tables.Int(Tables.Row("t_babel", "floor", id), "frist_floor_token", 10);
+					i.babel_floor = Math.Max(i.babel_floor, id);
+					i.babel_token += tokens;
+					p.Day.babel_challenge_times = Math.Max(0, p.Day.babel_challenge_times - 1);
+					i.babel_challenge_times = p.Day.babel_challenge_times;
+					r.babel = new BabelResult { babel_tokens = tokens, babel_floor = i.babel_floor, week_challenge_times = p.Day.babel_challenge_times };
+					s.Send(new BabelTokenUp { babeltoken = (int)i.babel_token });
+					break;
+				case BattleType.BOSS_CHALLENGE:
+					i.kill_boss_scene_id = Math.Max(i.kill_boss_scene_id, id);
+					i.scene_explored++;
+					r.challengeboss = new ChallengeBossResult { challenge_boss_level = i.kill_boss_scene_id, scene_explored = i.scene_explored, drop_gold = gold, drop_exp = exp };
+					break;
+				case BattleType.COW_FARM:
+				case BattleType.RAIN_BOW_FARM:
+					int left;
+					if (type == BattleType.COW_FARM)
+						left = i.cow_farm_count = p.Day.cow_farm_count = Math.Max(0, p.Day.cow_farm_count - 1);
+					else
+						left = i.rain_bow_count = p.Day.rain_bow_farm_count = Math.Max(0, p.Day.rain_bow_farm_count - 1);
+					r.activityend = new ActivityBattleEnd { int_value1 = kills, int_value2 = exp, int_value3 = gold, int_value4 = left };
+					s.Send(p.Day);
+					break;
+				case BattleType.PEOPLE_VS_PEOPLE:
+					r.arenabattle = Arena.Won(s, opponent);
+					break;
+				case BattleType.HOURS_PEOPLE_VS_PEOPLE:
+					p.HoursWins++;
+					r.hourspvp = new HoursPvpBattleResult { opponentguid = opponent == null ? 0 : opponent.Guid, pvpchallengetimes = p.Day.pvp_challenge_times, wintimes = p.HoursWins };
+					break;
+				case BattleType.PLAYER_SOLO_PLAYER:
+					break;
+				default:
+					r.mappush = new MapPushResult { ratings = FightRatings.E_FR_A, ratings_rewardgold = 0 };
+					break;
+			}
+			s.Send(r);
+			if (type == BattleType.MAP_FIGHT)
+				CatchPet(s, id);
+			p.Hook.boss_times++;
+			p.Hook.kill_monster_count += kills;
+			p.Hook.gold += gold;
+			p.Hook.gold_total += gold;
+			p.Hook.battle_exp += exp;
+			p.Hook.battle_exp_total += exp;
+			World.AddCoin(s, gold, CoinAddType.DropAdd);
+			World.AddPlayerExp(s, Math.Max(1, exp / 2));
+			foreach (Actor a in Team(p))
+				World.AddActorExp(s, a, exp);
+		}
+	}
+}
