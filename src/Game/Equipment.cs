@@ -172,7 +172,7 @@ namespace Game
 
     public int[] GetProperty()
     {
-      int[] properties = new int[(int)Beltefen.PropertyType.PROPERTY_MAX];
+      int[] properties = new int[(int)Beltefen.PropertyType.PROPERTY_MAX_MAX];
       EnhanceData enhancedata = null;
       // Enhance tables cover levels 1 to 15; level 0 or above 15 adds no enhance bonus.
       if (m_EnhanceLevel > 0 && m_EnhanceLevel <= 15)
@@ -238,7 +238,7 @@ namespace Game
     /// </summary>
     public int[] GetBaseProperty()
     {
-      int[] properties = new int[(int)Beltefen.PropertyType.PROPERTY_MAX];
+      int[] properties = new int[(int)Beltefen.PropertyType.PROPERTY_MAX_MAX];
       int enhanceindex = m_EquipmentData.step - 1;
       Beltefen.EquipmentType currentequiptype = m_EquipmentData.equipmentType;
       foreach (EquipmentData.EquipmentBaseAttribute attri in m_EquipmentData.m_BaseAttribute)

@@ -833,7 +833,7 @@ namespace Game
         {
             // The result is indexed by attribute id and starts at zero. Bonuses from all suits add
             // into the same slot.
-            int[] tmp = new int[66];
+            int[] tmp = new int[(int)PropertyType.PROPERTY_MAX_MAX];
             List<int> suitids = new List<int>();
             // Only the first ten entries are read, so BuildEquipment must hold at least ten, or
             // this throws IndexOutOfRangeException. A negative suit_id means the item is in no

@@ -22,6 +22,29 @@ namespace GameServer
 			int port = Setting(args, "--port", "GAME_SERVER_PORT", 9981);
 			int httpPort = Setting(args, "--http-port", "GAME_HTTP_PORT", 8099);
 			string assets = Arg(args, "--assets") ?? Environment.GetEnvironmentVariable("GAME_ASSETS_DIR") ?? FindAssets();
+			Start(port, httpPort, assets);
+			Console.WriteLine("game server: tcp 127.0.0.1:" + Port + ", http 127.0.0.1:" + HttpPort + " -> " + Path.Combine(assets ?? ".", "www"));
+			Console.Out.Flush();
+
+			while (true)
+			{
+				Pump();
+				Thread.Sleep(5);
+			}
+		}
+
+		/// <summary>The bound TCP game port and HTTP port (after Start).</summary>
+		public static int Port { get; private set; }
+		public static int HttpPort { get; private set; }
+
+		static NetManager s_Net;
+
+		/// <summary>
+		/// Everything Main sets up: tables from &lt;assets&gt;, the handlers, the bots, the TCP listener and the HTTP file
+		/// server over &lt;assets&gt;/www, both on loopback (port 0: a free port; see Port and HttpPort). Once a process.
+		/// </summary>
+		public static void Start(int port, int httpPort, string assets)
+		{
 			Tables.Init(assets);
 
 			NetManager net = new NetManager();
@@ -41,17 +64,33 @@ namespace GameServer
 
 			Listener listener = new Listener(net);
 			listener.Start(IPAddress.Loopback, port);
-			string www = Path.Combine(assets ?? ".", "www");
-			int boundHttp = HttpFiles.Start(IPAddress.Loopback, httpPort, www);
-			Console.WriteLine("game server: tcp 127.0.0.1:" + listener.Port + ", http 127.0.0.1:" + boundHttp + " -> " + www);
-			Console.Out.Flush();
+			Port = listener.Port;
+			HttpPort = HttpFiles.Start(IPAddress.Loopback, httpPort, Path.Combine(assets ?? ".", "www"));
+			s_Net = net;
+		}
 
-			while (true)
+		/// <summary>One turn of the main loop: handles what arrived and what is due.</summary>
+		public static void Pump()
+		{
+			s_Net.Update(0);
+			Server.Tick();
+		}
+
+		/// <summary>Start, then the main loop on a background thread (a host or a test in the same process).</summary>
+		public static void StartInBackground(int port, int httpPort, string assets)
+		{
+			Start(port, httpPort, assets);
+			Thread loop = new Thread(() =>
 			{
-				net.Update(0);
-				Server.Tick();
-				Thread.Sleep(5);
-			}
+				while (true)
+				{
+					Pump();
+					Thread.Sleep(2);
+				}
+			});
+			loop.IsBackground = true;
+			loop.Name = "game server";
+			loop.Start();
 		}
 
 		static string Arg(string[] args, string name)

@@ -62,10 +62,15 @@ namespace dorvaVik.Network
 		/// <summary>
 		/// Starts opening a TCP connection to ip:port and returns it at once. connectTimeout (ms) bounds
 		/// the connect; timeout (ms) bounds each socket write. Messages may be sent on the returned
-		/// connection right away; they go out once it is up.
+		/// connection right away; they go out once it is up. A host setting: the environment variable
+		/// GAME_SERVER_PORT, when set, replaces the game port the client code names (9981), so a stand-in
+		/// server may listen elsewhere (a test on a free port).
 		/// </summary>
 		public Connection OpenConnection(string ip, int port, int connectTimeout, int timeout)
 		{
+			int other;
+			if (port == 9981 && int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT"), out other) && other > 0)
+				port = other;
 			Connection conn = new Connection(this, timeout);
 			Log(LogLevel.LogInfo, "connecting to " + ip + ":" + port);
 			conn.BeginConnect(ip, port, connectTimeout);
