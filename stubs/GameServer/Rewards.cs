@@ -119,16 +119,19 @@ namespace GameServer
 			World.Notify(s, notify);
 		}
 
-		/// <summary>Claimable days: those signed plus one more until today's sign is used.</summary>
+		/// <summary>Claimable days: those signed plus one more until today's sign is used. The opening-days
+		/// activity counts the player as logged in on one of them.</summary>
 		public static void RefreshSignCounts(PlayerState p)
 		{
+			p.Reward.open_server_reward_count = Math.Max(1, p.Reward.open_server_reward_count);
 			p.Reward.month_sign_reward_count = Bits(p.Reward.month_sign_flag) + (p.SignedToday ? 0 : 1);
 			p.Reward.week_sign_reward_count = Bits(p.Reward.week_sign_flag) + (p.WeekSignedToday ? 0 : 1);
 		}
 
 		/// <summary>
-		/// Activity rewards "group|n" (t_reward_activity, switch = 1): each can be taken once; the group's flag
-		/// keeps bit n-1 and its count the number taken.
+		/// Activity rewards "group|n" (t_reward_activity, switch = 1, today within begin_date..end_date): each can be
+		/// taken once when the group's count (the player's progress, as the client's CheckActivity reads it) reaches
+		/// need_value_0 (rush_scene: need_value_0 x need_value_1); the group's flag keeps bit n-1.
 		/// </summary>
 		static void OnActivity(Session s, ActivityRewardRequest m)
 		{
@@ -158,21 +161,31 @@ namespace GameServer
 					s.Op(Result.E_CFGDATA_NOT_EXIST, LogicOpType.ItemOp, ItemOpType.Default);
 					return;
 			}
-			if ((flag & bit) != 0)
+			switch (key[0])
+			{
+				case "open_server": count = d.open_server_reward_count; break;
+				case "rush_scene": count = d.rush_scene_reward_count; break;
+				case "pvp_winner": count = d.pvp_winner_reward_count; break;
+				case "power_race": count = d.power_race_reward_count; break;
+				case "gift_friend": count = d.gift_friend_reward_count; break;
+				default: count = d.pvp_rank_reward_count; break;
+			}
+			int need = Tables.Int(row, "need_value_0", 0) * (key[0] == "rush_scene" ? Tables.Int(row, "need_value_1", 1) : 1);
+			int today = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+			if ((flag & bit) != 0 || count < need || today < Tables.Int(row, "begin_date", 0) || today > Tables.Int(row, "end_date", 99991231))
 			{
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.ItemOp, ItemOpType.Default);
 				return;
 			}
 			flag |= bit;
-			count = Bits(flag);
 			switch (key[0])
 			{
-				case "open_server": d.open_server_reward_flag = flag; d.open_server_reward_count = count; break;
-				case "rush_scene": d.rush_scene_reward_flag = flag; d.rush_scene_reward_count = count; break;
-				case "pvp_winner": d.pvp_winner_reward_flag = flag; d.pvp_winner_reward_count = count; break;
-				case "power_race": d.power_race_reward_flag = flag; d.power_race_reward_count = count; break;
-				case "gift_friend": d.gift_friend_reward_flag = flag; d.gift_friend_reward_count = count; break;
-				default: d.pvp_rank_reward_flag = flag; d.pvp_rank_reward_count = count; break;
+				case "open_server": d.open_server_reward_flag = flag; break;
+				case "rush_scene": d.rush_scene_reward_flag = flag; break;
+				case "pvp_winner": d.pvp_winner_reward_flag = flag; break;
+				case "power_race": d.power_race_reward_flag = flag; break;
+				case "gift_friend": d.gift_friend_reward_flag = flag; break;
+				default: d.pvp_rank_reward_flag = flag; break;
 			}
 			s.Send(d);
 			List<NotifyItem> notify = new List<NotifyItem>();

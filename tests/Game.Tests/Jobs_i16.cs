@@ -114,5 +114,92 @@ namespace GameTests
 			items[1].OnRewardClicked();
 			Assert.False(Until(player, () => Game.Game.player.GetAchievementGroup(1).achieve_rewardlevel != 0, 1));
 		}
+
+		// Job 39: week sign day 1, month sign day 1 through the day's tips, a day not yet open, and a re-sign.
+		[Fact]
+		public void Job39_WeekAndMonthSign()
+		{
+			Player player = Veteran();
+			Reward reward = Open<Reward>(UI_NAME.REWARD);
+			WeekSignPanel week = reward.m_ContentPanel[0].GetComponent<WeekSignPanel>();
+			List<WeekSignItem> days = Rows<WeekSignItem>(week.m_ListGridRoot);
+			Assert.Equal(7, days.Count);
+			Assert.True(days[0].m_Sign.gameObject.activeSelf);
+			Assert.False(days[1].m_Sign.gameObject.activeSelf);
+			long coin = Game.Game.player.Coin;
+			days[0].OnClicked();
+			Assert.True(Until(player, () => Game.Game.player.m_weekSignFlag == 1 && Game.Game.player.Coin == coin + 500), GameStart.Tail());
+			Assert.True(days[0].m_Mask.gameObject.activeSelf);
+			// Day 2 is not open yet: the server refuses it.
+			days[1].OnClicked();
+			Assert.False(Until(player, () => Game.Game.player.m_weekSignFlag != 1, 1));
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.eMonthSign);
+			MonthSignPanel_2 month = reward.m_ContentPanel[1].GetComponent<MonthSignPanel_2>();
+			List<MonthSignItems_4In1> rows = Rows<MonthSignItems_4In1>(month.m_ItemRootGrid);
+			Assert.Equal((Game.Game.RewardMgr.GetMonthRewardData().Count + 3) / 4, rows.Count);
+			MonthSignItem_2 first = rows[0].m_items[0].GetComponent<MonthSignItem_2>();
+			MonthSignItem_2 second = rows[0].m_items[1].GetComponent<MonthSignItem_2>();
+			Assert.Equal("[b]登录1天[/b]", first.m_NameLabel.text);
+			Assert.True(second.m_MaskSprite.gameObject.activeSelf);
+			// A day not open shows its tips without the OK button.
+			second.OnClick();
+			// SignRewardTips_Normal is internal to the game: its buttons are pressed by message, as NGUI does.
+			GameObject tips = Global.GetUiManager().OpenPanel(UI_NAME.SIGNREWARDTIPS_NORMAL, false);
+			Assert.False(tips.transform.Find("Background/Button_OK").gameObject.activeSelf);
+			tips.SendMessage("OnCloseButtonClicked");
+			first.OnClick();
+			Assert.True(tips.transform.Find("Background/Button_OK").gameObject.activeSelf);
+			Assert.Equal("300", tips.transform.Find("Num").GetComponent<UILabel>().text);
+			coin = Game.Game.player.Coin;
+			tips.SendMessage("OnOKButtonClicked");
+			Assert.True(Until(player, () => Game.Game.player.m_monthSignFlag == 1 && Game.Game.player.Coin == coin + 300), GameStart.Tail());
+			Assert.True(first.m_SignedSprite.gameObject.activeSelf);
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.SIGNREWARDTIPS_NORMAL));
+
+			// A re-sign takes the first past day not signed for 10 crystals (none on the 1st of a month).
+			if (DateTime.Now.Day > 1)
+			{
+				long crystal = Game.Game.player.Diamonds;
+				month.OnResignClicked();
+				Assert.True(Until(player, () => Game.Game.player.m_monthSignFlag == 3 && Game.Game.player.Diamonds == crystal - 10), GameStart.Tail());
+				Assert.True(second.m_SignedSprite.gameObject.activeSelf);
+			}
+		}
+
+		// Job 40: the activity tabs open within their dates; a reached reward is taken, one not reached is refused
+		// by the server, and a row past its end date is refused by the item itself.
+		[Fact]
+		public void Job40_ActivityRewards()
+		{
+			Player player = Veteran();
+			Reward reward = Open<Reward>(UI_NAME.REWARD);
+			List<string> tabs = Rows<FunctionInList>(reward.m_FunList.m_ListGridRoot).Select(f => f.m_FunType.ToString()).ToList();
+			Assert.Contains("eOpenServer", tabs);
+			Assert.Contains("ePowerRace", tabs);
+			Assert.DoesNotContain("ePvpRank", tabs);
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.eOpenServer);
+			ActivitySignPanel panel = reward.m_ContentPanel[2].GetComponent<ActivitySignPanel>();
+			ActivitySignItem open = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
+			Assert.True(open.m_SignButton.gameObject.activeSelf);
+			Assert.Equal("[b]1/1[/b]", open.m_ProcessLabel.text);
+			long coin = Game.Game.player.Coin;
+			open.OnClicked();
+			Assert.True(Until(player, () => Game.Game.player.m_OpenServerRewardFlag == 1 && Game.Game.player.Coin == coin + 1000), GameStart.Tail());
+			Assert.True(Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single().m_Mask.gameObject.activeSelf);
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.ePowerRace);
+			ActivitySignItem race = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
+			Assert.False(race.m_SignButton.gameObject.activeSelf);
+			Assert.Equal("[b]Reach a power of 1000.[/b]", race.m_RequiredLabel.text);
+			race.OnClicked();
+			Assert.False(Until(player, () => Game.Game.player.m_PowerRaceRewardFlag != 0, 1));
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.ePvpRank);
+			ActivitySignItem past = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single(i => i.m_data.m_activityKey == "pvp_rank|2");
+			past.OnClicked();
+			Assert.Contains("活动已经结束，亲！", Notes());
+		}
 	}
 }
