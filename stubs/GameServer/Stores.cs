@@ -65,19 +65,26 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>New offers for t_market[type].refresh_crystal crystals (10 when the table has no row).</summary>
+		/// <summary>New offers for t_market[type].refresh_crystal crystals (10 when the table has no row), doubled by
+		/// each refresh already made today, as the store shows it; 10 refreshes a day.</summary>
 		static void OnRefresh(Session s, RefreshRandomStore m)
 		{
 			if (m.market_type < MarketType.e_crystal_item_market || m.market_type >= MarketType.e_market_max)
 				return;
-			int cost = Tables.Int(Tables.Row("t_market", "id", (int)m.market_type), "refresh_crystal", 10);
+			RandomStore old;
+			int done = s.P.Stores.TryGetValue(m.market_type, out old) ? old.refresh_count : 0;
+			if (done >= 10)
+			{
+				s.Op(Result.E_LIMIT_COUNT, LogicOpType.StoreOp, ItemOpType.Default);
+				return;
+			}
+			long cost = (long)Tables.Int(Tables.Row("t_market", "id", (int)m.market_type), "refresh_crystal", 10) << done;
 			if (cost > 0 && !World.Pay(s, "crystal", cost))
 			{
 				s.Op(Result.E_CRYSTAl_NOT_ENOUGH, LogicOpType.StoreOp, ItemOpType.Default);
 				return;
 			}
-			RandomStore old;
-			int count = s.P.Stores.TryGetValue(m.market_type, out old) ? old.refresh_count + 1 : 1;
+			int count = done + 1;
 			s.Send(Generate(s.P, m.market_type, count));
 		}
 

@@ -201,5 +201,61 @@ namespace GameTests
 			past.OnClicked();
 			Assert.Contains("活动已经结束，亲！", Notes());
 		}
+
+		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
+		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the arena shop sells
+		// for honor until the honor is short.
+		[Fact]
+		public void Job35_Stores()
+		{
+			Player player = Veteran(p => p.Info.honor = 400);
+			GoldStore store = Open<GoldStore>(UI_NAME.GOLD_STORE);
+			Until(player, () => false, 0.1);
+			List<MarketRandomItem> offers = Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot);
+			Assert.True(offers.Count > 1, GameStart.Tail());
+			Assert.Equal("[0/10]", store.m_RefreshCount.text);
+			Assert.Equal("5", store.m_RefreshCost.text);
+			long coin = Game.Game.player.Coin, crystal = Game.Game.player.Diamonds;
+			ulong bought = offers[0].m_Guid;
+			offers[0].OnBuyClicked();
+			Assert.True(Until(player, () => Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot).Count == offers.Count - 1), GameStart.Tail());
+			Assert.DoesNotContain(bought, Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot).Select(o => o.m_Guid));
+			Assert.True(Game.Game.player.Coin < coin || Game.Game.player.Diamonds < crystal);
+			Assert.True(Until(player, () => Noted("操作成功！")), GameStart.Tail());
+
+			crystal = Game.Game.player.Diamonds;
+			store.OnRefresh();
+			Assert.True(Until(player, () => store.m_RefreshCount.text == "[1/10]"), GameStart.Tail());
+			Assert.Equal(crystal - 5, Game.Game.player.Diamonds);
+			Assert.Equal("10", store.m_RefreshCost.text);
+
+			store.OnPotionTabClicked();
+			Until(player, () => false, 0.1);
+			List<MarketStaticItem> potions = Rows<MarketStaticItem>(store.m_StaticItemSelector.m_ListGridRoot);
+			Assert.Equal(2, potions.Count);
+			potions[0].OnBuyClicked();
+			BuyTips tips = Global.GetUiManager().OpenPanel(UI_NAME.BUY_TIPS, false).GetComponent<BuyTips>();
+			tips.OnDecCount();
+			Assert.Contains("不能在减少了！", Notes());
+			tips.OnAddCount();
+			tips.OnAddCount();
+			Assert.Equal("100", tips.m_Cost.text);
+			int cfg = potions[0].m_itemData.m_EffectValue;
+			int had = Game.Game.bag.GetItemCount(cfg);
+			coin = Game.Game.player.Coin;
+			tips.OnBuy();
+			Assert.True(Until(player, () => Game.Game.bag.GetItemCount(cfg) == had + 2 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			ArenaStore arena = Open<ArenaStore>(UI_NAME.ARENA_STORE);
+			arena.OnShow();
+			Assert.Equal("400", arena.m_TokenCount.text);
+			MarketStaticItem piece = Rows<MarketStaticItem>(arena.m_EquipItemSelector.m_ListGridRoot).Single();
+			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
+			piece.OnBuyClicked();
+			Assert.True(Until(player, () => arena.m_TokenCount.text == "100" && Game.Game.bag.GetAllEquipmentInBag().Count == equips + 1), GameStart.Tail());
+			piece.OnBuyClicked();
+			Assert.True(Until(player, () => Noted("荣誉不足！")), GameStart.Tail());
+			Assert.Equal(100, Game.Game.player.Honor);
+		}
 	}
 }
