@@ -217,8 +217,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Draws 1 (or 10) pieces of equipment, taken in turn from t_equip: crystal draws cost 100 (900) crystals,
-		/// gold draws 1000 (9000) coins, friend draws 10 (90) friend points.
+		/// Draws 1 (or 10) pieces of equipment, taken in turn from t_equip, at the prices the draw panel shows:
+		/// crystal draws cost 200 (1800) crystals, a gold draw 2500 coins doubled by each gold draw made today,
+		/// friend draws 200 (1800) friend points.
 		/// </summary>
 		static void OnDraw(Session s, RequestDraw m)
 		{
@@ -233,14 +234,14 @@ namespace GameServer
 			switch (m.type)
 			{
 				case DrawType.Crystal:
-					if (!World.Pay(s, "crystal", 100 * cost))
+					if (!World.Pay(s, "crystal", 200 * cost))
 					{
 						s.Op(Result.E_CRYSTAl_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
 					}
 					break;
 				case DrawType.Gold:
-					if (!World.Pay(s, "coin", 1000 * cost))
+					if (!World.Pay(s, "coin", (2500L << p.Day.gold_draw_times) * cost))
 					{
 						s.Op(Result.E_COIN_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
@@ -250,12 +251,12 @@ namespace GameServer
 					s.Send(p.Day);
 					break;
 				default:
-					if (p.Info.friend_value < 10 * cost)
+					if (p.Info.friend_value < 200 * cost)
 					{
 						s.Op(Result.E_FRIEND_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
 					}
-					p.Info.friend_value -= 10 * cost;
+					p.Info.friend_value -= 200 * cost;
 					s.Send(new FriendValueUp { friend_value = p.Info.friend_value });
 					break;
 			}

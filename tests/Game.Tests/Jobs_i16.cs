@@ -257,5 +257,41 @@ namespace GameTests
 			Assert.True(Until(player, () => Noted("荣誉不足！")), GameStart.Tail());
 			Assert.Equal(100, Game.Game.player.Honor);
 		}
+
+		// Job 36: a crystal draw brings a piece of equipment shown by NotifyPanelItem; a gold draw doubles the next
+		// one's price, which the tips then show red when the coins are short, and the server refuses it.
+		[Fact]
+		public void Job36_Draw()
+		{
+			Player player = Veteran();
+			DrawPanel draw = Open<DrawPanel>(UI_NAME.DRAW_PANEL);
+			draw.OnShow();
+			Assert.Equal("2500", draw.m_GoldOneCost.text);
+			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
+			long crystal = Game.Game.player.Diamonds;
+			draw.OnCrystalDrawClick();
+			CrystalDrawTips crystalTips = Global.GetUiManager().OpenPanel(UI_NAME.CRYSTAL_DRAW_TIPS, false).GetComponent<CrystalDrawTips>();
+			Assert.Equal("200", crystalTips.m_Cost1.text);
+			crystalTips.OnDrawOne();
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			Assert.Equal(equips + 1, Game.Game.bag.GetAllEquipmentInBag().Count);
+			Assert.Equal(crystal - 200, Game.Game.player.Diamonds);
+			NotifyPanelItem shown = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
+			Assert.False(string.IsNullOrEmpty(shown.m_Name_.text));
+
+			long coin = Game.Game.player.Coin;
+			draw.OnGoldDrawClick();
+			CommonDrawTips tips = Global.GetUiManager().OpenPanel(UI_NAME.COMMON_DRAW_TIPS, false).GetComponent<CommonDrawTips>();
+			Assert.Equal("2500", tips.m_Cost.text);
+			Assert.Equal(Color.green, tips.m_Cost.color);
+			tips.OnOk();
+			Assert.True(Until(player, () => draw.m_GoldOneCost.text == "5000" && Game.Game.player.Coin == coin - 2500), GameStart.Tail());
+			draw.OnGoldDrawClick();
+			Assert.Equal("5000", tips.m_Cost.text);
+			Assert.Equal(Color.red, tips.m_Cost.color);
+			tips.OnOk();
+			Assert.True(Until(player, () => Noted("金币不足！")), GameStart.Tail());
+			Assert.Equal(coin - 2500, Game.Game.player.Coin);
+		}
 	}
 }
