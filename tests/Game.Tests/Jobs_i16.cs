@@ -17,7 +17,9 @@ namespace GameTests
 
 		/// <summary>
 		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no
-		/// guide step mutes the notices or takes the screen), then logged in as an existing account to Main.
+		/// guide step mutes the notices or takes the screen) and the main-thread quests at their last, repeating step
+		/// (COMMON), then logged in as an
+		/// existing account to Main.
 		/// </summary>
 		static Player Veteran(Action<GameServer.PlayerState> setup = null)
 		{
@@ -27,6 +29,7 @@ namespace GameTests
 			account.Player = GameServer.World.NewPlayer(account);
 			GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Hero++, 0, 0);
 			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			account.Player.Info.main_thread_step = (int)SceneTriggerStep.COMMON;
 			if (setup != null)
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
@@ -54,6 +57,16 @@ namespace GameTests
 		static bool Noted(string text)
 		{
 			return Notes().Contains(text);
+		}
+
+		/// <summary>Waits for the item notice (NotifyPanelItem: it mutes the notify texts while shown) and closes it.</summary>
+		static NotifyPanelItem CloseItemNotice(Player player)
+		{
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			NotifyPanelItem notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
+			notice.OnCloseClicked();
+			Assert.False(Global.GetMainUi().m_MuteNotify);
+			return notice;
 		}
 
 		static T Open<T>(UI_NAME name, bool exclusive = true) where T : Component
@@ -188,6 +201,7 @@ namespace GameTests
 			open.OnClicked();
 			Assert.True(Until(player, () => Game.Game.player.m_OpenServerRewardFlag == 1 && Game.Game.player.Coin == coin + 1000), GameStart.Tail());
 			Assert.True(Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single().m_Mask.gameObject.activeSelf);
+			CloseItemNotice(player);
 
 			reward.OnFunctionClick(CommonDefine.eFunctionType.ePowerRace);
 			ActivitySignItem race = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
@@ -199,7 +213,7 @@ namespace GameTests
 			reward.OnFunctionClick(CommonDefine.eFunctionType.ePvpRank);
 			ActivitySignItem past = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single(i => i.m_data.m_activityKey == "pvp_rank|2");
 			past.OnClicked();
-			Assert.Contains("活动已经结束，亲！", Notes());
+			Assert.True(Noted("活动已经结束，亲！"), "muted " + Global.GetMainUi().m_MuteNotify + " enabled " + Global.GetMainUi().m_NotifyTextUp.enabled + " guide " + Game.Game.player.m_SceneTriggerManager.m_CurrentStep + "\n" + GameStart.Tail());
 		}
 
 		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
