@@ -214,6 +214,7 @@ namespace Game
             m_Equipments.Clear();
             m_MonsterPets.Clear();
             m_MainSceneOk = false;
+            m_SceneTriggerManager.m_CurrentDetailStep = 0;
         }
 
         public void InitBeforeMainSceneRun()

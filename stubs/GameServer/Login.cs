@@ -9,8 +9,8 @@ namespace GameServer
 
 	public static class Login
 	{
-		/// <summary>The client version the client sends (LoginSceneManager.AskLogin).</summary>
-		public const string Version = "0.1.29";
+		/// <summary>The client version the client sends (LoginSceneManager.AskLogin); another value makes every login E_LOGIN_VERSION.</summary>
+		public static string Version = "0.1.29";
 
 		public static void Register()
 		{
@@ -25,7 +25,7 @@ namespace GameServer
 					s.P.Info.guide_bitmap |= 1UL << m.guide_content;
 			});
 			Server.On<MainThreadQuest>((s, m) => s.P.Info.main_thread_step = m.step);
-			Server.On<ButtonMsg>((s, m) => { });
+			Server.On<ButtonMsg>((s, m) => { lock (s.P.Clicks) s.P.Clicks.Add(m.msg); });
 			Server.On<PlayerSuggestion>((s, m) => Console.WriteLine("  suggestion: " + m.suggestion));
 			Server.On<GameMasterCommand>(OnGameMaster);
 		}
@@ -258,6 +258,9 @@ namespace GameServer
 					PlayerInfo info = new PlayerInfo { attribute_name = "bkid" };
 					info.attribute_value.Add(a);
 					s.Send(info);
+					break;
+				case "addexp":
+					World.AddPlayerExp(s, a);
 					break;
 				case "addactor":
 					Actor hero = World.NewActor(s.P, s.P.Actors.Count % (int)Class.CLASS_MAX);

@@ -71,6 +71,8 @@ namespace GameServer
 		public int ChooseCfg = -1;
 		public int ChooseEquipCfg = -1;
 		public EquipmentSlot ChooseSlot = EquipmentSlot.EQUIPMENT_MAIN_WEAPON;
+		/// <summary>The names of the UI clicks the client reported (ButtonMsg), in order.</summary>
+		public List<string> Clicks = new List<string>();
 
 		public ulong Guid
 		{
