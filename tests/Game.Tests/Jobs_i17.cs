@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using DarkTonic.MasterAudio;
 using Game;
 using GameServer;
@@ -26,6 +27,112 @@ namespace GameTests
 		static bool Logged(string text)
 		{
 			return GameStart.Tail(100000).Contains(text);
+		}
+
+		static void CopyTree(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string f in Directory.GetFiles(from))
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach (string d in Directory.GetDirectories(from))
+				CopyTree(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		static void Replace(string file, string from, string to)
+		{
+			string text = File.ReadAllText(file);
+			Assert.Contains(from, text);
+			File.WriteAllText(file, text.Replace(from, to));
+		}
+
+		static DialogBox OnScreenDialog()
+		{
+			foreach (DialogBox box in Global.GetUiRoot().GetComponentsInChildren<DialogBox>())
+				if (box.gameObject.activeInHierarchy) return box;
+			return null;
+		}
+
+		// Job 49: a server with a newer client asks the SDK to update; a server with a changed bundle shows the download
+		// notice and the bundle is downloaded before Init; a login refused for its version offers the new client.
+		[Fact]
+		public void ClientUpdateAndBundleDownload()
+		{
+			GameStart.Server();
+			string www = Path.Combine(Path.GetTempPath(), "t17-www-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			CopyTree(Path.Combine(Scenes.FindRepoRoot(), "assets", "www"), www);
+			string served = Path.Combine(www, "v1.0.0.0");
+			string bundles = Path.Combine(served, "AssetBundles", "Android");
+			int port = HttpFiles.Start(IPAddress.Loopback, 0, www);
+			string standIn = Environment.GetEnvironmentVariable("GAME_HTTP_HOST");
+			Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:" + port);
+			try
+			{
+				// A newer client (code 2000 > 1.0.0 = 1000): the SDK is asked to update, the game stays in the download scene.
+				Replace(Path.Combine(served, "version_json.txt"), "version_name,0.1.29\nversion_code,129", "version_name,2.0.0\nversion_code,2000");
+				PlatformSdk.Calls.Clear();
+				Player player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => PlatformSdk.Calls.Exists(c => c.StartsWith("CCJ_UpdatePlayer")), 20), GameStart.Tail());
+				Assert.Contains("CCJ_UpdatePlayer(com.example.game,game.apk,2.0.0,2000,0,0)", PlatformSdk.Calls);
+				GameStart.Run(player, () => false, 1);
+				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
+				// The installer needs Android: here it only logs its failure.
+				Game.Game.framework.InstallUpdate("/tmp/none.apk");
+
+				// A version file of the wrong shape (5 lines) is logged and the start goes on without an update.
+				File.WriteAllText(Path.Combine(served, "version_json.txt"), "package,com.example.game\napk,game.apk\nversion_name,2.0.0\nversion_code,2000\nforced_update,0");
+				PlatformSdk.Calls.Clear();
+				player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => Application.loadedLevelName == "Login", 30), GameStart.Tail());
+				Assert.True(Logged("Something Wrong Happened in ServerVersionFile"), GameStart.Tail());
+				Assert.DoesNotContain(PlatformSdk.Calls, c => c.StartsWith("CCJ_UpdatePlayer"));
+
+				// A changed bundle (new version header): the notice shows its size, OK downloads it, then Init.
+				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# sprites for the jobs of issue 17, changed on the server\n");
+				File.WriteAllBytes(Path.Combine(bundles, "sprite_i17.unity3d"), changed);
+				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
+				string[] lines = File.ReadAllLines(versionFile);
+				for (int i = 0; i < lines.Length; i++)
+				{
+					if (i == 0) lines[i] = lines[i].Substring(0, lines[i].LastIndexOf('|')) + "|99";
+					if (lines[i].StartsWith("sprite_i17.unity3d,")) lines[i] = "sprite_i17.unity3d,0123456789abcdef0123456789abcdef," + changed.Length;
+				}
+				File.WriteAllLines(versionFile, lines);
+				player = GameStart.Begin(NewAccount(), "pw");
+				DownLoadSceneManager downloader = GameObject.FindGameObjectWithTag("AssetBundleManager").GetComponent<DownLoadSceneManager>();
+				Assert.True(GameStart.Run(null, () => downloader.m_notifyPanel.activeSelf, 20), GameStart.Tail());
+				Assert.Equal("有新的资源包需要下载更新，大小为 0.0 M，下载前请先确定WIFI已经连接。请注意：不更新资源将无法进入游戏！", downloader.m_notifyTextLabel.text);
+				downloader.NotifyPanelOkButtonCallback();
+				Assert.True(GameStart.Run(null, () => Application.loadedLevelName == "Init", 20), GameStart.Tail());
+				string local = Path.Combine(Application.persistentDataPath, "asset_bundle_compressed", "AssetBundles", "Android", "sprite_i17.unity3d");
+				Assert.Equal(changed, File.ReadAllBytes(local));
+				Assert.Equal(File.ReadAllText(versionFile), File.ReadAllText(Path.Combine(Application.persistentDataPath, "alriza", "asset_bundle_version.txt")));
+				Assert.Equal("所有更改的资源下载完成！", downloader.m_TextLabel.text);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_HTTP_HOST", standIn);
+				// The next start copies the bundles of the stand-in again.
+				LoadAssets.DeleteVersionFile();
+				try { Directory.Delete(www, true); }
+				catch (Exception) { }
+			}
+
+			// A login refused for its client version offers the server's version for download.
+			string version = GameServer.Login.Version;
+			GameServer.Login.Version = "0.1.30";
+			try
+			{
+				Player player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => player.Failure != null, 30), GameStart.Tail());
+				DialogBox box = OnScreenDialog();
+				Assert.Equal("您当前版本是[Version: 0.1.29]是否下载服务器版本[0.1.30]", box.mMessage.text);
+				box.OnLeftClicked();
+				Assert.True(Logged("Application.OpenURL(http://203.0.113.10/apk/dabolo.0.1.30.apk)"), GameStart.Tail());
+			}
+			finally
+			{
+				GameServer.Login.Version = version;
+			}
 		}
 
 		// Job 52: the start's analytics calls reach the DataEye stand-in, the SDK role events the SDK stand-in, a UI click the server.
