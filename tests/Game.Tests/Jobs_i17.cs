@@ -135,6 +135,53 @@ namespace GameTests
 			}
 		}
 
+		// Issue 7: after the start's Init every table manager's getter returns a row of its table (the mail manager loads no table).
+		[Fact]
+		public void EveryTableManagerHasItsRowsAfterTheStart()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			Assert.Equal(0, Game.Game.scenemgr.GetScene(0).m_Id);
+			Assert.NotNull(Game.Game.smithingRecipemgr.GetRecipe(1));
+			Assert.NotNull(Game.Game.pharmacyRecipemgr.GetRecipe(1));
+			Assert.NotNull(Game.Game.questmgr.GetQuest(1));
+			Assert.NotNull(Game.Game.skillmgr.GetSkill(21));
+			Assert.NotNull(Game.Game.itemmgr.GetItemData(1));
+			Assert.NotNull(Game.Game.itemmgr.GetGemData(201));
+			Assert.NotNull(Game.Game.itemmgr.GetBoxData(1));
+			Assert.NotNull(Game.Game.equipmentmgr.GetEquipmentData(1001));
+			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrData(1));
+			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrLvData(1, 1));
+			Assert.NotNull(Game.Game.dialogmgr.GetDialogData(1));
+			Assert.NotNull(Game.Game.storemgr.GetChargeItemData(1));
+			Assert.NotNull(Game.Game.vipmgr.GetVipData(1));
+			Assert.NotNull(Game.Game.equipprefixmng.GetEquipPrefixData(1));
+			Assert.Equal("Strength", Game.Game.attributemng.GetAttributeCName(0));
+			Assert.Equal("Champion", Game.Game.monsterprefixmng.GetMonsterPrefixName(1));
+			Assert.NotNull(Game.Game.soulmgr.GetGlyphData(1));
+			Assert.NotNull(Game.Game.MonsterGroupmgr.GetMonsterGroup(1));
+			Assert.NotNull(Game.Game.MonsterTypemgr.GetMonsterType(1));
+			Assert.NotEmpty(Game.Game.EquipShowmgr.GetIconIndexSet());
+			Assert.NotNull(Game.Game.SuitAttrmgr.GetSuitAttribute(1));
+			Assert.NotNull(Game.Game.BabelDatamgr.GetBabelData(1));
+			Assert.NotNull(Game.Game.ActivityDatamgr.GetActivityData(0));
+			Assert.NotNull(Game.Game.SoulSetmgr.GetSoulSet(1, Beltefen.Class.Barbarian));
+			Assert.NotNull(Game.Game.staticactormgr.GetActorData(0));
+			Assert.Equal("Loyal", Game.Game.PetCharactermgr.GetCharacterName(1));
+			Assert.Equal("%s0 defeated %s1!", Game.Game.Dictionarymgr.GetDictionaryStr("notice_kill_boss"));
+			Assert.NotNull(Game.Game.MonsterDropmgr.GetDropInfo(1));
+			Assert.NotEmpty(Game.Game.RewardMgr.GetWeekRewardData());
+			Assert.Equal(110, Game.Game.FightFactormgr.m_CritRate[0], 3);   // level 1
+			Assert.NotNull(Game.Game.Rewardsmgr.GetPlayerRewardsData(Beltefen.PlayerRewardsType.PLAYER_LEVEL, 5));
+			Assert.NotNull(Game.Game.Talentmgr.GetTalentIDByTalentID(1, Beltefen.TalentType.BATTLETALENT));
+			Assert.Equal(100, Game.Game.Talentmgr.GetLevelExp(1));
+			Assert.False(string.IsNullOrEmpty(Game.Game.RandomNamemgr.GetRandomPrefix()));
+			Assert.NotNull(Game.Game.MilitaryRankmgr.GetMilitaryRank(1));
+			Assert.NotNull(Game.Game.NoticeMgr.GetModuleLimitData(1));
+			Assert.NotNull(Game.Game.AchievementMgr.GetAchievement(1, 1));
+			Assert.NotNull(Game.Game.BuildDatamgr.GetBuildInfo(0, 1));
+			Assert.NotNull(Game.Game.GatheringMaterialmgr.GetGatheringMaterial(101));
+		}
+
 		// Job 52: the start's analytics calls reach the DataEye stand-in, the SDK role events the SDK stand-in, a UI click the server.
 		[Fact]
 		public void AnalyticsAndSdkEventsAndUiClicks()
