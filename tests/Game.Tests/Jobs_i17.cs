@@ -29,6 +29,47 @@ namespace GameTests
 			return GameStart.Tail(100000).Contains(text);
 		}
 
+		// Job 46: after the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
+		// battle tab; a click on it saves the team, starts the first battle held for the scripted scene, plays the scene,
+		// then a dialogue asks and the next guide lets the battle run.
+		[Fact]
+		public void NewbieGuideFromMainToTheFirstBattle()
+		{
+			string account = NewAccount();
+			Player player = GameStart.ToMain(account, "pw");
+			PlayerState server = ServerPlayer(account);
+			Assert.True(GameStart.Run(null, () => (server.Info.guide_bitmap & 1UL) != 0, 10), GameStart.Tail());
+
+			NewbieGuide guide = Global.GetNewbieGuide();
+			Assert.True(GameStart.Run(null, () => guide.IsGuideRunning(Beltefen.NewbieGuideContent.GUIDE_START_ON_HOOK), 10), GameStart.Tail());
+			Transform main = Global.GetMainUi().transform;
+			Mask mask = main.Find("NewbieMask").GetComponent<Mask>();
+			// The tips are typed a character at a time.
+			Assert.True(GameStart.Run(null, () => mask.m_Mask.activeSelf && mask.m_TipsText.text == "点击[00ff00]战斗[-]分页，可以看到战斗情况。", 10), mask.m_TipsText.text);
+			Assert.True(Global.GetMainUi().m_MuteNotify);
+
+			// A click beside the highlighted tab does nothing; the battle tab moves the guide on.
+			lock (server.Team) server.Team.Clear();
+			main.Find("MainFrame/Outline/Tab/tabTown").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			GameStart.Run(null, () => false, 0.3);
+			Assert.Empty(server.Team);
+			Assert.False(server.BattlePaused);
+			main.Find("MainFrame/Outline/Tab/tabBattle").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Assert.True(GameStart.Run(null, () => server.BattlePaused && server.Team.Count == 1, 10), GameStart.Tail());
+			Assert.Equal(Game.Game.player[0], server.Team[0]);
+			BattleUi battleUi = main.Find("contentBattle/Battle/BattleBaseUiPanel/Container/BattleUI").GetComponent<BattleUi>();
+			Assert.True(battleUi.m_MovieMask.activeSelf);
+			Assert.True(GameStart.Run(null, () => mask.m_TipsText.text == "剧情模式下你是不能操作的，看看他们的表演吧", 10), mask.m_TipsText.text);
+
+			// The scripted scene ends, the guide is done (bit 1 on the server), dialogue 5 asks, the player says yes and
+			// the next guide lets the held battle run.
+			Assert.True(GameStart.Run(player, () => (server.Info.guide_bitmap & 2UL) != 0, 60), GameStart.Tail());
+			Assert.False(mask.m_TipsBoard.activeSelf);
+			Assert.True(GameStart.Run(player, () => !server.BattlePaused, 30), GameStart.Tail());
+			Assert.True(Logged("player: dialogue: \"A boss awaits. Are you ready?\""), GameStart.Tail());
+			Assert.True(Logged("player: dialogue: yes"), GameStart.Tail());
+		}
+
 		static void CopyTree(string from, string to)
 		{
 			Directory.CreateDirectory(to);
