@@ -70,6 +70,84 @@ namespace GameTests
 			Assert.True(Logged("player: dialogue: yes"), GameStart.Tail());
 		}
 
+		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
+		static Player Veteran()
+		{
+			GameStart.Server();
+			string name = NewAccount();
+			Account account = new Account { Name = name, Password = "pw" };
+			account.Player = World.NewPlayer(account);
+			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
+			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			lock (World.Accounts)
+				World.Accounts[name] = account;
+			return GameStart.ToMain(name, "pw");
+		}
+
+		static List<string> Rows(UIGrid grid, string label)
+		{
+			List<string> rows = new List<string>();
+			foreach (Transform row in grid.GetChildList())
+				rows.Add(row.Find(label).GetComponent<UILabel>().text + (row.Find("Button").gameObject.activeSelf ? "" : " (no button)"));
+			return rows;
+		}
+
+		// Job 46, help: the help list's two tabs, a row that opens where a resource comes from, and the rules panel.
+		[Fact]
+		public void HelpListsAndRules()
+		{
+			Veteran();
+			UiManager ui = Global.GetUiManager();
+			// As the town's help button does.
+			HelpInfoList help = ui.OpenPanel(UI_NAME.HELPINFOLIST, true).GetComponent<HelpInfoList>();
+			help.OnIWantTabClicked();
+			Assert.True(GameStart.Run(null, () => help.m_ListGridRoot.transform.childCount == 11, 5), GameStart.Tail());
+			Assert.True(help.m_IwantTab.value);
+			Assert.Equal("宝石获取", Rows(help.m_ListGridRoot, "Info")[0]);
+			Assert.Equal("金币获取", Rows(help.m_ListGridRoot, "Info")[8]);
+
+			// The gold row: where gold comes from; the set equipment row has a row that goes nowhere.
+			help.m_ListGridRoot.transform.Find("I_eGoldGet").GetComponent<TipsInList>().OnClicked();
+			Assert.True(ui.IsPanelOpen(UI_NAME.HELP_TIPS));
+			Assert.True(ui.IsPanelOpen(UI_NAME.HELPINFOLIST));
+			HelpTips tips = ui.OpenPanel(UI_NAME.HELP_TIPS, false).GetComponent<HelpTips>();
+			Assert.Equal(new string[] { "彩虹关", "商城", "悬赏任务" }, Rows(tips.m_ListGridRoot, "Text").ToArray());
+			help.m_ListGridRoot.transform.Find("I_eEquipGet").GetComponent<TipsInList>().OnClicked();
+			Assert.Equal(new string[] { "赌博商店", "地狱商店", "荣誉商店", "场景挂机 (no button)" }, Rows(tips.m_ListGridRoot, "Text").ToArray());
+			tips.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.HELP_TIPS));
+
+			// "I can": only what the player can do now; the same tab again does not rebuild the list.
+			help.OnICanTabClicked();
+			GameStart.Run(null, () => false, 0.2);
+			Assert.True(help.m_IcanTab.value);
+			Assert.Null(help.m_ListGridRoot.transform.Find("I_eGoldGet"));
+			Transform[] before = help.m_ListGridRoot.GetChildList().ToArray();
+			help.OnICanTabClicked();
+			GameStart.Run(null, () => false, 0.2);
+			Assert.Equal(before, help.m_ListGridRoot.GetChildList().ToArray());
+			help.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.HELPINFOLIST));
+
+			// The rules, from the buttons that carry a rule type; one without a type opens nothing.
+			GameObject button = new GameObject("RuleButton");
+			RuleTipsTrigger trigger = button.AddComponent<RuleTipsTrigger>();
+			trigger.OnClick();
+			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
+			Assert.True(Logged("not initialized rule tips"), GameStart.Tail());
+			trigger.m_TipsType = RuleTips.RuleType.e_Scene_State;
+			trigger.OnClick();
+			RuleTips rules = ui.OpenPanel(UI_NAME.RULE_TIPS, false).GetComponent<RuleTips>();
+			Assert.Equal(5, rules.m_Textlist.paragraphs.Count);
+			Assert.Equal("[ffff00]场景状态[-]", rules.m_Textlist.paragraphs[0]);
+			trigger.m_TipsType = RuleTips.RuleType.e_PVP_BOARD;
+			trigger.OnClick();
+			Assert.Equal("[ffff00]奖励发放[-]", rules.m_Textlist.paragraphs[0]);
+			Assert.Contains("首次进入传奇段位获得钻石奖励:[00ff00]2000[-]", rules.m_Textlist.paragraphs);
+			rules.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
+		}
+
 		static void CopyTree(string from, string to)
 		{
 			Directory.CreateDirectory(to);
