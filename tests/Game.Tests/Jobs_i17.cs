@@ -1,0 +1,412 @@
+// Tests of the jobs of issue 17: newbie guide and dialogue (46), settings and sound (47), asset download and client update (49), analytics (52), and the table load of the start.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using DarkTonic.MasterAudio;
+using Game;
+using GameServer;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	public class Jobs_i17
+	{
+		static string NewAccount()
+		{
+			return "t17" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		static PlayerState ServerPlayer(string account)
+		{
+			return World.Accounts[account].Player;
+		}
+
+		static bool Logged(string text)
+		{
+			return GameStart.Tail(100000).Contains(text);
+		}
+
+		// Job 46: after the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
+		// battle tab; a click on it saves the team, starts the first battle held for the scripted scene, plays the scene,
+		// then a dialogue asks and the next guide lets the battle run.
+		[Fact]
+		public void NewbieGuideFromMainToTheFirstBattle()
+		{
+			string account = NewAccount();
+			Player player = GameStart.ToMain(account, "pw");
+			PlayerState server = ServerPlayer(account);
+			Assert.True(GameStart.Run(null, () => (server.Info.guide_bitmap & 1UL) != 0, 10), GameStart.Tail());
+
+			NewbieGuide guide = Global.GetNewbieGuide();
+			Assert.True(GameStart.Run(null, () => guide.IsGuideRunning(Beltefen.NewbieGuideContent.GUIDE_START_ON_HOOK), 10), GameStart.Tail());
+			Transform main = Global.GetMainUi().transform;
+			Mask mask = main.Find("NewbieMask").GetComponent<Mask>();
+			// The tips are typed a character at a time.
+			Assert.True(GameStart.Run(null, () => mask.m_Mask.activeSelf && mask.m_TipsText.text == "点击[00ff00]战斗[-]分页，可以看到战斗情况。", 10), mask.m_TipsText.text);
+			Assert.True(Global.GetMainUi().m_MuteNotify);
+
+			// A click beside the highlighted tab does nothing; the battle tab moves the guide on.
+			lock (server.Team) server.Team.Clear();
+			main.Find("MainFrame/Outline/Tab/tabTown").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			GameStart.Run(null, () => false, 0.3);
+			Assert.Empty(server.Team);
+			Assert.False(server.BattlePaused);
+			main.Find("MainFrame/Outline/Tab/tabBattle").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Assert.True(GameStart.Run(null, () => server.BattlePaused && server.Team.Count == 1, 10), GameStart.Tail());
+			Assert.Equal(Game.Game.player[0], server.Team[0]);
+			BattleUi battleUi = main.Find("contentBattle/Battle/BattleBaseUiPanel/Container/BattleUI").GetComponent<BattleUi>();
+			Assert.True(battleUi.m_MovieMask.activeSelf);
+			Assert.True(GameStart.Run(null, () => mask.m_TipsText.text == "剧情模式下你是不能操作的，看看他们的表演吧", 10), mask.m_TipsText.text);
+
+			// The scripted scene ends, the guide is done (bit 1 on the server), dialogue 5 asks, the player says yes and
+			// the next guide lets the held battle run.
+			Assert.True(GameStart.Run(player, () => (server.Info.guide_bitmap & 2UL) != 0, 60), GameStart.Tail());
+			Assert.False(mask.m_TipsBoard.activeSelf);
+			Assert.True(GameStart.Run(player, () => !server.BattlePaused, 30), GameStart.Tail());
+			Assert.True(Logged("player: dialogue: \"A boss awaits. Are you ready?\""), GameStart.Tail());
+			Assert.True(Logged("player: dialogue: yes"), GameStart.Tail());
+		}
+
+		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
+		static Player Veteran()
+		{
+			GameStart.Server();
+			string name = NewAccount();
+			Account account = new Account { Name = name, Password = "pw" };
+			account.Player = World.NewPlayer(account);
+			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
+			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			lock (World.Accounts)
+				World.Accounts[name] = account;
+			return GameStart.ToMain(name, "pw");
+		}
+
+		static List<string> Rows(UIGrid grid, string label)
+		{
+			List<string> rows = new List<string>();
+			foreach (Transform row in grid.GetChildList())
+				rows.Add(row.Find(label).GetComponent<UILabel>().text + (row.Find("Button").gameObject.activeSelf ? "" : " (no button)"));
+			return rows;
+		}
+
+		// Job 46, help: the help list's two tabs, a row that opens where a resource comes from, and the rules panel.
+		[Fact]
+		public void HelpListsAndRules()
+		{
+			Veteran();
+			UiManager ui = Global.GetUiManager();
+			// As the town's help button does.
+			HelpInfoList help = ui.OpenPanel(UI_NAME.HELPINFOLIST, true).GetComponent<HelpInfoList>();
+			help.OnIWantTabClicked();
+			Assert.True(GameStart.Run(null, () => help.m_ListGridRoot.transform.childCount == 11, 5), GameStart.Tail());
+			Assert.True(help.m_IwantTab.value);
+			Assert.Equal("宝石获取", Rows(help.m_ListGridRoot, "Info")[0]);
+			Assert.Equal("金币获取", Rows(help.m_ListGridRoot, "Info")[8]);
+
+			// The gold row: where gold comes from; the set equipment row has a row that goes nowhere.
+			help.m_ListGridRoot.transform.Find("I_eGoldGet").GetComponent<TipsInList>().OnClicked();
+			Assert.True(ui.IsPanelOpen(UI_NAME.HELP_TIPS));
+			Assert.True(ui.IsPanelOpen(UI_NAME.HELPINFOLIST));
+			HelpTips tips = ui.OpenPanel(UI_NAME.HELP_TIPS, false).GetComponent<HelpTips>();
+			Assert.Equal(new string[] { "彩虹关", "商城", "悬赏任务" }, Rows(tips.m_ListGridRoot, "Text").ToArray());
+			help.m_ListGridRoot.transform.Find("I_eEquipGet").GetComponent<TipsInList>().OnClicked();
+			Assert.Equal(new string[] { "赌博商店", "地狱商店", "荣誉商店", "场景挂机 (no button)" }, Rows(tips.m_ListGridRoot, "Text").ToArray());
+			tips.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.HELP_TIPS));
+
+			// "I can": only what the player can do now; the same tab again does not rebuild the list.
+			help.OnICanTabClicked();
+			GameStart.Run(null, () => false, 0.2);
+			Assert.True(help.m_IcanTab.value);
+			Assert.Null(help.m_ListGridRoot.transform.Find("I_eGoldGet"));
+			Transform[] before = help.m_ListGridRoot.GetChildList().ToArray();
+			help.OnICanTabClicked();
+			GameStart.Run(null, () => false, 0.2);
+			Assert.Equal(before, help.m_ListGridRoot.GetChildList().ToArray());
+			help.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.HELPINFOLIST));
+
+			// The rules, from the buttons that carry a rule type; one without a type opens nothing.
+			GameObject button = new GameObject("RuleButton");
+			RuleTipsTrigger trigger = button.AddComponent<RuleTipsTrigger>();
+			trigger.OnClick();
+			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
+			Assert.True(Logged("not initialized rule tips"), GameStart.Tail());
+			trigger.m_TipsType = RuleTips.RuleType.e_Scene_State;
+			trigger.OnClick();
+			RuleTips rules = ui.OpenPanel(UI_NAME.RULE_TIPS, false).GetComponent<RuleTips>();
+			Assert.Equal(5, rules.m_Textlist.paragraphs.Count);
+			Assert.Equal("[ffff00]场景状态[-]", rules.m_Textlist.paragraphs[0]);
+			trigger.m_TipsType = RuleTips.RuleType.e_PVP_BOARD;
+			trigger.OnClick();
+			Assert.Equal("[ffff00]奖励发放[-]", rules.m_Textlist.paragraphs[0]);
+			Assert.Contains("首次进入传奇段位获得钻石奖励:[00ff00]2000[-]", rules.m_Textlist.paragraphs);
+			rules.OnCloseClicked();
+			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
+		}
+
+		static void CopyTree(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string f in Directory.GetFiles(from))
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach (string d in Directory.GetDirectories(from))
+				CopyTree(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		static void Replace(string file, string from, string to)
+		{
+			string text = File.ReadAllText(file);
+			Assert.Contains(from, text);
+			File.WriteAllText(file, text.Replace(from, to));
+		}
+
+		static DialogBox OnScreenDialog()
+		{
+			foreach (DialogBox box in Global.GetUiRoot().GetComponentsInChildren<DialogBox>())
+				if (box.gameObject.activeInHierarchy) return box;
+			return null;
+		}
+
+		// Job 49: a server with a newer client asks the SDK to update; a server with a changed bundle shows the download
+		// notice and the bundle is downloaded before Init; a login refused for its version offers the new client.
+		[Fact]
+		public void ClientUpdateAndBundleDownload()
+		{
+			GameStart.Server();
+			string www = Path.Combine(Path.GetTempPath(), "t17-www-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			CopyTree(Path.Combine(Scenes.FindRepoRoot(), "assets", "www"), www);
+			string served = Path.Combine(www, "v1.0.0.0");
+			string bundles = Path.Combine(served, "AssetBundles", "Android");
+			int port = HttpFiles.Start(IPAddress.Loopback, 0, www);
+			string standIn = Environment.GetEnvironmentVariable("GAME_HTTP_HOST");
+			Environment.SetEnvironmentVariable("GAME_HTTP_HOST", "127.0.0.1:" + port);
+			try
+			{
+				// A newer client (code 2000 > 1.0.0 = 1000): the SDK is asked to update, the game stays in the download scene.
+				Replace(Path.Combine(served, "version_json.txt"), "version_name,0.1.29\nversion_code,129", "version_name,2.0.0\nversion_code,2000");
+				PlatformSdk.Calls.Clear();
+				Player player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => PlatformSdk.Calls.Exists(c => c.StartsWith("CCJ_UpdatePlayer")), 20), GameStart.Tail());
+				Assert.Contains("CCJ_UpdatePlayer(com.example.game,game.apk,2.0.0,2000,0,0)", PlatformSdk.Calls);
+				GameStart.Run(player, () => false, 1);
+				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
+				// The installer needs Android: here it only logs its failure.
+				Game.Game.framework.InstallUpdate("/tmp/none.apk");
+
+				// A version file of the wrong shape (5 lines) is logged and the start goes on without an update.
+				File.WriteAllText(Path.Combine(served, "version_json.txt"), "package,com.example.game\napk,game.apk\nversion_name,2.0.0\nversion_code,2000\nforced_update,0");
+				PlatformSdk.Calls.Clear();
+				player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => Application.loadedLevelName == "Login", 30), GameStart.Tail());
+				Assert.True(Logged("Something Wrong Happened in ServerVersionFile"), GameStart.Tail());
+				Assert.DoesNotContain(PlatformSdk.Calls, c => c.StartsWith("CCJ_UpdatePlayer"));
+
+				// A changed bundle (new version header): the notice shows its size, OK downloads it, then Init.
+				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# sprites for the jobs of issue 17, changed on the server\n");
+				File.WriteAllBytes(Path.Combine(bundles, "sprite_i17.unity3d"), changed);
+				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
+				string[] lines = File.ReadAllLines(versionFile);
+				for (int i = 0; i < lines.Length; i++)
+				{
+					if (i == 0) lines[i] = lines[i].Substring(0, lines[i].LastIndexOf('|')) + "|99";
+					if (lines[i].StartsWith("sprite_i17.unity3d,")) lines[i] = "sprite_i17.unity3d,0123456789abcdef0123456789abcdef," + changed.Length;
+				}
+				File.WriteAllLines(versionFile, lines);
+				player = GameStart.Begin(NewAccount(), "pw");
+				DownLoadSceneManager downloader = GameObject.FindGameObjectWithTag("AssetBundleManager").GetComponent<DownLoadSceneManager>();
+				Assert.True(GameStart.Run(null, () => downloader.m_notifyPanel.activeSelf, 20), GameStart.Tail());
+				Assert.Equal("有新的资源包需要下载更新，大小为 0.0 M，下载前请先确定WIFI已经连接。请注意：不更新资源将无法进入游戏！", downloader.m_notifyTextLabel.text);
+				downloader.NotifyPanelOkButtonCallback();
+				Assert.True(GameStart.Run(null, () => Application.loadedLevelName == "Init", 20), GameStart.Tail());
+				string local = Path.Combine(Application.persistentDataPath, "asset_bundle_compressed", "AssetBundles", "Android", "sprite_i17.unity3d");
+				Assert.Equal(changed, File.ReadAllBytes(local));
+				Assert.Equal(File.ReadAllText(versionFile), File.ReadAllText(Path.Combine(Application.persistentDataPath, "alriza", "asset_bundle_version.txt")));
+				Assert.Equal("所有更改的资源下载完成！", downloader.m_TextLabel.text);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_HTTP_HOST", standIn);
+				// The next start copies the bundles of the stand-in again.
+				LoadAssets.DeleteVersionFile();
+				try { Directory.Delete(www, true); }
+				catch (Exception) { }
+			}
+
+			// A login refused for its client version offers the server's version for download.
+			string version = GameServer.Login.Version;
+			GameServer.Login.Version = "0.1.30";
+			try
+			{
+				Player player = GameStart.Begin(NewAccount(), "pw");
+				Assert.True(GameStart.Run(player, () => player.Failure != null, 30), GameStart.Tail());
+				DialogBox box = OnScreenDialog();
+				Assert.Equal("您当前版本是[Version: 0.1.29]是否下载服务器版本[0.1.30]", box.mMessage.text);
+				box.OnLeftClicked();
+				Assert.True(Logged("Application.OpenURL(http://203.0.113.10/apk/dabolo.0.1.30.apk)"), GameStart.Tail());
+			}
+			finally
+			{
+				GameServer.Login.Version = version;
+			}
+		}
+
+		// Issue 7: after the start's Init every table manager's getter returns a row of its table (the mail manager loads no table).
+		[Fact]
+		public void EveryTableManagerHasItsRowsAfterTheStart()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			Assert.Equal(0, Game.Game.scenemgr.GetScene(0).m_Id);
+			Assert.NotNull(Game.Game.smithingRecipemgr.GetRecipe(1));
+			Assert.NotNull(Game.Game.pharmacyRecipemgr.GetRecipe(1));
+			Assert.NotNull(Game.Game.questmgr.GetQuest(1));
+			Assert.NotNull(Game.Game.skillmgr.GetSkill(21));
+			Assert.NotNull(Game.Game.itemmgr.GetItemData(1));
+			Assert.NotNull(Game.Game.itemmgr.GetGemData(201));
+			Assert.NotNull(Game.Game.itemmgr.GetBoxData(1));
+			Assert.NotNull(Game.Game.equipmentmgr.GetEquipmentData(1001));
+			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrData(1));
+			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrLvData(1, 1));
+			Assert.NotNull(Game.Game.dialogmgr.GetDialogData(1));
+			Assert.NotNull(Game.Game.storemgr.GetChargeItemData(1));
+			Assert.NotNull(Game.Game.vipmgr.GetVipData(1));
+			Assert.NotNull(Game.Game.equipprefixmng.GetEquipPrefixData(1));
+			Assert.Equal("Strength", Game.Game.attributemng.GetAttributeCName(0));
+			Assert.Equal("Champion", Game.Game.monsterprefixmng.GetMonsterPrefixName(1));
+			Assert.NotNull(Game.Game.soulmgr.GetGlyphData(1));
+			Assert.NotNull(Game.Game.MonsterGroupmgr.GetMonsterGroup(1));
+			Assert.NotNull(Game.Game.MonsterTypemgr.GetMonsterType(1));
+			Assert.NotEmpty(Game.Game.EquipShowmgr.GetIconIndexSet());
+			Assert.NotNull(Game.Game.SuitAttrmgr.GetSuitAttribute(1));
+			Assert.NotNull(Game.Game.BabelDatamgr.GetBabelData(1));
+			Assert.NotNull(Game.Game.ActivityDatamgr.GetActivityData(0));
+			Assert.NotNull(Game.Game.SoulSetmgr.GetSoulSet(1, Beltefen.Class.Barbarian));
+			Assert.NotNull(Game.Game.staticactormgr.GetActorData(0));
+			Assert.Equal("Loyal", Game.Game.PetCharactermgr.GetCharacterName(1));
+			Assert.Equal("%s0 defeated %s1!", Game.Game.Dictionarymgr.GetDictionaryStr("notice_kill_boss"));
+			Assert.NotNull(Game.Game.MonsterDropmgr.GetDropInfo(1));
+			Assert.NotEmpty(Game.Game.RewardMgr.GetWeekRewardData());
+			Assert.Equal(110, Game.Game.FightFactormgr.m_CritRate[0], 3);   // level 1
+			Assert.NotNull(Game.Game.Rewardsmgr.GetPlayerRewardsData(Beltefen.PlayerRewardsType.PLAYER_LEVEL, 5));
+			Assert.NotNull(Game.Game.Talentmgr.GetTalentIDByTalentID(1, Beltefen.TalentType.BATTLETALENT));
+			Assert.Equal(100, Game.Game.Talentmgr.GetLevelExp(1));
+			Assert.False(string.IsNullOrEmpty(Game.Game.RandomNamemgr.GetRandomPrefix()));
+			Assert.NotNull(Game.Game.MilitaryRankmgr.GetMilitaryRank(1));
+			Assert.NotNull(Game.Game.NoticeMgr.GetModuleLimitData(1));
+			Assert.NotNull(Game.Game.AchievementMgr.GetAchievement(1, 1));
+			Assert.NotNull(Game.Game.BuildDatamgr.GetBuildInfo(0, 1));
+			Assert.NotNull(Game.Game.GatheringMaterialmgr.GetGatheringMaterial(101));
+		}
+
+		// Job 52: the start's analytics calls reach the DataEye stand-in, the SDK role events the SDK stand-in, a UI click the server.
+		[Fact]
+		public void AnalyticsAndSdkEventsAndUiClicks()
+		{
+			string account = NewAccount();
+			PlatformSdk.Calls.Clear();
+			GameStart.ToMain(account, "pw");
+			PlayerManager p = Game.Game.player;
+			Assert.Contains("CCJ_CreateRole()", PlatformSdk.Calls);
+			Assert.Contains("CCJ_EnterGame()", PlatformSdk.Calls);
+			Assert.True(Logged("[analytics] DCAccount.login " + p.Guid + " " + p.ServerId), GameStart.Tail());
+			Assert.True(Logged("[analytics] DCAccount.setLevel " + p.Level), GameStart.Tail());
+
+			// A level-up (GM experience) reaches the level setter and the SDK.
+			int level = p.Level;
+			p.GameMasterCommand("addexp 100000");
+			Assert.True(GameStart.Run(null, () => Game.Game.player.Level > level, 10), GameStart.Tail());
+			Assert.Contains("CCJ_LevelUp()", PlatformSdk.Calls);
+			Assert.True(Logged("[analytics] DCAccount.setLevel " + p.Level), GameStart.Tail());
+
+			// UI clicks go to the server once the main scene is handed over, never before.
+			PlayerState server = ServerPlayer(account);
+			p.SendPlayerUIClick("OPTION");
+			p.SendPlayerUIClick("BAG");
+			Assert.True(GameStart.Run(null, () => { lock (server.Clicks) return server.Clicks.Count == 2; }, 10), GameStart.Tail());
+			Assert.Equal(new string[] { "OPTION", "BAG" }, server.Clicks.ToArray());
+			p.m_MainSceneOk = false;
+			p.SendPlayerUIClick("EARLY");
+			p.m_MainSceneOk = true;
+			p.SendPlayerUIClick("MAIL");
+			Assert.True(GameStart.Run(null, () => { lock (server.Clicks) return server.Clicks.Count == 3; }, 10), GameStart.Tail());
+			Assert.Equal("MAIL", server.Clicks[2]);
+		}
+
+		// Job 47: the settings panel mutes music and sound, saves the config file, sends the battle settings; a restart shows them back.
+		[Fact]
+		public void SettingsSurviveARestart()
+		{
+			string account = NewAccount();
+			GameStart.ToMain(account, "pw");
+			UiManager ui = Global.GetUiManager();
+			GameObject go = ui.OpenPanel(UI_NAME.OPTION, true);
+			Option option = go.GetComponent<Option>();
+			GameStart.Run(null, () => option.m_CommonOption != null, 5);
+			CommonOption common = option.m_CommonOption;
+			BattleOption battle = option.m_BattleOption;
+			Assert.Equal(!Game.Game.configFile.m_MusicOpen, common.m_Musice.value);
+			Assert.Equal(0.5f, battle.m_Progress.value, 3);   // a new player's HP revert limit: 50 %
+			Assert.False(battle.m_SellToggles[0].value);
+
+			try
+			{
+				common.m_Musice.value = true;
+				common.OnMusicToggle();
+				Assert.True(MasterAudio.PlaylistMuted);
+				common.m_SoundEffect.value = true;
+				common.OnSoundEffectToggle();
+				Assert.True(MasterAudio.MixerMuted);
+				common.m_DontShowDamage.value = true;
+				common.OnShowDamageToggle();
+				battle.m_SellToggles[0].value = true;
+				battle.m_SellToggles[1].value = true;
+				battle.OnAutoSellChanged();
+				// Smelting a quality that is set to be sold: the code clears its sell toggle.
+				battle.m_SmeltToggles[1].value = true;
+				battle.OnAutoSmeltChanged();
+				Assert.False(battle.m_SellToggles[1].value);
+				battle.m_Progress.value = 0.355f;
+				option.OnOkClicked();
+				Assert.False(ui.IsPanelOpen(UI_NAME.OPTION));
+
+				PlayerState server = ServerPlayer(account);
+				Assert.True(GameStart.Run(null, () => server.Info.hprevert_limit == 35, 10), GameStart.Tail());
+				Assert.Equal(1, server.Info.auto_sell);
+				Assert.Equal(2, server.Info.auto_smelt);
+				ConfigFile saved = new ConfigFile();
+				saved.LoadConfig();
+				Assert.False(saved.m_MusicOpen);
+				Assert.False(saved.m_SoundOpen);
+				Assert.False(saved.m_ShowDamage);
+				Assert.True(saved.m_ShowName);
+
+				// A restart: the mixer starts unmuted; the login scene mutes it again from the config.
+				MasterAudio.PlaylistMuted = false;
+				MasterAudio.MixerMuted = false;
+				GameStart.ToMain(account, "pw");
+				Assert.True(MasterAudio.PlaylistMuted);
+				Assert.True(MasterAudio.MixerMuted);
+				option = Global.GetUiManager().OpenPanel(UI_NAME.OPTION, true).GetComponent<Option>();
+				GameStart.Run(null, () => option.m_CommonOption != null, 5);
+				Assert.True(option.m_CommonOption.m_Musice.value);
+				Assert.True(option.m_CommonOption.m_DontShowDamage.value);
+				Assert.False(option.m_CommonOption.m_DontShowName.value);
+				Assert.Equal(0.35f, option.m_BattleOption.m_Progress.value, 3);
+				Assert.True(option.m_BattleOption.m_SellToggles[0].value);
+				Assert.False(option.m_BattleOption.m_SellToggles[1].value);
+				Assert.True(option.m_BattleOption.m_SmeltToggles[1].value);
+				option.OnCancelClicked();
+			}
+			finally
+			{
+				// The config file is the device's: leave the defaults there.
+				Game.Game.configFile.m_MusicOpen = Game.Game.configFile.m_SoundOpen = Game.Game.configFile.m_ShowDamage = true;
+				Game.Game.configFile.SaveConfig();
+				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
+			}
+		}
+	}
+}
