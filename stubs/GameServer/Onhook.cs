@@ -26,10 +26,7 @@ namespace GameServer
 					Error(s, Result.E_ONHOOK_DATAERROR);
 					return;
 				}
-				cell.onhookid = -1;
-				cell.starttime = 0;
-				cell.leftpoint = 0;
-				s.Send(new OnHookCurData { state = m.state, index = m.index, curdata = cell });
+				Stop(s, m.state, m.index);
 			});
 			Server.On<CancelOnhook>((s, m) =>
 			{
@@ -43,8 +40,29 @@ namespace GameServer
 				SmithingRecipeList reply = new SmithingRecipeList { index = m.index };
 				reply.onhookid.AddRange(list);
 				s.Send(reply);
+				// Removing the head of the queue while it is being smithed stops that job.
+				if (m.listnum == 0 && s.P.Smithing.curdata.onhookid == m.onhookid)
+					Stop(s, State.SMITHING, m.index);
 			});
-			Server.On<ImmediatelySimithing>((s, m) => MakeNow(s, "t_recipe_smithing", m.recipe, 1, ItemAddType.SMITHINGADD));
+			Server.On<ImmediatelySimithing>((s, m) =>
+			{
+				// Without the materials the recipe waits in the smithing queue (its rows show what is missing).
+				if (Tables.Row("t_recipe_smithing", "id", m.recipe) != null && !HasMaterials(s.P, Tables.Row("t_recipe_smithing", "id", m.recipe), 1))
+				{
+					if (s.P.Smithing.onhookid.Count >= s.P.Info.smithinglist_size)
+					{
+						Error(s, Result.E_ONHOOK_OVERLISTSIZE);
+						return;
+					}
+					s.P.Smithing.onhookid.Add(m.recipe);
+					SmithingRecipeList queued = new SmithingRecipeList { index = 0 };
+					queued.onhookid.AddRange(s.P.Smithing.onhookid);
+					s.Send(queued);
+					AutoStart(s, State.SMITHING);
+					return;
+				}
+				MakeNow(s, "t_recipe_smithing", m.recipe, 1, ItemAddType.SMITHINGADD);
+			});
 			Server.On<ImmediatelyPharmacy>((s, m) => MakeNow(s, "t_recipe_pharmacy", m.recipe, Math.Max(1, m.times), ItemAddType.PHARMACYADD));
 			Server.On<PharmacyRecipeList>((s, m) =>
 			{
@@ -80,6 +98,7 @@ namespace GameServer
 					QuestingIDList reply = new QuestingIDList { index = m.index };
 					reply.onhookid.AddRange(s.P.Questing.onhookid);
 					s.Send(reply);
+					AutoStart(s, State.QUESTING);
 				}
 			});
 			Server.On<RefreshQuestingList>((s, m) =>
@@ -166,9 +185,54 @@ namespace GameServer
 						return;
 					}
 			}
+			foreach (int id in cell)
+				if (!m.petids.Contains(id))
+					s.Send(new FinishOnhook { guid = (ulong)id });
 			cell.Clear();
 			cell.AddRange(m.petids);
 			s.Send(m);
+			foreach (int id in m.petids)
+				s.Send(new ReplyOnhook { guid = (ulong)id, state = m.state });
+			AutoStart(s, m.state);
+		}
+
+		/// <summary>Smithing and questing have no start request: a cell with pets and a queued id starts its first id.</summary>
+		static void AutoStart(Session s, State state)
+		{
+			OnHookCurCell cell = Current(s.P, state);
+			if (cell == null || cell.onhookid != -1 || Pets(s.P, state).Count == 0)
+				return;
+			int first = state == State.SMITHING && s.P.Smithing.onhookid.Count > 0 ? s.P.Smithing.onhookid[0]
+				: state == State.QUESTING && s.P.Questing.onhookid.Count > 0 ? s.P.Questing.onhookid[0].onhookid : -1;
+			if (first < 0)
+				return;
+			Dictionary<string, string> row = Tables.Row(state == State.SMITHING ? "t_recipe_smithing" : "t_onhook_questing", "id", first);
+			cell.onhookid = first;
+			cell.starttime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			cell.leftpoint = Tables.Int(row, "needpiont", Tables.Int(row, "needpoint", 100));
+			s.Send(new OnHookCurData { state = state, index = 0, curdata = cell });
+		}
+
+		/// <summary>Ends a cell's current job (idle cell: onhookid -1).</summary>
+		static void Stop(Session s, State state, int index)
+		{
+			OnHookCurCell cell = Current(s.P, state);
+			cell.onhookid = -1;
+			cell.starttime = 0;
+			cell.leftpoint = 0;
+			s.Send(new OnHookCurData { state = state, index = index, curdata = cell });
+		}
+
+		static bool HasMaterials(PlayerState p, Dictionary<string, string> row, int times)
+		{
+			for (int k = 0; k < 3; k++)
+			{
+				int cfg = Tables.Int(row, "material" + k, -1);
+				Item it = cfg > 0 ? p.FindItemByCfg(cfg) : null;
+				if (cfg > 0 && (it == null || it.count < Tables.Int(row, "count" + k, 0) * times))
+					return false;
+			}
+			return true;
 		}
 
 		static void OnBegin(Session s, BeginOnhook m)
@@ -281,6 +345,10 @@ namespace GameServer
 			GatheringContainer g = new GatheringContainer();
 			g.gatherings.Add(p.Gathering);
 			s.Send(g);
+			// The four production buildings start at level 1 (the recipe pickers read the levels of types 0 and 1).
+			for (int type = 0; type < 4; type++)
+				if (!p.BuildLevels.ContainsKey(type))
+					p.BuildLevels[type] = 1;
 			PlayerBuildsLevel b = new PlayerBuildsLevel();
 			foreach (KeyValuePair<int, int> kv in p.BuildLevels)
 				b.levels.Add(new BuildLevel { type = (BUILD_TYPE)kv.Key, build_level = kv.Value });

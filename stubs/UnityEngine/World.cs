@@ -394,6 +394,8 @@ namespace UnityEngine
 			Type type = value.GetType();
 			if (type.IsPrimitive || type.IsEnum || value is string || type.IsValueType || value is Delegate) return value;
 			if (depth > 7) return value;
+			// Unity does not serialize multi-dimensional arrays: the copy keeps its own initial value.
+			if (value is Array multi && multi.Rank > 1) return current ?? multi.Clone();
 			if (value is Array arr)
 			{
 				Array copy = Array.CreateInstance(type.GetElementType(), arr.Length);
