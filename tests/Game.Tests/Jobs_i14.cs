@@ -10,9 +10,19 @@ namespace GameTests
 {
 	public class Jobs_i14
 	{
-		static string NewAccount()
+		/// <summary>
+		/// ToMain with a new account. The game keeps its tutorial state machine (PlayerManager.m_SceneTriggerManager, made
+		/// once in Init) across logins, so a second new account in one process waits in the first one's tutorial step;
+		/// a fresh one is made here as a new process would have it.
+		/// </summary>
+		static void Start(string hero)
 		{
-			return "i14" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			if (Game.Game.player.m_SceneTriggerManager != null)
+			{
+				Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
+				Game.Game.player.m_SceneTriggerManager.Init();
+			}
+			GameStart.ToMain("i14" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw", hero);
 		}
 
 		static void Wait(Func<bool> done, string what)
@@ -52,7 +62,7 @@ namespace GameTests
 		[Fact]
 		public void SmithingMakesQueuesAndCancels()
 		{
-			GameStart.ToMain(NewAccount(), "pw", "Smith");
+			Start("Smith");
 			OnhookDataManager onhook = Game.Game.onhook;
 			Game.Game.player.GameMasterCommand("additem 101 4");
 			Game.Game.player.GameMasterCommand("additem 103 2");
