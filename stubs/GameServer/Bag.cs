@@ -38,7 +38,7 @@ namespace GameServer
 		{
 			int n = 0;
 			foreach (EquipItem e in p.Equips.Values)
-				if (e.actor_owner == 0)
+				if (e.actor_owner == ulong.MaxValue)
 					n++;
 			return n;
 		}
@@ -78,7 +78,7 @@ namespace GameServer
 			Result r = Result.S_OK;
 			if (a == null)
 				r = Result.E_ACTOR_NOT_EXIST;
-			else if (!p.Equips.TryGetValue(m.equipment_guid, out e) || e.actor_owner != 0)
+			else if (!p.Equips.TryGetValue(m.equipment_guid, out e) || e.actor_owner != ulong.MaxValue)
 				r = Result.E_ITEM_NOT_EXIST;
 			else if (slot < 0 || slot >= a.equipments.Count)
 				r = Result.E_EQUIP_CLASS_ERROR;
@@ -94,7 +94,7 @@ namespace GameServer
 				{
 					EquipItem old;
 					if (a.equipments[slot] != ulong.MaxValue && p.Equips.TryGetValue(a.equipments[slot], out old))
-						old.actor_owner = 0;
+						old.actor_owner = ulong.MaxValue;
 					e.actor_owner = a.guid;
 					a.equipments[slot] = e.guid;
 					EquipReply reply = new EquipReply { actor_guid = a.guid, equipment_guid = e.guid, equipment_slot = m.equipment_slot };
@@ -123,7 +123,7 @@ namespace GameServer
 				s.Op(Result.E_BAG_FULL, LogicOpType.ItemOp, ItemOpType.UnEquip);
 				return;
 			}
-			e.actor_owner = 0;
+			e.actor_owner = ulong.MaxValue;
 			a.equipments[slot] = ulong.MaxValue;
 			UnequipReply reply = new UnequipReply { actor_guid = a.guid, equipment_guid = e.guid, equipment_slot = m.equipment_slot };
 			reply.changes.AddRange(Restat(p, a));
@@ -178,7 +178,7 @@ namespace GameServer
 					coins += (long)Tables.Int(Tables.Row("t_item", "id", it.cfgindex), "coin", 1) * it.count;
 					p.Items.Remove(g);
 				}
-				else if (p.Equips.TryGetValue(g, out e) && e.actor_owner == 0)
+				else if (p.Equips.TryGetValue(g, out e) && e.actor_owner == ulong.MaxValue)
 				{
 					coins += Tables.Int(Tables.Row("t_equip", "id", e.cfgindex), "coin", 10) * (1 + e.enhance_level);
 					p.Equips.Remove(g);
@@ -210,7 +210,7 @@ namespace GameServer
 			foreach (ulong g in m.guid)
 			{
 				EquipItem e;
-				if (!p.Equips.TryGetValue(g, out e) || e.actor_owner != 0)
+				if (!p.Equips.TryGetValue(g, out e) || e.actor_owner != ulong.MaxValue)
 					continue;
 				p.Equips.Remove(g);
 				s.Send(new DelCommonItem { guid = g });
@@ -287,7 +287,7 @@ namespace GameServer
 			s.Send(reply);
 		}
 
-		/// <summary>+10 slots for 20 crystals while extensions are left (bag_type 1 = soul bag = glyph sub type).</summary>
+		/// <summary>+5 slots for 50 crystals (what ExtendBagTips shows) while extensions are left (bag_type 1 = soul bag = glyph sub type).</summary>
 		static void OnExtend(Session s, BagExtendRequest m)
 		{
 			PlayerState p = s.P;
@@ -299,15 +299,21 @@ namespace GameServer
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.ItemOp, ItemOpType.ExtendBank);
 				return;
 			}
-			if (!World.Pay(s, "crystal", 20))
+			if (!World.Pay(s, "crystal", 50))
 			{
 				s.Op(Result.E_CRYSTAl_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.ExtendBank);
 				return;
 			}
-			p.BagMax[sub] += 10;
+			p.BagMax[sub] += 5;
 			p.BagExtendLeft[sub]--;
-			s.Send(new BagExtendData { guid = p.Guid, bag_type = m.bag_type, sub_type = m.sub_type, cur_max_count = p.BagMax[sub], max_extend_count = p.BagExtendLeft[sub] });
+			s.Send(new BagExtendData { guid = p.Guid, bag_type = m.bag_type, sub_type = m.sub_type, cur_max_count = p.BagMax[sub], max_extend_count = MaxCount(p, sub) });
 			s.Op(Result.S_OK, LogicOpType.ItemOp, ItemOpType.ExtendBank);
+		}
+
+		/// <summary>The capacity a bag reaches with all extensions bought (the client stops offering extension there).</summary>
+		public static int MaxCount(PlayerState p, int sub)
+		{
+			return p.BagMax[sub] + 5 * p.BagExtendLeft[sub];
 		}
 
 		static EquipItem FindEquip(Session s, ulong guid, ItemOpType op)
@@ -323,7 +329,7 @@ namespace GameServer
 		static void Updated(Session s, EquipItem e, ItemOpType op)
 		{
 			UpdateEquipItem u = new UpdateEquipItem { equipments = e, op_type = op };
-			Actor a = e.actor_owner == 0 ? null : s.P.FindActor(e.actor_owner);
+			Actor a = e.actor_owner == ulong.MaxValue ? null : s.P.FindActor(e.actor_owner);
 			if (a != null)
 				u.changes.AddRange(Restat(s.P, a));
 			s.Send(u);
@@ -529,7 +535,7 @@ namespace GameServer
 			foreach (ulong g in m.src_guids)
 			{
 				EquipItem e;
-				if (p.Equips.TryGetValue(g, out e) && e.actor_owner == 0 && !src.Contains(e))
+				if (p.Equips.TryGetValue(g, out e) && e.actor_owner == ulong.MaxValue && !src.Contains(e))
 					src.Add(e);
 			}
 			if (src.Count < 3)

@@ -120,7 +120,7 @@ namespace GameServer
 			s.Send(new CreatePlayerReply { result = Result.E_OK });
 			BlockEquip worn = new BlockEquip { guid = p.Guid };
 			foreach (EquipItem e in p.Equips.Values)
-				if (!before.Contains(e.guid) && e.actor_owner != 0)
+				if (!before.Contains(e.guid) && e.actor_owner != ulong.MaxValue)
 					worn.equiped_equipments.Add(e);
 			s.Send(worn);
 			s.Send(new AddActor { owner_guid = p.Guid, actor = hero });
@@ -129,7 +129,7 @@ namespace GameServer
 			team.commonactors.AddRange(p.Team);
 			s.Send(team);
 			foreach (EquipItem e in p.Equips.Values)
-				if (!before.Contains(e.guid) && e.actor_owner == 0)
+				if (!before.Contains(e.guid) && e.actor_owner == ulong.MaxValue)
 					s.Send(new AddEquipItem { equipments = e, Type = ItemAddType.ACTORGENERATE, source_guid = ulong.MaxValue });
 			AddCommonItem items = new AddCommonItem { Type = ItemAddType.LOADADD, source_guid = ulong.MaxValue };
 			foreach (Item it in p.Items.Values)
@@ -160,7 +160,7 @@ namespace GameServer
 					BagEquip bag = new BagEquip { guid = p.Guid };
 					BlockEquip worn = new BlockEquip { guid = p.Guid };
 					foreach (EquipItem e in p.Equips.Values)
-						(e.actor_owner == 0 ? bag.equipments : worn.equiped_equipments).Add(e);
+						(e.actor_owner == ulong.MaxValue ? bag.equipments : worn.equiped_equipments).Add(e);
 					s.Send(bag);
 					s.Send(worn);
 					Souls.SendGlyphSet(s);
@@ -168,7 +168,7 @@ namespace GameServer
 					{
 						guid = p.Guid, is_begin = false,
 						cur_max_item_count = p.BagMax[0], cur_max_equip_count = p.BagMax[1], cur_max_glyph_count = p.BagMax[2],
-						max_extend_item_count = p.BagExtendLeft[0], max_extend_equip_count = p.BagExtendLeft[1], max_extend_glyph_count = p.BagExtendLeft[2]
+						max_extend_item_count = Bags.MaxCount(p, 0), max_extend_equip_count = Bags.MaxCount(p, 1), max_extend_glyph_count = Bags.MaxCount(p, 2)
 					});
 					break;
 				case DataLoadEnum.ACTOR:

@@ -24,7 +24,7 @@ namespace GameServer
 		public Player Info = new Player();
 		public List<Actor> Actors = new List<Actor>();
 		public Dictionary<ulong, Item> Items = new Dictionary<ulong, Item>();
-		/// <summary>Bag and worn equipment; a worn piece has actor_owner set.</summary>
+		/// <summary>Bag and worn equipment; a worn piece has actor_owner set (ulong.MaxValue: in the bag, as the client reads it).</summary>
 		public Dictionary<ulong, EquipItem> Equips = new Dictionary<ulong, EquipItem>();
 		public Dictionary<int, Glyph> Glyphs = new Dictionary<int, Glyph>();
 		/// <summary>Worn glyphs: uindex -> (hero guid, slot).</summary>
@@ -111,7 +111,7 @@ namespace GameServer
 				Info.items.Add(g);
 			foreach (EquipItem e in Equips.Values)
 			{
-				if (e.actor_owner == 0)
+				if (e.actor_owner == ulong.MaxValue)
 					Info.equips.Add(e.guid);
 				else
 					Info.equip_equips.Add(e.guid);
@@ -262,6 +262,23 @@ namespace GameServer
 				EquipItem e = NewEquip(cfg);
 				p.Equips[e.guid] = e;
 			}
+			// For the bag jobs: a plain piece of each hero's own class (to equip) and one unidentified piece (to identify).
+			foreach (Actor a in p.Actors)
+				foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+					if (Tables.Int(row, "profession", -1) == (int)a.profession && Tables.Int(row, "quality", -1) == 0)
+					{
+						EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+						p.Equips[e.guid] = e;
+						break;
+					}
+			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+				if (Tables.Int(row, "profession", -1) < 0 && !pieces.Contains(Tables.Int(row, "id", 0)))
+				{
+					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+					e.identify = 0;
+					p.Equips[e.guid] = e;
+					break;
+				}
 			int n = 0;
 			foreach (Dictionary<string, string> row in Tables.Get("t_item"))
 			{
@@ -278,6 +295,7 @@ namespace GameServer
 			e.guid = NewGuid();
 			e.cfgindex = cfg;
 			e.identify = 1;
+			e.actor_owner = ulong.MaxValue;
 			e.market_type = MarketType.e_market_invalid;
 			e.legend_attr_id = -1;
 			int holes = Tables.Int(Tables.Row("t_equip", "id", cfg), "gem_slot_count", 0);

@@ -140,7 +140,7 @@ namespace GameServer
 		{
 			int n = 0;
 			foreach (EquipItem e in p.Equips.Values)
-				if (e.actor_owner == 0)
+				if (e.actor_owner == ulong.MaxValue)
 					n++;
 			return n >= p.BagMax[1];
 		}
