@@ -296,7 +296,7 @@ namespace GameServer
 			a.cfgindex = cfg;
 			Dictionary<string, string> row = Tables.Row("t_actor", "id", cfg);
 			a.name = Tables.Str(row, "name", "Hero" + cfg);
-			a.head = string.Empty;
+			a.head = cfg >= 0 && cfg < 4 ? new string[] { "bar_head", "sor_head", "mon_head", "hun_head" }[cfg] : "no_head";   // the portrait, as ActorManager.GetHeadByProfession names it
 			a.gender = cfg == 0 || cfg == 2 ? 1 : 0;
 			a.level = 1;
 			a.profession = (Class)cfg;

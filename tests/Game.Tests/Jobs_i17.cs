@@ -148,6 +148,57 @@ namespace GameTests
 			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
 		}
 
+		// Job 46, dialogue: lines typed a character at a time (a click finishes the typing, the next one moves on), the
+		// "#0" speaker is the first hero, a choice line waits for its button, an unknown group closes at once.
+		[Fact]
+		public void DialogueLinesChoicesAndSpeakers()
+		{
+			Veteran();
+			UiManager ui = Global.GetUiManager();
+			DialogueUI d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			int ended = 0;
+			d.ShowUI(3);
+			d.OnPlayEnd += () => ended++;
+			Assert.True(GameStart.Run(null, () => d.gameObject.activeInHierarchy && d.m_Content.text.Length > 0, 5), GameStart.Tail());
+			Assert.NotEqual("Welcome to the camp hero.", d.m_Content.text);
+			d.OnClicked();
+			Assert.Equal("Welcome to the camp hero.", d.m_Content.text);
+			Assert.True(d.m_Hand.activeSelf);
+			d.OnClicked();
+			Assert.True(GameStart.Run(null, () => d.m_Content.text == "Where are the imps?", 5), d.m_Content.text);
+			// "#0": the hero who joined first; its portrait shows on the left.
+			Assert.Equal(Game.Game.actors.FindActor(Game.Game.player[0]).name, d.m_ActorNameL.text);
+			Assert.Equal(0, ended);
+			d.OnClicked();
+			Assert.Equal(1, ended);
+			Assert.True(GameStart.Run(null, () => !d.gameObject.activeInHierarchy, 5));
+
+			// A question: the hand is hidden and clicks do not move on; "no" answers and closes.
+			d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			d.ShowUI(5);
+			bool? answer = null;
+			d.OnButtonClicked += yes => answer = yes;
+			d.OnPlayEnd += () => ended++;
+			Assert.True(GameStart.Run(null, () => d.gameObject.activeInHierarchy && d.m_Content.text.Length > 0, 5), GameStart.Tail());
+			d.OnClicked();
+			d.OnClicked();
+			Assert.Equal("A boss awaits. Are you ready?", d.m_Content.text);
+			Assert.True(d.m_YesButton.gameObject.activeSelf);
+			Assert.False(d.m_Hand.activeSelf);
+			Assert.Equal(1, ended);
+			d.OnNoClicked();
+			Assert.False(answer.Value);
+			Assert.Equal(2, ended);
+
+			// A group the table does not have.
+			Assert.True(GameStart.Run(null, () => !d.gameObject.activeInHierarchy, 5));
+			d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			d.OnPlayEnd += () => ended++;
+			d.ShowUI(99);
+			Assert.Equal(3, ended);
+			Assert.True(Logged("can not find dialogue group 99"), GameStart.Tail());
+		}
+
 		static void CopyTree(string from, string to)
 		{
 			Directory.CreateDirectory(to);
