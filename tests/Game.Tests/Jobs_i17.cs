@@ -71,7 +71,7 @@ namespace GameTests
 		}
 
 		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
-		static Player Veteran()
+		static Player Veteran(Action<PlayerState> setup = null)
 		{
 			GameStart.Server();
 			string name = NewAccount();
@@ -79,6 +79,8 @@ namespace GameTests
 			account.Player = World.NewPlayer(account);
 			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
 			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			if (setup != null)
+				setup(account.Player);
 			lock (World.Accounts)
 				World.Accounts[name] = account;
 			return GameStart.ToMain(name, "pw");
@@ -197,6 +199,39 @@ namespace GameTests
 			d.ShowUI(99);
 			Assert.Equal(3, ended);
 			Assert.True(Logged("can not find dialogue group 99"), GameStart.Tail());
+		}
+
+		// Job 46, level-up tips: between the main-thread steps the guide shows the queued level-up of a hero (GM alvup):
+		// its row tells the levels and the attribute gains; a second level-up while it shows updates the same row.
+		[Fact]
+		public void GuiderLevelUpTipsShowTheHeroesLevelUps()
+		{
+			// A player at main-thread step 1 whose first boss is still ahead: the guide drains its pop-ups each frame.
+			Veteran(p => p.Info.main_thread_step = 1);
+			UiManager ui = Global.GetUiManager();
+			Game.Game.player.GameMasterCommand("alvup 1");
+			GuiderLevelUpTips tips = null;
+			Assert.True(GameStart.Run(null, () =>
+			{
+				GameObject go = ui.GetCurrentOpenedNotify(UI_NAME.GUIDER_LVUP_TIPS);
+				tips = go == null ? null : go.GetComponent<GuiderLevelUpTips>();
+				return tips != null && tips.gameObject.activeInHierarchy && tips.m_ListGridRoot.transform.childCount == 1;
+			}, 10), GameStart.Tail());
+			ActorLvUpInfoInList row = tips.m_ListGridRoot.transform.GetChild(0).GetComponent<ActorLvUpInfoInList>();
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			Assert.Equal(hero.name, row.m_ActorName.text);
+			Assert.Equal("bar_head", row.m_Head.spriteName);
+			Assert.Equal("1->2", row.m_AttriInfo1.text);
+			Assert.Equal("力量", row.m_AttriInfo2Title.text);
+			Assert.Equal("+2", row.m_AttriInfo2.text);   // t_actor_attribute: Strength 14 at level 1, 16 at level 2
+			Assert.False(tips.m_Left.gameObject.activeSelf);
+
+			Game.Game.player.GameMasterCommand("alvup 1");
+			Assert.True(GameStart.Run(null, () => tips.m_ListGridRoot.transform.childCount == 1
+				&& tips.m_ListGridRoot.transform.GetChild(0).GetComponent<ActorLvUpInfoInList>().m_AttriInfo1.text == "1->3", 10), GameStart.Tail());
+			tips.OnCloseClicked();
+			Assert.Null(ui.GetCurrentOpenedNotify(UI_NAME.GUIDER_LVUP_TIPS));
+			Assert.Empty(tips.m_ActorGuidOldLevel);
 		}
 
 		static void CopyTree(string from, string to)
