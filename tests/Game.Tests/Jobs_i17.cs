@@ -282,6 +282,7 @@ namespace GameTests
 				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
 				// The installer needs Android: here it only logs its failure.
 				Game.Game.framework.InstallUpdate("/tmp/none.apk");
+				Assert.True(Logged("java.lang.ClassNotFoundException: java.io.File"), GameStart.Tail());
 
 				// A version file of the wrong shape (5 lines) is logged and the start goes on without an update.
 				File.WriteAllText(Path.Combine(served, "version_json.txt"), "package,com.example.game\napk,game.apk\nversion_name,2.0.0\nversion_code,2000\nforced_update,0");
@@ -291,10 +292,19 @@ namespace GameTests
 				Assert.True(Logged("Something Wrong Happened in ServerVersionFile"), GameStart.Tail());
 				Assert.DoesNotContain(PlatformSdk.Calls, c => c.StartsWith("CCJ_UpdatePlayer"));
 
+				// No version file on the server: the check fails, the screen says so and the start stops there.
+				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
+				File.Move(versionFile, versionFile + ".away");
+				player = GameStart.Begin(NewAccount(), "pw");
+				DownLoadSceneManager failing = GameObject.FindGameObjectWithTag("AssetBundleManager").GetComponent<DownLoadSceneManager>();
+				Assert.True(GameStart.Run(player, () => failing.m_TextLabel.text == "更新检查失败，请退出游戏检查网络连接！", 20), GameStart.Tail());
+				GameStart.Run(player, () => false, 1);
+				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
+				File.Move(versionFile + ".away", versionFile);
+
 				// A changed bundle (new version header): the notice shows its size, OK downloads it, then Init.
 				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# sprites for the jobs of issue 17, changed on the server\n");
 				File.WriteAllBytes(Path.Combine(bundles, "sprite_i17.unity3d"), changed);
-				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
 				string[] lines = File.ReadAllLines(versionFile);
 				for (int i = 0; i < lines.Length; i++)
 				{
