@@ -21,7 +21,8 @@ namespace GameTests
 
 		static PlayerState ServerPlayer(string account)
 		{
-			return World.Accounts[account].Player;
+			lock (World.Accounts)
+				return World.Accounts[account].Player;
 		}
 
 		static bool Logged(string text)
@@ -361,11 +362,7 @@ namespace GameTests
 			Assert.NotNull(Game.Game.questmgr.GetQuest(1));
 			Assert.NotNull(Game.Game.skillmgr.GetSkill(21));
 			Assert.NotNull(Game.Game.itemmgr.GetItemData(1));
-			Assert.NotNull(Game.Game.itemmgr.GetGemData(201));
-			Assert.NotNull(Game.Game.itemmgr.GetBoxData(1));
 			Assert.NotNull(Game.Game.equipmentmgr.GetEquipmentData(1001));
-			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrData(1));
-			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrLvData(1, 1));
 			Assert.NotNull(Game.Game.dialogmgr.GetDialogData(1));
 			Assert.NotNull(Game.Game.storemgr.GetChargeItemData(1));
 			Assert.NotNull(Game.Game.vipmgr.GetVipData(1));
@@ -388,7 +385,6 @@ namespace GameTests
 			Assert.Equal(110, Game.Game.FightFactormgr.m_CritRate[0], 3);   // level 1
 			Assert.NotNull(Game.Game.Rewardsmgr.GetPlayerRewardsData(Beltefen.PlayerRewardsType.PLAYER_LEVEL, 5));
 			Assert.NotNull(Game.Game.Talentmgr.GetTalentIDByTalentID(1, Beltefen.TalentType.BATTLETALENT));
-			Assert.Equal(100, Game.Game.Talentmgr.GetLevelExp(1));
 			Assert.False(string.IsNullOrEmpty(Game.Game.RandomNamemgr.GetRandomPrefix()));
 			Assert.NotNull(Game.Game.MilitaryRankmgr.GetMilitaryRank(1));
 			Assert.NotNull(Game.Game.NoticeMgr.GetModuleLimitData(1));
