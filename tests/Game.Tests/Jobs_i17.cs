@@ -413,6 +413,10 @@ namespace GameTests
 			Assert.Contains("CCJ_LevelUp()", PlatformSdk.Calls);
 			Assert.True(Logged("[analytics] DCAccount.setLevel " + p.Level), GameStart.Tail());
 
+			// An item the server adds as a drop (GM additem): the bag reports it.
+			p.GameMasterCommand("additem 1 3");
+			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCItem.get Small Healing Potion potion x1 刷怪掉落"), 10), GameStart.Tail());
+
 			// UI clicks go to the server once the main scene is handed over, never before.
 			PlayerState server = ServerPlayer(account);
 			p.SendPlayerUIClick("OPTION");
