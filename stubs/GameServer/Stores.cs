@@ -10,7 +10,7 @@ namespace GameServer
 	/// <summary>
 	/// Random markets hold up to 6 offers made from t_market_random_item rows (the row id is the offer's price
 	/// rule); fixed markets sell t_market_static_item rows. Real-money charges are never paid: PayInfo and a
-	/// charge item answer PayResult E_PAY_VERIFY_FAILED and give nothing.
+	/// charge item answer a failed PayResult and give nothing.
 	/// </summary>
 	public static class Stores
 	{
@@ -21,7 +21,20 @@ namespace GameServer
 			Server.On<BuyStaticItem>(OnBuyStatic);
 			Server.On<BuyStoreItem>(OnBuyStoreItem);
 			Server.On<RequestDraw>(OnDraw);
-			Server.On<PayInfo>((s, m) => s.Send(new PayResult { result = (int)Result.E_PAY_VERIFY_FAILED, orderId = m.orderid ?? string.Empty, productId = m.productid ?? string.Empty, currencyType = string.Empty, paymentType = string.Empty }));
+			Server.On<PayInfo>(OnPayInfo);
+		}
+
+		/// <summary>
+		/// A receipt the SDK reported: a product that no t_store_item charge row sells is E_PAY_ITEM_NOT_EXIST; any
+		/// other is E_PAY_VERIFY_FAILED, since no order is ever verified as paid here. Nothing is granted.
+		/// </summary>
+		static void OnPayInfo(Session s, PayInfo m)
+		{
+			Result r = Result.E_PAY_ITEM_NOT_EXIST;
+			foreach (Dictionary<string, string> row in Tables.Get("t_store_item"))
+				if (Tables.Str(row, "group_type", string.Empty) == "charge" && Tables.Str(row, "product_id", null) == m.productid)
+					r = Result.E_PAY_VERIFY_FAILED;
+			s.Send(new PayResult { result = (int)r, orderId = m.orderid ?? string.Empty, productId = m.productid ?? string.Empty, currencyType = string.Empty, paymentType = string.Empty });
 		}
 
 		/// <summary>A fresh offer list for market type (rows taken in turn, starting at an offset per market and refresh).</summary>

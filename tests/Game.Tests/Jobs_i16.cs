@@ -34,6 +34,12 @@ namespace GameTests
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
 				GameServer.World.Accounts[name] = account;
+			// Game.player and Game.bag live as long as the process, and their resets keep the scene-trigger progress and
+			// the gained items not yet announced of the last login: each test's login starts without them, as in a new
+			// process.
+			Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
+			Game.Game.player.m_SceneTriggerManager.Init();
+			Game.Game.bag.m_MultyPool.Clear();
 			return GameStart.ToMain(name, "pw");
 		}
 
@@ -62,11 +68,18 @@ namespace GameTests
 		/// <summary>Waits for the item notice (NotifyPanelItem: it mutes the notify texts while shown) and closes it.</summary>
 		static NotifyPanelItem CloseItemNotice(Player player)
 		{
-			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), Trigger() + GameStart.Tail());
 			NotifyPanelItem notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
 			notice.OnCloseClicked();
 			Assert.False(Global.GetMainUi().m_MuteNotify);
 			return notice;
+		}
+
+		static string Trigger()
+		{
+			SceneTrigger t = Game.Game.player.m_SceneTriggerManager;
+			System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			return "step " + t.m_CurrentStep + " detail " + t.m_CurrentDetailStep + " paused " + typeof(SceneTrigger).GetField("m_Paused", f).GetValue(t) + " init " + typeof(SceneTrigger).GetField("m_Initialed", f).GetValue(t) + " boss " + Game.Game.player.HasDefeatedBossLevel + " msgs " + ((System.Collections.ICollection)typeof(SceneTrigger).GetField("m_NotifyMessage", f).GetValue(t)).Count + " notify " + Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f | System.Reflection.BindingFlags.Public)?.GetValue(Global.GetUiManager())?.GetType().GetField("uiName")?.GetValue(Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f).GetValue(Global.GetUiManager())) + "\n";
 		}
 
 		static T Open<T>(UI_NAME name, bool exclusive = true) where T : Component
@@ -306,6 +319,93 @@ namespace GameTests
 			tips.OnOk();
 			Assert.True(Until(player, () => Noted("金币不足！")), GameStart.Tail());
 			Assert.Equal(coin - 2500, Game.Game.player.Coin);
+		}
+
+		// Job 37: the charge store lists the real-money items, whose click sends nothing (they are paid through the
+		// SDK); a receipt the SDK reports is sent to the server, which never verifies it: refused, nothing granted.
+		// A coin pack (crystals for gold) is bought through the same list.
+		[Fact]
+		public void Job37_ChargeStoreRefusesPayments()
+		{
+			Player player = Veteran();
+			Global.GetMainUi().OnPlayerCrystalBuyClicked();
+			ChargeStore store = Global.GetUiManager().OpenPanel(UI_NAME.CHARGE_STORE, false).GetComponent<ChargeStore>();
+			Until(player, () => false, 0.1);
+			List<ChargeItem> items = Rows<ChargeItem>(store.m_ChargeSelector.m_ListGridRoot);
+			Assert.Equal(new[] { 1, 2 }, items.Select(c => c.m_ChargeItemId).ToArray());
+			Assert.Equal("60 Crystals", items[0].transform.Find("Count/Label").GetComponent<UILabel>().text);
+			Assert.Equal("¥RMB 6", items[0].transform.Find("Price/Label").GetComponent<UILabel>().text);
+			Assert.Equal("首充奖励双倍！", store.m_ChargeTips.text);
+			long crystal = Game.Game.player.Diamonds;
+			int calls = PlatformSdk.Calls.Count;
+			items[0].OnClicked();
+			Assert.False(Until(player, () => PlatformSdk.Calls.Count > calls || Noted("支付验证失败！"), 1));
+
+			MainSceneManager main = Camera.main.GetComponent<MainSceneManager>();
+			main.JCC_PayInfo("acc|1|crystal_60|order-1|6");
+			Camera.main.gameObject.SendMessage("JCC_PayInfo", "acc|1|crystal_60|order-1|6|sign|receipt|gid");
+			Assert.True(Until(player, () => Noted("支付验证失败！")), "muted " + Global.GetMainUi().m_MuteNotify + " " + string.Join("|", Notes()) + " " + string.Join("|", PlatformSdk.Calls) + "\n" + Trigger() + GameStart.Tail());
+			Assert.Contains("CCJ_PayVarifyResult(E_PAY_VERIFY_FAILED)", PlatformSdk.Calls);
+			Camera.main.gameObject.SendMessage("JCC_PayInfo", "acc|1|no_such_product|order-2|6|sign|receipt|gid");
+			Assert.True(Until(player, () => Noted("购买物品不存在！")), GameStart.Tail());
+			Assert.Contains("CCJ_PayVarifyResult(E_PAY_ITEM_NOT_EXIST)", PlatformSdk.Calls);
+			Assert.Equal(crystal, Game.Game.player.Diamonds);
+			Assert.Equal(0, Game.Game.player.VipExp);
+
+			store.OnCoinTabClicked();
+			Until(player, () => false, 0.1);
+			ChargeItem pack = Rows<ChargeItem>(store.m_ChargeSelector.m_ListGridRoot).Single();
+			Assert.Equal("1000金币", pack.transform.Find("Count/Label").GetComponent<UILabel>().text);
+			Assert.Equal("当前vip等级每日限购0/3次！", store.m_ChargeTips.text);
+			long coin = Game.Game.player.Coin;
+			pack.OnClicked();
+			Assert.True(Until(player, () => store.m_ChargeTips.text == "当前vip等级每日限购1/3次！"), GameStart.Tail());
+			Assert.True(Until(player, () => Game.Game.player.Coin == coin + 1000 && Game.Game.player.Diamonds == crystal - 10), GameStart.Tail());
+		}
+
+		// Job 38: the VIP tab shows the level, the exp to the next one and the pages of privileges; a VIP takes the
+		// day reward once a day.
+		[Fact]
+		public void Job38_Vip()
+		{
+			Player player = Veteran(p => { p.Info.vip_level = 2; p.Info.vip_exp = 400; });
+			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
+			store.OnVipTabClicked();
+			Until(player, () => false, 0.1);
+			Assert.Equal("VIP:2", store.m_CurVipLevel.text);
+			Assert.Equal("400/1000", store.m_VipExpCount.text);
+			Assert.Equal("再冲值600成为VIP3", store.m_VipUpContent.text);
+			Assert.Equal("VIP 1", store.m_VipPanel.m_VipTitle.text);
+			List<VipTipsInList> tips = Rows<VipTipsInList>(store.m_VipPanel.m_TipList.m_ListGridRoot);
+			Assert.True(tips.Count > 1);
+			Assert.Equal("Buy gold 1 more times a day", tips[0].m_Info.text);
+			store.m_VipPanel.OnBackClick();
+			Assert.Equal("VIP 2", store.m_VipPanel.m_VipTitle.text);
+			Assert.Equal("Buy gold 2 more times a day", Rows<VipTipsInList>(store.m_VipPanel.m_TipList.m_ListGridRoot)[0].m_Info.text);
+
+			long crystal = Game.Game.player.Diamonds;
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Game.Game.player.Diamonds == crystal + 20), GameStart.Tail());
+			CloseItemNotice(player);
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Noted("每日奖励已经领取过了！")), GameStart.Tail());
+			Assert.Equal(crystal + 20, Game.Game.player.Diamonds);
+		}
+
+		// Job 38, rule: below VIP 1 the day reward is refused.
+		[Fact]
+		public void Job38_DayRewardNeedsVip()
+		{
+			Player player = Veteran();
+			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
+			store.OnVipTabClicked();
+			Until(player, () => false, 0.1);
+			Assert.Equal("VIP:0", store.m_CurVipLevel.text);
+			Assert.Equal("再冲值60成为VIP1", store.m_VipUpContent.text);
+			long crystal = Game.Game.player.Diamonds;
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Noted("vip等级不足！")), GameStart.Tail());
+			Assert.Equal(crystal, Game.Game.player.Diamonds);
 		}
 	}
 }
