@@ -34,11 +34,13 @@ namespace GameTests
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
 				GameServer.World.Accounts[name] = account;
-			// Game.player and Game.bag live as long as the process, and their resets keep the scene-trigger progress and
-			// the gained items not yet announced of the last login: each test's login starts without them, as in a new
-			// process.
+			// Game.player and Game.bag live as long as the process, and their resets keep the scene-trigger progress, the
+			// achievements and the gained items not yet announced of the last login: each test's login starts without
+			// them, as in a new process.
 			Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
 			Game.Game.player.m_SceneTriggerManager.Init();
+			Game.Game.player.m_Achievement = null;
+			Game.Game.player.m_NewAchievement.Clear();
 			Game.Game.bag.m_MultyPool.Clear();
 			return GameStart.ToMain(name, "pw");
 		}
@@ -406,6 +408,58 @@ namespace GameTests
 			store.m_VipPanel.OnDayReward();
 			Assert.True(Until(player, () => Noted("vip等级不足！")), GameStart.Tail());
 			Assert.Equal(crystal, Game.Game.player.Diamonds);
+		}
+
+		// Job 34: at level 1 the shop is locked (UiManager.OnUIGoTo tells the condition, the town's shop button shows
+		// its lock, the formation button is hidden); the exp of an achievement brings level 2: the modules of level 2
+		// open, their notices show one at a time (the first two here; not closable in their first 2 seconds), and the
+		// shop opens.
+		[Fact]
+		public void Job34_ModuleUnlocks()
+		{
+			Player player = Veteran();
+			ModuleOpener opener = Game.Game.player.m_ModuleOpener;
+			GameObject shopButton = GameObject.Find("contentTown/TownPrefab/Shop");
+			GameObject formationButton = Global.GetMainUi().transform.Find("contentTown/TownPrefab/Formation").gameObject;
+			Assert.False(opener.GetIsOk(ModuleOpener.ModuleNameOfGame.SHOP));
+			Assert.True(shopButton.transform.Find("Lock").gameObject.activeSelf);
+			Assert.False(formationButton.activeSelf);
+			string tips;
+			Assert.False(Game.Game.NoticeMgr.CheckModuleUnlockByName(ModuleOpener.ModuleNameOfGame.SHOP, out tips));
+			Global.GetUiManager().OnUIGoTo(CommonDefine.ChoiceType.eWihteStore);
+			Assert.Equal("主英雄升级到2之后开启", tips);
+			Assert.True(Noted(tips));
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
+
+			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(Until(player, () => Game.Game.player.m_Achievement != null), GameStart.Tail());
+			ui.OnCloseClicked();
+			ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			ui.OnAchievementClass1Clicked();
+			Rows<AchievementItem>(ui.m_ClassContent.m_ListGridRoot).Single(r => r.m_GroupId == 4).OnRewardClicked();
+			Assert.True(Until(player, () => Game.Game.player.Level == 2), GameStart.Tail());
+			ui.OnCloseClicked();
+			Assert.True(Until(player, () => opener.GetIsOk(ModuleOpener.ModuleNameOfGame.SHOP)), GameStart.Tail());
+			Assert.False(shopButton.transform.Find("Lock").gameObject.activeSelf);
+			Assert.True(formationButton.activeSelf);
+
+			List<string> shown = new List<string>();
+			for (int n = 0; n < 2; n++)
+			{
+				Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_MODULE) != null), Trigger() + GameStart.Tail());
+				NotifyPanelModule notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_MODULE).GetComponent<NotifyPanelModule>();
+				shown.Add(notice.m_ClickIcon.text);
+				Assert.Single(notice.m_ModuleList.GetComponentsInChildren<ModuleInList>());
+				notice.OnCloseClicked();
+				Assert.True(notice.gameObject.activeSelf);
+				Until(player, () => false, 2.1);
+				notice.OnCloseClicked();
+				Assert.False(notice.gameObject.activeInHierarchy);
+			}
+			Assert.Equal(new[] { "[b]Quick Equip opens.[/b]", "[b]Formation opens.[/b]" }, shown.ToArray());
+
+			Global.GetUiManager().OnUIGoTo(CommonDefine.ChoiceType.eWihteStore);
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
 		}
 	}
 }
