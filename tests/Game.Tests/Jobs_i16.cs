@@ -461,5 +461,30 @@ namespace GameTests
 			Global.GetUiManager().OnUIGoTo(CommonDefine.ChoiceType.eWihteStore);
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
 		}
+
+		// Job 32: the main-thread quest ticks once the main scene is handed over. At EQUIPMENT1 it waits for its boss;
+		// when the boss of scene 1 is beaten (the game's GM command sets it) Cain asks to go on; a click on Cain plays
+		// Cain's dialogue, and the quest moves to EQUIPMENT2 and tells the server.
+		[Fact]
+		public void Job32_MainThreadQuest()
+		{
+			Player player = Veteran(p => p.Info.main_thread_step = (int)SceneTriggerStep.EQUIPMENT1);
+			SceneTrigger quest = Game.Game.player.m_SceneTriggerManager;
+			Assert.True(Game.Game.player.m_MainSceneOk);
+			Assert.Equal(SceneTriggerStep.EQUIPMENT1, quest.m_CurrentStep);
+			Until(player, () => false, 0.3);
+			Assert.Equal(0, quest.m_CurrentDetailStep);
+
+			Game.Game.player.GameMasterCommand("killedbossid 1");
+			CainSuggestion cain = GameObject.FindGameObjectWithTag("Cain").GetComponent<CainSuggestion>();
+			Assert.True(Until(player, () => cain.m_Bubble.gameObject.activeSelf), Trigger() + GameStart.Tail());
+			Assert.Equal(1, Game.Game.player.HasDefeatedBossLevel);
+			Assert.Equal(101, quest.m_CurrentDetailStep);
+			Assert.Equal("[ff6400]战胜了1-2的Boss，点击这里继续！[-][ffff00]（点击这里继续）[-]", cain.m_BubbleWord.text);
+
+			cain.OnGoClicked();
+			Assert.True(Until(player, () => quest.m_CurrentStep == SceneTriggerStep.EQUIPMENT2 && Server().Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT2), Trigger() + GameStart.Tail());
+			Assert.Contains("player: dialogue", GameStart.Tail(400));
+		}
 	}
 }
