@@ -207,6 +207,8 @@ namespace GameTests
 			Assert.Contains("ePowerRace", tabs);
 			Assert.DoesNotContain("ePvpRank", tabs);
 
+			Assert.True(Game.Game.RewardMgr.CheckRewardSign(CommonDefine.eFunctionType.eOpenServer));
+			Assert.True(Game.Game.player.RewardCheck());
 			reward.OnFunctionClick(CommonDefine.eFunctionType.eOpenServer);
 			ActivitySignPanel panel = reward.m_ContentPanel[2].GetComponent<ActivitySignPanel>();
 			ActivitySignItem open = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
@@ -217,6 +219,8 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.player.m_OpenServerRewardFlag == 1 && Game.Game.player.Coin == coin + 1000), GameStart.Tail());
 			Assert.True(Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single().m_Mask.gameObject.activeSelf);
 			CloseItemNotice(player);
+			// The red dot of the tab goes once its reward is taken.
+			Assert.False(Game.Game.RewardMgr.CheckRewardSign(CommonDefine.eFunctionType.eOpenServer));
 
 			reward.OnFunctionClick(CommonDefine.eFunctionType.ePowerRace);
 			ActivitySignItem race = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
@@ -232,7 +236,8 @@ namespace GameTests
 		}
 
 		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
-		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the arena shop sells
+		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the crystal store lists
+		// its equipment market; the arena shop sells
 		// for honor until the honor is short.
 		[Fact]
 		public void Job35_Stores()
@@ -274,6 +279,14 @@ namespace GameTests
 			coin = Game.Game.player.Coin;
 			tips.OnBuy();
 			Assert.True(Until(player, () => Game.Game.bag.GetItemCount(cfg) == had + 2 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			// The crystal store's equipment tab lists the crystal equipment market.
+			CrystalStore crystalStore = Open<CrystalStore>(UI_NAME.CRYSTAL_STORE);
+			crystalStore.OnEquipTabClicked();
+			List<MarketRandomItem> crystalOffers = Rows<MarketRandomItem>(crystalStore.m_RandomSelector.m_ListGridRoot);
+			Assert.Equal(Game.Game.randomstore.GetEquips().Values.Count(e => e.market_type == MarketType.e_crystal_equip_market) + Game.Game.randomstore.GetItems().Values.Count(e => e.market_type == MarketType.e_crystal_equip_market), crystalOffers.Count);
+			Assert.True(crystalOffers.Count > 1);
+			Assert.Equal("[0/10]", crystalStore.m_RefreshCount.text);
 
 			ArenaStore arena = Open<ArenaStore>(UI_NAME.ARENA_STORE);
 			arena.OnShow();
