@@ -18,8 +18,7 @@ namespace GameTests
 		/// <summary>
 		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no
 		/// guide step mutes the notices or takes the screen) and the main-thread quests at their last, repeating step
-		/// (COMMON), then logged in as an
-		/// existing account to Main.
+		/// (COMMON), then logged in as an existing account to Main.
 		/// </summary>
 		static Player Veteran(Action<GameServer.PlayerState> setup = null)
 		{
