@@ -18,8 +18,7 @@ namespace GameTests
 		/// <summary>
 		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no
 		/// guide step mutes the notices or takes the screen) and the main-thread quests at their last, repeating step
-		/// (COMMON), then logged in as an
-		/// existing account to Main.
+		/// (COMMON), then logged in as an existing account to Main.
 		/// </summary>
 		static Player Veteran(Action<GameServer.PlayerState> setup = null)
 		{
@@ -34,6 +33,14 @@ namespace GameTests
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
 				GameServer.World.Accounts[name] = account;
+			// Game.player and Game.bag live as long as the process, and their resets keep the scene-trigger progress, the
+			// achievements and the gained items not yet announced of the last login: each test's login starts without
+			// them, as in a new process.
+			Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
+			Game.Game.player.m_SceneTriggerManager.Init();
+			Game.Game.player.m_Achievement = null;
+			Game.Game.player.m_NewAchievement.Clear();
+			Game.Game.bag.m_MultyPool.Clear();
 			return GameStart.ToMain(name, "pw");
 		}
 
@@ -62,11 +69,18 @@ namespace GameTests
 		/// <summary>Waits for the item notice (NotifyPanelItem: it mutes the notify texts while shown) and closes it.</summary>
 		static NotifyPanelItem CloseItemNotice(Player player)
 		{
-			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), Trigger() + GameStart.Tail());
 			NotifyPanelItem notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
 			notice.OnCloseClicked();
 			Assert.False(Global.GetMainUi().m_MuteNotify);
 			return notice;
+		}
+
+		static string Trigger()
+		{
+			SceneTrigger t = Game.Game.player.m_SceneTriggerManager;
+			System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			return "step " + t.m_CurrentStep + " detail " + t.m_CurrentDetailStep + " paused " + typeof(SceneTrigger).GetField("m_Paused", f).GetValue(t) + " init " + typeof(SceneTrigger).GetField("m_Initialed", f).GetValue(t) + " boss " + Game.Game.player.HasDefeatedBossLevel + " msgs " + ((System.Collections.ICollection)typeof(SceneTrigger).GetField("m_NotifyMessage", f).GetValue(t)).Count + " notify " + Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f | System.Reflection.BindingFlags.Public)?.GetValue(Global.GetUiManager())?.GetType().GetField("uiName")?.GetValue(Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f).GetValue(Global.GetUiManager())) + "\n";
 		}
 
 		static T Open<T>(UI_NAME name, bool exclusive = true) where T : Component
@@ -192,6 +206,8 @@ namespace GameTests
 			Assert.Contains("ePowerRace", tabs);
 			Assert.DoesNotContain("ePvpRank", tabs);
 
+			Assert.True(Game.Game.RewardMgr.CheckRewardSign(CommonDefine.eFunctionType.eOpenServer));
+			Assert.True(Game.Game.player.RewardCheck());
 			reward.OnFunctionClick(CommonDefine.eFunctionType.eOpenServer);
 			ActivitySignPanel panel = reward.m_ContentPanel[2].GetComponent<ActivitySignPanel>();
 			ActivitySignItem open = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
@@ -202,6 +218,8 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.player.m_OpenServerRewardFlag == 1 && Game.Game.player.Coin == coin + 1000), GameStart.Tail());
 			Assert.True(Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single().m_Mask.gameObject.activeSelf);
 			CloseItemNotice(player);
+			// The red dot of the tab goes once its reward is taken.
+			Assert.False(Game.Game.RewardMgr.CheckRewardSign(CommonDefine.eFunctionType.eOpenServer));
 
 			reward.OnFunctionClick(CommonDefine.eFunctionType.ePowerRace);
 			ActivitySignItem race = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
@@ -217,7 +235,8 @@ namespace GameTests
 		}
 
 		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
-		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the arena shop sells
+		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the crystal store lists
+		// its equipment market; the arena shop sells
 		// for honor until the honor is short.
 		[Fact]
 		public void Job35_Stores()
@@ -259,6 +278,14 @@ namespace GameTests
 			coin = Game.Game.player.Coin;
 			tips.OnBuy();
 			Assert.True(Until(player, () => Game.Game.bag.GetItemCount(cfg) == had + 2 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			// The crystal store's equipment tab lists the crystal equipment market.
+			CrystalStore crystalStore = Open<CrystalStore>(UI_NAME.CRYSTAL_STORE);
+			crystalStore.OnEquipTabClicked();
+			List<MarketRandomItem> crystalOffers = Rows<MarketRandomItem>(crystalStore.m_RandomSelector.m_ListGridRoot);
+			Assert.Equal(Game.Game.randomstore.GetEquips().Values.Count(e => e.market_type == MarketType.e_crystal_equip_market) + Game.Game.randomstore.GetItems().Values.Count(e => e.market_type == MarketType.e_crystal_equip_market), crystalOffers.Count);
+			Assert.True(crystalOffers.Count > 1);
+			Assert.Equal("[0/10]", crystalStore.m_RefreshCount.text);
 
 			ArenaStore arena = Open<ArenaStore>(UI_NAME.ARENA_STORE);
 			arena.OnShow();
@@ -306,6 +333,170 @@ namespace GameTests
 			tips.OnOk();
 			Assert.True(Until(player, () => Noted("金币不足！")), GameStart.Tail());
 			Assert.Equal(coin - 2500, Game.Game.player.Coin);
+		}
+
+		// Job 37: the charge store lists the real-money items, whose click sends nothing (they are paid through the
+		// SDK); a receipt the SDK reports is sent to the server, which never verifies it: refused, nothing granted.
+		// A coin pack (crystals for gold) is bought through the same list.
+		[Fact]
+		public void Job37_ChargeStoreRefusesPayments()
+		{
+			Player player = Veteran();
+			Global.GetMainUi().OnPlayerCrystalBuyClicked();
+			ChargeStore store = Global.GetUiManager().OpenPanel(UI_NAME.CHARGE_STORE, false).GetComponent<ChargeStore>();
+			Until(player, () => false, 0.1);
+			List<ChargeItem> items = Rows<ChargeItem>(store.m_ChargeSelector.m_ListGridRoot);
+			Assert.Equal(new[] { 1, 2 }, items.Select(c => c.m_ChargeItemId).ToArray());
+			Assert.Equal("60 Crystals", items[0].transform.Find("Count/Label").GetComponent<UILabel>().text);
+			Assert.Equal("¥RMB 6", items[0].transform.Find("Price/Label").GetComponent<UILabel>().text);
+			Assert.Equal("首充奖励双倍！", store.m_ChargeTips.text);
+			long crystal = Game.Game.player.Diamonds;
+			int calls = PlatformSdk.Calls.Count;
+			items[0].OnClicked();
+			Assert.False(Until(player, () => PlatformSdk.Calls.Count > calls || Noted("支付验证失败！"), 1));
+
+			MainSceneManager main = Camera.main.GetComponent<MainSceneManager>();
+			main.JCC_PayInfo("acc|1|crystal_60|order-1|6");
+			Camera.main.gameObject.SendMessage("JCC_PayInfo", "acc|1|crystal_60|order-1|6|sign|receipt|gid");
+			Assert.True(Until(player, () => Noted("支付验证失败！")), "muted " + Global.GetMainUi().m_MuteNotify + " " + string.Join("|", Notes()) + " " + string.Join("|", PlatformSdk.Calls) + "\n" + Trigger() + GameStart.Tail());
+			Assert.Contains("CCJ_PayVarifyResult(E_PAY_VERIFY_FAILED)", PlatformSdk.Calls);
+			Camera.main.gameObject.SendMessage("JCC_PayInfo", "acc|1|no_such_product|order-2|6|sign|receipt|gid");
+			Assert.True(Until(player, () => Noted("购买物品不存在！")), GameStart.Tail());
+			Assert.Contains("CCJ_PayVarifyResult(E_PAY_ITEM_NOT_EXIST)", PlatformSdk.Calls);
+			Assert.Equal(crystal, Game.Game.player.Diamonds);
+			Assert.Equal(0, Game.Game.player.VipExp);
+
+			store.OnCoinTabClicked();
+			Until(player, () => false, 0.1);
+			ChargeItem pack = Rows<ChargeItem>(store.m_ChargeSelector.m_ListGridRoot).Single();
+			Assert.Equal("1000金币", pack.transform.Find("Count/Label").GetComponent<UILabel>().text);
+			Assert.Equal("当前vip等级每日限购0/3次！", store.m_ChargeTips.text);
+			long coin = Game.Game.player.Coin;
+			pack.OnClicked();
+			Assert.True(Until(player, () => store.m_ChargeTips.text == "当前vip等级每日限购1/3次！"), GameStart.Tail());
+			Assert.True(Until(player, () => Game.Game.player.Coin == coin + 1000 && Game.Game.player.Diamonds == crystal - 10), GameStart.Tail());
+		}
+
+		// Job 38: the VIP tab shows the level, the exp to the next one and the pages of privileges; a VIP takes the
+		// day reward once a day.
+		[Fact]
+		public void Job38_Vip()
+		{
+			Player player = Veteran(p => { p.Info.vip_level = 2; p.Info.vip_exp = 400; });
+			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
+			store.OnVipTabClicked();
+			Until(player, () => false, 0.1);
+			Assert.Equal("VIP:2", store.m_CurVipLevel.text);
+			Assert.Equal("400/1000", store.m_VipExpCount.text);
+			Assert.Equal("再冲值600成为VIP3", store.m_VipUpContent.text);
+			Assert.Equal("VIP 1", store.m_VipPanel.m_VipTitle.text);
+			List<VipTipsInList> tips = Rows<VipTipsInList>(store.m_VipPanel.m_TipList.m_ListGridRoot);
+			Assert.True(tips.Count > 1);
+			Assert.Equal("Buy gold 1 more times a day", tips[0].m_Info.text);
+			store.m_VipPanel.OnBackClick();
+			Assert.Equal("VIP 2", store.m_VipPanel.m_VipTitle.text);
+			Assert.Equal("Buy gold 2 more times a day", Rows<VipTipsInList>(store.m_VipPanel.m_TipList.m_ListGridRoot)[0].m_Info.text);
+
+			long crystal = Game.Game.player.Diamonds;
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Game.Game.player.Diamonds == crystal + 20), GameStart.Tail());
+			CloseItemNotice(player);
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Noted("每日奖励已经领取过了！")), GameStart.Tail());
+			Assert.Equal(crystal + 20, Game.Game.player.Diamonds);
+		}
+
+		// Job 38, rule: below VIP 1 the day reward is refused.
+		[Fact]
+		public void Job38_DayRewardNeedsVip()
+		{
+			Player player = Veteran();
+			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
+			store.OnVipTabClicked();
+			Until(player, () => false, 0.1);
+			Assert.Equal("VIP:0", store.m_CurVipLevel.text);
+			Assert.Equal("再冲值60成为VIP1", store.m_VipUpContent.text);
+			long crystal = Game.Game.player.Diamonds;
+			store.m_VipPanel.OnDayReward();
+			Assert.True(Until(player, () => Noted("vip等级不足！")), GameStart.Tail());
+			Assert.Equal(crystal, Game.Game.player.Diamonds);
+		}
+
+		// Job 34: at level 1 the shop is locked (UiManager.OnUIGoTo tells the condition, the town's shop button shows
+		// its lock, the formation button is hidden); the exp of an achievement brings level 2: the modules of level 2
+		// open, their notices show one at a time (the first two here; not closable in their first 2 seconds), and the
+		// shop opens.
+		[Fact]
+		public void Job34_ModuleUnlocks()
+		{
+			Player player = Veteran();
+			ModuleOpener opener = Game.Game.player.m_ModuleOpener;
+			GameObject shopButton = GameObject.Find("contentTown/TownPrefab/Shop");
+			GameObject formationButton = Global.GetMainUi().transform.Find("contentTown/TownPrefab/Formation").gameObject;
+			Assert.False(opener.GetIsOk(ModuleOpener.ModuleNameOfGame.SHOP));
+			Assert.True(shopButton.transform.Find("Lock").gameObject.activeSelf);
+			Assert.False(formationButton.activeSelf);
+			string tips;
+			Assert.False(Game.Game.NoticeMgr.CheckModuleUnlockByName(ModuleOpener.ModuleNameOfGame.SHOP, out tips));
+			Global.GetUiManager().OnUIGoTo(CommonDefine.ChoiceType.eWihteStore);
+			Assert.Equal("主英雄升级到2之后开启", tips);
+			Assert.True(Noted(tips));
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
+
+			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(Until(player, () => Game.Game.player.m_Achievement != null), GameStart.Tail());
+			ui.OnCloseClicked();
+			ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			ui.OnAchievementClass1Clicked();
+			Rows<AchievementItem>(ui.m_ClassContent.m_ListGridRoot).Single(r => r.m_GroupId == 4).OnRewardClicked();
+			Assert.True(Until(player, () => Game.Game.player.Level == 2), GameStart.Tail());
+			ui.OnCloseClicked();
+			Assert.True(Until(player, () => opener.GetIsOk(ModuleOpener.ModuleNameOfGame.SHOP)), GameStart.Tail());
+			Assert.False(shopButton.transform.Find("Lock").gameObject.activeSelf);
+			Assert.True(formationButton.activeSelf);
+
+			List<string> shown = new List<string>();
+			for (int n = 0; n < 2; n++)
+			{
+				Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_MODULE) != null), Trigger() + GameStart.Tail());
+				NotifyPanelModule notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_MODULE).GetComponent<NotifyPanelModule>();
+				shown.Add(notice.m_ClickIcon.text);
+				Assert.Single(notice.m_ModuleList.GetComponentsInChildren<ModuleInList>());
+				notice.OnCloseClicked();
+				Assert.True(notice.gameObject.activeSelf);
+				Until(player, () => false, 2.1);
+				notice.OnCloseClicked();
+				Assert.False(notice.gameObject.activeInHierarchy);
+			}
+			Assert.Equal(new[] { "[b]Quick Equip opens.[/b]", "[b]Formation opens.[/b]" }, shown.ToArray());
+
+			Global.GetUiManager().OnUIGoTo(CommonDefine.ChoiceType.eWihteStore);
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
+		}
+
+		// Job 32: the main-thread quest ticks once the main scene is handed over. At EQUIPMENT1 it waits for its boss;
+		// when the boss of scene 1 is beaten (the game's GM command sets it) Cain asks to go on; a click on Cain plays
+		// Cain's dialogue, and the quest moves to EQUIPMENT2 and tells the server.
+		[Fact]
+		public void Job32_MainThreadQuest()
+		{
+			Player player = Veteran(p => p.Info.main_thread_step = (int)SceneTriggerStep.EQUIPMENT1);
+			SceneTrigger quest = Game.Game.player.m_SceneTriggerManager;
+			Assert.True(Game.Game.player.m_MainSceneOk);
+			Assert.Equal(SceneTriggerStep.EQUIPMENT1, quest.m_CurrentStep);
+			Until(player, () => false, 0.3);
+			Assert.Equal(0, quest.m_CurrentDetailStep);
+
+			Game.Game.player.GameMasterCommand("killedbossid 1");
+			CainSuggestion cain = GameObject.FindGameObjectWithTag("Cain").GetComponent<CainSuggestion>();
+			Assert.True(Until(player, () => cain.m_Bubble.gameObject.activeSelf), Trigger() + GameStart.Tail());
+			Assert.Equal(1, Game.Game.player.HasDefeatedBossLevel);
+			Assert.Equal(101, quest.m_CurrentDetailStep);
+			Assert.Equal("[ff6400]战胜了1-2的Boss，点击这里继续！[-][ffff00]（点击这里继续）[-]", cain.m_BubbleWord.text);
+
+			cain.OnGoClicked();
+			Assert.True(Until(player, () => quest.m_CurrentStep == SceneTriggerStep.EQUIPMENT2 && Server().Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT2), Trigger() + GameStart.Tail());
+			Assert.Contains("player: dialogue", GameStart.Tail(400));
 		}
 	}
 }
