@@ -114,13 +114,14 @@ namespace Game
 		}
 
 		/// <summary>
-		/// Only the listeners are dropped; the loaded heroes and the update hook stay in place.
+		/// The listeners and the loaded heroes are dropped (a relogin loads its own); the update hook stays in place.
 		/// </summary>
 		public void Reset ()
 		{
 			OnActorDataChange = null;
 			OnActorItemAction = null;
 			OnDataLoaded = null;
+			m_PlayerActors.Clear();
 		}
 		
 		public void Init ()

@@ -1508,7 +1508,7 @@ namespace Game
             {
                 case CommonDefine.eFunctionType.eEquipEnhance:
                 {
-                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR).GetComponent<EquipmentSelectList>();
+                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
                     // A fresh default filter is used, so any equipment may be picked for enhance.
                     m_EquipmentSelector.SetFilter(new FilterHelper(), EquipmentSelectList.SourceType.e_Enhance, "选择要强化的装备", "single", EquipmentSlot.EQUIPMENT_INVALID, ulong.MaxValue, -1, ulong.MaxValue, isAdd); 
                     m_EquipmentSelector.OnSelectItemClieked += onSelectedEquipClicked;
@@ -1516,27 +1516,27 @@ namespace Game
                     break;
                 case CommonDefine.eFunctionType.eGemEmbed:
                 {
-                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR).GetComponent<EquipmentSelectList>();
+                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
                     m_EquipmentSelector.SetFilter(new FilterHelper(), EquipmentSelectList.SourceType.e_Embed, "选择要镶嵌的装备", "single", EquipmentSlot.EQUIPMENT_INVALID, ulong.MaxValue, -1, ulong.MaxValue, isAdd); 
                     m_EquipmentSelector.OnSelectItemClieked += onSelectedEquipClicked;
                 }
                     break;
                 case CommonDefine.eFunctionType.eGemCompose:
                 {
-                    m_ItemSelector = Global.GetUiManager().OpenPanel(UI_NAME.ITEM_SELECTOR).GetComponent<ItemSelectList>();
+                    m_ItemSelector = Global.GetUiManager().OpenPanel(UI_NAME.ITEM_SELECTOR, false).GetComponent<ItemSelectList>();
                     m_ItemSelector.OnSelectItemClieked += onItemInListClicked;
                 }
                     break;
                 case CommonDefine.eFunctionType.eGlyphGemEmbed:
                 {
-                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR).GetComponent<EquipmentSelectList>();
+                    m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
                     m_EquipmentSelector.SetFilter(new FilterHelper(), EquipmentSelectList.SourceType.e_glyph_embed, "选择要镶嵌的装备！", "single", EquipmentSlot.EQUIPMENT_INVALID, ulong.MaxValue, -1, ulong.MaxValue, isAdd); 
                     m_EquipmentSelector.OnSelectItemClieked += onSelectedEquipClicked;
                 }
                     break;
                 case CommonDefine.eFunctionType.eGlyphGemEnhance:
                 {
-                    m_ItemSelector = Global.GetUiManager().OpenPanel(UI_NAME.ITEM_SELECTOR).GetComponent<ItemSelectList>();
+                    m_ItemSelector = Global.GetUiManager().OpenPanel(UI_NAME.ITEM_SELECTOR, false).GetComponent<ItemSelectList>();
                     m_ItemSelector.OnSelectItemClieked += onItemInListClicked;
                     // The current source guid is passed, so the selector can relate it to the list
                     // it shows.
@@ -1788,7 +1788,7 @@ namespace Game
                 if (equip.slots[index].state == 1)
                 {
                     UiManager ui = Global.GetUiManager();
-                    m_ItemSelector = ui.OpenPanel(UI_NAME.ITEM_SELECTOR).GetComponent<ItemSelectList>();
+                    m_ItemSelector = ui.OpenPanel(UI_NAME.ITEM_SELECTOR, false).GetComponent<ItemSelectList>();
                     m_ItemSelector.OnSelectItemClieked += onItemInListClicked;
                     m_ItemSelector.OnShow(ItemSelectList.ItemOpType.e_Embed_Gem, m_CurSourceGuid, index, "选择要镶嵌的宝石", -1);
                 }
@@ -1839,7 +1839,7 @@ namespace Game
                 else
                 {
                     UiManager ui = Global.GetUiManager();
-                    m_ItemSelector = ui.OpenPanel(UI_NAME.ITEM_SELECTOR).GetComponent<ItemSelectList>();
+                    m_ItemSelector = ui.OpenPanel(UI_NAME.ITEM_SELECTOR, false).GetComponent<ItemSelectList>();
                     m_ItemSelector.OnSelectItemClieked += onItemInListClicked;
                     m_ItemSelector.OnShow(ItemSelectList.ItemOpType.e_Glyph_Embed, m_CurSourceGuid, 9999, "选择要镶嵌的传奇宝石", -1);
                 }
@@ -2060,7 +2060,7 @@ namespace Game
                 }
             }
 
-            m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR).GetComponent<EquipmentSelectList>();
+            m_EquipmentSelector = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_SELECTOR, false).GetComponent<EquipmentSelectList>();
             m_EquipmentSelector.SetFilter(filterHelper, EquipmentSelectList.SourceType.e_EquipExchange, "选择要用来转换的装备", "single", EquipmentSlot.EQUIPMENT_INVALID, ulong.MaxValue, -1, focus, true, slot);
             m_EquipmentSelector.OnSelectItemClieked += onSelectedEquipClicked;
         }

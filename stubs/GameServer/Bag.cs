@@ -387,6 +387,9 @@ namespace GameServer
 			EquipItem e = FindEquip(s, m.guid, ItemOpType.Hole);
 			if (e == null)
 				return;
+			// Horadric sends index -1: the first hole not yet opened.
+			if (m.index < 0)
+				m.index = e.slots.FindIndex(x => x.state == 0);
 			if (m.index < 0 || m.index >= 6 || (m.index < e.slots.Count && e.slots[m.index].state != 0))
 			{
 				s.Op(Result.E_MORE_SLOT, LogicOpType.ItemOp, ItemOpType.Hole);
@@ -502,9 +505,28 @@ namespace GameServer
 			s.Op(Result.S_OK, LogicOpType.ItemOp, ItemOpType.Compose);
 		}
 
-		/// <summary>+1 level of the legendary gem (up to t_legend_attribute.max_level, else 10) for 100 coins x level.</summary>
+		/// <summary>+1 level of the legendary gem in an equipment or in the bag (up to t_legend_attribute.max_level, else 10) for 100 coins x level.</summary>
 		static void OnLegendUp(Session s, Request_EnhanceLegendAttribute m)
 		{
+			Item gem;
+			if (s.P.Items.TryGetValue(m.equip_guid, out gem))
+			{
+				// A legendary gem still in the bag (Horadric sends its item guid with is_equiped false).
+				if (gem.level >= Tables.Int(Tables.Row("t_legend_attribute", "item_id", gem.cfgindex), "max_level", 10))
+				{
+					s.Op(Result.E_EQUIP_ENHANCE_MAX_LEVEL, LogicOpType.ItemOp, ItemOpType.GradeUp);
+					return;
+				}
+				if (!World.Pay(s, "coin", 100 * gem.level))
+				{
+					s.Op(Result.E_COIN_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.GradeUp);
+					return;
+				}
+				gem.level++;
+				s.Send(new UpdateCommonItem { item = gem });
+				s.Op(Result.S_OK, LogicOpType.ItemOp, ItemOpType.GradeUp);
+				return;
+			}
 			EquipItem e = FindEquip(s, m.equip_guid, ItemOpType.GradeUp);
 			if (e == null)
 				return;

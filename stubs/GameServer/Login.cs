@@ -227,7 +227,7 @@ namespace GameServer
 			s.Send(new DataLoadReply { data_to_load = m.data_to_load });
 		}
 
-		/// <summary>The debug commands the client's chat and item maker send: addcoin, adddiamond, additem, alvup, killedbossid, addactor.</summary>
+		/// <summary>The debug commands the client's chat and item maker send: addcoin, adddiamond, additem, alvup, lvup (player level), killedbossid, addactor.</summary>
 		static void OnGameMaster(Session s, GameMasterCommand m)
 		{
 			string[] w = (m.name ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -252,6 +252,10 @@ namespace GameServer
 						World.SetLevelStats(actor);
 						s.Send(new ActorLevelUp { guid = actor.guid, level = actor.level, exp = actor.exp });
 					}
+					break;
+				case "lvup":
+					s.P.Info.level += a;
+					s.Send(new LevelUp { level = s.P.Info.level, exp = s.P.Info.exp, battle_talent_left_points = s.P.TalentPoints[0], product_talent_left_points = s.P.TalentPoints[1] });
 					break;
 				case "killedbossid":
 					s.P.Info.kill_boss_scene_id = a;

@@ -287,6 +287,31 @@ namespace GameServer
 				Item it = new Item { guid = NewGuid(), cfgindex = Tables.Int(row, "id", 0), count = 5, level = 1, market_type = MarketType.e_market_invalid };
 				p.Items[it.guid] = it;
 			}
+			// For the Horadric jobs: a piece with gem holes, three alike plain pieces (an exchange), 5 of each gem and legendary
+			// gem and of the first enhance material.
+			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+				if (Tables.Int(row, "gem_slot_count", 0) > 0)
+				{
+					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+					p.Equips[e.guid] = e;
+					break;
+				}
+			for (int k = 0; k < 3 && pieces.Count > 0; k++)
+			{
+				EquipItem e = NewEquip(pieces[0]);
+				p.Equips[e.guid] = e;
+			}
+			int stone = Tables.Int(Tables.Row("t_equip_enhance", "id", 1), "consume_item", -1);
+			foreach (Dictionary<string, string> row in Tables.Get("t_item"))
+			{
+				string type = Tables.Str(row, "type", string.Empty);
+				int id = Tables.Int(row, "id", 0);
+				if ((type == "gem" || type == "glyph_gem" || id == stone) && p.FindItemByCfg(id) == null)
+				{
+					Item it = new Item { guid = NewGuid(), cfgindex = id, count = 5, level = 1, market_type = MarketType.e_market_invalid };
+					p.Items[it.guid] = it;
+				}
+			}
 		}
 
 		public static EquipItem NewEquip(int cfg)

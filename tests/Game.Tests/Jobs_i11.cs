@@ -29,6 +29,13 @@ namespace GameTests
 			return GameStart.Run(null, done, seconds);
 		}
 
+		/// <summary>Raises the player to level through the game's debug command (modules such as smelting and the cube open by level).</summary>
+		static void LevelTo(int level)
+		{
+			Game.Game.player.GameMasterCommand("lvup " + (level - Game.Game.player.Level));
+			Assert.True(Run(() => Game.Game.player.Level == level), GameStart.Tail());
+		}
+
 		static ItemInBank SlotOf(Bank bank, ulong guid)
 		{
 			return Array.Find(bank.m_ItemArray, s => s.m_Guid == guid);
@@ -39,7 +46,9 @@ namespace GameTests
 			// As the town's bank building does (TownManager.OnBankClicked).
 			Bank bank = Global.GetUiManager().OpenPanel(UI_NAME.BANK, true).GetComponent<Bank>();
 			bank.OnShow();
-			Run(() => bank.m_Count.text != string.Empty, 5);
+			// The page is rebuilt on the next frame.
+			int frame = Time.frameCount;
+			Run(() => Time.frameCount > frame + 1, 5);
 			return bank;
 		}
 
@@ -55,6 +64,7 @@ namespace GameTests
 		public void BankEquipThenSellTwo()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(4);
 			BagManager bag = Game.Game.bag;
 			ActorData hero = Game.Game.player.GetActor(0);
 			Bank bank = OpenBank();
@@ -84,6 +94,7 @@ namespace GameTests
 			for (int i = 0; i < 2; i++)
 			{
 				SlotOf(bank, plain[i].guid).OnClick();
+				Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSell.isEnabled);
 				Shown<EquipmentTips>().m_OperationBar.OnSellClicked();
 				ulong sold = plain[i].guid;
 				Assert.True(Run(() => bag.GetEquipmentAllByGuid(sold) == null), GameStart.Tail());
@@ -143,6 +154,7 @@ namespace GameTests
 		public void IdentifySmeltAndSellByQuality()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(4);
 			BagManager bag = Game.Game.bag;
 			Bank bank = OpenBank();
 			List<Result> results = WatchResults();
@@ -163,6 +175,7 @@ namespace GameTests
 			Assert.Equal(unknown.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
 
 			// Smelt it from its tips: it goes, a material comes.
+			Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSmelt.isEnabled);
 			int ore = bag.GetItemCount(101);
 			Shown<EquipmentTips>().m_OperationBar.OnSmeltClicked();
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(unknown.guid) == null && bag.GetItemCount(101) == ore + 1), GameStart.Tail());
@@ -245,6 +258,90 @@ namespace GameTests
 			Assert.True(p.GetSmeltAuto(Quality.QUALITY_RARE));
 			Assert.False(p.GetSmeltAuto(Quality.QUALITY_NORMAL));
 			Assert.Equal(40, p.GetHpRevertInBattle());
+		}
+		static T Row<T>(Component list, Func<T, bool> match) where T : Component
+		{
+			foreach (T t in list.GetComponentsInChildren<T>())
+				if (t.gameObject.activeInHierarchy && match(t)) return t;
+			return null;
+		}
+
+		[Fact]
+		public void HoradricSocketEnhanceGemsAndLegendaryGem()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			Bank bank = OpenBank();
+			Equipment sword = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.gem_slot_count > 0);
+			Game.Item ruby = bag.GetAllGem().Find(i => i.data.quality == 0);
+
+			// Open its hole from the equipment tips (SlotTips): no hole item, so it costs coins.
+			SlotOf(bank, sword.guid).OnClick();
+			Shown<EquipmentTips>().OnGemSlot0Clicked();
+			SlotTips hole = Shown<SlotTips>();
+			Assert.Equal("0/1", hole.m_Cost.text);
+			long coin = Game.Game.player.Coin;
+			hole.OnOk();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			// Enhance it in the cube, opened from its tips.
+			SlotOf(bank, sword.guid).OnClick();
+			EquipmentTipsOperation bar = Shown<EquipmentTips>().m_OperationBar;
+			Assert.True(bar.m_HoradicButton.isEnabled);
+			bar.OnEnhanceClicked();
+			Horadric cube = Shown<Horadric>();
+			Assert.Equal("[b]" + sword.m_EquipmentData.name + "[/b]", cube.m_EnhanceName.text);
+			Assert.Equal("100", cube.m_Consume[0].transform.Find("Coin").GetComponent<UILabel>().text);
+			Assert.Equal("5/1", cube.m_Consume[0].transform.Find("ItemCount").GetComponent<UILabel>().text);
+			cube.OnOkClicked();
+			Assert.True(Run(() => cube.m_EnhanceName.text == "[b]" + sword.m_EquipmentData.name + "+1[/b]"), cube.m_EnhanceName.text + "\n" + GameStart.Tail());
+			Assert.Equal("4/2", cube.m_Consume[0].transform.Find("ItemCount").GetComponent<UILabel>().text);
+			Assert.Equal(1, bag.GetEquipmentAllByGuid(sword.guid).m_EnhanceLevel);
+
+			// Embed a gem in the open hole (the cube's gem tab from the tips), then take it out again.
+			cube.OnCloseClicked();
+			bank = OpenBank();
+			SlotOf(bank, sword.guid).OnClick();
+			Shown<EquipmentTips>().m_OperationBar.OnEmbedChlicked();
+			cube = Shown<Horadric>();
+			Assert.Equal("点击孔槽进行宝石镶嵌操作", cube.m_EmbedTips.text);
+			cube.OnSlotClicked(0);
+			ItemSelectList picker = Shown<ItemSelectList>();
+			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == ruby.guid).OnClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 2 && bag.GetItemCount(ruby.data.id) == 4), GameStart.Tail());
+			Assert.Null(Shown<ItemSelectList>());
+			Assert.Equal(cube, Shown<Horadric>());
+			Run(() => false, 0.7);
+			cube.OnSlotClicked(0);
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && bag.GetItemCount(ruby.data.id) == 5), GameStart.Tail());
+
+			// Gem compose: the shown count allows two, but the server wants 3 lesser gems each: two are refused, one is made.
+			Run(() => false, 0.7);
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eGemCompose);
+			cube.m_Panel[2].GetComponent<GemTableUi>().OnGemBlueClicked();
+			GemItem gem = Row<GemItem>(cube.m_Panel[2].GetComponent<GemTableUi>().m_ClassContent, g => true);
+			Assert.Equal("2", gem.m_Count.text);
+			gem.OnMax();
+			gem.OnCompose();
+			Assert.True(Run(() => results.Contains(Result.E_ITEM_NOT_ENOUGH)), GameStart.Tail());
+			int better = bag.GetItemCount(202);
+			gem.OnDecCount();
+			gem.OnCompose();
+			Assert.True(Run(() => bag.GetItemCount(202) == better + 1 && bag.GetItemCount(ruby.data.id) == 2), GameStart.Tail());
+
+			// A legendary gem of the bag: picked in the cube's legendary tab and raised a level.
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eGlyphGemEnhance);
+			cube.OnSourceSlotClick();
+			picker = Shown<ItemSelectList>();
+			Game.Item stone = bag.GetAllGlyphGem()[0];
+			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == stone.guid).OnClicked();
+			Assert.Equal("1", cube.m_Level.text);
+			Run(() => false, 0.7);
+			cube.OnOkClicked();
+			Assert.True(Run(() => bag.GetItemByGuid(stone.guid).level == 2), GameStart.Tail());
+			Assert.True(Run(() => cube.m_Level.text == "2"), cube.m_Level.text);
 		}
 	}
 }
