@@ -343,5 +343,46 @@ namespace GameTests
 			Assert.True(Run(() => bag.GetItemByGuid(stone.guid).level == 2), GameStart.Tail());
 			Assert.True(Run(() => cube.m_Level.text == "2"), cube.m_Level.text);
 		}
+		[Fact]
+		public void HoradricExchangeThreeAlikePieces()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			// The cube from the town's cube building (TownManager.OnHoradricClicked), on its exchange tab.
+			Horadric cube = Global.GetUiManager().OpenPanel(UI_NAME.HORADRIC_PANEL, true).GetComponent<Horadric>();
+			cube.OnShow(ulong.MaxValue, -1, CommonDefine.eFunctionType.eEquipEnhance, true, false);
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eEquipExchange);
+
+			// Fewer than three chosen: the cube refuses by itself (nothing is sent).
+			cube.OnOkClicked();
+			Run(() => false, 0.5);
+			Assert.Empty(results);
+
+			// Three alike pieces, one per source slot, each picked in the equipment selector.
+			List<ulong> picked = new List<ulong>();
+			Action[] add = { cube.OnAddSrc0, cube.OnAddSrc1, cube.OnAddSrc2 };
+			for (int i = 0; i < 3; i++)
+			{
+				add[i]();
+				EquipmentSelectList selector = Shown<EquipmentSelectList>();
+				EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => !picked.Contains(r.m_Guid));
+				picked.Add(row.m_Guid);
+				row.OnClicked();
+				Assert.Null(Shown<EquipmentSelectList>());
+				Assert.Equal(1, cube.m_ExchangeItem[i].transform.childCount);
+			}
+			Equipment first = bag.GetEquipmentAllByGuid(picked[0]);
+			Assert.All(picked, g => Assert.Equal(first.m_EquipmentData.equipmentType, bag.GetEquipmentAllByGuid(g).m_EquipmentData.equipmentType));
+			Assert.Equal(first.m_EquipmentData.step + "阶", cube.m_DesItem.transform.Find("Level").GetComponent<UILabel>().text);
+			int pieces = bag.GetAllEquipmentInBag().Count;
+			cube.OnHunMark();
+			cube.OnOkClicked();
+			Assert.True(Run(() => results.Contains(Result.S_OK)), GameStart.Tail());
+			Assert.True(Run(() => bag.GetAllEquipmentInBag().Count == pieces - 2), GameStart.Tail());
+			Assert.All(picked, g => Assert.Null(bag.GetEquipmentAllByGuid(g)));
+			Assert.Contains(bag.GetAllEquipmentInBag(), e => e.m_EquipmentData.profession == Class.Hunter);
+		}
 	}
 }
