@@ -79,6 +79,13 @@ namespace GameTests
 			EquipmentTips tips = Shown<EquipmentTips>();
 			Assert.Equal(own.m_EquipmentData.name, tips.m_EquipmentName.text);
 			Assert.True(tips.m_OperationBar.m_WearButton.isEnabled);
+			// Compare it with what the hero wears there.
+			tips.m_OperationBar.OnCompareClicked();
+			EquipmentCompare compare = Shown<EquipmentCompare>();
+			Assert.Equal(own.m_EquipmentData.name, compare.m_Me.m_EquipmentName.text);
+			Assert.Equal(hero.name + "装备的" + Game.Game.equipmentmgr.GetSlotName(slot), compare.m_WhoWearWhere.text);
+			Assert.Equal(bag.GetEquipmentAllByGuid(before).m_EquipmentData.name, compare.m_OnBody.m_EquipmentName.text);
+			compare.OnCompareClosed();
 			tips.m_OperationBar.OnWearClicked();
 			Assert.True(Run(() => hero.GetEquipmentOnSlot(slot) == own.guid), GameStart.Tail());
 			Assert.Null(Shown<EquipmentTips>());
