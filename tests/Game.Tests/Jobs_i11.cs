@@ -349,6 +349,17 @@ namespace GameTests
 			cube.OnOkClicked();
 			Assert.True(Run(() => bag.GetItemByGuid(stone.guid).level == 2), GameStart.Tail());
 			Assert.True(Run(() => cube.m_Level.text == "2"), cube.m_Level.text);
+
+			// The legendary gem handbook (the town's handbook button): one row with the Bloodstone, whose tips open from it.
+			cube.OnCloseClicked();
+			LegendPanel book = Global.GetUiManager().OpenPanel(UI_NAME.HANDBOOK_PANEL, true).GetComponent<LegendPanel>();
+			book.OnShow();
+			LegendGroup group = Row<LegendGroup>(book.m_ListGridRoot, g => true);
+			Assert.Equal(stone.data.name, group.m_GlyphGemName[0].text);
+			Assert.False(group.m_GlyphGemIcon[1].parent.gameObject.activeSelf);
+			group.OnClickedGlyph0();
+			Assert.Equal(stone.data.name, Shown<ItemTips>().m_TName.text);
+			Assert.Equal("1/5", Shown<ItemTips>().m_GlyphLevel.text);
 		}
 		[Fact]
 		public void HoradricExchangeThreeAlikePieces()
