@@ -287,10 +287,17 @@ namespace GameServer
 				Item it = new Item { guid = NewGuid(), cfgindex = Tables.Int(row, "id", 0), count = 5, level = 1, market_type = MarketType.e_market_invalid };
 				p.Items[it.guid] = it;
 			}
-			// For the Horadric jobs: a piece with gem holes, three alike plain pieces (an exchange), 5 of each gem and legendary
+			// For the Horadric jobs: a piece with gem holes, one with a legendary gem socket, three alike plain pieces (an exchange), 5 of each gem and legendary
 			// gem and of the first enhance material.
 			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
 				if (Tables.Int(row, "gem_slot_count", 0) > 0)
+				{
+					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+					p.Equips[e.guid] = e;
+					break;
+				}
+			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+				if (Tables.Int(row, "glyph_gem_slot", -1) >= 0)
 				{
 					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
 					p.Equips[e.guid] = e;

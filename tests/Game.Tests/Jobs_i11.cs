@@ -402,5 +402,48 @@ namespace GameTests
 			Assert.All(picked, g => Assert.Null(bag.GetEquipmentAllByGuid(g)));
 			Assert.Contains(bag.GetAllEquipmentInBag(), e => e.m_EquipmentData.profession == Class.Hunter);
 		}
+		[Fact]
+		public void LegendaryGemIntoItsSocketAndOut()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			Bank bank = OpenBank();
+			Equipment socketed = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.glyph_gem_slot.Exists(t => t >= 0));
+			bank.OnGlyhTabClicked();
+			Game.Item stone = bag.GetAllGlyphGem()[0];
+			int stones = stone.count;
+			Assert.True(Run(() => SlotOf(bank, stone.guid) != null));
+
+			// The gem's tips: "embed", pick the piece in the equipment selector (only pieces with a fitting socket are listed).
+			SlotOf(bank, stone.guid).OnClick();
+			ItemTips tips = Shown<ItemTips>();
+			Assert.Equal("[b]镶嵌[/b]", tips.m_RightType.text);
+			Assert.Equal("能镶嵌到攻击宝石孔", tips.m_SlotDesc.text);
+			tips.OnRightClicked();
+			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
+			Assert.Equal(socketed.guid, row.m_Guid);
+			row.OnClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(socketed.guid).m_GlyphGemId == stone.data.id), GameStart.Tail());
+			Assert.True(Run(() => bag.GetItemByGuid(stone.guid) == null || bag.GetItemByGuid(stone.guid).count == stones - 1), GameStart.Tail());
+			// The piece's tips opened on the way show the gem in its legendary line.
+			EquipmentTips equipTips = Shown<EquipmentTips>();
+			Assert.True(Run(() => equipTips.m_Skill[0].text.StartsWith("[b]" + Game.Game.equipmentmgr.GetLegendAttrData(stone.data.extra_data_id).m_name)), equipTips.m_Skill[0].text);
+
+			// In a comparison the socket is not for use: nothing is sent.
+			equipTips.m_OperationBar.OnCompareClicked();
+			int sent = results.Count;
+			Shown<EquipmentCompare>().m_Me.OnGlyphSlotClicked();
+			Run(() => false, 0.5);
+			Assert.Equal(sent, results.Count);
+			Shown<EquipmentCompare>().OnCompareClosed();
+
+			// From the piece's own tips the socket gives the gem back.
+			equipTips.OnGlyphSlotClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(socketed.guid).m_GlyphGemId == -1), GameStart.Tail());
+			Assert.True(Run(() => bag.GetItemCount(stone.data.id) == stones), GameStart.Tail());
+		}
 	}
 }
