@@ -100,6 +100,7 @@ namespace GameServer
 					EquipReply reply = new EquipReply { actor_guid = a.guid, equipment_guid = e.guid, equipment_slot = m.equipment_slot };
 					reply.changes.AddRange(Restat(p, a));
 					s.Send(reply);
+					SendActiveBuild(s, a);
 					s.Send(new ActorFightValueUpdate { actor_guid = a.guid, fight_value = a.fight_value });
 					return;
 				}
@@ -128,7 +129,30 @@ namespace GameServer
 			UnequipReply reply = new UnequipReply { actor_guid = a.guid, equipment_guid = e.guid, equipment_slot = m.equipment_slot };
 			reply.changes.AddRange(Restat(p, a));
 			s.Send(reply);
+			SendActiveBuild(s, a);
 			s.Send(new ActorFightValueUpdate { actor_guid = a.guid, fight_value = a.fight_value });
+		}
+
+		/// <summary>The active build holds what the hero wears (the client marks worn pieces by their build).</summary>
+		public static EquipBuildData SyncActiveBuild(Actor a)
+		{
+			EquipBuildData data = a.equipbuild.Find(b => b.buildnum == a.active_equip_buildnum);
+			if (data == null)
+			{
+				data = new EquipBuildData { buildnum = a.active_equip_buildnum };
+				a.equipbuild.Add(data);
+			}
+			data.equipments.Clear();
+			for (int i = 0; i < a.equipments.Count && i < 10; i++)
+				data.equipments.Add(new EquipItemData { equipment_slot = (EquipmentSlot)i, equipment_guid = a.equipments[i] });
+			return data;
+		}
+
+		static void SendActiveBuild(Session s, Actor a)
+		{
+			EquipBuildUpdate update = new EquipBuildUpdate { actor_guid = a.guid };
+			update.equipbuild.Add(SyncActiveBuild(a));
+			s.Send(update);
 		}
 
 		/// <summary>Puts a piece into (or, with ulong.MaxValue, out of) a slot of one of the hero's equipment builds.</summary>

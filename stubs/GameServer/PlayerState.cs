@@ -219,6 +219,7 @@ namespace GameServer
 				hero.equipments[slot] = e.guid;
 				p.Equips[e.guid] = e;
 			}
+			Bags.SyncActiveBuild(hero);
 			p.Actors.Add(hero);
 			p.Team.Add(hero.guid);
 			StarterBag(p);

@@ -206,7 +206,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void UnequipBuildsAndAWrongSlot()
+		public void ReplaceUnwearBuildsAndAWrongSlot()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			BagManager bag = Game.Game.bag;
@@ -215,26 +215,49 @@ namespace GameTests
 			ulong legend = hero.GetEquipmentOnSlot(weapon);
 			Assert.NotEqual(ulong.MaxValue, legend);
 
-			// Unequip (the active build takes the plain request): the piece goes to the bag.
-			bag.Unequip(hero.guid, weapon, hero.m_ActiveEquipBuildNum);
-			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue), GameStart.Tail());
-			Assert.NotNull(bag.GetEquipmentInBagByGuid(legend));
+			// The worn piece's tips as the hero screen opens them for a slot (ActorEquipmentInfo.OnEquipmentInActorInfoClicked).
+			Equipment worn = bag.GetEquipmentAllByGuid(legend);
+			Assert.True(worn.IsEquipedToActor());
+			EquipmentTips tips = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_TIPS, false).GetComponent<EquipmentTips>();
+			tips.ShowTips(worn, true, false, false, false, UI_NAME.UI_NAME_MAX);
+			tips.ShowOperation(worn, hero.guid, weapon, hero.m_ActiveEquipBuildNum);
+			Assert.Equal("装备于" + hero.name, tips.m_EquipedTo.text);
+			Assert.True(tips.m_OperationBar.m_UnwearButton.isEnabled);
+			Assert.False(tips.m_OperationBar.m_BtnSell.isEnabled);
 
-			// Another build: the build requests; the piece is marked for that build.
-			int other = hero.m_ActiveEquipBuildNum == 0 ? 1 : 0;
-			bag.Equip(hero.guid, legend, weapon, other);
-			Assert.True(Run(() => hero.m_BuildEquipment[other, (int)weapon] == legend), GameStart.Tail());
-			Assert.Equal(other, bag.GetEquipmentAllByGuid(legend).m_BuildId);
+			// "Replace": the selector lists the hero's pieces for the slot; the class weapon goes on, the worn one to the bag.
+			tips.m_OperationBar.OnWearClicked();
+			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
+			Equipment other = bag.GetEquipmentAllByGuid(row.m_Guid);
+			Assert.Equal(worn.m_EquipmentData.equipmentType, other.m_EquipmentData.equipmentType);
+			row.OnClicked();
+			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == other.guid && bag.GetEquipmentInBagByGuid(legend) != null), GameStart.Tail());
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(other.guid).IsEquipedToActor()), GameStart.Tail());
+
+			// "Unwear" from the new piece's tips (the active build takes the plain request): it goes to the bag.
+			tips = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_TIPS, false).GetComponent<EquipmentTips>();
+			tips.ShowTips(bag.GetEquipmentAllByGuid(other.guid), true, false, false, false, UI_NAME.UI_NAME_MAX);
+			tips.ShowOperation(bag.GetEquipmentAllByGuid(other.guid), hero.guid, weapon, hero.m_ActiveEquipBuildNum);
+			tips.m_OperationBar.OnUnwearClicked();
+			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue && bag.GetEquipmentInBagByGuid(other.guid) != null), GameStart.Tail());
+			Assert.Equal(-1, bag.GetEquipmentAllByGuid(other.guid).m_BuildId);
+
+			// Another build (the hero screen equips into its selected build): the build requests; the piece is marked for that build.
+			int build = hero.m_ActiveEquipBuildNum == 0 ? 1 : 0;
+			bag.Equip(hero.guid, legend, weapon, build);
+			Assert.True(Run(() => hero.m_BuildEquipment[build, (int)weapon] == legend), GameStart.Tail());
+			Assert.Equal(build, bag.GetEquipmentAllByGuid(legend).m_BuildId);
 			Assert.Equal(ulong.MaxValue, hero.GetEquipmentOnSlot(weapon));
 			// Making that build active (as the hero screen's "activate" does).
 			ActiveEquipBuild active = new ActiveEquipBuild();
 			active.actor_guid = hero.guid;
-			active.buildnum = other;
+			active.buildnum = build;
 			Game.Game.network.Send(active);
-			Assert.True(Run(() => hero.m_ActiveEquipBuildNum == other), GameStart.Tail());
-			bag.Unequip(hero.guid, weapon, other == 0 ? 1 : 0);
+			Assert.True(Run(() => hero.m_ActiveEquipBuildNum == build), GameStart.Tail());
+			bag.Unequip(hero.guid, weapon, build == 0 ? 1 : 0);
 			bag.Unequip(hero.guid, weapon, 3);
-			Assert.True(Run(() => hero.m_BuildEquipment[3, (int)weapon] == ulong.MaxValue && bag.GetEquipmentAllByGuid(legend).m_BuildId == other), GameStart.Tail());
+			Assert.True(Run(() => hero.m_BuildEquipment[3, (int)weapon] == ulong.MaxValue && bag.GetEquipmentAllByGuid(legend).m_BuildId == build), GameStart.Tail());
 
 			// A slot the hero has not: the server refuses it.
 			Equipment piece = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.profession == Class.InvalidProfession);
