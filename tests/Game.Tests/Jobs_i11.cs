@@ -29,6 +29,13 @@ namespace GameTests
 			return GameStart.Run(null, done, seconds);
 		}
 
+		/// <summary>Raises the player to level through the game's debug command (modules such as smelting and the cube open by level).</summary>
+		static void LevelTo(int level)
+		{
+			Game.Game.player.GameMasterCommand("lvup " + (level - Game.Game.player.Level));
+			Assert.True(Run(() => Game.Game.player.Level == level), GameStart.Tail());
+		}
+
 		static ItemInBank SlotOf(Bank bank, ulong guid)
 		{
 			return Array.Find(bank.m_ItemArray, s => s.m_Guid == guid);
@@ -39,7 +46,9 @@ namespace GameTests
 			// As the town's bank building does (TownManager.OnBankClicked).
 			Bank bank = Global.GetUiManager().OpenPanel(UI_NAME.BANK, true).GetComponent<Bank>();
 			bank.OnShow();
-			Run(() => bank.m_Count.text != string.Empty, 5);
+			// The page is rebuilt on the next frame.
+			int frame = Time.frameCount;
+			Run(() => Time.frameCount > frame + 1, 5);
 			return bank;
 		}
 
@@ -55,6 +64,7 @@ namespace GameTests
 		public void BankEquipThenSellTwo()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(4);
 			BagManager bag = Game.Game.bag;
 			ActorData hero = Game.Game.player.GetActor(0);
 			Bank bank = OpenBank();
@@ -69,6 +79,13 @@ namespace GameTests
 			EquipmentTips tips = Shown<EquipmentTips>();
 			Assert.Equal(own.m_EquipmentData.name, tips.m_EquipmentName.text);
 			Assert.True(tips.m_OperationBar.m_WearButton.isEnabled);
+			// Compare it with what the hero wears there.
+			tips.m_OperationBar.OnCompareClicked();
+			EquipmentCompare compare = Shown<EquipmentCompare>();
+			Assert.Equal(own.m_EquipmentData.name, compare.m_Me.m_EquipmentName.text);
+			Assert.Equal(hero.name + "装备的" + Game.Game.equipmentmgr.GetSlotName(slot), compare.m_WhoWearWhere.text);
+			Assert.Equal(bag.GetEquipmentAllByGuid(before).m_EquipmentData.name, compare.m_OnBody.m_EquipmentName.text);
+			compare.OnCompareClosed();
 			tips.m_OperationBar.OnWearClicked();
 			Assert.True(Run(() => hero.GetEquipmentOnSlot(slot) == own.guid), GameStart.Tail());
 			Assert.Null(Shown<EquipmentTips>());
@@ -84,6 +101,7 @@ namespace GameTests
 			for (int i = 0; i < 2; i++)
 			{
 				SlotOf(bank, plain[i].guid).OnClick();
+				Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSell.isEnabled);
 				Shown<EquipmentTips>().m_OperationBar.OnSellClicked();
 				ulong sold = plain[i].guid;
 				Assert.True(Run(() => bag.GetEquipmentAllByGuid(sold) == null), GameStart.Tail());
@@ -143,6 +161,7 @@ namespace GameTests
 		public void IdentifySmeltAndSellByQuality()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(4);
 			BagManager bag = Game.Game.bag;
 			Bank bank = OpenBank();
 			List<Result> results = WatchResults();
@@ -163,6 +182,7 @@ namespace GameTests
 			Assert.Equal(unknown.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
 
 			// Smelt it from its tips: it goes, a material comes.
+			Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSmelt.isEnabled);
 			int ore = bag.GetItemCount(101);
 			Shown<EquipmentTips>().m_OperationBar.OnSmeltClicked();
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(unknown.guid) == null && bag.GetItemCount(101) == ore + 1), GameStart.Tail());
@@ -186,7 +206,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void UnequipBuildsAndAWrongSlot()
+		public void ReplaceUnwearBuildsAndAWrongSlot()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			BagManager bag = Game.Game.bag;
@@ -195,26 +215,49 @@ namespace GameTests
 			ulong legend = hero.GetEquipmentOnSlot(weapon);
 			Assert.NotEqual(ulong.MaxValue, legend);
 
-			// Unequip (the active build takes the plain request): the piece goes to the bag.
-			bag.Unequip(hero.guid, weapon, hero.m_ActiveEquipBuildNum);
-			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue), GameStart.Tail());
-			Assert.NotNull(bag.GetEquipmentInBagByGuid(legend));
+			// The worn piece's tips as the hero screen opens them for a slot (ActorEquipmentInfo.OnEquipmentInActorInfoClicked).
+			Equipment worn = bag.GetEquipmentAllByGuid(legend);
+			Assert.True(worn.IsEquipedToActor());
+			EquipmentTips tips = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_TIPS, false).GetComponent<EquipmentTips>();
+			tips.ShowTips(worn, true, false, false, false, UI_NAME.UI_NAME_MAX);
+			tips.ShowOperation(worn, hero.guid, weapon, hero.m_ActiveEquipBuildNum);
+			Assert.Equal("装备于" + hero.name, tips.m_EquipedTo.text);
+			Assert.True(tips.m_OperationBar.m_UnwearButton.isEnabled);
+			Assert.False(tips.m_OperationBar.m_BtnSell.isEnabled);
 
-			// Another build: the build requests; the piece is marked for that build.
-			int other = hero.m_ActiveEquipBuildNum == 0 ? 1 : 0;
-			bag.Equip(hero.guid, legend, weapon, other);
-			Assert.True(Run(() => hero.m_BuildEquipment[other, (int)weapon] == legend), GameStart.Tail());
-			Assert.Equal(other, bag.GetEquipmentAllByGuid(legend).m_BuildId);
+			// "Replace": the selector lists the hero's pieces for the slot; the class weapon goes on, the worn one to the bag.
+			tips.m_OperationBar.OnWearClicked();
+			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
+			Equipment other = bag.GetEquipmentAllByGuid(row.m_Guid);
+			Assert.Equal(worn.m_EquipmentData.equipmentType, other.m_EquipmentData.equipmentType);
+			row.OnClicked();
+			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == other.guid && bag.GetEquipmentInBagByGuid(legend) != null), GameStart.Tail());
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(other.guid).IsEquipedToActor()), GameStart.Tail());
+
+			// "Unwear" from the new piece's tips (the active build takes the plain request): it goes to the bag.
+			tips = Global.GetUiManager().OpenPanel(UI_NAME.EQUIPMENT_TIPS, false).GetComponent<EquipmentTips>();
+			tips.ShowTips(bag.GetEquipmentAllByGuid(other.guid), true, false, false, false, UI_NAME.UI_NAME_MAX);
+			tips.ShowOperation(bag.GetEquipmentAllByGuid(other.guid), hero.guid, weapon, hero.m_ActiveEquipBuildNum);
+			tips.m_OperationBar.OnUnwearClicked();
+			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue && bag.GetEquipmentInBagByGuid(other.guid) != null), GameStart.Tail());
+			Assert.Equal(-1, bag.GetEquipmentAllByGuid(other.guid).m_BuildId);
+
+			// Another build (the hero screen equips into its selected build): the build requests; the piece is marked for that build.
+			int build = hero.m_ActiveEquipBuildNum == 0 ? 1 : 0;
+			bag.Equip(hero.guid, legend, weapon, build);
+			Assert.True(Run(() => hero.m_BuildEquipment[build, (int)weapon] == legend), GameStart.Tail());
+			Assert.Equal(build, bag.GetEquipmentAllByGuid(legend).m_BuildId);
 			Assert.Equal(ulong.MaxValue, hero.GetEquipmentOnSlot(weapon));
 			// Making that build active (as the hero screen's "activate" does).
 			ActiveEquipBuild active = new ActiveEquipBuild();
 			active.actor_guid = hero.guid;
-			active.buildnum = other;
+			active.buildnum = build;
 			Game.Game.network.Send(active);
-			Assert.True(Run(() => hero.m_ActiveEquipBuildNum == other), GameStart.Tail());
-			bag.Unequip(hero.guid, weapon, other == 0 ? 1 : 0);
+			Assert.True(Run(() => hero.m_ActiveEquipBuildNum == build), GameStart.Tail());
+			bag.Unequip(hero.guid, weapon, build == 0 ? 1 : 0);
 			bag.Unequip(hero.guid, weapon, 3);
-			Assert.True(Run(() => hero.m_BuildEquipment[3, (int)weapon] == ulong.MaxValue && bag.GetEquipmentAllByGuid(legend).m_BuildId == other), GameStart.Tail());
+			Assert.True(Run(() => hero.m_BuildEquipment[3, (int)weapon] == ulong.MaxValue && bag.GetEquipmentAllByGuid(legend).m_BuildId == build), GameStart.Tail());
 
 			// A slot the hero has not: the server refuses it.
 			Equipment piece = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.profession == Class.InvalidProfession);
@@ -245,6 +288,185 @@ namespace GameTests
 			Assert.True(p.GetSmeltAuto(Quality.QUALITY_RARE));
 			Assert.False(p.GetSmeltAuto(Quality.QUALITY_NORMAL));
 			Assert.Equal(40, p.GetHpRevertInBattle());
+		}
+		static T Row<T>(Component list, Func<T, bool> match) where T : Component
+		{
+			foreach (T t in list.GetComponentsInChildren<T>())
+				if (t.gameObject.activeInHierarchy && match(t)) return t;
+			return null;
+		}
+
+		[Fact]
+		public void HoradricSocketEnhanceGemsAndLegendaryGem()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			Bank bank = OpenBank();
+			Equipment sword = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.gem_slot_count > 0);
+			Game.Item ruby = bag.GetAllGem().Find(i => i.data.quality == 0);
+
+			// Open its hole from the equipment tips (SlotTips): no hole item, so it costs coins.
+			SlotOf(bank, sword.guid).OnClick();
+			Shown<EquipmentTips>().OnGemSlot0Clicked();
+			SlotTips hole = Shown<SlotTips>();
+			Assert.Equal("0/1", hole.m_Cost.text);
+			long coin = Game.Game.player.Coin;
+			hole.OnOk();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			// Enhance it in the cube, opened from its tips.
+			SlotOf(bank, sword.guid).OnClick();
+			EquipmentTipsOperation bar = Shown<EquipmentTips>().m_OperationBar;
+			Assert.True(bar.m_HoradicButton.isEnabled);
+			bar.OnEnhanceClicked();
+			Horadric cube = Shown<Horadric>();
+			Assert.Equal("[b]" + sword.m_EquipmentData.name + "[/b]", cube.m_EnhanceName.text);
+			Assert.Equal("100", cube.m_Consume[0].transform.Find("Coin").GetComponent<UILabel>().text);
+			Assert.Equal("5/1", cube.m_Consume[0].transform.Find("ItemCount").GetComponent<UILabel>().text);
+			cube.OnOkClicked();
+			Assert.True(Run(() => cube.m_EnhanceName.text == "[b]" + sword.m_EquipmentData.name + "+1[/b]"), cube.m_EnhanceName.text + "\n" + GameStart.Tail());
+			Assert.Equal("4/2", cube.m_Consume[0].transform.Find("ItemCount").GetComponent<UILabel>().text);
+			Assert.Equal(1, bag.GetEquipmentAllByGuid(sword.guid).m_EnhanceLevel);
+
+			// Embed a gem in the open hole (the cube's gem tab from the tips), then take it out again.
+			cube.OnCloseClicked();
+			bank = OpenBank();
+			SlotOf(bank, sword.guid).OnClick();
+			Shown<EquipmentTips>().m_OperationBar.OnEmbedChlicked();
+			cube = Shown<Horadric>();
+			Assert.Equal("点击孔槽进行宝石镶嵌操作", cube.m_EmbedTips.text);
+			cube.OnSlotClicked(0);
+			ItemSelectList picker = Shown<ItemSelectList>();
+			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == ruby.guid).OnClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 2 && bag.GetItemCount(ruby.data.id) == 4), GameStart.Tail());
+			Assert.Null(Shown<ItemSelectList>());
+			Assert.Equal(cube, Shown<Horadric>());
+			Run(() => false, 0.7);
+			cube.OnSlotClicked(0);
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && bag.GetItemCount(ruby.data.id) == 5), GameStart.Tail());
+
+			// Gem compose: the shown count allows two, but the server wants 3 lesser gems each: two are refused, one is made.
+			Run(() => false, 0.7);
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eGemCompose);
+			cube.m_Panel[2].GetComponent<GemTableUi>().OnGemBlueClicked();
+			GemItem gem = Row<GemItem>(cube.m_Panel[2].GetComponent<GemTableUi>().m_ClassContent, g => true);
+			Assert.Equal("2", gem.m_Count.text);
+			gem.OnMax();
+			gem.OnCompose();
+			Assert.True(Run(() => results.Contains(Result.E_ITEM_NOT_ENOUGH)), GameStart.Tail());
+			int better = bag.GetItemCount(202);
+			gem.OnDecCount();
+			gem.OnCompose();
+			Assert.True(Run(() => bag.GetItemCount(202) == better + 1 && bag.GetItemCount(ruby.data.id) == 2), GameStart.Tail());
+
+			// A legendary gem of the bag: picked in the cube's legendary tab and raised a level.
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eGlyphGemEnhance);
+			cube.OnSourceSlotClick();
+			picker = Shown<ItemSelectList>();
+			Game.Item stone = bag.GetAllGlyphGem()[0];
+			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == stone.guid).OnClicked();
+			Assert.Equal("1", cube.m_Level.text);
+			Run(() => false, 0.7);
+			cube.OnOkClicked();
+			Assert.True(Run(() => bag.GetItemByGuid(stone.guid).level == 2), GameStart.Tail());
+			Assert.True(Run(() => cube.m_Level.text == "2"), cube.m_Level.text);
+
+			// The legendary gem handbook (the town's handbook button): one row with the Bloodstone, whose tips open from it.
+			cube.OnCloseClicked();
+			LegendPanel book = Global.GetUiManager().OpenPanel(UI_NAME.HANDBOOK_PANEL, true).GetComponent<LegendPanel>();
+			book.OnShow();
+			LegendGroup group = Row<LegendGroup>(book.m_ListGridRoot, g => true);
+			Assert.Equal(stone.data.name, group.m_GlyphGemName[0].text);
+			Assert.False(group.m_GlyphGemIcon[1].parent.gameObject.activeSelf);
+			group.OnClickedGlyph0();
+			Assert.Equal(stone.data.name, Shown<ItemTips>().m_TName.text);
+			Assert.Equal("1/5", Shown<ItemTips>().m_GlyphLevel.text);
+		}
+		[Fact]
+		public void HoradricExchangeThreeAlikePieces()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			// The cube from the town's cube building (TownManager.OnHoradricClicked), on its exchange tab.
+			Horadric cube = Global.GetUiManager().OpenPanel(UI_NAME.HORADRIC_PANEL, true).GetComponent<Horadric>();
+			cube.OnShow(ulong.MaxValue, -1, CommonDefine.eFunctionType.eEquipEnhance, true, false);
+			cube.OnFunctionClick(CommonDefine.eFunctionType.eEquipExchange);
+
+			// Fewer than three chosen: the cube refuses by itself (nothing is sent).
+			cube.OnOkClicked();
+			Run(() => false, 0.5);
+			Assert.Empty(results);
+
+			// Three alike pieces, one per source slot, each picked in the equipment selector.
+			List<ulong> picked = new List<ulong>();
+			Action[] add = { cube.OnAddSrc0, cube.OnAddSrc1, cube.OnAddSrc2 };
+			for (int i = 0; i < 3; i++)
+			{
+				add[i]();
+				EquipmentSelectList selector = Shown<EquipmentSelectList>();
+				EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => !picked.Contains(r.m_Guid));
+				picked.Add(row.m_Guid);
+				row.OnClicked();
+				Assert.Null(Shown<EquipmentSelectList>());
+				Assert.Equal(1, cube.m_ExchangeItem[i].transform.childCount);
+			}
+			Equipment first = bag.GetEquipmentAllByGuid(picked[0]);
+			Assert.All(picked, g => Assert.Equal(first.m_EquipmentData.equipmentType, bag.GetEquipmentAllByGuid(g).m_EquipmentData.equipmentType));
+			Assert.Equal(first.m_EquipmentData.step + "阶", cube.m_DesItem.transform.Find("Level").GetComponent<UILabel>().text);
+			int pieces = bag.GetAllEquipmentInBag().Count;
+			cube.OnHunMark();
+			cube.OnOkClicked();
+			Assert.True(Run(() => results.Contains(Result.S_OK)), GameStart.Tail());
+			Assert.True(Run(() => bag.GetAllEquipmentInBag().Count == pieces - 2), GameStart.Tail());
+			Assert.All(picked, g => Assert.Null(bag.GetEquipmentAllByGuid(g)));
+			Assert.Contains(bag.GetAllEquipmentInBag(), e => e.m_EquipmentData.profession == Class.Hunter);
+		}
+		[Fact]
+		public void LegendaryGemIntoItsSocketAndOut()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			LevelTo(10);
+			BagManager bag = Game.Game.bag;
+			List<Result> results = WatchResults();
+			Bank bank = OpenBank();
+			Equipment socketed = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.glyph_gem_slot.Exists(t => t >= 0));
+			bank.OnGlyhTabClicked();
+			Game.Item stone = bag.GetAllGlyphGem()[0];
+			int stones = stone.count;
+			Assert.True(Run(() => SlotOf(bank, stone.guid) != null));
+
+			// The gem's tips: "embed", pick the piece in the equipment selector (only pieces with a fitting socket are listed).
+			SlotOf(bank, stone.guid).OnClick();
+			ItemTips tips = Shown<ItemTips>();
+			Assert.Equal("[b]镶嵌[/b]", tips.m_RightType.text);
+			Assert.Equal("能镶嵌到攻击宝石孔", tips.m_SlotDesc.text);
+			tips.OnRightClicked();
+			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
+			Assert.Equal(socketed.guid, row.m_Guid);
+			row.OnClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(socketed.guid).m_GlyphGemId == stone.data.id), GameStart.Tail());
+			Assert.True(Run(() => bag.GetItemByGuid(stone.guid) == null || bag.GetItemByGuid(stone.guid).count == stones - 1), GameStart.Tail());
+			// The piece's tips opened on the way show the gem in its legendary line.
+			EquipmentTips equipTips = Shown<EquipmentTips>();
+			Assert.True(Run(() => equipTips.m_Skill[0].text.StartsWith("[b]" + Game.Game.equipmentmgr.GetLegendAttrData(stone.data.extra_data_id).m_name)), equipTips.m_Skill[0].text);
+
+			// In a comparison the socket is not for use: nothing is sent.
+			equipTips.m_OperationBar.OnCompareClicked();
+			int sent = results.Count;
+			Shown<EquipmentCompare>().m_Me.OnGlyphSlotClicked();
+			Run(() => false, 0.5);
+			Assert.Equal(sent, results.Count);
+			Shown<EquipmentCompare>().OnCompareClosed();
+
+			// From the piece's own tips the socket gives the gem back.
+			equipTips.OnGlyphSlotClicked();
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(socketed.guid).m_GlyphGemId == -1), GameStart.Tail());
+			Assert.True(Run(() => bag.GetItemCount(stone.data.id) == stones), GameStart.Tail());
 		}
 	}
 }
