@@ -288,8 +288,8 @@ namespace GameServer
 				Item it = new Item { guid = NewGuid(), cfgindex = Tables.Int(row, "id", 0), count = 5, level = 1, market_type = MarketType.e_market_invalid };
 				p.Items[it.guid] = it;
 			}
-			// For the Horadric jobs: a piece with gem holes, one with a legendary gem socket, three alike plain pieces (an exchange), 5 of each gem and legendary
-			// gem and of the first enhance material.
+			// For the bag and Horadric jobs: a piece with gem holes, one with a legendary gem socket, three alike plain pieces (an exchange), 5 of each
+			// gem, legendary gem and box and of the first enhance material.
 			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
 				if (Tables.Int(row, "gem_slot_count", 0) > 0)
 				{
@@ -314,7 +314,7 @@ namespace GameServer
 			{
 				string type = Tables.Str(row, "type", string.Empty);
 				int id = Tables.Int(row, "id", 0);
-				if ((type == "gem" || type == "glyph_gem" || id == stone) && p.FindItemByCfg(id) == null)
+				if ((type == "gem" || type == "glyph_gem" || type == "box" || id == stone) && p.FindItemByCfg(id) == null)
 				{
 					Item it = new Item { guid = NewGuid(), cfgindex = id, count = 5, level = 1, market_type = MarketType.e_market_invalid };
 					p.Items[it.guid] = it;

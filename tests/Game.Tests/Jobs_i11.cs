@@ -111,12 +111,11 @@ namespace GameTests
 			Assert.True(Run(() => bank.m_Count.text == (nowInBag - 2) + "/" + bag.m_CurMaxEquipCount), bank.m_Count.text);
 		}
 		[Fact]
-		public void ItemTipsUseAndSellThenBagExtensionToItsLimit()
+		public void ItemTipsUseSellOpenThenBagExtensionToItsLimit()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			BagManager bag = Game.Game.bag;
 			Bank bank = OpenBank();
-			List<Result> results = WatchResults();
 			bank.OnItemTabClicked();
 			Game.Item potion = bag.GetAllPotion().Find(i => i.data.id == 1);
 			Assert.True(Run(() => SlotOf(bank, potion.guid) != null));
@@ -134,11 +133,29 @@ namespace GameTests
 			Assert.True(Run(() => bag.GetItemByGuid(potion.guid) == null && Game.Game.player.Coin == coin + 4 * potion.data.coins), GameStart.Tail());
 			Assert.Null(SlotOf(bank, potion.guid));
 
+			// Open a whole stack of boxes from their tips ("open all"): each gives its gold and loot.
+			Game.Item box = bag.GetAllBox()[0];
+			int boxes = box.count;
+			coin = Game.Game.player.Coin;
+			int pieces = bag.GetAllEquipmentInBag().Count;
+			Assert.True(Run(() => SlotOf(bank, box.guid) != null));
+			SlotOf(bank, box.guid).OnClick();
+			Assert.Equal("[b]打开全部[/b]", Shown<ItemTips>().m_LeftType.text);
+			Shown<ItemTips>().OnLeftClicked();
+			Assert.True(Run(() => bag.GetItemByGuid(box.guid) == null && bag.GetAllEquipmentInBag().Count == pieces + boxes), GameStart.Tail());
+			Assert.True(Run(() => Game.Game.player.Coin == coin + 100 * boxes), GameStart.Tail());
+
 			// Extend the equipment bag: +5 for 50 crystals each, until the top capacity, where the bank stops offering it.
 			bank.OnEquipmentTabClicked();
 			Assert.True(Run(() => bank.m_Count.text == bag.GetAllEquipmentInBag().Count + "/" + bag.m_CurMaxEquipCount), bank.m_Count.text);
 			int max = bag.m_MaxEquipExtendCount;
-			int oks = results.FindAll(r => r == Result.S_OK).Count;
+			int extended = 0, tries = 0;
+			Game.Game.player.OnOperationResult += (r, logic, op) =>
+			{
+				if (op != ItemOpType.ExtendBank) return;
+				tries++;
+				if (r == Result.S_OK) extended++;
+			};
 			while (bag.m_CurMaxEquipCount < max)
 			{
 				int cur = bag.m_CurMaxEquipCount;
@@ -149,12 +166,11 @@ namespace GameTests
 				Assert.True(Run(() => bag.m_CurMaxEquipCount == cur + 5), GameStart.Tail());
 				Assert.True(Run(() => bank.m_Count.text.EndsWith("/" + (cur + 5))), bank.m_Count.text);
 			}
-			Assert.Equal(oks + 10, results.FindAll(r => r == Result.S_OK).Count);
-			int sent = results.Count;
+			Assert.True(Run(() => extended == 10), "extended " + extended);
 			bank.OnBagExtendClicked();
 			Assert.Null(Shown<ExtendBagTips>());
 			Run(() => false, 0.5);
-			Assert.Equal(sent, results.Count);
+			Assert.Equal(10, tries);
 		}
 
 		[Fact]
