@@ -1776,8 +1776,6 @@ namespace Game
             set
             {
                 m_SceneTriggerManager.m_CurrentStep = (SceneTriggerStep)(int)value;
-                // A loaded step starts from its beginning (after a relogin the trigger still held the last player's detail step).
-                m_SceneTriggerManager.m_CurrentDetailStep = 0;
             }
         }
         public bool GetSmeltAuto(Beltefen.Quality quality)

@@ -34,6 +34,8 @@ namespace GameTests
 		{
 			Game.Game.player.GameMasterCommand("lvup " + (level - Game.Game.player.Level));
 			Assert.True(Run(() => Game.Game.player.Level == level), GameStart.Tail());
+			// The level rewards' results come after the level; let them arrive.
+			Run(() => false, 1);
 		}
 
 		static ItemInBank SlotOf(Bank bank, ulong guid)
