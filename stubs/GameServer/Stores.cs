@@ -65,19 +65,26 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>New offers for t_market[type].refresh_crystal crystals (10 when the table has no row).</summary>
+		/// <summary>New offers for t_market[type].refresh_crystal crystals (10 when the table has no row), doubled by
+		/// each refresh already made today, as the store shows it; 10 refreshes a day.</summary>
 		static void OnRefresh(Session s, RefreshRandomStore m)
 		{
 			if (m.market_type < MarketType.e_crystal_item_market || m.market_type >= MarketType.e_market_max)
 				return;
-			int cost = Tables.Int(Tables.Row("t_market", "id", (int)m.market_type), "refresh_crystal", 10);
+			RandomStore old;
+			int done = s.P.Stores.TryGetValue(m.market_type, out old) ? old.refresh_count : 0;
+			if (done >= 10)
+			{
+				s.Op(Result.E_LIMIT_COUNT, LogicOpType.StoreOp, ItemOpType.Default);
+				return;
+			}
+			long cost = (long)Tables.Int(Tables.Row("t_market", "id", (int)m.market_type), "refresh_crystal", 10) << done;
 			if (cost > 0 && !World.Pay(s, "crystal", cost))
 			{
 				s.Op(Result.E_CRYSTAl_NOT_ENOUGH, LogicOpType.StoreOp, ItemOpType.Default);
 				return;
 			}
-			RandomStore old;
-			int count = s.P.Stores.TryGetValue(m.market_type, out old) ? old.refresh_count + 1 : 1;
+			int count = done + 1;
 			s.Send(Generate(s.P, m.market_type, count));
 		}
 
@@ -140,7 +147,7 @@ namespace GameServer
 		{
 			int n = 0;
 			foreach (EquipItem e in p.Equips.Values)
-				if (e.actor_owner == 0)
+				if (e.actor_owner == ulong.MaxValue)
 					n++;
 			return n >= p.BagMax[1];
 		}
@@ -210,8 +217,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Draws 1 (or 10) pieces of equipment, taken in turn from t_equip: crystal draws cost 100 (900) crystals,
-		/// gold draws 1000 (9000) coins, friend draws 10 (90) friend points.
+		/// Draws 1 (or 10) pieces of equipment, taken in turn from t_equip, at the prices the draw panel shows:
+		/// crystal draws cost 200 (1800) crystals, a gold draw 2500 coins doubled by each gold draw made today,
+		/// friend draws 200 (1800) friend points.
 		/// </summary>
 		static void OnDraw(Session s, RequestDraw m)
 		{
@@ -226,14 +234,14 @@ namespace GameServer
 			switch (m.type)
 			{
 				case DrawType.Crystal:
-					if (!World.Pay(s, "crystal", 100 * cost))
+					if (!World.Pay(s, "crystal", 200 * cost))
 					{
 						s.Op(Result.E_CRYSTAl_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
 					}
 					break;
 				case DrawType.Gold:
-					if (!World.Pay(s, "coin", 1000 * cost))
+					if (!World.Pay(s, "coin", (2500L << p.Day.gold_draw_times) * cost))
 					{
 						s.Op(Result.E_COIN_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
@@ -243,12 +251,12 @@ namespace GameServer
 					s.Send(p.Day);
 					break;
 				default:
-					if (p.Info.friend_value < 10 * cost)
+					if (p.Info.friend_value < 200 * cost)
 					{
 						s.Op(Result.E_FRIEND_NOT_ENOUGH, LogicOpType.ItemOp, ItemOpType.Draw);
 						return;
 					}
-					p.Info.friend_value -= 10 * cost;
+					p.Info.friend_value -= 200 * cost;
 					s.Send(new FriendValueUp { friend_value = p.Info.friend_value });
 					break;
 			}

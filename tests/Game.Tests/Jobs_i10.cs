@@ -120,5 +120,52 @@ namespace GameTests
 			Assert.Equal("钻石", tips.m_TipsName.text);
 			Assert.Equal("50", tips.m_TokenNum.text);
 		}
+		/// <summary>The hero screen on the actor tab (MainUiWindow contentActor/ActorInfoEx), found as the game finds it.</summary>
+		static ActorInfo HeroScreen()
+		{
+			return GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
+		}
+
+		// Job 9: the actor tab shows the hero list and the hero's stats; a hero the server adds (AddActor) fills the
+		// next slot and is chosen by its head; a level-up (ActorLevelUp) shows on the screen; a locked slot tells why.
+		[Fact]
+		public void Job9_HeroListStatsLevelUpAndAnAddedHero()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			PlayerManager p = Game.Game.player;
+			Global.GetMainUi().OnActorTabClicked();
+			ActorInfo screen = HeroScreen();
+			ActorData first = Game.Game.actors.FindActor(p[0]);
+			screen.SetCurrentActor(first.guid, ulong.MaxValue, "equipment");
+			ActorEquipmentInfo stats = screen.m_EquipmentInfo;
+			ActorInActorList2[] heads = screen.m_ActorList.m_ActorInList;
+			Assert.True(Wait(() => stats.m_ActorName.text == first.name), GameStart.Tail());
+			Assert.Equal("1", stats.m_Level.text);
+			Assert.Equal(first.GetProperty(PropertyType.HPFinal, first.m_ActiveEquipBuildNum).ToString(), stats.m_HP.text);
+			Assert.Equal(first.guid, heads[0].m_ActorGuid);
+			Assert.Equal(ulong.MaxValue, heads[1].m_ActorGuid);
+			Assert.True(heads[1].m_Lock.gameObject.activeSelf);
+
+			p.GameMasterCommand("addactor");
+			Assert.True(Wait(() => p.ActorCount == 2 && heads[1].m_ActorGuid != ulong.MaxValue), GameStart.Tail());
+			ActorData second = Game.Game.actors.FindActor(p[1]);
+			Assert.Equal(second.guid, heads[1].m_ActorGuid);
+			Assert.False(heads[1].m_Lock.gameObject.activeSelf);
+			screen.m_ActorList.NextActor();
+			Assert.True(Wait(() => stats.m_ActorName.text == second.name), GameStart.Tail());
+			Assert.False(heads[1].m_Mask.gameObject.activeSelf);
+
+			p.GameMasterCommand("alvup 2");
+			Assert.True(Wait(() => first.level == 3 && second.level == 3), GameStart.Tail());
+			screen.m_ActorList.PrevActor();
+			Assert.True(Wait(() => stats.m_ActorName.text == first.name && stats.m_Level.text == "3"), GameStart.Tail());
+
+			// A locked slot selects nothing and tells what unlocks it.
+			screen.m_ActorList.OnActorClicked(heads[2].m_ActorGuid, ModuleOpener.ModuleNameOfGame.BASE);
+			InfoSimple info = OnScreen<InfoSimple>();
+			Assert.NotNull(info);
+			Assert.Equal("我知道了", info.m_ButtonLabel.text);
+			Assert.Equal(first.name, stats.m_ActorName.text);
+		}
 }
 }
