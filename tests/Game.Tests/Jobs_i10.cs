@@ -167,5 +167,141 @@ namespace GameTests
 			Assert.Equal("我知道了", info.m_ButtonLabel.text);
 			Assert.Equal(first.name, stats.m_ActorName.text);
 		}
+		/// <summary>Drags item (as a finger would) and drops it on surface.</summary>
+		static void Drag(Component item, GameObject surface)
+		{
+			item.GetComponent<UIDragDropItem>().StartDragging().GetComponent<UIDragDropItem>().Drop(surface);
+		}
+
+		/// <summary>The skill of group in the skill panel's class list.</summary>
+		static SkillInList ListSkill(ActorSkillPanel2 panel, int group)
+		{
+			foreach (SkillInList s in panel.m_SkillList.GetComponentsInChildren<SkillInList>())
+				if (s.m_SkillGroupId == group) return s;
+			return null;
+		}
+
+		// Job 10: the skill tab lists the class's skills and the three set slots; dragging a learned skill onto a slot
+		// sends SetSkill, moving it to another slot UnSetSkill + SetSkill, dragging it off UnSetSkill; the server's
+		// UpdateSettingActorSkillSet refills the slots. A locked slot takes nothing; a skill twice is refused.
+		[Fact]
+		public void Job10_SetMoveAndUnsetHeroSkills()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			PlayerManager p = Game.Game.player;
+			MainUi main = Global.GetMainUi();
+			main.OnActorTabClicked();
+			ActorInfo screen = HeroScreen();
+			ActorData hero = Game.Game.actors.FindActor(p[0]);
+			screen.OnSkillTabClicked();
+			ActorSkillPanel2 panel = screen.m_SkillInfo;
+			SkillInUse[] slots = panel.m_SkillInUse;
+			Assert.True(Wait(() => panel.gameObject.activeSelf && panel.m_Title.text.Contains(hero.name)), GameStart.Tail());
+			// A level-1 barbarian: Rush (22) learned and set in slot 0; Whirlwind (24) and Iron Skin (23) still locked.
+			Assert.Equal(22, slots[0].m_SkillGroupId);
+			Assert.Equal("Rush", slots[0].m_SkillName.text);
+			Assert.Equal(-1, slots[1].m_SkillGroupId);
+			SkillInList rush = ListSkill(panel, 22);
+			Assert.True(rush.m_Learned);
+			Assert.False(ListSkill(panel, 24).m_Learned);
+			Assert.Contains(ListSkill(panel, 23), panel.m_SkillList.m_PassiveSkillGrid.GetComponentsInChildren<SkillInList>());
+
+			Drag(slots[0], slots[1].gameObject);
+			Assert.True(Wait(() => hero.m_SettingSkills[1].skillgroupid == 22 && hero.m_SettingSkills[0].skillgroupid == -1), GameStart.Tail());
+			Assert.True(Wait(() => slots[1].m_SkillName.text == "Rush" && slots[0].m_SkillGroupId == -1), GameStart.Tail());
+
+			Drag(slots[1], panel.m_Title.gameObject);
+			Assert.True(Wait(() => hero.m_SettingSkills[1].skillgroupid == -1 && slots[1].m_SkillGroupId == -1), GameStart.Tail());
+
+			// Each skill update rebuilds the list: its items are found again.
+			Drag(ListSkill(panel, 22), slots[0].gameObject);
+			Assert.True(Wait(() => slots[0].m_SkillGroupId == 22), GameStart.Tail());
+
+			// Mistakes: a locked slot (slot 2 opens after boss 5) takes nothing; an unlearned skill does not drag; the same
+			// skill in a second slot is refused by the server with its text.
+			Result refused = Result.S_OK;
+			p.OnOperationResult += (r, logic, type) => refused = r;
+			Drag(ListSkill(panel, 22), slots[2].gameObject);
+			Drag(ListSkill(panel, 24), slots[1].gameObject);
+			Drag(ListSkill(panel, 22), slots[1].gameObject);
+			Assert.True(Wait(() => { main.m_MuteNotify = false; return refused != Result.S_OK; }), GameStart.Tail());
+			Assert.Equal(Result.E_SKILL_NO_SETSAMESKILL, refused);
+			Assert.True(Wait(() => { main.m_MuteNotify = false; return main.m_NotifyTextUp.entries.Exists(e => e.text == "无法设置相同技能！"); }), GameStart.Tail());
+			Assert.Equal(new[] { 22, -1, -1 }, Array.ConvertAll(hero.m_SettingSkills, x => x.skillgroupid));
+
+			slots[0].OnClicked();
+			SkillTips tips = OnScreen<SkillTips>();
+			Assert.Equal("Rush", tips.m_SkillName.text);
+			Assert.Equal("1", tips.m_Level.text);
+		}
+		// Job 10 rules: a skill book is used as SkillTips' item choice sends it (UseItemRequest, src_guid MaxValue, the
+		// skill in user_data): without the book UseItemReply says the item is missing; with it the skill gains a level
+		// (ActorSkillLevelUp in the learned list and the slot) and the reply names the book.
+		[Fact]
+		public void Job10_SkillBookRaisesTheSkill()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			PlayerManager p = Game.Game.player;
+			MainUi main = Global.GetMainUi();
+			ActorData hero = Game.Game.actors.FindActor(p[0]);
+			UseItemRequest book = new UseItemRequest { actor_guid = hero.guid, user_data = 22, cfgindex = 601, src_guid = ulong.MaxValue };
+
+			Game.Game.network.Send(book);
+			Assert.True(Wait(() => { main.m_MuteNotify = false; return main.m_NotifyTextUp.entries.Exists(e => e.text == "物品不存在！"); }), GameStart.Tail());
+			Assert.Equal(1, hero.m_LearnSkills[22].skilllevel);
+
+			p.GameMasterCommand("additem 601 1");
+			Assert.True(Wait(() => Game.Game.bag.GetAllSkillBook().Count == 1), GameStart.Tail());
+			Game.Game.network.Send(book);
+			Assert.True(Wait(() => hero.m_LearnSkills[22].skilllevel == 2), GameStart.Tail());
+			Assert.Equal(2, hero.m_SettingSkills[0].skilllevel);
+			Assert.True(Wait(() => { main.m_MuteNotify = false; return main.m_NotifyTextUp.entries.Exists(e => e.text == hero.name + "使用了技能书[Tome of Whirlwind]"); }), GameStart.Tail());
+			Assert.True(Wait(() => Game.Game.bag.GetAllSkillBook().Count == 0), GameStart.Tail());
+		}
+		// Job 11: the potion tab shows the hero's potion rules; the player picks "HP below 50 %", leaving the tab saves
+		// the rules (MedicOptionSetting) and the server keeps them for the next login; a combat slot with no combat
+		// potion in the bag offers the potion store instead of the list.
+		[Fact]
+		public void Job11_PotionRulesSavedAndNoPotionOffersTheStore()
+		{
+			string account = NewAccount();
+			GameStart.ToMain(account, "pw");
+			Global.GetMainUi().OnActorTabClicked();
+			ActorInfo screen = HeroScreen();
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			screen.OnMedicTabClicked();
+			ActorMedicInfo medic = screen.m_MedicInfo;
+			Assert.True(Wait(() => medic.gameObject.activeSelf && medic.m_Title.text.Contains(hero.name)), GameStart.Tail());
+			Assert.True(medic.m_HpMedic.m_HpPercent[0].value);
+			Assert.Equal("5", medic.m_HpMedic.m_Count.text);
+			Assert.Equal("点击左面的框选择药品", medic.m_BuffMedic[0].m_Description.text);
+			Wait(() => false, 0.2);
+
+			medic.m_HpMedic.m_HpPercent[1].OnClick();
+			Assert.False(medic.m_HpMedic.m_HpPercent[0].value);
+			screen.OnSkillTabClicked();
+			Assert.True(Wait(() => !medic.gameObject.activeSelf), GameStart.Tail());
+			Assert.Equal(1, hero.GetUseMedicWhenToUse(0));
+
+			GameStart.ToMain(account, "pw");
+			Global.GetMainUi().OnActorTabClicked();
+			screen = HeroScreen();
+			hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			Assert.Equal(1, hero.GetUseMedicWhenToUse(0));
+			screen.OnMedicTabClicked();
+			medic = screen.m_MedicInfo;
+			Assert.True(Wait(() => medic.gameObject.activeSelf), GameStart.Tail());
+			Assert.True(medic.m_HpMedic.m_HpPercent[1].value);
+
+			// The bag's combat potions (t_item 2) are sold: the combat slot then asks whether to buy some.
+			SellRequest sell = new SellRequest();
+			foreach (Game.Item it in Game.Game.bag.GetPotionByType(2)) sell.guid.Add(it.guid);
+			Game.Game.network.Send(sell);
+			Assert.True(Wait(() => Game.Game.bag.GetPotionByType(2).Count == 0), GameStart.Tail());
+			medic.m_BuffMedic[0].OnClick();
+			DialogBox ask = OnScreen<DialogBox>();
+			Assert.NotNull(ask);
+			Assert.Equal("没有战斗药水了，打开商店进行购买么？", ask.mMessage.text);
+		}
 }
 }
