@@ -303,5 +303,69 @@ namespace GameTests
 			Assert.NotNull(ask);
 			Assert.Equal("没有战斗药水了，打开商店进行购买么？", ask.mMessage.text);
 		}
+		// Job 20: the formation button opens the onhook team; the player picks a second hero and saves: SaveCommonFormation
+		// and FormationRequest go out, CommonFormationUpdate gives TeamManager the new team; a fourth hero is refused
+		// by the panel. The arena team (SaveOtherFormation) comes back in FormationListUpdate to DynamicFormationManager.
+		[Fact]
+		public void Job20_OnhookAndArenaTeams()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			PlayerManager p = Game.Game.player;
+			MainUi main = Global.GetMainUi();
+			for (int i = 0; i < 3; i++) p.GameMasterCommand("addactor");
+			Assert.True(Wait(() => p.ActorCount == 4), GameStart.Tail());
+			Assert.Equal(new[] { p[0] }, Game.Game.team.GetTeamMember().ToArray());
+
+			Camera.main.GetComponent<MainSceneManager>().OnFormationClicked();
+			FormationList list = OnScreen<FormationList>();
+			FormationModify modify = list.m_FormationInfo;
+			FormationModifyActor pick = modify.m_FormationActor;
+			Assert.Equal("挂机阵容", modify.m_FoemationTitle.text);
+			Assert.False(modify.m_SkillTab.activeSelf);
+			Wait(() => false, 0.2);
+			Assert.True(pick.m_ToSelectActor[0].m_Check.value);
+			Assert.False(pick.m_ToSelectActor[1].m_Check.value);
+			Assert.Equal(Game.Game.actors.FindActor(p[1]).name, pick.m_ToSelectActor[1].m_NameOfIt.text);
+
+			// Pick heroes 2 and 3 (a check box's click, then its handler); a fourth is unchecked again with a notice
+			// (the newbie guide, still running for a new player, mutes notices: held off here).
+			main.m_MuteNotify = false;
+			for (int i = 1; i <= 3; i++)
+			{
+				pick.m_ToSelectActor[i].m_Check.OnClick();
+				pick.OnActorClicked(pick.m_ToSelectActor[i].m_Guid);
+			}
+			Assert.False(pick.m_ToSelectActor[3].m_Check.value);
+			Assert.Contains(main.m_NotifyTextUp.entries, e => e.text == "只能上阵3个英雄");
+			Assert.Equal(new[] { p[0], p[1], p[2] }, modify.m_ActorGuids.ToArray());
+			Assert.True(modify.m_HeadSelect[0].gameObject.activeSelf);
+			Assert.Equal(Game.Game.actors.FindActor(p[2]).head, modify.m_HeadIcon[2].spriteName);
+
+			modify.OnSave();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.FORMATION_SELECTOR));
+			Assert.True(Wait(() => Game.Game.team.GetTeamMember().Count == 3), GameStart.Tail());
+			Assert.Equal(new[] { p[0], p[1], p[2] }, Game.Game.team.GetTeamMember().ToArray());
+
+			// The arena team, as the arena opens it: hero 4 alone, with his second equipment set.
+			list = Global.GetUiManager().OpenPanel(UI_NAME.FORMATION_SELECTOR, false).GetComponent<FormationList>();
+			list.SetMode(FormationType.PVP_FIGHT_FORMA);
+			Assert.Equal("竞技场阵容", modify.m_FoemationTitle.text);
+			Assert.True(modify.m_SkillTab.activeSelf);
+			Assert.Empty(modify.m_ActorGuids);
+			// The check boxes still show the last team shown (ShowTeam refreshes them before it takes the new list):
+			// the player unchecks those three, then checks hero 4.
+			foreach (int i in new[] { 0, 1, 2, 3 })
+			{
+				pick.m_ToSelectActor[i].m_Check.OnClick();
+				pick.OnActorClicked(pick.m_ToSelectActor[i].m_Guid);
+			}
+			Assert.Equal(new[] { p[3] }, modify.m_ActorGuids.ToArray());
+			modify.m_FormationEquipment.OnCheckBox2();
+			modify.OnSave();
+			Assert.True(Wait(() => Game.Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA).actors.Count == 1), GameStart.Tail());
+			FormationActor arena = Game.Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA).actors[0];
+			Assert.Equal(p[3], arena.actor_guid);
+			Assert.Equal(1, arena.equipbuild);
+		}
 }
 }
