@@ -1,5 +1,6 @@
 // Tests of the jobs of issue 10: player profile and currencies, heroes, hero skills, potions, formations.
 using System;
+using System.Collections.Generic;
 using Beltefen;
 using Game;
 using Start;
@@ -366,6 +367,46 @@ namespace GameTests
 			FormationActor arena = Game.Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA).actors[0];
 			Assert.Equal(p[3], arena.actor_guid);
 			Assert.Equal(1, arena.equipbuild);
+		}
+		// Job 9 rules, the hero selector (items and equipment ask it for a hero): one row per hero of the class asked
+		// for; in single mode a click answers at once; in multi mode the count caps the checks (the unchecked rows
+		// are taken away until one is unchecked) and Ok answers with the checked heroes.
+		[Fact]
+		public void Job9_HeroSelectorModes()
+		{
+			GameStart.ToMain(NewAccount(), "pw");
+			PlayerManager p = Game.Game.player;
+			p.GameMasterCommand("addactor");
+			p.GameMasterCommand("addactor");
+			Assert.True(Wait(() => p.ActorCount == 3), GameStart.Tail());
+			ActorSelectList selector = Global.GetUiManager().OpenPanel(UI_NAME.ACTOR_SELECTOR, false).GetComponent<ActorSelectList>();
+			List<ulong> answer = null;
+
+			selector.SetFilter("给谁？", "coin", Class.Sorceress);
+			ActorInActorSelectList[] rows = selector.m_ListGridRoot.GetComponentsInChildren<ActorInActorSelectList>();
+			Assert.Single(rows);
+			Assert.Equal(p[1], rows[0].m_ActorGuid);
+			Assert.Equal(Game.Game.actors.FindActor(p[1]).name, rows[0].transform.FindChild("Name").GetComponent<UILabel>().text);
+			Assert.False(selector.m_ButtonOk.activeSelf);
+			selector.OnSelectItemClieked += g => answer = g;
+			rows[0].OnClicked();
+			Assert.Equal(new List<ulong> { p[1] }, answer);
+
+			answer = null;
+			selector.SetFilter("选两个", "coin", Class.CLASS_MAX, "multi", 2, new List<ulong> { p[0] });
+			selector.OnSelectItemClieked += g => answer = g;
+			rows = selector.m_ListGridRoot.GetComponentsInChildren<ActorInActorSelectList>();
+			Assert.Equal(3, rows.Length);
+			Assert.True(rows[0].m_CheckMark.value);
+			Wait(() => false, 0.2);
+			rows[2].OnClicked();
+			Assert.False(rows[1].m_CheckMark.gameObject.activeSelf);
+			Assert.Null(answer);
+			rows[2].OnClicked();
+			Assert.True(rows[1].m_CheckMark.gameObject.activeSelf);
+			rows[1].OnClicked();
+			selector.OnOkClicked();
+			Assert.Equal(new List<ulong> { p[0], p[1] }, answer);
 		}
 }
 }
