@@ -26,7 +26,11 @@ namespace GameServer
 			});
 			Server.On<MainThreadQuest>((s, m) => s.P.Info.main_thread_step = m.step);
 			Server.On<ButtonMsg>((s, m) => { });
-			Server.On<PlayerSuggestion>((s, m) => Console.WriteLine("  suggestion: " + m.suggestion));
+			Server.On<PlayerSuggestion>((s, m) =>
+			{
+				s.P.Suggestions.Add(m.suggestion ?? string.Empty);
+				Console.WriteLine("  suggestion: " + m.suggestion);
+			});
 			Server.On<GameMasterCommand>(OnGameMaster);
 		}
 
@@ -227,7 +231,8 @@ namespace GameServer
 			s.Send(new DataLoadReply { data_to_load = m.data_to_load });
 		}
 
-		/// <summary>The debug commands the client's chat and item maker send: addcoin, adddiamond, additem, alvup, killedbossid, addactor.</summary>
+		/// <summary>The debug commands the client's chat and item maker send: addcoin, adddiamond, additem, addequip, addsoul,
+		/// alvup, killedbossid, addactor. An id not in its table (t_equip, t_glyph) gives nothing.</summary>
 		static void OnGameMaster(Session s, GameMasterCommand m)
 		{
 			string[] w = (m.name ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -244,6 +249,14 @@ namespace GameServer
 					break;
 				case "additem":
 					World.Give(s, a, b, ItemAddType.DROPADD, notify);
+					break;
+				case "addequip":
+					if (Tables.Row("t_equip", "id", a) != null)
+						World.AddEquip(s, a, ItemAddType.DROPADD, notify);
+					break;
+				case "addsoul":
+					if (Tables.Row("t_glyph", "index", a) != null)
+						Souls.AddGlyph(s, a);
 					break;
 				case "alvup":
 					foreach (Actor actor in s.P.Actors)

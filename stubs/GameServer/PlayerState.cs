@@ -31,6 +31,8 @@ namespace GameServer
 		public Dictionary<int, KeyValuePair<ulong, int>> GlyphOn = new Dictionary<int, KeyValuePair<ulong, int>>();
 		public List<MonsterPet> Pets = new List<MonsterPet>();
 		public List<MailData> Mails = new List<MailData>();
+		/// <summary>What the player sent with PlayerSuggestion, in order.</summary>
+		public List<string> Suggestions = new List<string>();
 		public List<ulong> Team = new List<ulong>();
 		public Dictionary<FormationType, FormationInfo> Formations = new Dictionary<FormationType, FormationInfo>();
 		public Dictionary<ulong, List<UseMedicOption>> Medic = new Dictionary<ulong, List<UseMedicOption>>();

@@ -180,10 +180,15 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
 	}
 
-	/// <summary>No keyboard, mouse or touch: nothing is ever pressed.</summary>
+	/// <summary>No mouse or touch: nothing is pressed, but keys a host or test holds with SetKey.</summary>
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) { return false; }
+		static readonly System.Collections.Generic.HashSet<KeyCode> s_Held = new System.Collections.Generic.HashSet<KeyCode>();
+
+		/// <summary>Holds (true) or releases (false) a key: GetKey is true while it is held.</summary>
+		public static void SetKey(KeyCode key, bool held) { if (held) s_Held.Add(key); else s_Held.Remove(key); }
+
+		public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
