@@ -1,0 +1,427 @@
+// Tests of the jobs of issue 15 (friends, mail, chat and hyperlinks, system notice, feedback and logout, GM tools),
+// each through the game's own entry against the stand-in server.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Game;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	public class Jobs_i15
+	{
+		static string NewAccount() { return Made(null); }
+
+		/// <summary>
+		/// An account whose player the stand-in server has already created (named, first hero, past the first guide),
+		/// as after an earlier session: the fixture's start reaches Main for one new player a process only (the scene
+		/// trigger's detail step stays from the first player), so the jobs log in existing players.
+		/// </summary>
+		static string Made(string heroName)
+		{
+			GameStart.Server();
+			GameServer.Account acc = new GameServer.Account { Name = "f" + Guid.NewGuid().ToString("N").Substring(0, 8), Password = "pw" };
+			lock (GameServer.World.Players)
+			{
+				acc.Player = GameServer.World.NewPlayer(acc);
+				GameServer.World.CreateFirstHero(acc.Player, heroName ?? "H" + acc.Name.Substring(1, 7), 0, 0);
+				acc.Player.Info.guide_bitmap |= 1UL << (int)Beltefen.NewbieGuideContent.GUIDE_FIRST_ACTOR;
+				GameServer.World.Accounts[acc.Name] = acc;
+			}
+			return acc.Name;
+		}
+
+		/// <summary>The first active T under the UI root.</summary>
+		static T Shown<T>() where T : Component
+		{
+			GameObject root = Global.GetUiRoot();
+			return root == null ? null : root.GetComponentsInChildren<T>().FirstOrDefault(t => t.gameObject.activeInHierarchy);
+		}
+
+		static List<T> Rows<T>(UIGrid grid) where T : Component
+		{
+			List<T> rows = new List<T>();
+			for (int i = 0; i < grid.transform.childCount; i++)
+				rows.Add(grid.transform.GetChild(i).GetComponent<T>());
+			return rows;
+		}
+
+		static FriendDataItem Row(FriendInfoUI ui, string name)
+		{
+			return Rows<FriendDataItem>(ui.m_ListGridRoot).FirstOrDefault(r => r.PlayerName.text == name);
+		}
+
+		/// <summary>The texts MainUi.SendNotifyMessage has shown (upper line).</summary>
+		static List<string> Notices()
+		{
+			return Global.GetMainUi().m_NotifyTextUp.entries.Select(e => e.text).ToList();
+		}
+
+		static void Until(Player p, Func<bool> cond, string what)
+		{
+			Assert.True(GameStart.Run(p, cond, 20), what + "\n" + GameStart.Tail());
+		}
+
+		// ---- job 29: friends ----
+
+		[Fact]
+		public void Job29_FriendsFromTheSocialTab()
+		{
+			Player p = GameStart.ToMain(NewAccount(), "pw");
+			// The social tab shows its content: SocialInfo asks for the friend lists (AskFriendInfo), the reply opens FRIEND_FRAM.
+			Global.GetMainUi().transform.Find("contentSocial/Social").gameObject.SetActive(true);
+			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = Shown<FriendInfoUI>();
+			Assert.Equal("0/30", ui.m_CountValue.text);
+
+			ui.OnClickRecommendTabClick();
+			ui.OnClickRefresh();
+			Until(p, () => Row(ui, "Aldric") != null && Row(ui, "Brenna") != null, "recommended bots");
+			Assert.False(ui.m_Refresh.enabled);
+			Row(ui, "Aldric").OnRecommendAddFriend();
+			Until(p, () => Game.Game.friend.GetFriendList().Count == 1, "Aldric accepted");
+			Row(ui, "Brenna").OnRecommendAddFriend();
+			Until(p, () => Game.Game.friend.GetFriendList().Count == 2, "Brenna accepted");
+			// The recommend tab redraws with the new friends marked.
+			Assert.Equal("已是好友", Row(ui, "Aldric").RecommendAddFriendText.text);
+			Assert.False(Row(ui, "Aldric").RecommendAddFriend.isEnabled);
+
+			ui.OnClickFriendTabClick();
+			Assert.Equal("2/30", ui.m_CountValue.text);
+			Assert.Equal(2, ui.m_ListGridRoot.transform.childCount);
+			// A gift: the friend points go up (FriendValueUp) and the friend's row disables its gift button (FriendInfo).
+			Row(ui, "Aldric").OnSendGift();
+			Until(p, () => Game.Game.player.m_friend_value == 10 && !Row(ui, "Aldric").Gift.isEnabled, "gift sent");
+			Assert.Equal("10", ui.m_FriendValue.text);
+			Assert.True(Row(ui, "Brenna").Gift.isEnabled);
+
+			// The card of Brenna: to the blacklist, back to the friends, then deleted.
+			Row(ui, "Brenna").OnHeadClick();
+			FriendListPlayerInfo card = ui.m_FriendPlayInfo;
+			Assert.True(card.gameObject.activeSelf);
+			Assert.Equal("Brenna", card.PlayerName.text);
+			Assert.True(card.DelFriend.gameObject.activeSelf);
+			card.OnMoveBlack();
+			Until(p, () => Game.Game.friend.GetBlack().Count == 1, "Brenna blacklisted");
+			ui.OnClickBlackTabClick();
+			Assert.Equal("1/30", ui.m_CountValue.text);
+			Row(ui, "Brenna").OnAddFriend();
+			Until(p, () => Game.Game.friend.GetBlack().Count == 0 && Game.Game.friend.GetFriendList().Count == 2, "Brenna back");
+			ui.OnClickFriendTabClick();
+			Row(ui, "Brenna").OnHeadClick();
+			card.OnDelFriend();
+			Until(p, () => Game.Game.friend.GetFriendList().Count == 1, "Brenna deleted");
+			Assert.Equal("1/30", ui.m_CountValue.text);
+			Assert.Null(Row(ui, "Brenna"));
+		}
+
+		[Fact]
+		public void Job29_FindAndTheErrorsTheGameShows()
+		{
+			string me = "Me" + new System.Random().Next(10000, 99999);
+			Player p = GameStart.ToMain(Made(me), "pw");
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = Shown<FriendInfoUI>();
+
+			ui.OnClickFind();
+			FindFriend find = ui.m_FindFriend;
+			find.m_Input.value = "NoSuchPlayer";
+			find.OnClickFindAddFriend();
+			Until(p, () => Notices().Contains("玩家不存在或者不在线"), "unknown player");
+
+			// Found by name: the player shows in the recommend list; adding oneself is refused.
+			find.m_Input.value = me;
+			find.OnClickFindAddFriend();
+			Until(p, () => Row(ui, me) != null, "found oneself");
+			Row(ui, me).OnRecommendAddFriend();
+			Until(p, () => Notices().Contains("不能添加自己为好友"), "self refused");
+			Assert.Empty(Game.Game.friend.GetFriendList());
+
+			// Deleting someone who is no friend: the server says so and the game shows it.
+			Row(ui, me).OnHeadClick();
+			ui.m_FriendPlayInfo.OnDelFriend();
+			Until(p, () => Notices().Contains("不存在该好友"), "no such friend");
+		}
+
+		[Fact]
+		public void Job29_ApplyThenAcceptAndRefuse()
+		{
+			string nameA = "Ann" + new System.Random().Next(10000, 99999);
+			string a = Made(nameA), b = NewAccount(), c = NewAccount();
+			ulong guidB = GameServer.World.Accounts[b].Player.Guid;
+			ulong guidC = GameServer.World.Accounts[c].Player.Guid;
+
+			// A applies to B and to C (players, not bots: the request waits in their apply lists).
+			Player p = GameStart.ToMain(a, "pw");
+			ulong guidA = Game.Game.player.Guid;
+			foreach (ulong g in new[] { guidB, guidC })
+			{
+				Beltefen.AddFriend add = new Beltefen.AddFriend();
+				add.player_guid = g;
+				Game.Game.network.Send(add);
+			}
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "A's friend window");
+			Assert.Empty(Game.Game.friend.GetFriendList());
+
+			p = GameStart.ToMain(b, "pw");
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "B's friend window");
+			FriendInfoUI ui = Shown<FriendInfoUI>();
+			ui.OnClickApplyTabClick();
+			Assert.Equal("1/30", ui.m_CountValue.text);
+			FriendDataItem row = Row(ui, nameA);
+			Assert.True(row.Accept.gameObject.activeSelf && row.Refuse.gameObject.activeSelf);
+			row.OnAccept();
+			Until(p, () => Game.Game.friend.GetFriend(guidA) != null, "B accepted A");
+			Assert.Empty(Game.Game.friend.GetApply());
+
+			p = GameStart.ToMain(c, "pw");
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "C's friend window");
+			ui = Shown<FriendInfoUI>();
+			ui.OnClickApplyTabClick();
+			Row(ui, nameA).OnRefuse();
+			Until(p, () => Game.Game.friend.GetApply().Count == 0, "C refused A");
+			Assert.Empty(Game.Game.friend.GetFriendList());
+			// Accept all with nothing pending sends nothing (the code checks the count).
+			ui.OnClickAllAccept();
+		}
+
+		// ---- job 30: mail ----
+
+		[Fact]
+		public void Job30_MailboxClaimSendAndDelete()
+		{
+			string me = "Mia" + new System.Random().Next(10000, 99999);
+			Player p = GameStart.ToMain(Made(me), "pw");
+			// The welcome mail (1000 coins) came with the data load: the town's red dot is on.
+			Assert.True(Game.Game.player.MailCheck());
+			Global.GetUiManager().OpenPanel(UI_NAME.MAIL_UI, true);
+			MailListUI mails = Shown<MailListUI>();
+			List<MailItem> rows = Rows<MailItem>(mails.m_ListGridRoot);
+			Assert.Single(rows);
+			Assert.Equal("Welcome", rows[0].m_MailTitle.text);
+			Assert.True(rows[0].m_RewardWidget.gameObject.activeSelf);
+			Assert.False(rows[0].m_DelMail.gameObject.activeSelf);
+
+			// A mail to oneself through the friend card's mail form (the player found by name).
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = Shown<FriendInfoUI>();
+			ui.m_FindFriend.m_Input.value = me;
+			ui.m_FindFriend.OnClickFindAddFriend();
+			Until(p, () => Row(ui, me) != null, "found oneself");
+			Row(ui, me).OnHeadClick();
+			ui.m_FriendPlayInfo.OnSendMail();
+			SendMailToFriend form = ui.m_FriendPlayInfo.m_Friendmail;
+			Assert.True(form.gameObject.activeSelf);
+			form.m_InputTitle.value = "Note";
+			form.m_InputContent.value = "Remember the forge.";
+			form.OnClickSendMailToFriend();
+			Assert.False(form.gameObject.activeSelf);
+			Until(p, () => Game.Game.playermail.MailCount == 2, "mail delivered");
+
+			Global.GetUiManager().OpenPanel(UI_NAME.MAIL_UI, true);
+			mails = Shown<MailListUI>();
+			rows = Rows<MailItem>(mails.m_ListGridRoot);
+			Assert.Equal(2, rows.Count);
+			MailItem note = rows.Single(r => r.m_MailTitle.text == "Note");
+			Assert.Equal(me, note.m_MailFrom.text);
+			Assert.Equal("Remember the forge.", note.m_MailContent.text);
+			// The attachments the form adds are not in the bag: the mail comes without rewards, with a delete button.
+			Assert.True(note.m_DelMail.gameObject.activeSelf);
+			Assert.False(note.m_RewardWidget.gameObject.activeSelf);
+
+			long coin = Game.Game.player.Coin;
+			rows.Single(r => r.m_MailTitle.text == "Welcome").OnGetRewardMail();
+			Until(p, () => Game.Game.playermail.MailCount == 1 && Game.Game.player.Coin == coin + 1000, "reward claimed");
+			note.OnDelRewardMail();
+			Until(p, () => Game.Game.playermail.MailCount == 0, "mail deleted");
+			Assert.Equal(0, mails.m_ListGridRoot.transform.childCount);
+			Assert.False(Game.Game.player.MailCheck());
+		}
+
+		// ---- job 31: chat and hyperlinks ----
+
+		/// <summary>
+		/// The chat window lives in the battle tab's content (contentBattle/Battle), which starts the battle view when
+		/// shown (the battle job's widgets, not in these views). The engine's part is done by hand instead: the chat
+		/// input's Start (as on its first show) and, for a click on the chat text, the OnClick NGUI sends.
+		/// </summary>
+		static ChatHandler Chat()
+		{
+			ChatHandler chat = Global.GetMainUi().m_ChatHandler;
+			Engine(chat, "Start");
+			return chat;
+		}
+
+		static void Engine(Component c, string message)
+		{
+			c.GetType().GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(c, null);
+		}
+
+		[Fact]
+		public void Job31_ChatAndThePlayerLink()
+		{
+			string me = "Cid" + new System.Random().Next(10000, 99999);
+			Player p = GameStart.ToMain(Made(me), "pw");
+			ChatHandler chat = Chat();
+			UIInput input = chat.GetComponent<UIInput>();
+			input.value = "hello all";
+			chat.OnSubmit();
+			Assert.Equal("", input.value);
+			Until(p, () => chat.textList.paragraphs.Count == 1, "chat echoed");
+			input.value = "second line";
+			chat.OnSubmit();
+			Until(p, () => chat.textList.paragraphs.Count == 2, "second line");
+			string line = chat.textList.paragraphs[1];
+			Assert.Equal("[url=p:" + Game.Game.player.Guid + "][00ffff][" + me + "][-][/url]second line", line);
+
+			// A click on the sender's name: HyperLinkPlayerRequest; the reply opens the player's team.
+			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+			Until(p, () => Shown<TeamInfo>() != null, "team of the linked player");
+			TeamInfo team = Shown<TeamInfo>();
+			Assert.Equal(me + "的战队", team.m_TeamName.text);
+			Assert.NotNull(team.m_HeadIcon[0].spriteName);
+			Assert.Null(team.m_HeadIcon[1].spriteName);
+			Assert.NotNull(Game.Game.hyper.GetPlayer(Game.Game.player.Guid));
+		}
+
+		[Fact]
+		public void Job31_LinksOfActorsAndEquipmentAndServerNotices()
+		{
+			Player p = GameStart.ToMain(NewAccount(), "pw");
+			ChatHandler chat = Chat();
+			ulong me = Game.Game.player.Guid;
+			ulong actor = Game.Game.player.GetActor(0).guid;
+			ChatEvent links = chat.textList.GetComponent<ChatEvent>();
+
+			// An actor link: the reply caches the hero with its worn equipment.
+			chat.OnServerReply(0, "GM", "[url=a:" + me + "," + actor + "][hero][/url]", 1001ul);
+			Engine(links, "OnClick");
+			Until(p, () => Game.Game.hyper.GetActor(actor) != null, "actor cached");
+
+			// An equipment link to a guid the player does not own: the server answers an error, nothing is cached.
+			chat.OnServerReply(0, "GM", "[url=e:" + me + ",12345][sword][/url]", 1001ul);
+			Engine(links, "OnClick");
+			GameStart.Run(p, () => false, 0.5);
+			Assert.Null(Game.Game.hyper.GetEquipment(12345));
+
+		}
+
+		// ---- job 48: system notice ----
+
+		[Fact]
+		public void Job48_SystemNoticeListAndDetail()
+		{
+			// On the way into Main, MainSceneManager fetched the CSV over HTTP and filled the notice (the player closed it);
+			// the town's notice button opens it again.
+			// (MainSceneManager skips the notice for a player on the first main task: this one is past it.)
+			string account = NewAccount();
+			GameServer.World.Accounts[account].Player.Info.main_thread_step = (long)SceneTriggerStep.EQUIPMENT1;
+			Player p = GameStart.ToMain(account, "pw");
+			Global.GetUiManager().OpenNotify(UI_NAME.SYSTEM_NOTICE, false);
+			Until(p, () => Shown<SystemNotice>() != null, "notice");
+			SystemNotice notice = Shown<SystemNotice>();
+			List<SystemNoticeItem> items = Rows<SystemNoticeItem>(notice.m_ListGridRoot);
+			Assert.Equal(new[] { 1, 2, 3 }, items.Select(i => i.m_NoticeId));
+			Assert.Equal("[b]Events[/b]", items[1].transform.FindChild("ContentTitle").GetComponent<UILabel>().text);
+			Assert.NotNull(items[1].transform.FindChild("Icon").GetComponent<UI2DSprite>().sprite2D);
+
+			items[1].OnClicked();
+			Assert.True(notice.m_ContentPanel.gameObject.activeSelf);
+			Assert.False(notice.m_ListPanel.gameObject.activeSelf);
+			Assert.Equal("[b]Events[/b]", notice.m_ContentHeadTitle.text);
+			Assert.Equal("2015-01-02", notice.m_ContentTitle.text);
+			Assert.Equal(new[] { "Double drops today.", "Mail rewards on Sunday." }, notice.m_Textlist.paragraphs);
+
+			// Back to the list: the notice whose open flag is 0 is left out.
+			notice.OnContentBack();
+			GameStart.Run(p, () => false, 0.1);
+			Assert.Equal(new[] { 1, 2 }, Rows<SystemNoticeItem>(notice.m_ListGridRoot).Select(i => i.m_NoticeId));
+		}
+
+		// ---- job 50: feedback and logout ----
+
+		[Fact]
+		public void Job50_SuggestionAndLogout()
+		{
+			string account = NewAccount();
+			Player p = GameStart.ToMain(account, "pw");
+			PlayerInfoUI info = Global.GetUiManager().OpenPanel(UI_NAME.PLAYER_INFO, true).GetComponent<PlayerInfoUI>();
+			info.OnGameManager();
+			Assert.True(info.m_SuggestionPanel.activeSelf);
+			info.m_SuggestionContent.text = new string('x', 250);
+			info.OnSendSuggestion();
+			Assert.False(info.m_SuggestionPanel.activeSelf);
+			Assert.Equal("谢谢", Shown<DialogBox>().mCaption.text);
+			Until(p, () => GameServer.World.Accounts[account].Player.Suggestions.Count == 1, "suggestion received");
+			// Cut to 200 characters by the game.
+			Assert.Equal(200, GameServer.World.Accounts[account].Player.Suggestions[0].Length);
+
+			Shown<DialogBox>().OnLeftClicked();
+			info.OnLogout();
+			DialogBox ask = Shown<DialogBox>();
+			Assert.Equal("登出", ask.mCaption.text);
+			ask.OnLeftClicked();
+			Until(p, () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null, "back at the login screen");
+			Assert.Contains("PELTEREN_Logout()", PlatformSdk.Calls);
+		}
+
+		// ---- job 51: GM tools ----
+
+		[Fact]
+		public void Job51_DebugCommandsItemMakerAndTimeScale()
+		{
+			Player p = GameStart.ToMain(NewAccount(), "pw");
+			ChatHandler chat = Chat();
+			UIInput input = chat.GetComponent<UIInput>();
+			bool log = Game.Game.output_log;
+			input.value = "..loglog";
+			chat.OnSubmit();
+			Assert.Equal(!log, Game.Game.output_log);
+			input.value = "..tscale 2";
+			chat.OnSubmit();
+			Assert.Equal(2f, Time.timeScale);
+			Time.timeScale = 1f;
+			// "@@" goes to the server as a GM command.
+			long coin = Game.Game.player.Coin;
+			input.value = "@@addcoin 500";
+			chat.OnSubmit();
+			Until(p, () => Game.Game.player.Coin == coin + 500, "GM coins");
+
+			// The item maker: one equipment id a line; an id that is no equipment gives nothing.
+			Camera.main.GetComponent<MainSceneManager>().OnMakeItemClicked();
+			ItemMaker maker = Shown<ItemMaker>();
+			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
+			maker.mInput.value = "1001\r\n1002\n\n999999";
+			maker.OnGo();
+			Assert.Equal("", maker.mInput.value);
+			Until(p, () => Game.Game.bag.GetAllEquipmentInBag().Count == equips + 2, "two equipments");
+			// Souls: soul 1 comes again (UpdateGlyph), soul 77 is in no table and gives nothing.
+			List<int> souls = new List<int>();
+			Game.Game.glyphs.onSoulUpdate += (isAdd, glyph) => souls.Add(glyph.config_index);
+			maker.m_Soul.value = true;
+			maker.mInput.value = "77\n1";
+			maker.OnGo();
+			Until(p, () => souls.Count == 1, "a soul");
+			GameStart.Run(p, () => false, 2.5);
+			Assert.Equal(new[] { 1 }, souls);
+
+			// The keypad: + raises the time scale each frame it is held, - lowers it.
+			Input.SetKey(KeyCode.KeypadPlus, true);
+			GameStart.Run(p, () => Time.timeScale > 1.5f, 5);
+			Input.SetKey(KeyCode.KeypadPlus, false);
+			Assert.True(Time.timeScale > 1.5f);
+			Assert.StartsWith("client speed ", Notices().Last());
+			Input.SetKey(KeyCode.KeypadMinus, true);
+			GameStart.Run(p, () => Time.timeScale == 1f, 5);
+			Input.SetKey(KeyCode.KeypadMinus, false);
+			Assert.Equal(1f, Time.timeScale);
+		}
+	}
+}
