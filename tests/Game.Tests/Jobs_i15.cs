@@ -149,28 +149,30 @@ namespace GameTests
 		[Fact]
 		public void Job29_ApplyThenAcceptAndRefuse()
 		{
-			string nameA = "Ann" + new System.Random().Next(10000, 99999);
-			string a = Made(nameA), b = NewAccount(), c = NewAccount();
-			ulong guidB = GameServer.World.Accounts[b].Player.Guid;
-			ulong guidC = GameServer.World.Accounts[c].Player.Guid;
+			int n = new System.Random().Next(10000, 99999);
+			string nameA = "Ann" + n, nameB = "Bea" + n, nameC = "Cal" + n;
+			string a = Made(nameA), b = Made(nameB), c = Made(nameC);
 
-			// A applies to B and to C (players, not bots: the request waits in their apply lists).
+			// A finds B and C by name and asks them (players, not bots: the requests wait in their apply lists).
 			Player p = GameStart.ToMain(a, "pw");
 			ulong guidA = Game.Game.player.Guid;
-			foreach (ulong g in new[] { guidB, guidC })
-			{
-				Beltefen.AddFriend add = new Beltefen.AddFriend();
-				add.player_guid = g;
-				Game.Game.network.Send(add);
-			}
 			Global.GetMainUi().OnFriendsClicked();
 			Until(p, () => Shown<FriendInfoUI>() != null, "A's friend window");
+			FriendInfoUI ui = Shown<FriendInfoUI>();
+			foreach (string name in new[] { nameB, nameC })
+			{
+				ui.m_FindFriend.m_Input.value = name;
+				ui.m_FindFriend.OnClickFindAddFriend();
+				Until(p, () => Row(ui, name) != null, "found " + name);
+				Row(ui, name).OnRecommendAddFriend();
+			}
+			GameStart.Run(p, () => false, 0.3);
 			Assert.Empty(Game.Game.friend.GetFriendList());
 
 			p = GameStart.ToMain(b, "pw");
 			Global.GetMainUi().OnFriendsClicked();
 			Until(p, () => Shown<FriendInfoUI>() != null, "B's friend window");
-			FriendInfoUI ui = Shown<FriendInfoUI>();
+			ui = Shown<FriendInfoUI>();
 			ui.OnClickApplyTabClick();
 			Assert.Equal("1/30", ui.m_CountValue.text);
 			FriendDataItem row = Row(ui, nameA);
@@ -187,8 +189,6 @@ namespace GameTests
 			Row(ui, nameA).OnRefuse();
 			Until(p, () => Game.Game.friend.GetApply().Count == 0, "C refused A");
 			Assert.Empty(Game.Game.friend.GetFriendList());
-			// Accept all with nothing pending sends nothing (the code checks the count).
-			ui.OnClickAllAccept();
 		}
 
 		// ---- job 30: mail ----
