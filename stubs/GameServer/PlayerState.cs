@@ -161,6 +161,8 @@ namespace GameServer
 			i.name = string.Empty;
 			i.title = string.Empty;
 			i.level = 1;
+			// t_military_rank starts at id 1: the profile and the title bar show the player's row.
+			i.military_rank = 1;
 			i.coin = 5000;
 			i.diamonds = 500;
 			i.hprevert_limit = 50;
