@@ -1,0 +1,311 @@
+// Tests of the jobs of issue 16 (quests, achievements, module unlocks, stores, draw, charge, VIP, sign-in, rewards, CDK), each through the game's own code after the start.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Beltefen;
+using Game;
+using Start;
+using Player = Start.Player;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	public class Jobs_i16
+	{
+		static int s_Hero = new System.Random().Next(1000, 9000);
+
+		/// <summary>
+		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no
+		/// guide step mutes the notices or takes the screen) and the main-thread quests at their last, repeating step
+		/// (COMMON), then logged in as an
+		/// existing account to Main.
+		/// </summary>
+		static Player Veteran(Action<GameServer.PlayerState> setup = null)
+		{
+			GameStart.Server();
+			string name = "j16" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
+			account.Player = GameServer.World.NewPlayer(account);
+			GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Hero++, 0, 0);
+			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			account.Player.Info.main_thread_step = (int)SceneTriggerStep.COMMON;
+			if (setup != null)
+				setup(account.Player);
+			lock (GameServer.World.Accounts)
+				GameServer.World.Accounts[name] = account;
+			return GameStart.ToMain(name, "pw");
+		}
+
+		/// <summary>The player's state on the stand-in server.</summary>
+		static GameServer.PlayerState Server()
+		{
+			return GameServer.World.Find(Game.Game.player.Guid);
+		}
+
+		static bool Until(Player player, Func<bool> done, double seconds = 10)
+		{
+			return GameStart.Run(player, done, seconds);
+		}
+
+		/// <summary>The texts the main UI's upper notify line shows now.</summary>
+		static List<string> Notes()
+		{
+			return Global.GetMainUi().m_NotifyTextUp.entries.Select(e => e.text).ToList();
+		}
+
+		static bool Noted(string text)
+		{
+			return Notes().Contains(text);
+		}
+
+		/// <summary>Waits for the item notice (NotifyPanelItem: it mutes the notify texts while shown) and closes it.</summary>
+		static NotifyPanelItem CloseItemNotice(Player player)
+		{
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			NotifyPanelItem notice = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
+			notice.OnCloseClicked();
+			Assert.False(Global.GetMainUi().m_MuteNotify);
+			return notice;
+		}
+
+		static T Open<T>(UI_NAME name, bool exclusive = true) where T : Component
+		{
+			GameObject go = Global.GetUiManager().OpenPanel(name, exclusive);
+			Assert.True(go != null, "panel " + name + " did not open\n" + GameStart.Tail());
+			return go.GetComponent<T>();
+		}
+
+		static List<T> Rows<T>(UIGrid grid) where T : Component
+		{
+			return grid.GetChildList().Select(t => t.GetComponent<T>()).Where(c => c != null).ToList();
+		}
+
+		// Job 41: a gift code the server does not know is answered E_INVALID_CDKCODE and shown by PlayerManager.
+		[Fact]
+		public void Job41_CdkExchangeWrongCodeIsShown()
+		{
+			Player player = Veteran();
+			CDKExchange cdk = Open<CDKExchange>(UI_NAME.CDK_EXCHANGE);
+			cdk.m_Input.value = "NOSUCHCODE";
+			cdk.OnClickCDKExchange();
+			Assert.True(Until(player, () => Noted("无效兑换码！")), GameStart.Tail());
+			cdk.OnClickCancel();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CDK_EXCHANGE));
+		}
+
+		// Job 33: the panel asks for the achievements, lists a class, a reached one is taken and its row shows done.
+		[Fact]
+		public void Job33_AchievementsListAndReward()
+		{
+			Player player = Veteran();
+			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(Until(player, () => Game.Game.player.m_Achievement != null), GameStart.Tail());
+			// Group 4 (reach level 1) is reached at once: its class shows the red dot when the panel is shown again.
+			Assert.Contains(4, Game.Game.player.m_NewAchievement);
+			ui.OnCloseClicked();
+			ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(ui.m_RedDot[0].activeSelf);
+			Assert.Equal("0/35", ui.m_ProcessLable[0].text);
+
+			ui.OnAchievementClass1Clicked();
+			List<AchievementItem> items = Rows<AchievementItem>(ui.m_ClassContent.m_ListGridRoot);
+			Assert.Equal(new[] { 4, 1 }, items.Select(i => i.m_GroupId).ToArray());
+			Assert.True(items[0].m_TakeButton.activeSelf);
+			Assert.False(items[1].m_TakeButton.activeSelf);
+			Assert.Equal("[ffff00]进行中[-]", items[1].m_Action.text);
+
+			long coin = Game.Game.player.Coin;
+			items[0].OnRewardClicked();
+			Assert.True(Until(player, () => Game.Game.player.GetAchievementGroup(4).achieve_rewardlevel == 1 && Game.Game.player.Coin == coin + 100), GameStart.Tail());
+			Assert.Equal("[00ff00]已完成[-]", items[0].m_Action.text);
+			Assert.Equal("5/35", ui.m_ProcessLable[0].text);
+			Assert.DoesNotContain(4, Game.Game.player.m_NewAchievement);
+			Assert.False(ui.m_RedDot[0].activeSelf);
+
+			// Group 1 (level 5) is not reached: the server refuses and nothing changes.
+			items[1].OnRewardClicked();
+			Assert.False(Until(player, () => Game.Game.player.GetAchievementGroup(1).achieve_rewardlevel != 0, 1));
+		}
+
+		// Job 39: week sign day 1, month sign day 1 through the day's tips, a day not yet open, and a re-sign.
+		[Fact]
+		public void Job39_WeekAndMonthSign()
+		{
+			Player player = Veteran();
+			Reward reward = Open<Reward>(UI_NAME.REWARD);
+			WeekSignPanel week = reward.m_ContentPanel[0].GetComponent<WeekSignPanel>();
+			List<WeekSignItem> days = Rows<WeekSignItem>(week.m_ListGridRoot);
+			Assert.Equal(7, days.Count);
+			Assert.True(days[0].m_Sign.gameObject.activeSelf);
+			Assert.False(days[1].m_Sign.gameObject.activeSelf);
+			long coin = Game.Game.player.Coin;
+			days[0].OnClicked();
+			Assert.True(Until(player, () => Game.Game.player.m_weekSignFlag == 1 && Game.Game.player.Coin == coin + 500), GameStart.Tail());
+			Assert.True(days[0].m_Mask.gameObject.activeSelf);
+			// Day 2 is not open yet: the server refuses it.
+			days[1].OnClicked();
+			Assert.False(Until(player, () => Game.Game.player.m_weekSignFlag != 1, 1));
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.eMonthSign);
+			MonthSignPanel_2 month = reward.m_ContentPanel[1].GetComponent<MonthSignPanel_2>();
+			List<MonthSignItems_4In1> rows = Rows<MonthSignItems_4In1>(month.m_ItemRootGrid);
+			Assert.Equal((Game.Game.RewardMgr.GetMonthRewardData().Count + 3) / 4, rows.Count);
+			MonthSignItem_2 first = rows[0].m_items[0].GetComponent<MonthSignItem_2>();
+			MonthSignItem_2 second = rows[0].m_items[1].GetComponent<MonthSignItem_2>();
+			Assert.Equal("[b]登录1天[/b]", first.m_NameLabel.text);
+			Assert.True(second.m_MaskSprite.gameObject.activeSelf);
+			// A day not open shows its tips without the OK button.
+			second.OnClick();
+			// SignRewardTips_Normal is internal to the game: its buttons are pressed by message, as NGUI does.
+			GameObject tips = Global.GetUiManager().OpenPanel(UI_NAME.SIGNREWARDTIPS_NORMAL, false);
+			Assert.False(tips.transform.Find("Background/Button_OK").gameObject.activeSelf);
+			tips.SendMessage("OnCloseButtonClicked");
+			first.OnClick();
+			Assert.True(tips.transform.Find("Background/Button_OK").gameObject.activeSelf);
+			Assert.Equal("300", tips.transform.Find("Num").GetComponent<UILabel>().text);
+			coin = Game.Game.player.Coin;
+			tips.SendMessage("OnOKButtonClicked");
+			Assert.True(Until(player, () => Game.Game.player.m_monthSignFlag == 1 && Game.Game.player.Coin == coin + 300), GameStart.Tail());
+			Assert.True(first.m_SignedSprite.gameObject.activeSelf);
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.SIGNREWARDTIPS_NORMAL));
+
+			// A re-sign takes the first past day not signed for 10 crystals (none on the 1st of a month).
+			if (DateTime.Now.Day > 1)
+			{
+				long crystal = Game.Game.player.Diamonds;
+				month.OnResignClicked();
+				Assert.True(Until(player, () => Game.Game.player.m_monthSignFlag == 3 && Game.Game.player.Diamonds == crystal - 10), GameStart.Tail());
+				Assert.True(second.m_SignedSprite.gameObject.activeSelf);
+			}
+		}
+
+		// Job 40: the activity tabs open within their dates; a reached reward is taken, one not reached is refused
+		// by the server, and a row past its end date is refused by the item itself.
+		[Fact]
+		public void Job40_ActivityRewards()
+		{
+			Player player = Veteran();
+			Reward reward = Open<Reward>(UI_NAME.REWARD);
+			List<string> tabs = Rows<FunctionInList>(reward.m_FunList.m_ListGridRoot).Select(f => f.m_FunType.ToString()).ToList();
+			Assert.Contains("eOpenServer", tabs);
+			Assert.Contains("ePowerRace", tabs);
+			Assert.DoesNotContain("ePvpRank", tabs);
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.eOpenServer);
+			ActivitySignPanel panel = reward.m_ContentPanel[2].GetComponent<ActivitySignPanel>();
+			ActivitySignItem open = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
+			Assert.True(open.m_SignButton.gameObject.activeSelf);
+			Assert.Equal("[b]1/1[/b]", open.m_ProcessLabel.text);
+			long coin = Game.Game.player.Coin;
+			open.OnClicked();
+			Assert.True(Until(player, () => Game.Game.player.m_OpenServerRewardFlag == 1 && Game.Game.player.Coin == coin + 1000), GameStart.Tail());
+			Assert.True(Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single().m_Mask.gameObject.activeSelf);
+			CloseItemNotice(player);
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.ePowerRace);
+			ActivitySignItem race = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single();
+			Assert.False(race.m_SignButton.gameObject.activeSelf);
+			Assert.Equal("[b]Reach a power of 1000.[/b]", race.m_RequiredLabel.text);
+			race.OnClicked();
+			Assert.False(Until(player, () => Game.Game.player.m_PowerRaceRewardFlag != 0, 1));
+
+			reward.OnFunctionClick(CommonDefine.eFunctionType.ePvpRank);
+			ActivitySignItem past = Rows<ActivitySignItem>(panel.m_ItemRootGrid).Single(i => i.m_data.m_activityKey == "pvp_rank|2");
+			past.OnClicked();
+			Assert.True(Noted("活动已经结束，亲！"), "muted " + Global.GetMainUi().m_MuteNotify + " enabled " + Global.GetMainUi().m_NotifyTextUp.enabled + " guide " + Game.Game.player.m_SceneTriggerManager.m_CurrentStep + "\n" + GameStart.Tail());
+		}
+
+		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
+		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the arena shop sells
+		// for honor until the honor is short.
+		[Fact]
+		public void Job35_Stores()
+		{
+			Player player = Veteran(p => p.Info.honor = 400);
+			GoldStore store = Open<GoldStore>(UI_NAME.GOLD_STORE);
+			Until(player, () => false, 0.1);
+			List<MarketRandomItem> offers = Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot);
+			Assert.True(offers.Count > 1, GameStart.Tail());
+			Assert.Equal("[0/10]", store.m_RefreshCount.text);
+			Assert.Equal("5", store.m_RefreshCost.text);
+			long coin = Game.Game.player.Coin, crystal = Game.Game.player.Diamonds;
+			ulong bought = offers[0].m_Guid;
+			offers[0].OnBuyClicked();
+			Assert.True(Until(player, () => Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot).Count == offers.Count - 1), GameStart.Tail());
+			Assert.DoesNotContain(bought, Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot).Select(o => o.m_Guid));
+			Assert.True(Game.Game.player.Coin < coin || Game.Game.player.Diamonds < crystal);
+			Assert.True(Until(player, () => Noted("操作成功！")), GameStart.Tail());
+
+			crystal = Game.Game.player.Diamonds;
+			store.OnRefresh();
+			Assert.True(Until(player, () => store.m_RefreshCount.text == "[1/10]"), GameStart.Tail());
+			Assert.Equal(crystal - 5, Game.Game.player.Diamonds);
+			Assert.Equal("10", store.m_RefreshCost.text);
+
+			store.OnPotionTabClicked();
+			Until(player, () => false, 0.1);
+			List<MarketStaticItem> potions = Rows<MarketStaticItem>(store.m_StaticItemSelector.m_ListGridRoot);
+			Assert.Equal(2, potions.Count);
+			potions[0].OnBuyClicked();
+			BuyTips tips = Global.GetUiManager().OpenPanel(UI_NAME.BUY_TIPS, false).GetComponent<BuyTips>();
+			tips.OnDecCount();
+			Assert.Contains("不能在减少了！", Notes());
+			tips.OnAddCount();
+			tips.OnAddCount();
+			Assert.Equal("100", tips.m_Cost.text);
+			int cfg = potions[0].m_itemData.m_EffectValue;
+			int had = Game.Game.bag.GetItemCount(cfg);
+			coin = Game.Game.player.Coin;
+			tips.OnBuy();
+			Assert.True(Until(player, () => Game.Game.bag.GetItemCount(cfg) == had + 2 && Game.Game.player.Coin == coin - 100), GameStart.Tail());
+
+			ArenaStore arena = Open<ArenaStore>(UI_NAME.ARENA_STORE);
+			arena.OnShow();
+			Assert.Equal("400", arena.m_TokenCount.text);
+			MarketStaticItem piece = Rows<MarketStaticItem>(arena.m_EquipItemSelector.m_ListGridRoot).Single();
+			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
+			piece.OnBuyClicked();
+			Assert.True(Until(player, () => arena.m_TokenCount.text == "100" && Game.Game.bag.GetAllEquipmentInBag().Count == equips + 1), GameStart.Tail());
+			piece.OnBuyClicked();
+			Assert.True(Until(player, () => Noted("荣誉不足！")), GameStart.Tail());
+			Assert.Equal(100, Game.Game.player.Honor);
+		}
+
+		// Job 36: a crystal draw brings a piece of equipment shown by NotifyPanelItem; a gold draw doubles the next
+		// one's price, which the tips then show red when the coins are short, and the server refuses it.
+		[Fact]
+		public void Job36_Draw()
+		{
+			Player player = Veteran();
+			DrawPanel draw = Open<DrawPanel>(UI_NAME.DRAW_PANEL);
+			draw.OnShow();
+			Assert.Equal("2500", draw.m_GoldOneCost.text);
+			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
+			long crystal = Game.Game.player.Diamonds;
+			draw.OnCrystalDrawClick();
+			CrystalDrawTips crystalTips = Global.GetUiManager().OpenPanel(UI_NAME.CRYSTAL_DRAW_TIPS, false).GetComponent<CrystalDrawTips>();
+			Assert.Equal("200", crystalTips.m_Cost1.text);
+			crystalTips.OnDrawOne();
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM) != null), GameStart.Tail());
+			Assert.Equal(equips + 1, Game.Game.bag.GetAllEquipmentInBag().Count);
+			Assert.Equal(crystal - 200, Game.Game.player.Diamonds);
+			NotifyPanelItem shown = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_ITEM).GetComponent<NotifyPanelItem>();
+			Assert.False(string.IsNullOrEmpty(shown.m_Name_.text));
+
+			long coin = Game.Game.player.Coin;
+			draw.OnGoldDrawClick();
+			CommonDrawTips tips = Global.GetUiManager().OpenPanel(UI_NAME.COMMON_DRAW_TIPS, false).GetComponent<CommonDrawTips>();
+			Assert.Equal("2500", tips.m_Cost.text);
+			Assert.Equal(Color.green, tips.m_Cost.color);
+			tips.OnOk();
+			Assert.True(Until(player, () => draw.m_GoldOneCost.text == "5000" && Game.Game.player.Coin == coin - 2500), GameStart.Tail());
+			draw.OnGoldDrawClick();
+			Assert.Equal("5000", tips.m_Cost.text);
+			Assert.Equal(Color.red, tips.m_Cost.color);
+			tips.OnOk();
+			Assert.True(Until(player, () => Noted("金币不足！")), GameStart.Tail());
+			Assert.Equal(coin - 2500, Game.Game.player.Coin);
+		}
+	}
+}
