@@ -412,6 +412,19 @@ namespace GameServer
 				}
 		}
 
+		/// <summary>A map win on the last scene whose boss fell explores it by half its t_scene.scene_explored (two wins: fully explored), told as PlayerInfo "scxp".</summary>
+		static void Explore(Session s, int scene)
+		{
+			Player i = s.P.Info;
+			int max = Tables.Int(Tables.Row("t_scene", "id", scene), "scene_explored", 0);
+			if (scene != i.kill_boss_scene_id || max <= 0 || i.scene_explored >= max)
+				return;
+			i.scene_explored = Math.Min(max, i.scene_explored + Math.Max(1, max / 2));
+			PlayerInfo info = new PlayerInfo { attribute_name = "scxp" };
+			info.attribute_value.Add(i.scene_explored);
+			s.Send(info);
+		}
+
 		static SkillOnActor Skill(int source, int target, int skill, int sn)
 		{
 			SkillOnActor m = new SkillOnActor { source_index = source, skill_id = skill, sn = sn, skill_slot_id = 0 };
@@ -440,8 +453,10 @@ namespace GameServer
 					s.Send(new BabelTokenUp { babeltoken = (int)i.babel_token });
 					break;
 				case BattleType.BOSS_CHALLENGE:
+					// The boss opens the next scene: its exploration starts from nothing.
+					if (id > i.kill_boss_scene_id)
+						i.scene_explored = 0;
 					i.kill_boss_scene_id = Math.Max(i.kill_boss_scene_id, id);
-					i.scene_explored++;
 					r.challengeboss = new ChallengeBossResult { challenge_boss_level = i.kill_boss_scene_id, scene_explored = i.scene_explored, drop_gold = gold, drop_exp = exp };
 					break;
 				case BattleType.COW_FARM:
@@ -469,7 +484,10 @@ namespace GameServer
 			}
 			s.Send(r);
 			if (type == BattleType.MAP_FIGHT)
+			{
 				CatchPet(s, id);
+				Explore(s, id);
+			}
 			p.Hook.boss_times++;
 			p.Hook.kill_monster_count += kills;
 			p.Hook.gold += gold;

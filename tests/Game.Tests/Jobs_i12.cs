@@ -10,6 +10,43 @@ namespace GameTests
 {
 	public class Jobs_i12
 	{
+		static int s_Hero = new System.Random().Next(1000, 9000);
+
+		/// <summary>A player past the newbie guide (hero made, guide done, main-thread quests at COMMON) on the stand-in server, logged in to Main.</summary>
+		static Start.Player Veteran(Action<GameServer.PlayerState> setup = null)
+		{
+			GameStart.Server();
+			string name = "j12" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
+			account.Player = GameServer.World.NewPlayer(account);
+			GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Hero++, 0, 0);
+			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			account.Player.Info.main_thread_step = (int)SceneTriggerStep.COMMON;
+			if (setup != null)
+				setup(account.Player);
+			lock (GameServer.World.Accounts)
+				GameServer.World.Accounts[name] = account;
+			return GameStart.ToMain(name, "pw");
+		}
+
+		/// <summary>Runs frames until done; a "new skill" notice that shows meanwhile is closed as the player would.</summary>
+		static bool Until(Start.Player player, Func<bool> done, double seconds = 20)
+		{
+			return GameStart.Run(player, () =>
+			{
+				foreach (NotifyPanelSkill n in Global.GetUiRoot().GetComponentsInChildren<NotifyPanelSkill>())
+					if (n.gameObject.activeInHierarchy) n.OnCloseClicked();
+				return done();
+			}, seconds);
+		}
+
+		static bool Noted(string text)
+		{
+			foreach (var e in Global.GetMainUi().m_NotifyTextUp.entries)
+				if (e.text == text) return true;
+			return false;
+		}
+
 		static string NewAccount() { return "b" + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
 		static BattleGround Ground() { return GameObject.FindGameObjectWithTag("BattleGround").GetComponent<BattleGround>(); }
@@ -38,6 +75,38 @@ namespace GameTests
 			Assert.Equal(BattleType.MAP_FIGHT, ground.m_BattleMode);
 			GainNotify gain = ground.m_battleUI.m_GainNotify;
 			Assert.True(GameStart.Run(player, () => gain.m_Rating.text == "A" && p.Coin > coin, 20), GameStart.Tail());
+		}
+	
+		/// <summary>Job 25: the boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows.</summary>
+		[Fact]
+		public void BossChallengeFromSceneInfo()
+		{
+			Start.Player player = Veteran();
+			PlayerManager p = Game.Game.player;
+			Until(player, () => false, 1);
+			SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			info.SetScene(1);
+			Assert.False(info.m_ChallengeBoss.gameObject.activeSelf);
+			Assert.True(info.m_Condition2.gameObject.activeSelf);
+			info.OnChallengeBossClicked();
+			Assert.True(Noted("上一关探索度满才能挑战本关卡！"));
+			for (int i = 1; i <= 2; i++)
+			{
+				p.GoBattle(BattleType.MAP_FIGHT, 0);
+				int explored = i * 50;
+				Assert.True(Until(player, () => p.m_Scene_Explored == explored, 20), GameStart.Tail());
+			}
+			long coin = p.Coin;
+			info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			info.SetScene(1);
+			info.OnChallengeBossClicked();
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT) != null, 20), GameStart.Tail());
+			Game.BattleResult result = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT).GetComponent<Game.BattleResult>();
+			Assert.True(Until(player, () => result.m_CommonLabel.text == "[b]挑战成功![/b]", 5), GameStart.Tail());
+			Assert.Equal(1, p.HasDefeatedBossLevel);
+			Assert.Equal(0, p.m_Scene_Explored);
+			Assert.True(p.Coin > coin);
+			Assert.Equal(BattleType.BOSS_CHALLENGE, Ground().m_BattleMode);
 		}
 	}
 }
