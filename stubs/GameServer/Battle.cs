@@ -73,11 +73,8 @@ namespace GameServer
 				s.P.Hook = new BattleData { guid = s.P.Guid, start_time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
 				s.Send(s.P.Hook);
 			});
-			Server.On<RequestPlayerInvadeInfo>((s, m) => s.Send(new PlayerInvadeInfoReply()));
-			Server.On<RequestInvadeSceneInfo>((s, m) => s.Send(new InvadeSceneInfoReply
-			{
-				sceneid = -1, state = SceneState.SAVAGE, kill_pro = new InvadeKillProgress(), boss_pro = new InvadeBossProgress()
-			}));
+			Server.On<RequestPlayerInvadeInfo>((s, m) => s.Send(Invasion.Of(s.P)));
+			Server.On<RequestInvadeSceneInfo>((s, m) => s.Send(Invasion.Info()));
 			Server.On<GetStatistics>((s, m) =>
 			{
 				BattleStatistics st = new BattleStatistics();
@@ -120,6 +117,10 @@ namespace GameServer
 				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
 			else if (m.type == BattleType.BOSS_CHALLENGE && m.id > s.P.Info.kill_boss_scene_id + 1)
 				Reply(s, m.type, m.id, Result.E_SCENE_NO_EXPLORED);
+			else if ((m.type == BattleType.MAP_INVADE || m.type == BattleType.MAP_FIGHTWORLDBOSS) && m.id != Invasion.Scene)
+				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
+			else if (m.type == BattleType.MAP_INVADE && Invasion.State == SceneState.DECISIVE)
+				s.Send(new RetGoingBattle { ret = Result.S_OK, battle_type = BattleType.MAP_FIGHTWORLDBOSS, battle_id = m.id });
 			else
 				Go(s, m.type, m.id);
 		}
@@ -483,6 +484,8 @@ namespace GameServer
 					break;
 			}
 			s.Send(r);
+			if (type == BattleType.MAP_INVADE || type == BattleType.MAP_FIGHTWORLDBOSS)
+				Invasion.Won(s, type, kills);
 			if (type == BattleType.MAP_FIGHT)
 			{
 				CatchPet(s, id);
@@ -498,6 +501,116 @@ namespace GameServer
 			World.AddPlayerExp(s, Math.Max(1, exp / 2));
 			foreach (Actor a in Team(p))
 				World.AddActorExp(s, a, exp);
+		}
+	}
+
+	/// <summary>
+	/// The monster invasion, one for the whole server: the last map scene is invaded (INVADE) until the players have
+	/// killed KillsNeeded of its monsters in MAP_INVADE battles, then its boss waits (DECISIVE): a MAP_INVADE request
+	/// is turned into RetGoingBattle for MAP_FIGHTWORLDBOSS, and each boss win takes BossHit of its hp. At 0 hp the
+	/// scene is taken back and a new invasion of it begins (INVADE again, as the client's notice expects).
+	/// </summary>
+	public static class Invasion
+	{
+		public const int KillsNeeded = 6;
+		public const int BossHp = 1000;
+		public const int BossHit = 500;
+		static readonly object s_Lock = new object();
+		static int s_Kills;
+		static int s_BossHp = BossHp;
+		static readonly Dictionary<ulong, PlayerInvadeInfoReply> s_Players = new Dictionary<ulong, PlayerInvadeInfoReply>();
+		static readonly Dictionary<ulong, string> s_Names = new Dictionary<ulong, string>();
+
+		public static SceneState State { get; private set; } = SceneState.INVADE;
+
+		/// <summary>The invaded scene: the highest map scene id of t_scene below the bonus stages (1000), else 0.</summary>
+		public static int Scene
+		{
+			get
+			{
+				int id = 0;
+				foreach (Dictionary<string, string> r in Tables.Get("t_scene"))
+				{
+					int x = Tables.Int(r, "id", 0);
+					if (x < 1000 && x > id)
+						id = x;
+				}
+				return id;
+			}
+		}
+
+		/// <summary>A scene's state for MapScenes: the invaded one shows the invasion's state.</summary>
+		public static SceneState StateOf(int scene)
+		{
+			return scene == Scene ? State : SceneState.CAPTURE;
+		}
+
+		public static InvadeSceneInfoReply Info()
+		{
+			lock (s_Lock)
+			{
+				InvadeSceneInfoReply r = new InvadeSceneInfoReply
+				{
+					sceneid = Scene, state = State,
+					kill_pro = new InvadeKillProgress { kill_count = s_Kills, total_count = KillsNeeded },
+					boss_pro = new InvadeBossProgress { left_bosshp = s_BossHp, total_bosshp = BossHp }
+				};
+				List<KeyValuePair<ulong, PlayerInvadeInfoReply>> all = new List<KeyValuePair<ulong, PlayerInvadeInfoReply>>(s_Players);
+				all.Sort((a, b) => b.Value.kill_monster.CompareTo(a.Value.kill_monster));
+				foreach (KeyValuePair<ulong, PlayerInvadeInfoReply> e in all)
+					if (e.Value.kill_monster > 0)
+						r.kill_rk.Add(new KillRankList { kill_count = e.Value.kill_monster, player_name = s_Names[e.Key], player_guid = e.Key });
+				all.Sort((a, b) => b.Value.bosshp_damage.CompareTo(a.Value.bosshp_damage));
+				foreach (KeyValuePair<ulong, PlayerInvadeInfoReply> e in all)
+					if (e.Value.bosshp_damage > 0)
+						r.bossdamage_rk.Add(new DamageRankList { damage_value = e.Value.bosshp_damage, player_name = s_Names[e.Key], player_guid = e.Key });
+				return r;
+			}
+		}
+
+		public static PlayerInvadeInfoReply Of(PlayerState p)
+		{
+			lock (s_Lock)
+			{
+				PlayerInvadeInfoReply mine;
+				if (!s_Players.TryGetValue(p.Guid, out mine))
+					return new PlayerInvadeInfoReply();
+				return new PlayerInvadeInfoReply { kill_monster = mine.kill_monster, bosshp_damage = mine.bosshp_damage };
+			}
+		}
+
+		/// <summary>A won battle of the invasion: its kills, or a hit on the boss; the new state is sent at once.</summary>
+		public static void Won(Session s, BattleType type, int kills)
+		{
+			lock (s_Lock)
+			{
+				PlayerInvadeInfoReply mine;
+				if (!s_Players.TryGetValue(s.P.Guid, out mine))
+					s_Players[s.P.Guid] = mine = new PlayerInvadeInfoReply();
+				s_Names[s.P.Guid] = s.P.Info.name;
+				if (type == BattleType.MAP_INVADE && State == SceneState.INVADE)
+				{
+					mine.kill_monster += kills;
+					s_Kills = Math.Min(KillsNeeded, s_Kills + kills);
+					if (s_Kills >= KillsNeeded)
+						State = SceneState.DECISIVE;
+				}
+				else if (type == BattleType.MAP_FIGHTWORLDBOSS && State == SceneState.DECISIVE)
+				{
+					int hit = Math.Min(BossHit, s_BossHp);
+					mine.bosshp_damage += hit;
+					s_BossHp -= hit;
+					if (s_BossHp <= 0)
+					{
+						State = SceneState.INVADE;
+						s_Kills = 0;
+						s_BossHp = BossHp;
+						s_Players.Clear();
+					}
+				}
+			}
+			s.Send(Of(s.P));
+			s.Send(Info());
 		}
 	}
 }

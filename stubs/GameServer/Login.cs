@@ -201,7 +201,7 @@ namespace GameServer
 				case DataLoadEnum.SCENE:
 					MapScenes scenes = new MapScenes();
 					foreach (Dictionary<string, string> row in Tables.Get("t_scene"))
-						scenes.scenes.Add(new MapScene { id = Tables.Int(row, "id", 0), state = SceneState.CAPTURE });
+						scenes.scenes.Add(new MapScene { id = Tables.Int(row, "id", 0), state = Invasion.StateOf(Tables.Int(row, "id", 0)) });
 					s.Send(scenes);
 					break;
 				case DataLoadEnum.FORMATION:

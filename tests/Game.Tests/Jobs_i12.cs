@@ -108,5 +108,46 @@ namespace GameTests
 			Assert.True(p.Coin > coin);
 			Assert.Equal(BattleType.BOSS_CHALLENGE, Ground().m_BattleMode);
 		}
+	
+		/// <summary>Job 26: the monster invasion: the server's invaded scene reaches DynamicSceneManager; SceneInfo's scramble
+		/// fights it (a scene that is not invaded is refused), the kills fill its progress until the boss waits (DECISIVE); the
+		/// next scramble is sent to the boss (RetGoingBattle, MAP_FIGHTWORLDBOSS), whose hp falls.</summary>
+		[Fact]
+		public void InvasionFromSceneInfo()
+		{
+			Start.Player player = Veteran();
+			int scene = GameServer.Invasion.Scene;
+			DynamicSceneManager scenes = Game.Game.scenes;
+			Assert.True(Until(player, () => scenes.GetInvadeInfo() != null), GameStart.Tail());
+			Assert.Equal(scene, scenes.GetInvadeInfo().sceneid);
+			Assert.Equal(SceneState.INVADE, scenes.GetInvadeInfo().state);
+			Assert.Equal(scene, scenes.GetInvidingScene());
+			Assert.DoesNotContain("wierd thing", GameStart.Tail(400));
+
+			Game.Game.player.GoBattle(BattleType.MAP_INVADE, scene - 1);
+			Assert.True(Until(player, () => Noted("配置数据异常！")), GameStart.Tail());
+			BattleGround ground = Ground();
+			SceneInvadeTitle title = ground.m_battleUI.m_SceneInvadeInfo.GetComponentInChildren<SceneInvadeTitle>(true);
+			for (int i = 1; i <= 2; i++)
+			{
+				SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+				info.SetScene(scene);
+				Assert.True(info.m_Scrumbel.gameObject.activeSelf);
+				info.OnScrambleClicked();
+				int kills = 3 * i;
+				Assert.True(Until(player, () => scenes.GetPlayerInvadeInfo() != null && scenes.GetPlayerInvadeInfo().kill_monster == kills), GameStart.Tail());
+				Assert.Equal(BattleType.MAP_INVADE, ground.m_BattleMode);
+			}
+			Assert.Equal(SceneState.DECISIVE, scenes.GetInvadeInfo().state);
+			Assert.Equal(Game.Game.player.Name, scenes.GetInvadeInfo().kill_rk[0].player_name);
+			Assert.Contains("1000/1000", title.m_Title.text);
+
+			SceneInfo boss = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			boss.SetScene(scene);
+			boss.OnScrambleClicked();
+			Assert.True(Until(player, () => scenes.GetInvadeInfo().boss_pro.left_bosshp == GameServer.Invasion.BossHp - GameServer.Invasion.BossHit), GameStart.Tail());
+			Assert.Equal(BattleType.MAP_FIGHTWORLDBOSS, ground.m_BattleMode);
+			Assert.True(Until(player, () => ground.m_battleUI.m_SceneInvadeInfo.transform.Find("State").GetComponent<UILabel>().text == "场景争夺-Boss决战", 2));
+		}
 	}
 }
