@@ -492,6 +492,7 @@ namespace GameServer
 				Explore(s, id);
 			}
 			p.Hook.boss_times++;
+			p.Hook.battle_time++;
 			p.Hook.kill_monster_count += kills;
 			p.Hook.gold += gold;
 			p.Hook.gold_total += gold;

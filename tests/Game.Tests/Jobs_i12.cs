@@ -149,5 +149,38 @@ namespace GameTests
 			Assert.Equal(BattleType.MAP_FIGHTWORLDBOSS, ground.m_BattleMode);
 			Assert.True(Until(player, () => ground.m_battleUI.m_SceneInvadeInfo.transform.Find("State").GetComponent<UILabel>().text == "场景争夺-Boss决战", 2));
 		}
+	
+		/// <summary>Job 28 (and job 8's reset): the battle screen's onhook report: shown, it asks RequestOnhookInfo and shows the
+		/// server's BattleData for the idle battles fought; refresh asks again; reset clears it on both sides; the offline report
+		/// comes with offline=1.</summary>
+		[Fact]
+		public void OnhookReportAfterMapBattles()
+		{
+			Start.Player player = Veteran();
+			PlayerManager p = Game.Game.player;
+			p.GoBattle(BattleType.MAP_FIGHT, 0);
+			BattleGround ground = Ground();
+			Assert.True(Until(player, () => ground.m_battleUI.m_GainNotify.m_Rating.text == "A"), GameStart.Tail());
+			FightOnhookInfo info = ground.m_battleUI.m_OnhookInfo;
+			info.gameObject.SetActive(true);
+			Assert.True(Until(player, () => info.m_KillCount.text == "3"), GameStart.Tail());
+			Assert.Equal("1次", info.m_FightTimes.text);
+			Assert.Equal("1-Red Marsh", info.m_SceneName.text);
+			Assert.True(info.m_OnhookContainer.gameObject.activeSelf);
+			Assert.Equal(3, p.m_BattleData.kill_monster_count);
+
+			p.GoBattle(BattleType.MAP_FIGHT, 0);
+			Assert.True(Until(player, () => GameServer.World.Find(p.Guid).Hook.battle_time == 2), GameStart.Tail());
+			info.OnRefreshClicked();
+			Assert.True(Until(player, () => info.m_KillCount.text == "6" && info.m_FightTimes.text == "2次"), GameStart.Tail());
+
+			info.Reset();
+			Assert.True(Until(player, () => p.m_BattleData.kill_monster_count == 0 && info.m_KillCount.text == "0"), GameStart.Tail());
+			Assert.Equal(0, GameServer.World.Find(p.Guid).Hook.kill_monster_count);
+
+			p.m_BattleDataOffline = null;
+			p.SendOnhookInfoRequest(true);
+			Assert.True(Until(player, () => p.m_BattleDataOffline != null), GameStart.Tail());
+		}
 	}
 }
