@@ -175,18 +175,52 @@ namespace GameServer
 			return team;
 		}
 
+		/// <summary>Each player's three altar slots (t_altar ids, -1 empty): a map win fills the first empty one.</summary>
+		static readonly Dictionary<ulong, int[]> s_Altars = new Dictionary<ulong, int[]>();
+
+		static int[] Altars(PlayerState p)
+		{
+			lock (s_Altars)
+			{
+				int[] a;
+				if (!s_Altars.TryGetValue(p.Guid, out a))
+					s_Altars[p.Guid] = a = new int[] { -1, -1, -1 };
+				return a;
+			}
+		}
+
+		/// <summary>UseAltar: altarid is the slot the player tapped (type 1); the altar burns (BattleAltarData) and the slot empties.</summary>
 		static void OnUseAltar(Session s, UseAltar m)
 		{
 			BattleType t = s.P.Info.Cur_BattleType;
+			int[] slots = Altars(s.P);
 			if (t != BattleType.MAP_FIGHT && t != BattleType.MAP_INVADE)
 				s.Send(new UseAltarReply { result = Result.E_ALTAR_BATTLEMODE_ERROR, type = m.type, index = -1 });
-			else if (Tables.Row("t_altar", "id", m.altarid) == null)
+			else if (m.altarid < 0 || m.altarid >= slots.Length || slots[m.altarid] < 0)
 				s.Send(new UseAltarReply { result = Result.E_ALTAR_NO_UESED, type = m.type, index = -1 });
 			else
 			{
-				s.Send(new UseAltarReply { result = Result.S_OK, type = m.type, index = 0 });
-				s.Send(new BattleAltarData { altar_id = -1 });
+				int used = slots[m.altarid];
+				slots[m.altarid] = -1;
+				s.Send(new UseAltarReply { result = Result.S_OK, type = m.type, index = m.altarid });
+				BattleAltarData data = new BattleAltarData { altar_id = used };
+				data.altars.AddRange(slots);
+				s.Send(data);
 			}
+		}
+
+		/// <summary>A map win brings an altar (t_altar ids in turn) into the first empty slot.</summary>
+		static void GainAltar(Session s)
+		{
+			int[] slots = Altars(s.P);
+			List<Dictionary<string, string>> rows = Tables.Get("t_altar");
+			int free = Array.IndexOf(slots, -1);
+			if (free < 0 || rows.Count == 0)
+				return;
+			slots[free] = Tables.Int(rows[(s.P.Hook.boss_times + free) % rows.Count], "id", 1);
+			BattleAltarData data = new BattleAltarData { altar_id = -1 };
+			data.altars.AddRange(slots);
+			s.Send(data);
 		}
 
 		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm), else the first non-boss types.</summary>
@@ -356,6 +390,7 @@ namespace GameServer
 				default:
 					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.boss_times + 1, altar_id = -1 };
 					b.mappush.actors.AddRange(home);
+					b.mappush.altars.AddRange(Altars(p));
 					b.mappush.enemies.AddRange(away);
 					break;
 			}
@@ -490,6 +525,7 @@ namespace GameServer
 			{
 				CatchPet(s, id);
 				Explore(s, id);
+				GainAltar(s);
 			}
 			p.Hook.boss_times++;
 			p.Hook.battle_time++;

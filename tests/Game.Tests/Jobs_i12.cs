@@ -182,5 +182,29 @@ namespace GameTests
 			p.SendOnhookInfoRequest(true);
 			Assert.True(Until(player, () => p.m_BattleDataOffline != null), GameStart.Tail());
 		}
+	
+		/// <summary>Job 7: altars: a map win brings an altar into the battle screen's first slot; tapping an empty slot sends
+		/// nothing; tapping the altar uses it (UseAltar): its progress shows, the altar stands on the field and the slot empties.</summary>
+		[Fact]
+		public void AltarFromMapWin()
+		{
+			Start.Player player = Veteran();
+			Game.Game.player.GoBattle(BattleType.MAP_FIGHT, 0);
+			BattleGround ground = Ground();
+			AltarSlot[] slots = ground.m_battleUI.m_AltarSlots;
+			Assert.True(Until(player, () => slots[0].m_altarid > 0), GameStart.Tail());
+			int altar = slots[0].m_altarid;
+			Assert.Equal(-1, slots[1].m_altarid);
+			Assert.True(slots[0].m_Label.gameObject.activeSelf);
+
+			slots[1].OnAltarClick(1);
+			Until(player, () => false, 0.5);
+			Assert.False(ground.m_battleUI.m_AltarProgress.gameObject.activeSelf);
+
+			slots[0].OnAltarClick(0);
+			Assert.True(Until(player, () => ground.m_battleUI.m_AltarProgress.gameObject.activeSelf && ground.m_AltarId == altar), GameStart.Tail());
+			Assert.Equal(altar, ground.m_battleUI.m_AltarProgress.GetImpact());
+			Assert.Equal(-1, slots[0].m_altarid);
+		}
 	}
 }
