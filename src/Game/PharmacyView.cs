@@ -394,6 +394,7 @@ namespace Game
             int index = 0;
 
             List<int> list = Game.onhook.m_PharmacyContainer[m_index].m_PharmacyPetlist;
+            m_PetIds = new List<int>(list);
             foreach (int petid in list)
             {
                 MonsterPetData petData = Game.monsterpets.FindMonsterPet(petid);

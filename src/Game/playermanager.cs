@@ -214,6 +214,9 @@ namespace Game
             m_Equipments.Clear();
             m_MonsterPets.Clear();
             m_MainSceneOk = false;
+            // The tutorial state belongs to the player: the next login starts from a fresh one (the load sets its step).
+            m_SceneTriggerManager = new SceneTrigger();
+            m_SceneTriggerManager.Init();
         }
 
         public void InitBeforeMainSceneRun()

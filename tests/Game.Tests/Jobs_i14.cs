@@ -10,18 +10,8 @@ namespace GameTests
 {
 	public class Jobs_i14
 	{
-		/// <summary>
-		/// ToMain with a new account. The game keeps its tutorial state machine (PlayerManager.m_SceneTriggerManager, made
-		/// once in Init) across logins, so a second new account in one process waits in the first one's tutorial step;
-		/// a fresh one is made here as a new process would have it.
-		/// </summary>
 		static void Start(string hero)
 		{
-			if (Game.Game.player.m_SceneTriggerManager != null)
-			{
-				Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
-				Game.Game.player.m_SceneTriggerManager.Init();
-			}
 			GameStart.ToMain("i14" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw", hero);
 		}
 
@@ -114,6 +104,61 @@ namespace GameTests
 			Wait(() => onhook.m_SmithingContainer[0].m_SmithingRecipelist.Count == 0 && onhook.m_SmithingContainer[0].m_CurSmithing.m_OnHookID == -1, "the queue is empty and the forge idle");
 			Assert.Equal("0/5", view.m_SmithingListCount.text);
 			Assert.Equal("未知", view.m_RemainTime.text);
+		}
+
+		/// <summary>Job 15: the pharmacy brews a recipe at once (a count of 0 is refused), then queues it with a pet, starts it and stops it.</summary>
+		[Fact]
+		public void PharmacyBrewsStartsAndStops()
+		{
+			Start("Brewer");
+			OnhookDataManager onhook = Game.Game.onhook;
+			Game.Game.player.GameMasterCommand("additem 102 5");
+			Wait(() => Game.Game.bag.GetItemCountByID(102) == 5, "the herbs arrive");
+			PharmacyView view = Open<PharmacyView>(UI_NAME.PHARMACY_VIEW);
+			view.Show();
+			Assert.Equal("0/5", view.m_PharmacyListCount.text);
+			Assert.Equal("0", view.m_TotalTime.text);
+
+			// The picker shows the recipes the level-1 pharmacy allows; its row opens the count chooser.
+			view.OpenItemSelect();
+			PharmacyRecipeSelectList picker = Global.GetUiManager().OpenPanel(UI_NAME.PHARMACYRECIPE_SELECTOR, false).GetComponent<PharmacyRecipeSelectList>();
+			PharmacyRecipeInSelectList recipe = Rows<PharmacyRecipeInSelectList>(picker).Single();
+			Assert.Equal("5/2", recipe.m_Material[0].m_Count.text);
+			recipe.OnMakeClicked();
+			MakeTips tips = Global.GetUiManager().OpenPanel(UI_NAME.MAKE_TIPS, false).GetComponent<MakeTips>();
+			tips.OnMake();
+			Assert.True(tips.gameObject.activeSelf);
+			tips.OnAddCount();
+			tips.OnAddCount();
+			Assert.Equal("2", tips.m_Count.text);
+			int potions = Game.Game.bag.GetItemCountByID(1);
+			tips.OnMake();
+			Wait(() => Game.Game.bag.GetItemCountByID(1) == potions + 2, "two potions are brewed");
+			Assert.Equal(1, Game.Game.bag.GetItemCountByID(102));
+			Assert.False(picker.gameObject.activeSelf);
+
+			// Queue the recipe twice over, add a pet, begin: the brew runs.
+			view.m_PharmacyTimes.ShowItem(1);
+			view.m_PharmacyTimes.OnPlusClicked();
+			view.m_PharmacyTimes.OnOkClicked();
+			view.OnBeginOnHook();
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 1, "the pet joins the pharmacy");
+			Assert.Equal(-1, onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID);
+			view.OnBeginOnHook();
+			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == 1, "the brew runs");
+			Assert.Equal("1/5", view.m_PharmacyListCount.text);
+			Assert.Equal("5", view.m_TotalTime.text);
+			Assert.Equal(Game.Game.itemmgr.GetItemData(1).name + "*2", Rows<PharmacyRecipeInSelectList>(view).Single().m_RecipeName.text);
+
+			// Removing the brewing recipe asks; yes frees the pet and stops the brew.
+			view.DeleteWaitingItem(0);
+			OnScreenDialog().OnLeftClicked();
+			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == -1 && onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 0, "the brew stops");
+			Assert.Equal("0", view.m_TotalTime.text);
 		}
 	}
 }
