@@ -160,5 +160,43 @@ namespace GameTests
 			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == -1 && onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 0, "the brew stops");
 			Assert.Equal("0", view.m_TotalTime.text);
 		}
+
+		/// <summary>Job 16: gathering lists the materials, a pet brings gathering power, and power goes to a material whose cost it covers (not to one it doesn't).</summary>
+		[Fact]
+		public void GatheringGivesPowerToMaterials()
+		{
+			Start("Gatherer");
+			OnhookDataManager onhook = Game.Game.onhook;
+			GatheringView view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			Assert.Equal(new[] { 101, 102, 104 }, Rows<GatheringItem>(view).Select(r => r.m_ItemConfigId).OrderBy(id => id).ToArray());
+			Assert.Equal("0", view.m_TotalPower.text);
+			Assert.Equal("Lv.1", view.m_BuildLevelUp.m_BuildLevel.text);
+
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			MonsterPetInSelectList pet = Rows<MonsterPetInSelectList>(pets).Single();
+			Assert.Equal("采集等级", pet.m_abilityname.text);
+			pet.OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_GatheringContainer[0].m_GatheringPetlist.Count == 1, "the pet gathers");
+			view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			Assert.Equal("1", view.m_TotalPower.text);
+			Assert.Equal("1", view.m_RemainPower.text);
+
+			// One point of power does not cover herbs (5 a piece): the slider goes back and nothing is sent.
+			GatheringItem herbs = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 102);
+			herbs.m_Slider.value = 1f;
+			herbs.OnSliderSlide();
+			Assert.Equal(0f, herbs.m_Slider.value);
+
+			GatheringItem ore = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 104);
+			ore.m_Slider.value = 1f;
+			ore.OnSliderSlide();
+			Wait(() => onhook.GetGatheringItemDonatePower(0, 104) == 1, "the power goes to the ore");
+			Assert.Equal("1", ore.m_DonatedPower.text);
+			Assert.Equal("+1/分钟", ore.m_Effect.text);
+			Assert.Equal("0", view.m_RemainPower.text);
+			Assert.Equal(0, onhook.GetGatheringItemDonatePower(0, 102));
+		}
 	}
 }
