@@ -214,9 +214,7 @@ namespace Game
             m_Equipments.Clear();
             m_MonsterPets.Clear();
             m_MainSceneOk = false;
-            // The tutorial state belongs to the player: the next login starts from a fresh one (the load sets its step).
-            m_SceneTriggerManager = new SceneTrigger();
-            m_SceneTriggerManager.Init();
+            m_SceneTriggerManager.m_CurrentDetailStep = 0;
         }
 
         public void InitBeforeMainSceneRun()
@@ -1778,6 +1776,8 @@ namespace Game
             set
             {
                 m_SceneTriggerManager.m_CurrentStep = (SceneTriggerStep)(int)value;
+                // A loaded step starts from its beginning (after a relogin the trigger still held the last player's detail step).
+                m_SceneTriggerManager.m_CurrentDetailStep = 0;
             }
         }
         public bool GetSmeltAuto(Beltefen.Quality quality)
