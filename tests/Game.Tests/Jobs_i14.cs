@@ -251,5 +251,55 @@ namespace GameTests
 			Assert.Equal(string.Empty, view.m_RemainTime.text);
 			Assert.Equal("0", view.m_TotalPower.text);
 		}
+
+		/// <summary>Job 18: a pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
+		[Fact]
+		public void MonsterPetsShownAndAssigned()
+		{
+			Start("Tamer");
+			System.Collections.Generic.List<int> updates = new System.Collections.Generic.List<int>();
+			Game.Game.monsterpets.onPetHookUpdate += updates.Add;
+			int petId = Game.Game.monsterpets.Get_AllMonsterPet().Single().m_id;
+			Camera.main.GetComponent<MainSceneManager>().OnMonsterPetHeadClicked(petId);
+			MonsterPetUI info = Global.GetUiManager().OpenPanel(UI_NAME.MONSTER_PET_INFO).GetComponent<MonsterPetUI>();
+			Assert.Equal(petId, info.m_CurrentMosterId);
+			MonsterPetInList[] bosses = Rows<MonsterPetInList>(info);
+			Assert.Equal(new[] { 102, 103 }, bosses.Select(b => b.m_MonsterId).ToArray());
+
+			bosses[0].OnClick();
+			Assert.Equal("Pit Lord", info.m_MonsterPetName.text);
+			Assert.Equal("3", info.m_MonsterPetSmithLevel.text);
+			Assert.Equal("未捕获(捕获几率万分之20)", info.m_CatchState.text);
+			Assert.True(bosses[0].transform.FindChild("Selected").gameObject.activeSelf);
+			info.OnMyMonsterPetClicked(petId);
+			Assert.Equal(Game.Game.MonsterTypemgr.GetMonsterType(petId).m_name, info.m_MonsterPetName.text);
+			Assert.Equal("已捕获", info.m_CatchState.text);
+			Assert.False(bosses[0].transform.FindChild("Selected").gameObject.activeSelf);
+
+			// The pet goes gathering: the server reports it busy; the smithy's picker then leaves it out.
+			GatheringView gathering = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			gathering.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Assert.Equal("空闲", Rows<MonsterPetInSelectList>(pets).Single().m_state.text);
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => updates.Contains(petId), "the pet is reported at work");
+			Assert.Equal(State.GATHERING, Game.Game.onhook.GetPetInOnhookList(petId));
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			pets.ShowMonsterList(State.SMITHING, "multi", new System.Collections.Generic.List<int>());
+			Assert.Empty(Rows<MonsterPetInSelectList>(pets));
+			pets.ShowMonsterList(State.GATHERING, "multi", Game.Game.onhook.m_GatheringContainer[0].m_GatheringPetlist);
+			Assert.Equal("采集", Rows<MonsterPetInSelectList>(pets).Single().m_state.text);
+
+			// Taking it back frees it.
+			updates.Clear();
+			gathering.OnAddPet();
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => updates.Contains(petId), "the pet is reported free");
+			Assert.Equal(State.REST, Game.Game.onhook.GetPetInOnhookList(petId));
+			Game.Game.monsterpets.onPetHookUpdate -= updates.Add;
+		}
 	}
 }
