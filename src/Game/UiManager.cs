@@ -1005,6 +1005,9 @@ namespace Game
             m_PrefabsDynamic[(int)UI_NAME.SOUL_PANEL].m_UiName = UI_NAME.SOUL_PANEL;
             m_PrefabsDynamic[(int)UI_NAME.SOUL_PANEL].m_PrefabName = "SoulPanel";
 
+            m_PrefabsDynamic[(int)UI_NAME.TALNET_INFO].m_UiName = UI_NAME.TALNET_INFO;
+            m_PrefabsDynamic[(int)UI_NAME.TALNET_INFO].m_PrefabName = "Talnet";
+
             m_PrefabsDynamic[(int)UI_NAME.LOGIN_STORY].m_UiName = UI_NAME.LOGIN_STORY;
             m_PrefabsDynamic[(int)UI_NAME.LOGIN_STORY].m_PrefabName = "Story";
             m_PrefabsDynamic[(int)UI_NAME.LOGIN_STORY].m_CloseDelete = true;

@@ -301,5 +301,48 @@ namespace GameTests
 			Assert.Equal(State.REST, Game.Game.onhook.GetPetInOnhookList(petId));
 			Game.Game.monsterpets.onPetHookUpdate -= updates.Add;
 		}
+
+		/// <summary>Job 42: the talent screen shows the trees; a talent above the player's level is refused on the client, learned at level 5, shown on both tabs, and cleared with its points back.</summary>
+		[Fact]
+		public void TalentsLearnedAndCleared()
+		{
+			Start("Sage");
+			PlayerManager player = Game.Game.player;
+			Talnet screen = Open<Talnet>(UI_NAME.TALNET_INFO);
+			TalentTree tree = screen.m_TalentTree;
+			Assert.True(tree.m_BattleTree.activeSelf);
+			Assert.True(tree.m_BattleTalents[0].gameObject.activeSelf);
+			Assert.False(tree.m_BattleTalents[1].gameObject.activeSelf);
+			tree.m_BattleTalents[0].OnClick();
+			Assert.Equal("Toughness I", tree.m_TalentName.text);
+			Assert.Equal("激活", tree.m_AddTalentLabel.text);
+			Assert.Equal("激活需要天赋点:1", tree.m_NeedTalentPoints.text);
+
+			// Level 1 is below the talent's level 5: nothing is sent.
+			tree.OnLevelupClick();
+			GameStart.Run(null, () => false, 0.3);
+			Assert.False(player.IsHaveTalent(TalentType.BATTLETALENT, 1));
+
+			player.GameMasterCommand("addexp 3000");
+			Wait(() => player.Level == 5 && player.m_BattleTalentLeftPoints == 4, "level 5 with 4 points");
+			tree.OnLevelupClick();
+			Wait(() => player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talent is learned");
+			Assert.Equal("3", tree.m_LeftPointsText.text);
+			Assert.Equal("升级", tree.m_AddTalentLabel.text);
+			Assert.Equal("升级需要天赋点:2", tree.m_NeedTalentPoints.text);
+
+			screen.OnClickProduct();
+			Assert.True(tree.m_ProductTree.activeSelf);
+			Assert.False(tree.m_BattleTree.activeSelf);
+			Assert.Equal("Quick Hands I", tree.m_TalentName.text);
+			Assert.Equal("4", tree.m_LeftPointsText.text);
+
+			screen.OnClickBattle();
+			tree.OnClearClick();
+			Wait(() => !player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talents are cleared");
+			Assert.Equal(4, player.m_BattleTalentLeftPoints);
+			Assert.Equal("4", tree.m_LeftPointsText.text);
+			Assert.Equal("激活", tree.m_AddTalentLabel.text);
+		}
 	}
 }
