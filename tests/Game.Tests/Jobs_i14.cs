@@ -10,18 +10,8 @@ namespace GameTests
 {
 	public class Jobs_i14
 	{
-		/// <summary>
-		/// ToMain with a new account. The game keeps its tutorial state machine (PlayerManager.m_SceneTriggerManager, made
-		/// once in Init) across logins, so a second new account in one process waits in the first one's tutorial step;
-		/// a fresh one is made here as a new process would have it.
-		/// </summary>
 		static void Start(string hero)
 		{
-			if (Game.Game.player.m_SceneTriggerManager != null)
-			{
-				Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
-				Game.Game.player.m_SceneTriggerManager.Init();
-			}
 			GameStart.ToMain("i14" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw", hero);
 		}
 
@@ -114,6 +104,245 @@ namespace GameTests
 			Wait(() => onhook.m_SmithingContainer[0].m_SmithingRecipelist.Count == 0 && onhook.m_SmithingContainer[0].m_CurSmithing.m_OnHookID == -1, "the queue is empty and the forge idle");
 			Assert.Equal("0/5", view.m_SmithingListCount.text);
 			Assert.Equal("未知", view.m_RemainTime.text);
+		}
+
+		/// <summary>Job 15: the pharmacy brews a recipe at once (a count of 0 is refused), then queues it with a pet, starts it and stops it.</summary>
+		[Fact]
+		public void PharmacyBrewsStartsAndStops()
+		{
+			Start("Brewer");
+			OnhookDataManager onhook = Game.Game.onhook;
+			Game.Game.player.GameMasterCommand("additem 102 5");
+			Wait(() => Game.Game.bag.GetItemCountByID(102) == 5, "the herbs arrive");
+			PharmacyView view = Open<PharmacyView>(UI_NAME.PHARMACY_VIEW);
+			view.Show();
+			Assert.Equal("0/5", view.m_PharmacyListCount.text);
+			Assert.Equal("0", view.m_TotalTime.text);
+
+			// The picker shows the recipes the level-1 pharmacy allows; its row opens the count chooser.
+			view.OpenItemSelect();
+			PharmacyRecipeSelectList picker = Global.GetUiManager().OpenPanel(UI_NAME.PHARMACYRECIPE_SELECTOR, false).GetComponent<PharmacyRecipeSelectList>();
+			PharmacyRecipeInSelectList recipe = Rows<PharmacyRecipeInSelectList>(picker).Single();
+			Assert.Equal("5/2", recipe.m_Material[0].m_Count.text);
+			recipe.OnMakeClicked();
+			MakeTips tips = Global.GetUiManager().OpenPanel(UI_NAME.MAKE_TIPS, false).GetComponent<MakeTips>();
+			tips.OnMake();
+			Assert.True(tips.gameObject.activeSelf);
+			tips.OnAddCount();
+			tips.OnAddCount();
+			Assert.Equal("2", tips.m_Count.text);
+			int potions = Game.Game.bag.GetItemCountByID(1);
+			tips.OnMake();
+			Wait(() => Game.Game.bag.GetItemCountByID(1) == potions + 2, "two potions are brewed");
+			Assert.Equal(1, Game.Game.bag.GetItemCountByID(102));
+			Assert.False(picker.gameObject.activeSelf);
+
+			// Queue the recipe twice over, add a pet, begin: the brew runs.
+			view.m_PharmacyTimes.ShowItem(1);
+			view.m_PharmacyTimes.OnPlusClicked();
+			view.m_PharmacyTimes.OnOkClicked();
+			view.OnBeginOnHook();
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 1, "the pet joins the pharmacy");
+			Assert.Equal(-1, onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID);
+			view.OnBeginOnHook();
+			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == 1, "the brew runs");
+			Assert.Equal("1/5", view.m_PharmacyListCount.text);
+			Assert.Equal("5", view.m_TotalTime.text);
+			Assert.Equal(Game.Game.itemmgr.GetItemData(1).name + "*2", Rows<PharmacyRecipeInSelectList>(view).Single().m_RecipeName.text);
+
+			// Removing the brewing recipe asks; yes frees the pet and stops the brew.
+			view.DeleteWaitingItem(0);
+			OnScreenDialog().OnLeftClicked();
+			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == -1 && onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 0, "the brew stops");
+			Assert.Equal("0", view.m_TotalTime.text);
+		}
+
+		/// <summary>Job 16: gathering lists the materials, a pet brings gathering power, and power goes to a material whose cost it covers (not to one it doesn't).</summary>
+		[Fact]
+		public void GatheringGivesPowerToMaterials()
+		{
+			Start("Gatherer");
+			OnhookDataManager onhook = Game.Game.onhook;
+			GatheringView view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			Assert.Equal(new[] { 101, 102, 104 }, Rows<GatheringItem>(view).Select(r => r.m_ItemConfigId).OrderBy(id => id).ToArray());
+			Assert.Equal("0", view.m_TotalPower.text);
+			Assert.Equal("Lv.1", view.m_BuildLevelUp.m_BuildLevel.text);
+
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			MonsterPetInSelectList pet = Rows<MonsterPetInSelectList>(pets).Single();
+			Assert.Equal("采集等级", pet.m_abilityname.text);
+			pet.OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_GatheringContainer[0].m_GatheringPetlist.Count == 1, "the pet gathers");
+			view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			Assert.Equal("1", view.m_TotalPower.text);
+			Assert.Equal("1", view.m_RemainPower.text);
+
+			// One point of power does not cover herbs (5 a piece): the slider goes back and nothing is sent.
+			GatheringItem herbs = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 102);
+			herbs.m_Slider.value = 1f;
+			herbs.OnSliderSlide();
+			Assert.Equal(0f, herbs.m_Slider.value);
+
+			GatheringItem ore = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 104);
+			ore.m_Slider.value = 1f;
+			ore.OnSliderSlide();
+			Wait(() => onhook.GetGatheringItemDonatePower(0, 104) == 1, "the power goes to the ore");
+			Assert.Equal("1", ore.m_DonatedPower.text);
+			Assert.Equal("+1/分钟", ore.m_Effect.text);
+			Assert.Equal("0", view.m_RemainPower.text);
+			Assert.Equal(0, onhook.GetGatheringItemDonatePower(0, 102));
+		}
+
+		/// <summary>Job 17: today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
+		[Fact]
+		public void QuestingTakesRunsAndStops()
+		{
+			Start("Quester");
+			OnhookDataManager onhook = Game.Game.onhook;
+			QuestingView view = Open<QuestingView>(UI_NAME.QUESTING_VIEW);
+			Assert.Equal("0/5", view.m_QuestingListCount.text);
+
+			view.OpenItemSelect();
+			QuestSelectList picker = Global.GetUiManager().OpenPanel(UI_NAME.QUEST_SELECTOR, false).GetComponent<QuestSelectList>();
+			QuestInSelectList[] quests = Rows<QuestInSelectList>(picker);
+			Assert.True(quests.Length > 1, "today's quests");
+			Assert.Equal("今天悬赏任务还剩余" + quests.Length + "/5", picker.m_QuestingInfo.text);
+			picker.OnRefreshButton();
+			Wait(() => onhook.m_QuestingRefreshTime == 3600, "the list is refreshed");
+			quests = Rows<QuestInSelectList>(picker);
+			Assert.Equal(onhook.m_DayQuestings.OrderBy(id => id), quests.Select(q => q.m_QuestId).OrderBy(id => id));
+			QuestInSelectList quest = quests[0];
+			Assert.Equal(Game.Game.questmgr.GetQuest(quest.m_QuestId).m_QuestName, quest.transform.FindChild("Name").GetComponent<UILabel>().text);
+			quest.OnClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_QuestingIDlist.Count == 1, "the quest is taken");
+			Assert.False(picker.gameObject.activeSelf);
+			Assert.Equal("1/5", view.m_QuestingListCount.text);
+			Assert.Equal(Game.Game.questmgr.GetQuest(quest.m_QuestId).m_QuestName, Rows<QuestItem>(view).Single().m_PharmacyName.text);
+
+			// A quest id the table doesn't know is not sent.
+			view.OpenItemSelect();
+			view.OnEventSelectItem(999);
+			GameStart.Run(null, () => false, 0.3);
+			Assert.Single(onhook.m_QuestingContainer[0].m_QuestingIDlist);
+
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_CurQuesting.m_OnHookID == quest.m_QuestId, "the quest runs");
+			Assert.Equal("1", view.m_TotalPower.text);
+			Assert.EndsWith("/" + Game.Game.questmgr.GetQuest(quest.m_QuestId).m_NeedPoint + ")", view.m_RemainTime.text);
+
+			// Taking the pet away asks; yes stops the quest.
+			view.OnAddPet();
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			DialogBox ask = OnScreenDialog();
+			Assert.Equal("移除苦力会导致当前悬赏任务终止，确定继续么？", ask.mMessage.text);
+			ask.OnLeftClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_CurQuesting.m_OnHookID == -1 && onhook.m_QuestingContainer[0].m_QuestingPetlist.Count == 0, "the quest stops");
+			Assert.Equal(string.Empty, view.m_RemainTime.text);
+			Assert.Equal("0", view.m_TotalPower.text);
+		}
+
+		/// <summary>Job 18: a pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
+		[Fact(Skip = "needs the monster models (monster bundle of job 6, branch i12): MonsterPetMode instantiates the pet's model; passes with it")]
+		public void MonsterPetsShownAndAssigned()
+		{
+			Start("Tamer");
+			System.Collections.Generic.List<int> updates = new System.Collections.Generic.List<int>();
+			Game.Game.monsterpets.onPetHookUpdate += updates.Add;
+			int petId = Game.Game.monsterpets.Get_AllMonsterPet().Single().m_id;
+			Camera.main.GetComponent<MainSceneManager>().OnMonsterPetHeadClicked(petId);
+			MonsterPetUI info = Global.GetUiManager().OpenPanel(UI_NAME.MONSTER_PET_INFO).GetComponent<MonsterPetUI>();
+			Assert.Equal(petId, info.m_CurrentMosterId);
+			MonsterPetInList[] bosses = Rows<MonsterPetInList>(info);
+			Assert.Equal(new[] { 102, 103 }, bosses.Select(b => b.m_MonsterId).ToArray());
+
+			bosses[0].OnClick();
+			Assert.Equal("Pit Lord", info.m_MonsterPetName.text);
+			Assert.Equal("3", info.m_MonsterPetSmithLevel.text);
+			Assert.Equal("未捕获(捕获几率万分之20)", info.m_CatchState.text);
+			Assert.True(bosses[0].transform.FindChild("Selected").gameObject.activeSelf);
+			info.OnMyMonsterPetClicked(petId);
+			Assert.Equal(Game.Game.MonsterTypemgr.GetMonsterType(petId).m_name, info.m_MonsterPetName.text);
+			Assert.Equal("已捕获", info.m_CatchState.text);
+			Assert.False(bosses[0].transform.FindChild("Selected").gameObject.activeSelf);
+
+			// The pet goes gathering: the server reports it busy; the smithy's picker then leaves it out.
+			GatheringView gathering = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			gathering.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Assert.Equal("空闲", Rows<MonsterPetInSelectList>(pets).Single().m_state.text);
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => updates.Contains(petId), "the pet is reported at work");
+			Assert.Equal(State.GATHERING, Game.Game.onhook.GetPetInOnhookList(petId));
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			pets.ShowMonsterList(State.SMITHING, "multi", new System.Collections.Generic.List<int>());
+			Assert.Empty(Rows<MonsterPetInSelectList>(pets));
+			pets.ShowMonsterList(State.GATHERING, "multi", Game.Game.onhook.m_GatheringContainer[0].m_GatheringPetlist);
+			Assert.Equal("采集", Rows<MonsterPetInSelectList>(pets).Single().m_state.text);
+
+			// Taking it back frees it.
+			updates.Clear();
+			gathering.OnAddPet();
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => updates.Contains(petId), "the pet is reported free");
+			Assert.Equal(State.REST, Game.Game.onhook.GetPetInOnhookList(petId));
+			Game.Game.monsterpets.onPetHookUpdate -= updates.Add;
+		}
+
+		/// <summary>Job 42: the talent screen shows the trees; a talent above the player's level is refused on the client, learned at level 5, shown on both tabs, and cleared with its points back.</summary>
+		[Fact]
+		public void TalentsLearnedAndCleared()
+		{
+			Start("Sage");
+			PlayerManager player = Game.Game.player;
+			Talnet screen = Open<Talnet>(UI_NAME.TALNET_INFO);
+			TalentTree tree = screen.m_TalentTree;
+			Assert.True(tree.m_BattleTree.activeSelf);
+			Assert.True(tree.m_BattleTalents[0].gameObject.activeSelf);
+			Assert.False(tree.m_BattleTalents[1].gameObject.activeSelf);
+			tree.m_BattleTalents[0].OnClick();
+			Assert.Equal("Toughness I", tree.m_TalentName.text);
+			Assert.Equal("激活", tree.m_AddTalentLabel.text);
+			Assert.Equal("激活需要天赋点:1", tree.m_NeedTalentPoints.text);
+
+			// Level 1 is below the talent's level 5: nothing is sent.
+			tree.OnLevelupClick();
+			GameStart.Run(null, () => false, 0.3);
+			Assert.False(player.IsHaveTalent(TalentType.BATTLETALENT, 1));
+
+			player.GameMasterCommand("addexp 3000");
+			Wait(() => player.Level == 5 && player.m_BattleTalentLeftPoints == 4, "level 5 with 4 points");
+			tree.OnLevelupClick();
+			Wait(() => player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talent is learned");
+			Assert.Equal("3", tree.m_LeftPointsText.text);
+			Assert.Equal("升级", tree.m_AddTalentLabel.text);
+			Assert.Equal("升级需要天赋点:2", tree.m_NeedTalentPoints.text);
+
+			screen.OnClickProduct();
+			Assert.True(tree.m_ProductTree.activeSelf);
+			Assert.False(tree.m_BattleTree.activeSelf);
+			Assert.Equal("Quick Hands I", tree.m_TalentName.text);
+			Assert.Equal("4", tree.m_LeftPointsText.text);
+
+			screen.OnClickBattle();
+			tree.OnClearClick();
+			Wait(() => !player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talents are cleared");
+			Assert.Equal(4, player.m_BattleTalentLeftPoints);
+			Assert.Equal("4", tree.m_LeftPointsText.text);
+			Assert.Equal("激活", tree.m_AddTalentLabel.text);
 		}
 	}
 }
