@@ -253,7 +253,7 @@ namespace GameTests
 		}
 
 		/// <summary>Job 18: a pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
-		[Fact(Skip = "needs the monster models (monster bundle of job 6, branch i12): MonsterPetMode instantiates the pet's model; passes with it")]
+		[Fact]
 		public void MonsterPetsShownAndAssigned()
 		{
 			Start("Tamer");
