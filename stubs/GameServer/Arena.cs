@@ -9,7 +9,8 @@ namespace GameServer
 
 	/// <summary>
 	/// Every created player (the three bots included) has an arena rank, 1 = best, given in order of creation.
-	/// A won arena fight against a better-ranked player swaps the two ranks.
+	/// A won arena fight against a better-ranked player swaps the two ranks. The client's rank is zero-based (rank 1 is
+	/// sent as 0). An hourly opponent once beaten is marked won (win = 1) and cannot be challenged again.
 	/// </summary>
 	public static class Arena
 	{
@@ -40,7 +41,7 @@ namespace GameServer
 			Server.On<HoursPvpRequest>((s, m) =>
 			{
 				PlayerState o = World.Find(m.competition_guid);
-				if (o == null || o == s.P || o.Actors.Count == 0)
+				if (o == null || o == s.P || o.Actors.Count == 0 || Beaten(s.P).Contains(o.Guid))
 				{
 					s.Op(Result.E_PVP_PLAYER_NO_OPPONENT, LogicOpType.CommonOp, ItemOpType.Default);
 					return;
@@ -101,7 +102,7 @@ namespace GameServer
 			Ranked();
 			ArenaPlayer a = new ArenaPlayer
 			{
-				player_guid = p.Guid, name = p.Info.name, starlevel = 0, level = p.Info.level, segment = 0, rank = p.ArenaRank,
+				player_guid = p.Guid, name = p.Info.name, starlevel = 0, level = p.Info.level, segment = 0, rank = p.ArenaRank - 1,
 				fight_value = p.FightValue(), lastwin = 0, headIndex = p.Info.head, actors = new ArenaActors()
 			};
 			foreach (Actor x in PvpTeam(p))
@@ -127,7 +128,7 @@ namespace GameServer
 			foreach (PlayerState p in Ranked())
 				if (p != s.P && h.competitions.Count < 5)
 				{
-					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = p.FightValue(), win = 0 };
+					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = p.FightValue(), win = Beaten(s.P).Contains(p.Guid) ? 1 : 0 };
 					foreach (Actor a in PvpTeam(p))
 						o.actor_profession.Add((int)a.profession);
 					h.competitions.Add(o);
@@ -149,7 +150,7 @@ namespace GameServer
 				r = Result.E_PVP_PLAYER_NO_OPPONENT;
 			else if (o == p)
 				r = Result.R_PVP_FIGHT_SELF;
-			else if (o.ArenaRank != m.competition_rank)
+			else if (o.ArenaRank != m.competition_rank + 1)
 				r = Result.E_PVP_PLAYER_RANK_CHANGE;
 			if (r != Result.S_OK)
 			{
@@ -159,9 +160,31 @@ namespace GameServer
 			p.PvpOpponent = o.Guid;
 			p.Day.pvp_challenge_times--;
 			p.Info.arena_challenge_times = p.Day.pvp_challenge_times;
+			s.Send(p.Day);
 			p.Info.Cur_BattleType = BattleType.PEOPLE_VS_PEOPLE;
 			p.Info.Cur_BattleId = 0;
 			s.Send(new FightRequestReply { battle_type = BattleType.PEOPLE_VS_PEOPLE, some_id = 0, result = (int)Result.S_OK });
+		}
+
+		/// <summary>Hourly opponents each player has beaten.</summary>
+		static readonly Dictionary<ulong, HashSet<ulong>> s_Beaten = new Dictionary<ulong, HashSet<ulong>>();
+
+		static HashSet<ulong> Beaten(PlayerState p)
+		{
+			HashSet<ulong> set;
+			if (!s_Beaten.TryGetValue(p.Guid, out set))
+				s_Beaten[p.Guid] = set = new HashSet<ulong>();
+			return set;
+		}
+
+		/// <summary>The hourly part of a won battle: one more win, the opponent marked beaten.</summary>
+		public static HoursPvpBattleResult HoursWon(Session s, PlayerState o)
+		{
+			PlayerState p = s.P;
+			p.HoursWins++;
+			if (o != null)
+				Beaten(p).Add(o.Guid);
+			return new HoursPvpBattleResult { opponentguid = o == null ? 0 : o.Guid, pvpchallengetimes = p.Day.pvp_challenge_times, wintimes = p.HoursWins };
 		}
 
 		/// <summary>The arena part of a won battle: ranks swap when the opponent ranked better, +10 honor, a log line.</summary>

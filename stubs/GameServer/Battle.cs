@@ -458,8 +458,7 @@ namespace GameServer
 					r.arenabattle = Arena.Won(s, opponent);
 					break;
 				case BattleType.HOURS_PEOPLE_VS_PEOPLE:
-					p.HoursWins++;
-					r.hourspvp = new HoursPvpBattleResult { opponentguid = opponent == null ? 0 : opponent.Guid, pvpchallengetimes = p.Day.pvp_challenge_times, wintimes = p.HoursWins };
+					r.hourspvp = Arena.HoursWon(s, opponent);
 					break;
 				case BattleType.PLAYER_SOLO_PLAYER:
 					break;

@@ -113,16 +113,19 @@ namespace GameServer
 			s.Send(change);
 		}
 
-		/// <summary>The three created players with the most prestige.</summary>
+		/// <summary>Players who became leaders (LeaderLevelup); the bots are leaders from the start.</summary>
+		static readonly HashSet<ulong> s_Leaders = new HashSet<ulong>();
+
+		/// <summary>The leaders (at most 6), the most prestige first.</summary>
 		static Leaders Leaders()
 		{
 			List<PlayerState> all = new List<PlayerState>();
 			foreach (PlayerState p in World.Players.Values)
-				if (p.Created)
+				if (p.Created && (p.IsBot || s_Leaders.Contains(p.Guid)))
 					all.Add(p);
 			all.Sort((a, b) => b.Info.prestige.CompareTo(a.Info.prestige));
 			Leaders l = new Leaders();
-			for (int i = 0; i < Math.Min(3, all.Count); i++)
+			for (int i = 0; i < Math.Min(6, all.Count); i++)
 				l.leaders.Add(new Leader { player_guid = all[i].Guid, player_name = all[i].Info.name, player_rank = all[i].Info.military_rank, player_prestige = all[i].Info.prestige, player_headicon = all[i].Info.head });
 			return l;
 		}
@@ -132,44 +135,43 @@ namespace GameServer
 			return new MilitaryRankDataChanged { military_rank = rank, take_mrank_reward_today = take, donate_today = donate, player_prestige = prestige };
 		}
 
-		/// <summary>A player becomes a leader by having more prestige than the third leader; the prestige is spent.</summary>
+		/// <summary>From military rank 6 (Knight) a player may become a leader, once; the new leader list follows.</summary>
 		static void OnBecomeLeader(Session s, LeaderLevelup m)
 		{
-			Leaders now = Leaders();
-			int needed = now.leaders.Count < 3 ? 0 : now.leaders[2].player_prestige + 1;
-			if (now.leaders.Exists(x => x.player_guid == s.P.Guid) || s.P.Info.prestige < needed)
-			{
+			if (s.P.Info.military_rank < 6)
+				s.Op(Result.E_LEVEL_IS_NOT_ENOUGH, LogicOpType.CommonOp, ItemOpType.Default);
+			else if (!s_Leaders.Add(s.P.Guid))
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.CommonOp, ItemOpType.Default);
-				return;
-			}
-			s.Send(Leaders());
-			s.Send(Changed(-1, -1, -1, s.P.Info.prestige));
+			else
+				s.Send(Leaders());
 		}
 
-		/// <summary>Next rank for its t_military_rank prestige (1000 x rank when no row), which is spent.</summary>
+		/// <summary>
+		/// Next rank (t_military_rank): the player's prestige must reach the row's prestige (it is not spent) and the
+		/// row's gold is paid.
+		/// </summary>
 		static void OnRankUp(Session s, MilitaryRankLevelup m)
 		{
 			Player i = s.P.Info;
-			bool table = Tables.Get("t_military_rank").Count > 0;
 			Dictionary<string, string> row = Tables.Row("t_military_rank", "id", i.military_rank + 1);
-			int cost = Tables.Int(row, "prestige", 1000 * (i.military_rank + 1));
-			if (table && row == null)
+			if (row == null)
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.CommonOp, ItemOpType.Default);
-			else if (i.prestige < cost)
+			else if (i.prestige < Tables.Int(row, "prestige", 0))
 				s.Op(Result.E_LEVEL_IS_NOT_ENOUGH, LogicOpType.CommonOp, ItemOpType.Default);
+			else if (!World.Pay(s, "coin", Tables.Int(row, "gold", 0)))
+				s.Op(Result.E_COIN_NOT_ENOUGH, LogicOpType.CommonOp, ItemOpType.Default);
 			else
 			{
-				i.prestige -= cost;
 				i.military_rank++;
-				s.Send(Changed(i.military_rank, -1, -1, i.prestige));
+				s.Send(Changed(i.military_rank, -1, -1, -1));
 			}
 		}
 
-		/// <summary>Once a day: the rank's gold and daily_crystal (t_military_rank).</summary>
+		/// <summary>Once a day, from rank 1: the rank's daily_crystal (t_military_rank).</summary>
 		static void OnRankReward(Session s, TakeMilitaryRankReward m)
 		{
 			Player i = s.P.Info;
-			if (i.take_mrank_reward_today == 1)
+			if (i.take_mrank_reward_today == 1 || i.military_rank <= 0)
 			{
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.CommonOp, ItemOpType.Default);
 				return;
@@ -179,7 +181,6 @@ namespace GameServer
 			Dictionary<string, string> row = Tables.Row("t_military_rank", "id", i.military_rank);
 			s.Send(Changed(-1, 1, -1, -1));
 			List<NotifyItem> notify = new List<NotifyItem>();
-			World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "gold", 100 * (i.military_rank + 1)), ItemAddType.PLAYERREWARD, notify);
 			World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "daily_crystal", 0), ItemAddType.PLAYERREWARD, notify);
 			World.Notify(s, notify);
 		}
@@ -212,11 +213,11 @@ namespace GameServer
 				if (p.Created)
 					all.Add(p);
 			Func<PlayerState, long> value = p => type == RankListType.Coin ? p.Info.coin : type == RankListType.Level ? p.Info.level
-				: type == RankListType.Babel ? p.Info.babel_floor : type == RankListType.Rank ? -p.ArenaRank : p.FightValue();
+				: type == RankListType.Babel ? p.Info.babel_floor : type == RankListType.Rank ? p.Info.military_rank : p.FightValue();
 			all.Sort((a, b) => value(b).CompareTo(value(a)));
 			PlayerRankList list = new PlayerRankList { type = type, refreshtime = (ulong)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds };
 			for (int i = 0; i < Math.Min(20, all.Count); i++)
-				list.RankList.Add(new RankListData { guid = all[i].Guid, name = all[i].Info.name, value = (int)Math.Abs(value(all[i])), headindex = all[i].Info.head });
+				list.RankList.Add(new RankListData { guid = all[i].Guid, name = all[i].Info.name, value = (int)value(all[i]), headindex = all[i].Info.head });
 			return list;
 		}
 	}

@@ -1,0 +1,320 @@
+// Jobs of issue 13: arena, hourly PvP, solo PvP, military rank, palace and leaders, fight-value ranking.
+using System;
+using System.Collections.Generic;
+using Beltefen;
+using Player = Start.Player;
+using Game;
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	public class Jobs_i13
+	{
+		static string NewAccount(string job)
+		{
+			return job + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		/// <summary>Opens the arena (ARENA) and waits for the four answers its OnEnable asks for.</summary>
+		static Arena OpenArena(Player player)
+		{
+			Arena arena = Global.GetUiManager().OpenPanel(UI_NAME.ARENA).GetComponent<Arena>();
+			DynamicAreaManager m = Game.Game.arena;
+			Assert.True(GameStart.Run(player, () => m.GetCompetitionList().Count > 0 && m.GetTopList().Count > 0 && m.GetHoursCompetitionList().Count > 0
+				&& m.GetMyselfArenaData().name == Game.Game.player.Name && m.GetArenaLogList() != null, 20), GameStart.Tail());
+			return arena;
+		}
+
+		/// <summary>The arena team, set as the main-thread quest's colosseum step sets it (SceneTrigger.SendFakeArenaFormation).</summary>
+		static void SetArenaTeam(Player player)
+		{
+			typeof(SceneTrigger).GetMethod("SendFakeArenaFormation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(Game.Game.player.m_SceneTriggerManager, null);
+			Assert.True(GameStart.Run(player, () => Game.Game.formation.GetCurTeamMemberCount() == 1, 10), GameStart.Tail());
+		}
+
+		/// <summary>
+		/// Calls a handler that ends in MainUi.SetTab("battle"). Where the main UI view has no title bar yet (the battle
+		/// views are another helper's), SetTab stops on it after the request went out.
+		/// </summary>
+		static void GoFight(Action click)
+		{
+			try { click(); }
+			catch (NullReferenceException) when (Global.GetMainUi().m_TitleBar == null) { }
+		}
+
+		[Fact]
+		public void ArenaShowsRanksAndFightsAnOpponent()
+		{
+			Player player = GameStart.ToMain(NewAccount("a21"), "pw");
+			Arena arena = OpenArena(player);
+			DynamicAreaManager m = Game.Game.arena;
+			GameServer.PlayerState me = ServerSide();
+			Assert.Equal("5", arena.m_ArenaRemainTimes.text);
+			Assert.False(arena.m_PvpPanel.gameObject.activeSelf);
+
+			arena.OnPvpTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_PvpPanel.gameObject.activeSelf, 5), GameStart.Tail());
+			Assert.False(arena.m_RankPanel.gameObject.activeSelf);
+			Assert.True(arena.m_Myself.gameObject.activeSelf);
+			Assert.Equal(Game.Game.player.Name, arena.m_Myself.m_FighterName.text);
+			Assert.Equal(me.ArenaRank.ToString(), arena.m_Myself.m_Rank.text);
+			List<ArenaPlayer> opponents = m.GetCompetitionList();
+			Assert.True(opponents.Count >= 2);
+			for (int i = 0; i < arena.m_Competitions.Length; i++)
+			{
+				Assert.Equal(i < opponents.Count, arena.m_Competitions[i].gameObject.activeSelf);
+				if (i >= opponents.Count)
+					continue;
+				ArenaPlayer o = opponents[opponents.Count - 1 - i];
+				Assert.Equal(o.name, arena.m_Competitions[i].m_FighterName.text);
+				Assert.Equal((o.rank + 1).ToString(), arena.m_Competitions[i].m_Rank.text);
+				Assert.Equal(o.fight_value.ToString(), arena.m_Competitions[i].m_FightValue.text);
+			}
+
+			arena.OnRankTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_RankPanel.gameObject.activeSelf, 5), GameStart.Tail());
+			Assert.False(arena.m_Myself.gameObject.activeSelf);
+			List<Transform> rows = arena.m_TopListGridRoot.GetChildList(false);
+			List<ArenaPlayer> top = m.GetTopList();
+			Assert.Equal(top.Count, rows.FindAll(r => r.gameObject.activeSelf).Count);
+			Assert.Equal("1", rows[0].GetComponent<ArenaFighter>().m_Rank.text);
+			Assert.Equal(top[1].name, rows[1].GetComponent<ArenaFighter>().m_FighterName.text);
+
+			arena.OnRefreshClicked();
+			Idle(player);
+			Assert.Equal(opponents.Count, m.GetCompetitionList().Count);
+
+			// No arena team yet: the challenge stops in the panel, nothing is sent.
+			ArenaFighter target = arena.m_Competitions[opponents.Count - 1];
+			ArenaPlayer best = opponents[0];
+			Assert.Equal(best.player_guid, target.m_Guid);
+			target.OnClick();
+			Idle(player);
+			Assert.Equal(5, me.Day.pvp_challenge_times);
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
+
+			// With the team set, the challenge of the best-ranked opponent goes out and is fought; the win swaps the ranks.
+			SetArenaTeam(player);
+			int myRank = m.GetMyselfArenaData().rank;
+			GoFight(target.OnClick);
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
+			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
+			Assert.Equal(4, me.Day.pvp_challenge_times);
+			Assert.Equal(best.player_guid, me.PvpOpponent);
+			Assert.True(GameStart.Run(player, () => m.GetMyselfArenaData().rank == best.rank, 30), GameStart.Tail());
+			Assert.Equal(myRank, m.Get_LastRank());
+			Assert.Equal(myRank + 1, GameServer.World.Find(best.player_guid).ArenaRank);
+			Assert.True(GameStart.Run(player, () => Game.Game.player.Honor == 10, 10), GameStart.Tail());
+
+			// Back in the arena: the new rank, one challenge less and the fight in the log.
+			arena = OpenArena(player);
+			Assert.True(GameStart.Run(player, () => m.GetArenaLogList().Count == 1, 5), GameStart.Tail());
+			arena.OnResultTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_ResultPanel.gameObject.activeSelf, 5), GameStart.Tail());
+			Assert.Equal("4", arena.m_ArenaRemainTimes.text);
+			Assert.True(GameStart.Run(player, () => arena.m_Myself.m_Rank.text == (best.rank + 1).ToString(), 5), GameStart.Tail());
+			List<Transform> logs = arena.m_LogListGridRoot.GetChildList(false);
+			Assert.Equal("[" + Game.Game.player.Name + "]在与[" + best.name + "]的战斗中胜利了!", logs[0].GetComponent<Game.ArenaLog>().m_Label.text);
+			Assert.False(logs[1].gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void HourlyPvpListsRivalsAndMarksTheBeatenOne()
+		{
+			Player player = GameStart.ToMain(NewAccount("h22"), "pw");
+			Arena arena = OpenArena(player);
+			DynamicAreaManager m = Game.Game.arena;
+			arena.OnHoursPvpTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_HoursPvpPanel.gameObject.activeSelf && arena.m_HoursPvpListGridRoot.transform.childCount > 0, 5), GameStart.Tail());
+			List<HoursOpponentPlayer> rivals = m.GetHoursCompetitionList();
+			Assert.True(rivals.Count >= 2);
+			Assert.Equal(rivals.Count, arena.m_HoursPvpListGridRoot.transform.childCount);
+			for (int i = 1; i < rivals.Count; i++)
+				Assert.True(rivals[i - 1].fight_value <= rivals[i].fight_value);
+			PvPOpponentTeam row = arena.m_HoursPvpListGridRoot.transform.GetChild(0).GetComponent<PvPOpponentTeam>();
+			Assert.Equal(rivals[0].name, row.m_PlayerName.text);
+			Assert.Equal(rivals[0].player_guid, row.m_PlayerGuid);
+			Assert.True(row.m_Chanllge.activeSelf);
+			Assert.False(row.m_WinLabel.gameObject.activeSelf);
+			Assert.Equal("5", arena.m_HoursChallengeTimes.text);
+			Assert.Equal("01:00:00", arena.m_HoursRefreshTime.text);
+			Assert.Equal(0f, arena.m_HoursWinSlider.fillAmount);
+
+			// No arena team: the row refuses the challenge itself.
+			row.OnClick();
+			Idle(player);
+			Assert.Equal(BattleType.MAP_FIGHT, ServerSide().Info.Cur_BattleType);
+
+			SetArenaTeam(player);
+			ulong rival = rivals[0].player_guid;
+			GoFight(row.OnClick);
+			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.HOURS_PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
+			Assert.Equal(rival, ServerSide().PvpOpponent);
+
+			// The fight's result (as PvpFightBattle hands it on) counts the win and marks the rival beaten.
+			m.HoursPvpBattleresult(BattleVictor.BATTLE_HOME, new HoursPvpBattleResult { opponentguid = rival, pvpchallengetimes = 5, wintimes = 1 });
+			Assert.Equal(1, m.m_HoursWinTimes);
+			Assert.Equal(1, m.GetHoursCompetitionList().Find(r => r.player_guid == rival).win);
+			m.HoursPvpBattleresult(BattleVictor.BATTLE_ENEMY, new HoursPvpBattleResult { opponentguid = rivals[1].player_guid, pvpchallengetimes = 5, wintimes = 1 });
+			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == rivals[1].player_guid).win);
+		}
+
+		/// <summary>Runs frames for a while (the reply of a refused request changes nothing to wait for).</summary>
+		static void Idle(Player player, double seconds = 1)
+		{
+			GameStart.Run(player, () => false, seconds);
+		}
+
+		static GameServer.PlayerState ServerSide()
+		{
+			return GameServer.World.Find(Game.Game.player.Guid);
+		}
+
+		[Fact]
+		public void PalaceDonationRankUpAndDailyReward()
+		{
+			Player player = GameStart.ToMain(NewAccount("m43"), "pw");
+			PlayerManager me = Game.Game.player;
+			GameObject palace = Global.GetUiManager().OpenPanel(UI_NAME.PALACE);
+			PalaceReward reward = palace.GetComponentInChildren<PalaceReward>();
+			PalaceTask task = palace.GetComponentInChildren<PalaceTask>();
+			// A new player has no rank yet (0, Recruit): no daily reward; the first rank (Private) asks for nothing.
+			Assert.Equal(0, me.m_MilitaryRank);
+			Assert.Equal("Recruit", reward.nowRank.text);
+			Assert.Equal("Private", reward.nextRank.text);
+			Assert.True(reward.levelupButton.activeSelf);
+			Assert.False(reward.takeButton.activeSelf);
+			Assert.True(task.m_DonateContainer.activeSelf);
+
+			// The gold donation costs 10000 coins, more than a new player has: the server refuses it.
+			long coins = me.Coin;
+			long crystals = me.Diamonds;
+			Assert.True(coins < 10000);
+			task.OnDonateGoldClicked();
+			Idle(player);
+			Assert.Equal(0, me.m_HasDonateToday);
+			Assert.Equal(0, me.m_Prestige);
+			Assert.Equal(coins, me.Coin);
+
+			task.OnDonateCrystalClicked();
+			Assert.True(GameStart.Run(player, () => me.m_HasDonateToday == 1, 10), GameStart.Tail());
+			Assert.Equal(300, me.m_Prestige);
+			Assert.True(GameStart.Run(player, () => me.Diamonds == crystals - 50, 5), GameStart.Tail());
+			Assert.False(task.m_DonateContainer.activeSelf);
+			Assert.True(task.m_DonatedLabel.gameObject.activeSelf);
+			Assert.Equal("3", reward.nowPrestige.text);
+
+			reward.OnLevelupClicked();
+			Assert.True(GameStart.Run(player, () => me.m_MilitaryRank == 1, 10), GameStart.Tail());
+			Assert.Equal("Private", reward.nowRank.text);
+			Assert.Equal("Sergeant", reward.nextRank.text);
+			Assert.Equal("1", reward.nextPrestige.text);
+			Assert.Equal("1000", reward.nextGold.text);
+			Assert.True(reward.levelupButton.activeSelf);
+			Assert.True(reward.takeButton.activeSelf);
+			Assert.Equal(coins, me.Coin);
+
+			reward.OnLevelupClicked();
+			Assert.True(GameStart.Run(player, () => me.m_MilitaryRank == 2, 10), GameStart.Tail());
+			Assert.True(GameStart.Run(player, () => me.Coin == coins - 1000, 5), GameStart.Tail());
+			Assert.Equal("Sergeant", reward.nowRank.text);
+			Assert.Equal("Captain", reward.nextRank.text);
+			Assert.Equal(300, me.m_Prestige);
+			Assert.False(reward.levelupButton.activeSelf);
+			Assert.Equal(2, ServerSide().Info.military_rank);
+
+			reward.OnTakeRewordClicked();
+			Assert.True(GameStart.Run(player, () => me.m_HasTakeMilitaryRewardToday == 1, 10), GameStart.Tail());
+			Assert.True(GameStart.Run(player, () => me.Diamonds == crystals - 50 + 2, 5), GameStart.Tail());
+			Assert.False(reward.takeButton.activeSelf);
+			Assert.True(reward.takedLabel.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void PalaceLeadersAndBecomingOne()
+		{
+			string account = NewAccount("l44");
+			Player player = GameStart.ToMain(account, "pw");
+			GameObject palace = Global.GetUiManager().OpenPanel(UI_NAME.PALACE);
+			Palace hall = palace.GetComponent<Palace>();
+			PalaceLeader leaders = palace.GetComponentInChildren<PalaceLeader>();
+			Assert.True(GameStart.Run(player, () => Game.Game.dmranks.GetLeaders() != null, 10), GameStart.Tail());
+			List<Beltefen.Leader> list = Game.Game.dmranks.GetLeaders();
+			Assert.True(list.Count >= 3);
+			Assert.Equal(list[0].player_name, hall.m_GrandMarshalName.text);
+			for (int i = 0; i < leaders.m_Leaders.Length; i++)
+				Assert.Equal(i < list.Count ? list[i].player_name : string.Empty, leaders.m_Leaders[i].m_PlayerName.text);
+			Assert.Equal("大元帅", leaders.m_Leaders[0].m_Title.text);
+			Assert.Equal("元帅", leaders.m_Leaders[1].m_Title.text);
+			Assert.Equal("rank1", leaders.m_Leaders[0].m_RankIcon.spriteName);
+			Assert.Equal("0", leaders.m_MyPrestage.text);
+
+			// A Recruit (rank 0) may not become a leader: the panel itself refuses (a Knight, rank 6, is needed).
+			leaders.OnBecomeLeaderClicked();
+			Idle(player);
+			Assert.DoesNotContain(Game.Game.dmranks.GetLeaders(), l => l.player_guid == Game.Game.player.Guid);
+
+			// The player earns prestige and climbs to Knight (set on the server), then comes back.
+			GameServer.PlayerState state = ServerSide();
+			state.Info.prestige = 5000;
+			state.Info.military_rank = 6;
+			player = GameStart.ToMain(account, "pw");
+			Assert.Equal(6, Game.Game.player.m_MilitaryRank);
+			palace = Global.GetUiManager().OpenPanel(UI_NAME.PALACE);
+			hall = palace.GetComponent<Palace>();
+			leaders = palace.GetComponentInChildren<PalaceLeader>();
+			Assert.Equal("50", leaders.m_MyPrestage.text);
+			leaders.OnBecomeLeaderClicked();
+			Assert.True(GameStart.Run(player, () => Game.Game.dmranks.GetLeaders() != null && Game.Game.dmranks.GetLeaders().Exists(l => l.player_guid == Game.Game.player.Guid), 10), GameStart.Tail());
+			Assert.Equal(Game.Game.player.Name, hall.m_GrandMarshalName.text);
+			Assert.Equal(Game.Game.player.Name, leaders.m_Leaders[0].m_PlayerName.text);
+			Assert.Equal("50", leaders.m_Leaders[0].m_Prestige.text);
+
+			// Asking again: the server refuses (already a leader), the list stays as it is.
+			int count = Game.Game.dmranks.GetLeaders().Count;
+			leaders.OnBecomeLeaderClicked();
+			Idle(player);
+			Assert.Equal(count, Game.Game.dmranks.GetLeaders().Count);
+		}
+
+		[Fact]
+		public void FightValueRankingListsEachType()
+		{
+			Player player = GameStart.ToMain(NewAccount("f45"), "pw");
+			FightValueRankListUI ui = Global.GetUiManager().OpenPanel(UI_NAME.FIGHT_VALUE_RANK_LIST).GetComponent<FightValueRankListUI>();
+			Assert.True(GameStart.Run(player, () => ui.m_ListGridRoot.transform.childCount > 0, 10), GameStart.Tail());
+			Assert.Equal("战斗力", ui.m_Titlelabel.text);
+			Game.PlayerRankList fight = Game.Game.fightvalue.GetRankListByType(RankListType.FightValue);
+			AssertRows(ui, fight);
+			ulong guid = Game.Game.player.Guid;
+			int mine = fight.m_PlayerRankData.FindIndex(d => d.m_PlayerGuid == guid);
+			Assert.Equal(mine < 0 ? "未上榜" : (mine + 1).ToString(), ui.m_RankNum.text);
+			Assert.Matches("^00:0[01]:[0-5][0-9]$", ui.m_RefreshTimeLabel.text);
+
+			ui.OnClickLevel();
+			Assert.Equal("等级", ui.m_Titlelabel.text);
+			AssertRows(ui, Game.Game.fightvalue.GetRankListByType(RankListType.Level));
+			ui.OnClickCoin();
+			Assert.Equal("金币", ui.m_Titlelabel.text);
+			AssertRows(ui, Game.Game.fightvalue.GetRankListByType(RankListType.Coin));
+		}
+
+		static void AssertRows(FightValueRankListUI ui, Game.PlayerRankList list)
+		{
+			Assert.NotNull(list);
+			Assert.Equal(list.m_PlayerRankData.Count, ui.m_ListGridRoot.transform.childCount);
+			for (int i = 0; i < list.m_PlayerRankData.Count; i++)
+			{
+				FightValueItem row = ui.m_ListGridRoot.transform.GetChild(i).GetComponent<FightValueItem>();
+				Assert.Equal((i + 1).ToString(), row.m_Rank.text);
+				Assert.Equal(list.m_PlayerRankData[i].m_PlayerName, row.m_PlayerName.text);
+				Assert.Equal(list.m_PlayerRankData[i].m_Value.ToString(), row.m_Value.text);
+				if (i > 0)
+					Assert.True(list.m_PlayerRankData[i - 1].m_Value >= list.m_PlayerRankData[i].m_Value);
+			}
+		}
+	}
+}
