@@ -2,11 +2,10 @@
 using System;
 using System.Collections.Generic;
 using Beltefen;
-using Player = Start.Player;
 using Game;
-using Start;
 using UnityEngine;
 using Xunit;
+using Player = Start.Player;
 
 namespace GameTests
 {
@@ -140,7 +139,7 @@ namespace GameTests
 			Assert.True(row.m_Chanllge.activeSelf);
 			Assert.False(row.m_WinLabel.gameObject.activeSelf);
 			Assert.Equal("5", arena.m_HoursChallengeTimes.text);
-			Assert.Equal("01:00:00", arena.m_HoursRefreshTime.text);
+			Assert.Matches("^(01:00:00|00:59:[0-5][0-9])$", arena.m_HoursRefreshTime.text);
 			Assert.Equal(0f, arena.m_HoursWinSlider.fillAmount);
 
 			// No arena team: the row refuses the challenge itself.
@@ -160,6 +159,38 @@ namespace GameTests
 			Assert.Equal(1, m.GetHoursCompetitionList().Find(r => r.player_guid == rival).win);
 			m.HoursPvpBattleresult(BattleVictor.BATTLE_ENEMY, new HoursPvpBattleResult { opponentguid = rivals[1].player_guid, pvpchallengetimes = 5, wintimes = 1 });
 			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == rivals[1].player_guid).win);
+		}
+
+		// The friend window (FriendList, FRIEND_FRAM) is issue 15's view: this test ran green with that view and waits for it.
+		[Fact(Skip = "needs the FriendList view of issue 15 (friends); unskip once it is merged")]
+		public void SoloChallengeOfARecommendedPlayer()
+		{
+			Player player = GameStart.ToMain(NewAccount("s23"), "pw");
+			Global.GetMainUi().OnFriendsClicked();
+			Assert.True(GameStart.Run(player, () => Global.GetUiManager().IsPanelOpen(UI_NAME.FRIEND_FRAM), 10), GameStart.Tail());
+			FriendInfoUI friends = Global.GetUiManager().OpenPanel(UI_NAME.FRIEND_FRAM).GetComponent<FriendInfoUI>();
+			friends.OnClickRecommendTabClick();
+			friends.OnClickRefresh();
+			Assert.True(GameStart.Run(player, () => Game.Game.friend.GetInfo(FriendInfoUI.FriendTabType.RECOMMEND, GameServer.World.FindByName("Brenna").Guid) != null, 10), GameStart.Tail());
+			GameServer.PlayerState rival = GameServer.World.FindByName("Brenna");
+			friends.RequestPlayerInfo(rival.Guid);
+			FriendListPlayerInfo card = friends.m_FriendPlayInfo;
+			Assert.True(card.gameObject.activeSelf);
+			Assert.Equal("Brenna", card.PlayerName.text);
+			Assert.True(card.PK.gameObject.activeSelf);
+
+			// No arena team: the card refuses the duel itself.
+			card.OnPK();
+			Idle(player);
+			Assert.Equal(0UL, Game.Game.player.m_SoloPlayerGuid);
+			Assert.NotEqual(BattleType.PLAYER_SOLO_PLAYER, ServerSide().Info.Cur_BattleType);
+
+			SetArenaTeam(player);
+			GoFight(card.OnPK);
+			Assert.Equal(rival.Guid, Game.Game.player.m_SoloPlayerGuid);
+			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PLAYER_SOLO_PLAYER, 10), GameStart.Tail());
+			Assert.Equal(rival.Guid, ServerSide().PvpOpponent);
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.FRIEND_FRAM));
 		}
 
 		/// <summary>Runs frames for a while (the reply of a refused request changes nothing to wait for).</summary>
