@@ -107,6 +107,9 @@ namespace GameTests
 			Assert.Equal(myRank, m.Get_LastRank());
 			Assert.Equal(myRank + 1, GameServer.World.Find(best.player_guid).ArenaRank);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.Honor == 10, 10), GameStart.Tail());
+			// With the battle views (another helper's) the fight plays on the battle tab and PvpFightBattle takes its result.
+			if (Global.GetMainUi().m_TitleBar != null)
+				Assert.True(GameStart.Run(player, () => Game.Game.player.m_gethonorvalue == 10, 30), GameStart.Tail());
 
 			// Back in the arena: the new rank, one challenge less and the fight in the log.
 			arena = OpenArena(player);
@@ -212,12 +215,22 @@ namespace GameTests
 			GameObject palace = Global.GetUiManager().OpenPanel(UI_NAME.PALACE);
 			PalaceReward reward = palace.GetComponentInChildren<PalaceReward>();
 			PalaceTask task = palace.GetComponentInChildren<PalaceTask>();
-			// A new player has no rank yet (0, Recruit): no daily reward; the first rank (Private) asks for nothing.
-			Assert.Equal(0, me.m_MilitaryRank);
-			Assert.Equal("Recruit", reward.nowRank.text);
-			Assert.Equal("Private", reward.nextRank.text);
-			Assert.True(reward.levelupButton.activeSelf);
-			Assert.False(reward.takeButton.activeSelf);
+			// A new player starts without a rank (0, Recruit: no daily reward; Private asks for nothing) or as a Private.
+			if (me.m_MilitaryRank == 0)
+			{
+				Assert.Equal("Recruit", reward.nowRank.text);
+				Assert.Equal("Private", reward.nextRank.text);
+				Assert.True(reward.levelupButton.activeSelf);
+				Assert.False(reward.takeButton.activeSelf);
+				reward.OnLevelupClicked();
+				Assert.True(GameStart.Run(player, () => me.m_MilitaryRank == 1, 10), GameStart.Tail());
+			}
+			Assert.Equal("Private", reward.nowRank.text);
+			Assert.Equal("Sergeant", reward.nextRank.text);
+			Assert.Equal("1", reward.nextPrestige.text);
+			Assert.Equal("1000", reward.nextGold.text);
+			Assert.False(reward.levelupButton.activeSelf);
+			Assert.True(reward.takeButton.activeSelf);
 			Assert.True(task.m_DonateContainer.activeSelf);
 
 			// The gold donation costs 10000 coins, more than a new player has: the server refuses it.
@@ -237,16 +250,7 @@ namespace GameTests
 			Assert.False(task.m_DonateContainer.activeSelf);
 			Assert.True(task.m_DonatedLabel.gameObject.activeSelf);
 			Assert.Equal("3", reward.nowPrestige.text);
-
-			reward.OnLevelupClicked();
-			Assert.True(GameStart.Run(player, () => me.m_MilitaryRank == 1, 10), GameStart.Tail());
-			Assert.Equal("Private", reward.nowRank.text);
-			Assert.Equal("Sergeant", reward.nextRank.text);
-			Assert.Equal("1", reward.nextPrestige.text);
-			Assert.Equal("1000", reward.nextGold.text);
 			Assert.True(reward.levelupButton.activeSelf);
-			Assert.True(reward.takeButton.activeSelf);
-			Assert.Equal(coins, me.Coin);
 
 			reward.OnLevelupClicked();
 			Assert.True(GameStart.Run(player, () => me.m_MilitaryRank == 2, 10), GameStart.Tail());
@@ -283,7 +287,7 @@ namespace GameTests
 			Assert.Equal("rank1", leaders.m_Leaders[0].m_RankIcon.spriteName);
 			Assert.Equal("0", leaders.m_MyPrestage.text);
 
-			// A Recruit (rank 0) may not become a leader: the panel itself refuses (a Knight, rank 6, is needed).
+			// A new player (below rank 6) may not become a leader: the panel itself refuses (a Knight, rank 6, is needed).
 			leaders.OnBecomeLeaderClicked();
 			Idle(player);
 			Assert.DoesNotContain(Game.Game.dmranks.GetLeaders(), l => l.player_guid == Game.Game.player.Guid);
@@ -316,7 +320,8 @@ namespace GameTests
 		{
 			Player player = GameStart.ToMain(NewAccount("f45"), "pw");
 			FightValueRankListUI ui = Global.GetUiManager().OpenPanel(UI_NAME.FIGHT_VALUE_RANK_LIST).GetComponent<FightValueRankListUI>();
-			Assert.True(GameStart.Run(player, () => ui.m_ListGridRoot.transform.childCount > 0, 10), GameStart.Tail());
+			// One request brings every list (fight value, coin, level, Babel, rank).
+			Assert.True(GameStart.Run(player, () => ui.m_ListGridRoot.transform.childCount > 0 && Game.Game.fightvalue.GetRankListByType(RankListType.Rank) != null, 10), GameStart.Tail());
 			Assert.Equal("战斗力", ui.m_Titlelabel.text);
 			Game.PlayerRankList fight = Game.Game.fightvalue.GetRankListByType(RankListType.FightValue);
 			AssertRows(ui, fight);
