@@ -163,6 +163,8 @@ namespace GameServer
 			i.name = string.Empty;
 			i.title = string.Empty;
 			i.level = 1;
+			// t_military_rank starts at id 1: the profile and the title bar show the player's row.
+			i.military_rank = 1;
 			i.coin = 5000;
 			i.diamonds = 500;
 			i.hprevert_limit = 50;
@@ -221,6 +223,7 @@ namespace GameServer
 				hero.equipments[slot] = e.guid;
 				p.Equips[e.guid] = e;
 			}
+			Bags.SyncActiveBuild(hero);
 			p.Actors.Add(hero);
 			p.Team.Add(hero.guid);
 			StarterBag(p);
@@ -289,6 +292,38 @@ namespace GameServer
 				Item it = new Item { guid = NewGuid(), cfgindex = Tables.Int(row, "id", 0), count = 5, level = 1, market_type = MarketType.e_market_invalid };
 				p.Items[it.guid] = it;
 			}
+			// For the bag and Horadric jobs: a piece with gem holes, one with a legendary gem socket, three alike plain pieces (an exchange), 5 of each
+			// gem, legendary gem and box and of the first enhance material.
+			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+				if (Tables.Int(row, "gem_slot_count", 0) > 0)
+				{
+					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+					p.Equips[e.guid] = e;
+					break;
+				}
+			foreach (Dictionary<string, string> row in Tables.Get("t_equip"))
+				if (Tables.Int(row, "glyph_gem_slot", -1) >= 0)
+				{
+					EquipItem e = NewEquip(Tables.Int(row, "id", 0));
+					p.Equips[e.guid] = e;
+					break;
+				}
+			for (int k = 0; k < 3 && pieces.Count > 0; k++)
+			{
+				EquipItem e = NewEquip(pieces[0]);
+				p.Equips[e.guid] = e;
+			}
+			int stone = Tables.Int(Tables.Row("t_equip_enhance", "id", 1), "consume_item", -1);
+			foreach (Dictionary<string, string> row in Tables.Get("t_item"))
+			{
+				string type = Tables.Str(row, "type", string.Empty);
+				int id = Tables.Int(row, "id", 0);
+				if ((type == "gem" || type == "glyph_gem" || type == "box" || id == stone) && p.FindItemByCfg(id) == null)
+				{
+					Item it = new Item { guid = NewGuid(), cfgindex = id, count = 5, level = 1, market_type = MarketType.e_market_invalid };
+					p.Items[it.guid] = it;
+				}
+			}
 		}
 
 		public static EquipItem NewEquip(int cfg)
@@ -314,7 +349,7 @@ namespace GameServer
 			a.cfgindex = cfg;
 			Dictionary<string, string> row = Tables.Row("t_actor", "id", cfg);
 			a.name = Tables.Str(row, "name", "Hero" + cfg);
-			a.head = string.Empty;
+			a.head = cfg >= 0 && cfg < 4 ? new string[] { "bar_head", "sor_head", "mon_head", "hun_head" }[cfg] : "no_head";   // the portrait, as ActorManager.GetHeadByProfession names it
 			a.gender = cfg == 0 || cfg == 2 ? 1 : 0;
 			a.level = 1;
 			a.profession = (Class)cfg;

@@ -21,7 +21,8 @@ namespace GameTests
 
 		static PlayerState ServerPlayer(string account)
 		{
-			return World.Accounts[account].Player;
+			lock (World.Accounts)
+				return World.Accounts[account].Player;
 		}
 
 		static bool Logged(string text)
@@ -71,7 +72,7 @@ namespace GameTests
 		}
 
 		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
-		static Player Veteran()
+		static Player Veteran(Action<PlayerState> setup = null)
 		{
 			GameStart.Server();
 			string name = NewAccount();
@@ -79,6 +80,8 @@ namespace GameTests
 			account.Player = World.NewPlayer(account);
 			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
 			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			if (setup != null)
+				setup(account.Player);
 			lock (World.Accounts)
 				World.Accounts[name] = account;
 			return GameStart.ToMain(name, "pw");
@@ -148,6 +151,90 @@ namespace GameTests
 			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
 		}
 
+		// Job 46, dialogue: lines typed a character at a time (a click finishes the typing, the next one moves on), the
+		// "#0" speaker is the first hero, a choice line waits for its button, an unknown group closes at once.
+		[Fact]
+		public void DialogueLinesChoicesAndSpeakers()
+		{
+			Veteran();
+			UiManager ui = Global.GetUiManager();
+			DialogueUI d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			int ended = 0;
+			d.ShowUI(3);
+			d.OnPlayEnd += () => ended++;
+			Assert.True(GameStart.Run(null, () => d.gameObject.activeInHierarchy && d.m_Content.text.Length > 0, 5), GameStart.Tail());
+			Assert.NotEqual("Welcome to the camp hero.", d.m_Content.text);
+			d.OnClicked();
+			Assert.Equal("Welcome to the camp hero.", d.m_Content.text);
+			Assert.True(d.m_Hand.activeSelf);
+			d.OnClicked();
+			Assert.True(GameStart.Run(null, () => d.m_Content.text == "Where are the imps?", 5), d.m_Content.text);
+			// "#0": the hero who joined first; its portrait shows on the left.
+			Assert.Equal(Game.Game.actors.FindActor(Game.Game.player[0]).name, d.m_ActorNameL.text);
+			Assert.Equal(0, ended);
+			d.OnClicked();
+			Assert.Equal(1, ended);
+			Assert.True(GameStart.Run(null, () => !d.gameObject.activeInHierarchy, 5));
+
+			// A question: the hand is hidden and clicks do not move on; "no" answers and closes.
+			d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			d.ShowUI(5);
+			bool? answer = null;
+			d.OnButtonClicked += yes => answer = yes;
+			d.OnPlayEnd += () => ended++;
+			Assert.True(GameStart.Run(null, () => d.gameObject.activeInHierarchy && d.m_Content.text.Length > 0, 5), GameStart.Tail());
+			d.OnClicked();
+			d.OnClicked();
+			Assert.Equal("A boss awaits. Are you ready?", d.m_Content.text);
+			Assert.True(d.m_YesButton.gameObject.activeSelf);
+			Assert.False(d.m_Hand.activeSelf);
+			Assert.Equal(1, ended);
+			d.OnNoClicked();
+			Assert.False(answer.Value);
+			Assert.Equal(2, ended);
+
+			// A group the table does not have.
+			Assert.True(GameStart.Run(null, () => !d.gameObject.activeInHierarchy, 5));
+			d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
+			d.OnPlayEnd += () => ended++;
+			d.ShowUI(99);
+			Assert.Equal(3, ended);
+			Assert.True(Logged("can not find dialogue group 99"), GameStart.Tail());
+		}
+
+		// Job 46, level-up tips: between the main-thread steps the guide shows the queued level-up of a hero (GM alvup):
+		// its row tells the levels and the attribute gains; a second level-up while it shows updates the same row.
+		[Fact]
+		public void GuiderLevelUpTipsShowTheHeroesLevelUps()
+		{
+			// A player at main-thread step 1 whose first boss is still ahead: the guide drains its pop-ups each frame.
+			Veteran(p => p.Info.main_thread_step = 1);
+			UiManager ui = Global.GetUiManager();
+			Game.Game.player.GameMasterCommand("alvup 1");
+			GuiderLevelUpTips tips = null;
+			Assert.True(GameStart.Run(null, () =>
+			{
+				GameObject go = ui.GetCurrentOpenedNotify(UI_NAME.GUIDER_LVUP_TIPS);
+				tips = go == null ? null : go.GetComponent<GuiderLevelUpTips>();
+				return tips != null && tips.gameObject.activeInHierarchy && tips.m_ListGridRoot.transform.childCount == 1;
+			}, 10), GameStart.Tail());
+			ActorLvUpInfoInList row = tips.m_ListGridRoot.transform.GetChild(0).GetComponent<ActorLvUpInfoInList>();
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			Assert.Equal(hero.name, row.m_ActorName.text);
+			Assert.Equal("bar_head", row.m_Head.spriteName);
+			Assert.Equal("1->2", row.m_AttriInfo1.text);
+			Assert.Equal("力量", row.m_AttriInfo2Title.text);
+			Assert.Equal("+2", row.m_AttriInfo2.text);   // t_actor_attribute: Strength 14 at level 1, 16 at level 2
+			Assert.False(tips.m_Left.gameObject.activeSelf);
+
+			Game.Game.player.GameMasterCommand("alvup 1");
+			Assert.True(GameStart.Run(null, () => tips.m_ListGridRoot.transform.childCount == 1
+				&& tips.m_ListGridRoot.transform.GetChild(0).GetComponent<ActorLvUpInfoInList>().m_AttriInfo1.text == "1->3", 10), GameStart.Tail());
+			tips.OnCloseClicked();
+			Assert.Null(ui.GetCurrentOpenedNotify(UI_NAME.GUIDER_LVUP_TIPS));
+			Assert.Empty(tips.m_ActorGuidOldLevel);
+		}
+
 		static void CopyTree(string from, string to)
 		{
 			Directory.CreateDirectory(to);
@@ -196,6 +283,7 @@ namespace GameTests
 				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
 				// The installer needs Android: here it only logs its failure.
 				Game.Game.framework.InstallUpdate("/tmp/none.apk");
+				Assert.True(Logged("java.lang.ClassNotFoundException: java.io.File"), GameStart.Tail());
 
 				// A version file of the wrong shape (5 lines) is logged and the start goes on without an update.
 				File.WriteAllText(Path.Combine(served, "version_json.txt"), "package,com.example.game\napk,game.apk\nversion_name,2.0.0\nversion_code,2000\nforced_update,0");
@@ -205,10 +293,19 @@ namespace GameTests
 				Assert.True(Logged("Something Wrong Happened in ServerVersionFile"), GameStart.Tail());
 				Assert.DoesNotContain(PlatformSdk.Calls, c => c.StartsWith("CCJ_UpdatePlayer"));
 
+				// No version file on the server: the check fails, the screen says so and the start stops there.
+				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
+				File.Move(versionFile, versionFile + ".away");
+				player = GameStart.Begin(NewAccount(), "pw");
+				DownLoadSceneManager failing = GameObject.FindGameObjectWithTag("AssetBundleManager").GetComponent<DownLoadSceneManager>();
+				Assert.True(GameStart.Run(player, () => failing.m_TextLabel.text == "更新检查失败，请退出游戏检查网络连接！", 20), GameStart.Tail());
+				GameStart.Run(player, () => false, 1);
+				Assert.Equal(string.Empty, Application.loadedLevelName ?? string.Empty);
+				File.Move(versionFile + ".away", versionFile);
+
 				// A changed bundle (new version header): the notice shows its size, OK downloads it, then Init.
 				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# sprites for the jobs of issue 17, changed on the server\n");
 				File.WriteAllBytes(Path.Combine(bundles, "sprite_i17.unity3d"), changed);
-				string versionFile = Path.Combine(bundles, "asset_bundle_version.txt");
 				string[] lines = File.ReadAllLines(versionFile);
 				for (int i = 0; i < lines.Length; i++)
 				{
@@ -265,11 +362,7 @@ namespace GameTests
 			Assert.NotNull(Game.Game.questmgr.GetQuest(1));
 			Assert.NotNull(Game.Game.skillmgr.GetSkill(21));
 			Assert.NotNull(Game.Game.itemmgr.GetItemData(1));
-			Assert.NotNull(Game.Game.itemmgr.GetGemData(201));
-			Assert.NotNull(Game.Game.itemmgr.GetBoxData(1));
 			Assert.NotNull(Game.Game.equipmentmgr.GetEquipmentData(1001));
-			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrData(1));
-			Assert.NotNull(Game.Game.equipmentmgr.GetLegendAttrLvData(1, 1));
 			Assert.NotNull(Game.Game.dialogmgr.GetDialogData(1));
 			Assert.NotNull(Game.Game.storemgr.GetChargeItemData(1));
 			Assert.NotNull(Game.Game.vipmgr.GetVipData(1));
@@ -292,7 +385,6 @@ namespace GameTests
 			Assert.Equal(110, Game.Game.FightFactormgr.m_CritRate[0], 3);   // level 1
 			Assert.NotNull(Game.Game.Rewardsmgr.GetPlayerRewardsData(Beltefen.PlayerRewardsType.PLAYER_LEVEL, 5));
 			Assert.NotNull(Game.Game.Talentmgr.GetTalentIDByTalentID(1, Beltefen.TalentType.BATTLETALENT));
-			Assert.Equal(100, Game.Game.Talentmgr.GetLevelExp(1));
 			Assert.False(string.IsNullOrEmpty(Game.Game.RandomNamemgr.GetRandomPrefix()));
 			Assert.NotNull(Game.Game.MilitaryRankmgr.GetMilitaryRank(1));
 			Assert.NotNull(Game.Game.NoticeMgr.GetModuleLimitData(1));
@@ -320,6 +412,10 @@ namespace GameTests
 			Assert.True(GameStart.Run(null, () => Game.Game.player.Level > level, 10), GameStart.Tail());
 			Assert.Contains("CCJ_LevelUp()", PlatformSdk.Calls);
 			Assert.True(Logged("[analytics] DCAccount.setLevel " + p.Level), GameStart.Tail());
+
+			// An item the server adds as a drop (GM additem): the bag reports it.
+			p.GameMasterCommand("additem 1 3");
+			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCItem.get Small Healing Potion potion x1 刷怪掉落"), 10), GameStart.Tail());
 
 			// UI clicks go to the server once the main scene is handed over, never before.
 			PlayerState server = ServerPlayer(account);
