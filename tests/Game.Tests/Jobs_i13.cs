@@ -35,13 +35,13 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Calls a handler that ends in MainUi.SetTab("battle"). Where the main UI view has no title bar yet (the battle
+		/// Calls a handler that ends in MainUi.SetTab("battle"). Where the main UI view has no battle tab yet (the battle
 		/// views are another helper's), SetTab stops on it after the request went out.
 		/// </summary>
 		static void GoFight(Action click)
 		{
 			try { click(); }
-			catch (NullReferenceException) when (Global.GetMainUi().m_TitleBar == null) { }
+			catch (NullReferenceException) when (Global.GetMainUi().m_BattleTab == null) { }
 		}
 
 		[Fact]
@@ -108,7 +108,7 @@ namespace GameTests
 			Assert.Equal(myRank + 1, GameServer.World.Find(best.player_guid).ArenaRank);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.Honor == 10, 10), GameStart.Tail());
 			// With the battle views (another helper's) the fight plays on the battle tab and PvpFightBattle takes its result.
-			if (Global.GetMainUi().m_TitleBar != null)
+			if (Global.GetMainUi().m_BattleTab != null)
 				Assert.True(GameStart.Run(player, () => Game.Game.player.m_gethonorvalue == 10, 30), GameStart.Tail());
 
 			// Back in the arena: the new rank, one challenge less and the fight in the log.
