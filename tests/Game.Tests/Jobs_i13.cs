@@ -26,12 +26,19 @@ namespace GameTests
 			return arena;
 		}
 
-		/// <summary>The arena team, set as the main-thread quest's colosseum step sets it (SceneTrigger.SendFakeArenaFormation).</summary>
-		static void SetArenaTeam(Player player)
+		/// <summary>The arena team from the arena's formation button (FORMATION_SELECTOR in arena mode): the first hero, saved.</summary>
+		static void SetArenaTeam(Player player, Arena arena)
 		{
-			typeof(SceneTrigger).GetMethod("SendFakeArenaFormation", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-				.Invoke(Game.Game.player.m_SceneTriggerManager, null);
+			arena.OnAdjustFormationClicked();
+			FormationModify modify = Global.GetUiManager().OpenPanel(UI_NAME.FORMATION_SELECTOR, false).GetComponent<FormationList>().m_FormationInfo;
+			FormationActorToSelect hero = modify.m_FormationActor.m_ToSelectActor[0];
+			if (!hero.m_Check.value)
+				hero.m_Check.OnClick();
+			modify.m_FormationActor.OnActorClicked(hero.m_Guid);
+			Assert.Equal(new[] { Game.Game.player[0] }, modify.m_ActorGuids.ToArray());
+			modify.OnSave();
 			Assert.True(GameStart.Run(player, () => Game.Game.formation.GetCurTeamMemberCount() == 1, 10), GameStart.Tail());
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 		}
 
 		/// <summary>
@@ -96,7 +103,7 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 
 			// With the team set, the challenge of the best-ranked opponent goes out and is fought; the win swaps the ranks.
-			SetArenaTeam(player);
+			SetArenaTeam(player, arena);
 			int myRank = m.GetMyselfArenaData().rank;
 			GoFight(target.OnClick);
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
@@ -150,7 +157,7 @@ namespace GameTests
 			Idle(player);
 			Assert.Equal(BattleType.MAP_FIGHT, ServerSide().Info.Cur_BattleType);
 
-			SetArenaTeam(player);
+			SetArenaTeam(player, arena);
 			ulong rival = rivals[0].player_guid;
 			GoFight(row.OnClick);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.HOURS_PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
@@ -188,7 +195,9 @@ namespace GameTests
 			Assert.Equal(0UL, Game.Game.player.m_SoloPlayerGuid);
 			Assert.NotEqual(BattleType.PLAYER_SOLO_PLAYER, ServerSide().Info.Cur_BattleType);
 
-			SetArenaTeam(player);
+			SetArenaTeam(player, OpenArena(player));
+			friends = Global.GetUiManager().OpenPanel(UI_NAME.FRIEND_FRAM).GetComponent<FriendInfoUI>();
+			friends.RequestPlayerInfo(rival.Guid);
 			GoFight(card.OnPK);
 			Assert.Equal(rival.Guid, Game.Game.player.m_SoloPlayerGuid);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PLAYER_SOLO_PLAYER, 10), GameStart.Tail());
