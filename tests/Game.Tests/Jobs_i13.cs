@@ -171,8 +171,7 @@ namespace GameTests
 			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == rivals[1].player_guid).win);
 		}
 
-		// The friend window (FriendList, FRIEND_FRAM) is issue 15's view: this test ran green with that view and waits for it.
-		[Fact(Skip = "needs the FriendList view of issue 15 (friends); unskip once it is merged")]
+		[Fact]
 		public void SoloChallengeOfARecommendedPlayer()
 		{
 			Player player = GameStart.ToMain(NewAccount("s23"), "pw");
