@@ -41,16 +41,6 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 		}
 
-		/// <summary>
-		/// Calls a handler that ends in MainUi.SetTab("battle"). Where the main UI view has no battle tab yet (the battle
-		/// views are another helper's), SetTab stops on it after the request went out.
-		/// </summary>
-		static void GoFight(Action click)
-		{
-			try { click(); }
-			catch (NullReferenceException) when (Global.GetMainUi().m_BattleTab == null) { }
-		}
-
 		[Fact]
 		public void ArenaShowsRanksAndFightsAnOpponent()
 		{
@@ -105,7 +95,7 @@ namespace GameTests
 			// With the team set, the challenge of the best-ranked opponent goes out and is fought; the win swaps the ranks.
 			SetArenaTeam(player, arena);
 			int myRank = m.GetMyselfArenaData().rank;
-			GoFight(target.OnClick);
+			target.OnClick();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
 			Assert.Equal(4, me.Day.pvp_challenge_times);
@@ -114,9 +104,8 @@ namespace GameTests
 			Assert.Equal(myRank, m.Get_LastRank());
 			Assert.Equal(myRank + 1, GameServer.World.Find(best.player_guid).ArenaRank);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.Honor == 10, 10), GameStart.Tail());
-			// With the battle views (another helper's) the fight plays on the battle tab and PvpFightBattle takes its result.
-			if (Global.GetMainUi().m_BattleTab != null)
-				Assert.True(GameStart.Run(player, () => Game.Game.player.m_gethonorvalue == 10, 30), GameStart.Tail());
+			// The fight plays on the battle tab; PvpFightBattle takes its result.
+			Assert.True(GameStart.Run(player, () => Game.Game.player.m_gethonorvalue == 10, 30), GameStart.Tail());
 
 			// Back in the arena: the new rank, one challenge less and the fight in the log.
 			arena = OpenArena(player);
@@ -159,14 +148,27 @@ namespace GameTests
 
 			SetArenaTeam(player, arena);
 			ulong rival = rivals[0].player_guid;
-			GoFight(row.OnClick);
+			row.OnClick();
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.HOURS_PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
 			Assert.Equal(rival, ServerSide().PvpOpponent);
 
-			// The fight's result (as PvpFightBattle hands it on) counts the win and marks the rival beaten.
-			m.HoursPvpBattleresult(BattleVictor.BATTLE_HOME, new HoursPvpBattleResult { opponentguid = rival, pvpchallengetimes = 5, wintimes = 1 });
-			Assert.Equal(1, m.m_HoursWinTimes);
+			// The fight plays on the battle tab; PvpFightBattle hands the result on: one win, the rival marked beaten.
+			Assert.True(GameStart.Run(player, () => m.m_HoursWinTimes == 1, 30), GameStart.Tail());
 			Assert.Equal(1, m.GetHoursCompetitionList().Find(r => r.player_guid == rival).win);
+
+			// Back in the arena the server's list keeps the rival beaten: the win mark instead of the challenge.
+			arena = OpenArena(player);
+			arena.OnHoursPvpTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_HoursPvpPanel.gameObject.activeSelf && arena.m_HoursWinSlider.fillAmount > 0f, 5), GameStart.Tail());
+			Assert.Equal(1f / 9f, arena.m_HoursWinSlider.fillAmount, 3);
+			foreach (Transform t in arena.m_HoursPvpListGridRoot.transform)
+			{
+				PvPOpponentTeam r = t.GetComponent<PvPOpponentTeam>();
+				Assert.Equal(r.m_PlayerGuid == rival, r.m_WinLabel.gameObject.activeSelf);
+				Assert.Equal(r.m_PlayerGuid != rival, r.m_Chanllge.activeSelf);
+			}
+
+			// A lost fight marks nobody.
 			m.HoursPvpBattleresult(BattleVictor.BATTLE_ENEMY, new HoursPvpBattleResult { opponentguid = rivals[1].player_guid, pvpchallengetimes = 5, wintimes = 1 });
 			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == rivals[1].player_guid).win);
 		}
@@ -197,7 +199,7 @@ namespace GameTests
 			SetArenaTeam(player, OpenArena(player));
 			friends = Global.GetUiManager().OpenPanel(UI_NAME.FRIEND_FRAM).GetComponent<FriendInfoUI>();
 			friends.RequestPlayerInfo(rival.Guid);
-			GoFight(card.OnPK);
+			card.OnPK();
 			Assert.Equal(rival.Guid, Game.Game.player.m_SoloPlayerGuid);
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PLAYER_SOLO_PLAYER, 10), GameStart.Tail());
 			Assert.Equal(rival.Guid, ServerSide().PvpOpponent);
