@@ -213,6 +213,8 @@ namespace Game
             m_Items.Clear();
             m_Equipments.Clear();
             m_MonsterPets.Clear();
+            m_AutoSell.Clear();
+            m_AutoSmelt.Clear();
             m_MainSceneOk = false;
             m_SceneTriggerManager.m_CurrentDetailStep = 0;
         }

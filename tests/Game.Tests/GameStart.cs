@@ -47,6 +47,17 @@ namespace GameTests
 			Server();
 			Host.Reset();
 			lock (s_Log) s_Log.Clear();
+			// Game.player and Game.bag live as long as the process and their resets keep the scene trigger's progress (made
+			// once in PlayerManager.Init), the achievements and the gained items not yet announced of the last login: each
+			// start begins without them, as in a new process.
+			if (Game.Game.player.m_SceneTriggerManager != null)
+			{
+				Game.Game.player.m_SceneTriggerManager = new Game.SceneTrigger();
+				Game.Game.player.m_SceneTriggerManager.Init();
+			}
+			Game.Game.player.m_Achievement = null;
+			Game.Game.player.m_NewAchievement.Clear();
+			Game.Game.bag.m_MultyPool.Clear();
 			Scenes.Setup(s_Root, s_Persistent);
 			Player player = new Player(account, password, heroName);
 			Scenes.BuildFirstScene();
@@ -68,6 +79,35 @@ namespace GameTests
 			if (player.Failure != null)
 				throw new InvalidOperationException("login failed: " + player.Failure + "\n" + Tail());
 			return player;
+		}
+
+		static int s_Veteran = new System.Random().Next(1000, 9000);
+
+		/// <summary>
+		/// A player who has played a while, logged in to Main as an existing account: made on the stand-in server with a
+		/// first hero (chosen as a new account's first hero screen does: class 0 with its first legendary weapon) and the
+		/// starter bag, the newbie guide done and the main-thread quests at their last, repeating step (COMMON), so no
+		/// guide step mutes the notices, starts the first battle or closes the test's panels. setup runs before the login.
+		/// </summary>
+		public static Player Veteran(string prefix, Action<GameServer.PlayerState> setup = null)
+		{
+			Server();
+			string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
+			lock (GameServer.World.Players)
+			{
+				account.Player = GameServer.World.NewPlayer(account);
+				account.Player.ChooseCfg = 0;
+				account.Player.ChooseEquipCfg = 503010100;
+				GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Veteran++, 0, 0);
+			}
+			account.Player.Info.guide_bitmap = ulong.MaxValue;
+			account.Player.Info.main_thread_step = (int)Game.SceneTriggerStep.COMMON;
+			if (setup != null)
+				setup(account.Player);
+			lock (GameServer.World.Accounts)
+				GameServer.World.Accounts[name] = account;
+			return ToMain(name, "pw");
 		}
 
 		/// <summary>The last lines the game logged (for assertion messages).</summary>

@@ -65,7 +65,7 @@ namespace GameTests
 		[Fact]
 		public void BankEquipThenSellTwo()
 		{
-			GameStart.ToMain(NewAccount(), "pw");
+			GameStart.Veteran("b");
 			LevelTo(4);
 			BagManager bag = Game.Game.bag;
 			ActorData hero = Game.Game.player.GetActor(0);
@@ -226,7 +226,7 @@ namespace GameTests
 		[Fact]
 		public void ReplaceUnwearBuildsAndAWrongSlot()
 		{
-			GameStart.ToMain(NewAccount(), "pw");
+			GameStart.Veteran("b");
 			BagManager bag = Game.Game.bag;
 			ActorData hero = Game.Game.player.GetActor(0);
 			EquipmentSlot weapon = EquipmentSlot.EQUIPMENT_MAIN_WEAPON;
@@ -317,7 +317,7 @@ namespace GameTests
 		[Fact]
 		public void HoradricSocketEnhanceGemsAndLegendaryGem()
 		{
-			GameStart.ToMain(NewAccount(), "pw");
+			GameStart.Veteran("b");
 			LevelTo(10);
 			BagManager bag = Game.Game.bag;
 			List<Result> results = WatchResults();
@@ -446,7 +446,7 @@ namespace GameTests
 		[Fact]
 		public void LegendaryGemIntoItsSocketAndOut()
 		{
-			GameStart.ToMain(NewAccount(), "pw");
+			GameStart.Veteran("b");
 			LevelTo(10);
 			BagManager bag = Game.Game.bag;
 			List<Result> results = WatchResults();

@@ -10,18 +10,9 @@ namespace GameTests
 {
 	public class Jobs_i14
 	{
-		/// <summary>
-		/// ToMain with a new account. The game keeps its tutorial state machine (PlayerManager.m_SceneTriggerManager, made
-		/// once in Init) across logins, so a second new account in one process waits in the first one's tutorial step;
-		/// a fresh one is made here as a new process would have it.
-		/// </summary>
+		/// <summary>ToMain with a new account (GameStart.Begin gives it a fresh tutorial state machine, as a new process would have it).</summary>
 		static void Start(string hero)
 		{
-			if (Game.Game.player.m_SceneTriggerManager != null)
-			{
-				Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
-				Game.Game.player.m_SceneTriggerManager.Init();
-			}
 			GameStart.ToMain("i14" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw", hero);
 		}
 

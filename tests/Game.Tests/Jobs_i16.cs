@@ -33,14 +33,6 @@ namespace GameTests
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
 				GameServer.World.Accounts[name] = account;
-			// Game.player and Game.bag live as long as the process, and their resets keep the scene-trigger progress, the
-			// achievements and the gained items not yet announced of the last login: each test's login starts without
-			// them, as in a new process.
-			Game.Game.player.m_SceneTriggerManager = new SceneTrigger();
-			Game.Game.player.m_SceneTriggerManager.Init();
-			Game.Game.player.m_Achievement = null;
-			Game.Game.player.m_NewAchievement.Clear();
-			Game.Game.bag.m_MultyPool.Clear();
 			return GameStart.ToMain(name, "pw");
 		}
 
