@@ -91,6 +91,12 @@ namespace GameTests
 		/// </summary>
 		public static Player Veteran(string prefix, Action<GameServer.PlayerState> setup = null)
 		{
+			return ToMain(VeteranAccount(prefix, null, setup), "pw");
+		}
+
+		/// <summary>The account (password "pw") of such a player, made on the stand-in server but not logged in; heroName null: a made-up one.</summary>
+		public static string VeteranAccount(string prefix, string heroName = null, Action<GameServer.PlayerState> setup = null)
+		{
 			Server();
 			string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
@@ -99,7 +105,7 @@ namespace GameTests
 				account.Player = GameServer.World.NewPlayer(account);
 				account.Player.ChooseCfg = 0;
 				account.Player.ChooseEquipCfg = 503010100;
-				GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Veteran++, 0, 0);
+				GameServer.World.CreateFirstHero(account.Player, heroName ?? "Vet" + s_Veteran++, 0, 0);
 			}
 			account.Player.Info.guide_bitmap = ulong.MaxValue;
 			account.Player.Info.main_thread_step = (int)Game.SceneTriggerStep.COMMON;
@@ -107,7 +113,7 @@ namespace GameTests
 				setup(account.Player);
 			lock (GameServer.World.Accounts)
 				GameServer.World.Accounts[name] = account;
-			return ToMain(name, "pw");
+			return name;
 		}
 
 		/// <summary>The last lines the game logged (for assertion messages).</summary>

@@ -15,22 +15,12 @@ namespace GameTests
 		static string NewAccount() { return Made(null); }
 
 		/// <summary>
-		/// An account whose player the stand-in server has already created (named, first hero, past the first guide),
-		/// as after an earlier session: the fixture's start reaches Main for one new player a process only (the scene
-		/// trigger's detail step stays from the first player), so the jobs log in existing players.
+		/// An account whose player the stand-in server has already created (named, first hero, past the newbie guide), as
+		/// after an earlier session: a new account's guide starts its first battle, whose battle tab closes the panels.
 		/// </summary>
 		static string Made(string heroName)
 		{
-			GameStart.Server();
-			GameServer.Account acc = new GameServer.Account { Name = "f" + Guid.NewGuid().ToString("N").Substring(0, 8), Password = "pw" };
-			lock (GameServer.World.Players)
-			{
-				acc.Player = GameServer.World.NewPlayer(acc);
-				GameServer.World.CreateFirstHero(acc.Player, heroName ?? "H" + acc.Name.Substring(1, 7), 0, 0);
-				acc.Player.Info.guide_bitmap |= 1UL << (int)Beltefen.NewbieGuideContent.GUIDE_FIRST_ACTOR;
-				GameServer.World.Accounts[acc.Name] = acc;
-			}
-			return acc.Name;
+			return GameStart.VeteranAccount("f", heroName);
 		}
 
 		/// <summary>The first active T under the UI root.</summary>
