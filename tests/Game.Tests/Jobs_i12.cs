@@ -81,7 +81,13 @@ namespace GameTests
 		[Fact]
 		public void BossChallengeFromSceneInfo()
 		{
-			Start.Player player = Veteran();
+			// A player without the boss's first-kill box (the starter bag holds five of every box): the win is "challenge won", not "rewards".
+			Start.Player player = Veteran(s =>
+			{
+				foreach (ulong guid in new System.Collections.Generic.List<ulong>(s.Items.Keys))
+					if (GameServer.Tables.Str(GameServer.Tables.Row("t_item", "id", s.Items[guid].cfgindex), "type", string.Empty) == "box")
+						s.Items.Remove(guid);
+			});
 			PlayerManager p = Game.Game.player;
 			Until(player, () => false, 1);
 			SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
@@ -102,7 +108,7 @@ namespace GameTests
 			info.OnChallengeBossClicked();
 			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT) != null, 20), GameStart.Tail());
 			Game.BattleResult result = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT).GetComponent<Game.BattleResult>();
-			Assert.True(Until(player, () => result.m_CommonLabel.text == "[b]挑战成功![/b]", 5), GameStart.Tail());
+			Assert.True(Until(player, () => result.m_CommonLabel.text == "[b]挑战成功![/b]", 5), result.m_CommonLabel.text + "\n" + GameStart.Tail());
 			Assert.Equal(1, p.HasDefeatedBossLevel);
 			Assert.Equal(0, p.m_Scene_Explored);
 			Assert.True(p.Coin > coin);
