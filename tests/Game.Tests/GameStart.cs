@@ -45,11 +45,6 @@ namespace GameTests
 		public static Player Begin(string account = null, string password = null, string heroName = null)
 		{
 			Server();
-			// Leaving the last start's scene disables its UI as an engine's scene unload does: views unsubscribe (OnDisable)
-			// from the managers that live as long as the process (a questing view left on Game.onhook looped on its destroyed rows).
-			GameObject uiRoot = s_Log.Count == 0 ? null : Game.Global.GetUiRoot();
-			if (uiRoot != null)
-				uiRoot.SetActive(false);
 			Host.Reset();
 			lock (s_Log) s_Log.Clear();
 			// Game.player and Game.bag live as long as the process and their resets keep the scene trigger's progress (made
