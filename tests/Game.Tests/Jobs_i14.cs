@@ -10,6 +10,7 @@ namespace GameTests
 {
 	public class Jobs_i14
 	{
+		/// <summary>ToMain with a new account (GameStart.Begin gives it a fresh tutorial state machine, as a new process would have it).</summary>
 		static void Start(string hero)
 		{
 			GameStart.ToMain("i14" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw", hero);
