@@ -22,10 +22,11 @@ public static class NGUITools
 	/// <summary>Detaches a GameObject from its parent at once (so childCount drops now), then destroys it at the end of the frame.</summary>
 	public static void Destroy(Object obj)
 	{
-		if (!obj) return;
+		if ((object)obj == null) return;
+		// Detached even when already destroyed, so the game's `while (childCount > 0) Destroy(GetChild(0))` loops end.
 		GameObject go = obj as GameObject;
 		if (go != null) go.transform.parent = null;
-		Object.Destroy(obj);
+		if (obj) Object.Destroy(obj);
 	}
 
 	/// <summary>The first T on go or one of its ancestors.</summary>
