@@ -133,6 +133,8 @@ namespace GameServer
 				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_NO_CHALLENGE_FLOOR);
 			else if (Tables.Get("t_babel").Count > 0 && Tables.Row("t_babel", "floor", m.floor) == null)
 				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_CFGDATA_NOT_EXIST);
+			else if (m.level < 0 || m.level > BestDifficult(s.P, m.floor) + 1)
+				Reply(s, BattleType.BABEL_FIGHT, m.floor, Result.E_NO_CHALLENGE_LEVEL);
 			else
 			{
 				s.P.BabelLevel = m.level;
@@ -140,13 +142,63 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>The highest difficulty won on a Babel floor (0 when none).</summary>
+		static int BestDifficult(PlayerState p, int floor)
+		{
+			int best;
+			return p.BabelDifficult.TryGetValue(floor, out best) ? best : 0;
+		}
+
+		/// <summary>The floors' best difficulties as the client unpacks them: a byte a floor, eight floors a word, floor 1 in the low byte of the first.</summary>
+		public static BabelDifficultData BabelDifficult(PlayerState p)
+		{
+			BabelDifficultData d = new BabelDifficultData();
+			foreach (KeyValuePair<int, int> e in p.BabelDifficult)
+			{
+				int at = e.Key - 1;
+				if (at < 0)
+					continue;
+				while (d.difficult.Count <= at / 8)
+					d.difficult.Add(0UL);
+				d.difficult[at / 8] |= (ulong)(Math.Min(255, e.Value) & 255) << (at % 8 * 8);
+			}
+			return d;
+		}
+
+		/// <summary>The Babel tokens a win gives, by the rule the client's floor screen previews (BabelInfo.RefreshMedalValor).</summary>
+		static int BabelTokens(PlayerState p, int floor, int level)
+		{
+			Dictionary<string, string> row = Tables.Row("t_babel", "floor", floor);
+			int floorToken = Tables.Int(row, "frist_floor_token", 10);
+			int levelToken = Tables.Int(row, "frist_level_token", 5);
+			bool firstLevel = level > BestDifficult(p, floor);
+			if (floor > p.Info.babel_floor)
+				return level == 0 ? floorToken : level % 5 == 0 ? levelToken * level : levelToken * (1 + level / 5);
+			if (level == 0)
+				return (int)(floorToken * 0.1);
+			if (level % 5 == 0)
+				return firstLevel ? levelToken * level : (int)(levelToken * level * 0.1f);
+			return firstLevel ? levelToken * (1 + level / 5) : (int)(levelToken * (1 + level / 5) * 0.5f);
+		}
+
+		/// <summary>A farm's daily attempts: 2 (cow) or 1 (rainbow) and the VIP level's extra (t_vip_ability 6 or 7).</summary>
+		static int FarmLimit(PlayerState p, BattleType type)
+		{
+			int vip = p.Info.vip_level;
+			int extra = vip <= 0 ? 0 : Tables.Int(Tables.Row("t_vip_ability", "id", type == BattleType.COW_FARM ? 6 : 7), "v" + vip, 0);
+			return (type == BattleType.COW_FARM ? 2 : 1) + extra;
+		}
+
 		static void GoFarm(Session s, BattleType type, int activity)
 		{
-			int left = type == BattleType.COW_FARM ? s.P.Day.cow_farm_count : s.P.Day.rain_bow_farm_count;
-			if (left <= 0)
+			int used = type == BattleType.COW_FARM ? s.P.Day.cow_farm_count : s.P.Day.rain_bow_farm_count;
+			Dictionary<string, string> row = Tables.Row("t_activity_farm", "id", activity);
+			if (used >= FarmLimit(s.P, type))
 				Reply(s, type, activity, Result.E_LIMIT_COUNT);
-			else if (Tables.Get("t_activity_farm").Count > 0 && Tables.Row("t_activity_farm", "id", activity) == null)
+			else if (Tables.Get("t_activity_farm").Count > 0 && (row == null || Tables.Str(row, "type", "") != (type == BattleType.COW_FARM ? "cow_farm" : "rain_bow")))
 				Reply(s, type, activity, Result.E_CFGDATA_NOT_EXIST);
+			else if (Tables.Int(row, "level", 0) > s.P.Info.level)
+				Reply(s, type, activity, Result.E_LEVEL_IS_NOT_ENOUGH);
 			else
 			{
 				Go(s, type, activity);
@@ -480,7 +532,9 @@ namespace GameServer
 			switch (type)
 			{
 				case BattleType.BABEL_FIGHT:
-					int tokens = Tables.Int(Tables.Row("t_babel", "floor", id), "frist_floor_token", 10);
+					int tokens = BabelTokens(p, id, p.BabelLevel);
+					p.BabelDifficult[id] = Math.Max(BestDifficult(p, id), p.BabelLevel);
+					s.Send(new UpdateBabelFloorDifficult { floor = id, difficult = p.BabelDifficult[id] });
 					i.babel_floor = Math.Max(i.babel_floor, id);
 					i.babel_token += tokens;
 					p.Day.babel_challenge_times = Math.Max(0, p.Day.babel_challenge_times - 1);
@@ -497,12 +551,16 @@ namespace GameServer
 					break;
 				case BattleType.COW_FARM:
 				case BattleType.RAIN_BOW_FARM:
-					int left;
+					// The farm's rewards are its t_activity_farm row's; the count sent is the attempts used today.
+					Dictionary<string, string> farm = Tables.Row("t_activity_farm", "id", id);
+					exp = Tables.Int(farm, "reward_exp", exp);
+					gold = Tables.Int(farm, "reward_coin", gold);
+					int used;
 					if (type == BattleType.COW_FARM)
-						left = i.cow_farm_count = p.Day.cow_farm_count = Math.Max(0, p.Day.cow_farm_count - 1);
+						used = i.cow_farm_count = ++p.Day.cow_farm_count;
 					else
-						left = i.rain_bow_count = p.Day.rain_bow_farm_count = Math.Max(0, p.Day.rain_bow_farm_count - 1);
-					r.activityend = new ActivityBattleEnd { int_value1 = kills, int_value2 = exp, int_value3 = gold, int_value4 = left };
+						used = i.rain_bow_count = ++p.Day.rain_bow_farm_count;
+					r.activityend = new ActivityBattleEnd { int_value1 = kills, int_value2 = exp, int_value3 = gold, int_value4 = used };
 					s.Send(p.Day);
 					break;
 				case BattleType.PEOPLE_VS_PEOPLE:

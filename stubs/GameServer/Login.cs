@@ -200,7 +200,7 @@ namespace GameServer
 					s.Send(new ChargeStoreData { buy_coin_times = p.BuyCoinTimes });
 					Onhook.SendAll(s);
 					Stores.SendAll(s);
-					s.Send(new BabelDifficultData());
+					s.Send(Battles.BabelDifficult(p));
 					break;
 				case DataLoadEnum.SCENE:
 					MapScenes scenes = new MapScenes();

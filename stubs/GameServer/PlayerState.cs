@@ -62,6 +62,8 @@ namespace GameServer
 		public int ArenaRank;
 		public ulong PvpOpponent;
 		public int BabelLevel;
+		/// <summary>Babel tower: the highest difficulty won on each floor (floor → difficulty).</summary>
+		public Dictionary<int, int> BabelDifficult = new Dictionary<int, int>();
 		/// <summary>ControlBattle(0) holds the battle script; its remaining steps (delay ms, message or action) wait here.</summary>
 		public bool BattlePaused;
 		public List<KeyValuePair<int, object>> BattleSteps = new List<KeyValuePair<int, object>>();
@@ -180,10 +182,11 @@ namespace GameServer
 			i.refreshmonstertime = 3;
 			i.recently_server_id = 1;
 			i.Cur_BattleType = BattleType.MAP_FIGHT;
-			i.cow_farm_count = 3;
-			i.rain_bow_count = 3;
-			p.Day.cow_farm_count = 3;
-			p.Day.rain_bow_farm_count = 3;
+			// The farm counts are the attempts used today (the client shows base + VIP extra - used).
+			i.cow_farm_count = 0;
+			i.rain_bow_count = 0;
+			p.Day.cow_farm_count = 0;
+			p.Day.rain_bow_farm_count = 0;
 			p.Day.pvp_challenge_times = 5;
 			p.Day.babel_challenge_times = 3;
 			p.Smithing.curdata = IdleCell();
