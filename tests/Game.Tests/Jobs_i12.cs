@@ -30,7 +30,7 @@ namespace GameTests
 		}
 
 		/// <summary>Runs frames until done; a "new skill" notice that shows meanwhile is closed as the player would.</summary>
-		static bool Until(Start.Player player, Func<bool> done, double seconds = 20)
+		internal static bool Until(Start.Player player, Func<bool> done, double seconds = 20)
 		{
 			return GameStart.Run(player, () =>
 			{

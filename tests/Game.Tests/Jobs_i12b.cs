@@ -9,17 +9,6 @@ namespace GameTests
 {
 	public class Jobs_i12b
 	{
-		/// <summary>Runs frames until done; a "new skill" notice that shows meanwhile is closed as the player would.</summary>
-		static bool Until(Start.Player player, Func<bool> done, double seconds = 20)
-		{
-			return GameStart.Run(player, () =>
-			{
-				foreach (NotifyPanelSkill n in Global.GetUiRoot().GetComponentsInChildren<NotifyPanelSkill>())
-					if (n.gameObject.activeInHierarchy) n.OnCloseClicked();
-				return done();
-			}, seconds);
-		}
-
 		static int Noted(string text)
 		{
 			int n = 0;
@@ -46,7 +35,7 @@ namespace GameTests
 		static BabelInfo Floors(Start.Player player, BabelInfo babel)
 		{
 			int frames = 0;
-			Assert.True(Until(player, () => ++frames > 1 && babel.m_ListGridRoot.gameObject.activeSelf && babel.m_ListGridRoot.transform.childCount == 3, 5), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => ++frames > 1 && babel.m_ListGridRoot.gameObject.activeSelf && babel.m_ListGridRoot.transform.childCount == 3, 5), GameStart.Tail());
 			return babel;
 		}
 
@@ -95,7 +84,7 @@ namespace GameTests
 
 			babel.OnGoBabelClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BABEL_INFO));
-			Assert.True(Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
 			Assert.Equal(BattleType.BABEL_FIGHT, Ground().m_BattleMode);
 			Assert.Equal(1, p.BabelFloor);
 			Assert.Equal(tokens + 5, p.BabelToken);
@@ -144,7 +133,7 @@ namespace GameTests
 			Assert.Equal("2", babel.m_MedalValor.text);
 			long tokens = p.BabelToken;
 			babel.OnGoBabelClicked();
-			Assert.True(Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
 			Assert.Equal(tokens + 2, p.BabelToken);
 			Assert.Equal(2, p.BabelFloor);
 			Assert.Equal(3, p.m_BattleDifficultData[1]);
@@ -159,7 +148,7 @@ namespace GameTests
 
 			GameServer.World.Find(p.Guid).Day.babel_challenge_times = 1;
 			p.GoBabel(2, 3);
-			Assert.True(Until(player, () => Noted("只有通过上一难度,才能挑战该难度！") == 1), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Noted("只有通过上一难度,才能挑战该难度！") == 1), GameStart.Tail());
 			Assert.Equal(1, GameServer.World.Find(p.Guid).Day.babel_challenge_times);
 		}
 
@@ -191,7 +180,7 @@ namespace GameTests
 
 			farm.OnCommonChallengeClick();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.COW_FARM_INFO));
-			Assert.True(Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
 			Assert.Equal(BattleType.COW_FARM, Ground().m_BattleMode);
 			Assert.Equal("[b]继续屠牛[/b]", Result().m_ContinueButton.transform.Find("Label").GetComponent<UILabel>().text);
 			Assert.Equal(1, p.m_cow_count);
@@ -202,7 +191,7 @@ namespace GameTests
 			farm = Global.GetUiManager().OpenPanel(UI_NAME.COW_FARM_INFO).GetComponent<FarmInfo>();
 			Assert.Equal("1", farm.m_Times.text);
 			farm.OnCloseClicked();
-			Assert.True(Until(player, () => Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
 		}
 
 		/// <summary>Job 27's rules: the rainbow farm pays its coins and has one attempt a day (VIP 1 adds none): once used, the
@@ -219,7 +208,7 @@ namespace GameTests
 			Assert.Equal("1000金币", farm.m_Drop[0].text);
 			long coin = p.Coin;
 			farm.OnCommonChallengeClick();
-			Assert.True(Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
 			Assert.Equal(BattleType.RAIN_BOW_FARM, Ground().m_BattleMode);
 			Assert.Equal(1, p.m_rainbow_count);
 			Assert.Equal(1000, p.m_getCoin);
@@ -233,9 +222,9 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.RAINBOW_FARM_INFO));
 
 			Game.Game.network.Send(new GoRainBowFarm { activity_id = 100 });
-			Assert.True(Until(player, () => Noted("今日挑战次数已经用完！") == 2), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Noted("今日挑战次数已经用完！") == 2), GameStart.Tail());
 			Game.Game.network.Send(new GoCowFarm { activity_id = 1 });
-			Assert.True(Until(player, () => Noted("等级不足！") == 1), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Noted("等级不足！") == 1), GameStart.Tail());
 			Assert.Equal(1, GameServer.World.Find(p.Guid).Day.rain_bow_farm_count);
 			Assert.Equal(0, GameServer.World.Find(p.Guid).Day.cow_farm_count);
 		}
