@@ -55,10 +55,15 @@ namespace GameTests
 		}
 
 		/// <summary>The operation results PlayerManager hands on (their notify lines are muted while the newbie guide runs).</summary>
-		static List<Result> WatchResults()
+		static List<Result> WatchResults(ItemOpType only = ItemOpType.Default)
 		{
 			List<Result> results = new List<Result>();
-			Game.Game.player.OnOperationResult += (r, logic, op) => results.Add(r);
+			Game.Game.player.OnOperationResult += (r, logic, op) =>
+			{
+				// Given an operation, late results of others (the level rewards') are left out.
+				if (only == ItemOpType.Default || op == only)
+					results.Add(r);
+			};
 			return results;
 		}
 
@@ -183,6 +188,7 @@ namespace GameTests
 			BagManager bag = Game.Game.bag;
 			Bank bank = OpenBank();
 			List<Result> results = WatchResults();
+			List<Result> identify = WatchResults(ItemOpType.Identify);
 
 			// An unidentified piece opens the simple tips; identify it (a second try is refused by the tips: nothing is sent).
 			Equipment unknown = bag.GetAllEquipmentInBag().Find(e => e.identified == 0);
@@ -191,11 +197,11 @@ namespace GameTests
 			Assert.Null(Shown<EquipmentTips>());
 			Assert.Equal(Game.Game.equipmentmgr.GetEquipmentTypeName(unknown.m_EquipmentData.equipmentType), simple.m_EquipName.text);
 			simple.OnIdentify();
-			Assert.True(Run(() => bag.GetEquipmentAllByGuid(unknown.guid).identified == 1), GameStart.Tail());
-			int sent = results.Count;
+			// The update comes before the operation's result: wait for both.
+			Assert.True(Run(() => bag.GetEquipmentAllByGuid(unknown.guid).identified == 1 && identify.Count == 1), GameStart.Tail());
 			simple.OnIdentify();
 			Run(() => false, 0.5);
-			Assert.Equal(sent, results.Count);
+			Assert.Single(identify);
 			SlotOf(bank, unknown.guid).OnClick();
 			Assert.Equal(unknown.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
 
@@ -258,8 +264,9 @@ namespace GameTests
 			tips.ShowTips(bag.GetEquipmentAllByGuid(other.guid), true, false, false, false, UI_NAME.UI_NAME_MAX);
 			tips.ShowOperation(bag.GetEquipmentAllByGuid(other.guid), hero.guid, weapon, hero.m_ActiveEquipBuildNum);
 			tips.m_OperationBar.OnUnwearClicked();
-			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue && bag.GetEquipmentInBagByGuid(other.guid) != null), GameStart.Tail());
-			Assert.Equal(-1, bag.GetEquipmentAllByGuid(other.guid).m_BuildId);
+			// The reply first, the build's update (which unmarks the piece) after it.
+			Assert.True(Run(() => hero.GetEquipmentOnSlot(weapon) == ulong.MaxValue && bag.GetEquipmentInBagByGuid(other.guid) != null
+				&& bag.GetEquipmentAllByGuid(other.guid).m_BuildId == -1), GameStart.Tail());
 
 			// Another build (the hero screen equips into its selected build): the build requests; the piece is marked for that build.
 			int build = hero.m_ActiveEquipBuildNum == 0 ? 1 : 0;
@@ -307,6 +314,90 @@ namespace GameTests
 			Assert.False(p.GetSmeltAuto(Quality.QUALITY_NORMAL));
 			Assert.Equal(40, p.GetHpRevertInBattle());
 		}
+		/// <summary>Job 12, use item from the battle result: a boss win while the bag holds the boss's first-kill box; the result's
+		/// label claims it (one box of the stack is opened, a waiting panel covers the screen until the reply).</summary>
+		[Fact]
+		public void BossWinOpensItsBoxFromTheResult()
+		{
+			// Scene 0 fully explored, so the next scene's boss may be challenged.
+			Start.Player player = GameStart.Veteran("b", s => s.Info.scene_explored = 100);
+			BagManager bag = Game.Game.bag;
+			MonsterType boss = Game.Game.MonsterTypemgr.GetMonsterType(Game.Game.scenemgr.GetScene(1).m_BossIdPool[0]);
+			ItemData drop = Game.Game.itemmgr.GetItemData(boss.m_FirstKillDropItem.Find(id => Game.Game.itemmgr.GetItemData(id) != null && Game.Game.itemmgr.GetItemData(id).type == "box"));
+			Game.Item box = bag.GetItemByGuid(bag.GetItemGuidByID(drop.id));
+
+			SceneInfo info = Global.GetUiManager().OpenPanel(UI_NAME.SCENE_INFO).GetComponent<SceneInfo>();
+			info.SetScene(1);
+			info.OnChallengeBossClicked();
+			Assert.True(GameStart.Run(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT) != null, 30), GameStart.Tail());
+			Game.BattleResult result = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT).GetComponent<Game.BattleResult>();
+			Assert.True(Run(() => result.m_CommonLabel.text == "[b]获得奖励![/b]", 5), result.m_CommonLabel.text + "\n" + GameStart.Tail());
+			Assert.True(result.m_Box.gameObject.activeSelf);
+			Assert.Equal("[b]点击领取奖励[/b]", result.m_ClickLable.text);
+			Run(() => false, 1);
+			long coin = Game.Game.player.Coin;
+			int boxes = bag.GetItemByGuid(box.guid).count;
+			Assert.True(boxes > 1);
+
+			result.OnClickLabel();
+			Assert.Null(Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT));
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.WAITING_PANEL));
+			Assert.True(Run(() => bag.GetItemByGuid(box.guid).count == boxes - 1), GameStart.Tail());
+			Assert.True(Run(() => !Global.GetUiManager().IsPanelOpen(UI_NAME.WAITING_PANEL)), GameStart.Tail());
+			Assert.True(Run(() => Game.Game.player.Coin > coin), GameStart.Tail());
+		}
+
+		/// <summary>Job 12, the tips' share: a bag piece's link goes into the battle tab's chat input, is sent, comes back in the
+		/// chat, and a click on it opens the linked piece (from the server) in tips that only compare (no share of a link).</summary>
+		[Fact]
+		public void ShareAPieceIntoTheChatAndOpenItsLink()
+		{
+			GameStart.Veteran("b");
+			BagManager bag = Game.Game.bag;
+			Bank bank = OpenBank();
+			Equipment piece = bag.GetAllEquipmentInBag().Find(e => e.identified != 0);
+			SlotOf(bank, piece.guid).OnClick();
+			EquipmentTips tips = Shown<EquipmentTips>();
+			int frame = Time.frameCount;
+			Run(() => Time.frameCount > frame + 1, 5);
+			Assert.True(tips.m_OperationBar.m_ShareButton.isEnabled);
+
+			tips.m_OperationBar.OnShareClicked();
+			Assert.Null(Shown<EquipmentTips>());
+			Assert.Equal("battle", Global.GetMainUi().GetTab());
+			Transform container = GameObject.FindGameObjectWithTag("BattleTab").transform.Find("Battle/DownSidePanel/Container");
+			Assert.True(container.Find("Tabs/tabChat").GetComponent<UIToggle>().value);
+			ChatHandler chat = Global.GetMainUi().m_ChatHandler;
+			UIInput input = chat.GetComponent<UIInput>();
+			Assert.True(input.isSelected && chat.gameObject.activeInHierarchy);
+			string link = "[url=e:" + Game.Game.player.Guid + "," + piece.guid + "]" + Game.Game.equipmentmgr.GetColorBBCodeForQuality(piece.m_EquipmentData.quality)
+				+ "[" + piece.m_EquipmentData.name + "][-][/url]";
+			Assert.Equal(link, input.value);
+
+			// Sent as the chat's send button does; the server's echo shows it after the sender's name.
+			frame = Time.frameCount;
+			Run(() => Time.frameCount > frame + 1, 5);
+			chat.OnSubmit();
+			Assert.Equal("", input.value);
+			Assert.True(Run(() => chat.textList.paragraphs.Count > 0 && chat.textList.paragraphs[chat.textList.paragraphs.Count - 1].EndsWith(link)), GameStart.Tail());
+
+			// A click on the link (the engine's OnClick on the chat text): the server's copy of the piece in compare-only tips.
+			typeof(ChatEvent).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chat.textList.GetComponent<ChatEvent>(), null);
+			Assert.True(Run(() => Shown<EquipmentTips>() != null), GameStart.Tail());
+			EquipmentTips linked = Shown<EquipmentTips>();
+			Assert.Equal(piece.m_EquipmentData.name, linked.m_EquipmentName.text);
+			Assert.NotNull(Game.Game.hyper.GetEquipment(piece.guid));
+			Assert.False(linked.m_OperationBar.m_ShareButton.isEnabled);
+			Assert.False(linked.m_OperationBar.m_BtnSell.isEnabled);
+			Assert.True(linked.m_OperationBar.m_CompareButton.isEnabled);
+
+			// A second click within the cache's time opens the kept copy at once, without asking the server.
+			Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_TIPS);
+			Assert.Null(Shown<EquipmentTips>());
+			typeof(ChatEvent).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chat.textList.GetComponent<ChatEvent>(), null);
+			Assert.Equal(piece.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
+		}
+
 		static T Row<T>(Component list, Func<T, bool> match) where T : Component
 		{
 			foreach (T t in list.GetComponentsInChildren<T>())
@@ -408,7 +499,7 @@ namespace GameTests
 			GameStart.ToMain(NewAccount(), "pw");
 			LevelTo(10);
 			BagManager bag = Game.Game.bag;
-			List<Result> results = WatchResults();
+			List<Result> results = WatchResults(ItemOpType.Exchange);
 			// The cube from the town's cube building (TownManager.OnHoradricClicked), on its exchange tab.
 			Horadric cube = Global.GetUiManager().OpenPanel(UI_NAME.HORADRIC_PANEL, true).GetComponent<Horadric>();
 			cube.OnShow(ulong.MaxValue, -1, CommonDefine.eFunctionType.eEquipEnhance, true, false);
@@ -449,7 +540,7 @@ namespace GameTests
 			GameStart.Veteran("b");
 			LevelTo(10);
 			BagManager bag = Game.Game.bag;
-			List<Result> results = WatchResults();
+			List<Result> results = WatchResults(ItemOpType.Detach);
 			Bank bank = OpenBank();
 			Equipment socketed = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.glyph_gem_slot.Exists(t => t >= 0));
 			bank.OnGlyhTabClicked();
