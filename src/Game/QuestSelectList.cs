@@ -26,7 +26,7 @@ namespace Game
             m_LeftTime.text = Game.TransformSecondToStr(time);
         }
 
-        void OnDestroy()
+        void OnDisable()
         {
             // Unsubscribing here pairs with the subscription in OnEnable.
             Game.onhook.onDayQuestingRefresh -= OnShow;
@@ -34,8 +34,6 @@ namespace Game
         #region 对外接口
         void OnEnable()
 		{
-            // The handler is added on every enable and removed only on destroy, so each
-            // enable/disable cycle adds one more subscription.
             Game.onhook.onDayQuestingRefresh += OnShow;
             OnShow();
         }

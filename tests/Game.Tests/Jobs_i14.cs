@@ -200,6 +200,58 @@ namespace GameTests
 			Assert.Equal(0, onhook.GetGatheringItemDonatePower(0, 102));
 		}
 
+		/// <summary>Job 17: today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
+		[Fact]
+		public void QuestingTakesRunsAndStops()
+		{
+			Start("Quester");
+			OnhookDataManager onhook = Game.Game.onhook;
+			QuestingView view = Open<QuestingView>(UI_NAME.QUESTING_VIEW);
+			Assert.Equal("0/5", view.m_QuestingListCount.text);
+
+			view.OpenItemSelect();
+			QuestSelectList picker = Global.GetUiManager().OpenPanel(UI_NAME.QUEST_SELECTOR, false).GetComponent<QuestSelectList>();
+			QuestInSelectList[] quests = Rows<QuestInSelectList>(picker);
+			Assert.True(quests.Length > 1, "today's quests");
+			Assert.Equal("今天悬赏任务还剩余" + quests.Length + "/5", picker.m_QuestingInfo.text);
+			picker.OnRefreshButton();
+			Wait(() => onhook.m_QuestingRefreshTime == 3600, "the list is refreshed");
+			quests = Rows<QuestInSelectList>(picker);
+			Assert.Equal(onhook.m_DayQuestings.OrderBy(id => id), quests.Select(q => q.m_QuestId).OrderBy(id => id));
+			QuestInSelectList quest = quests[0];
+			Assert.Equal(Game.Game.questmgr.GetQuest(quest.m_QuestId).m_QuestName, quest.transform.FindChild("Name").GetComponent<UILabel>().text);
+			quest.OnClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_QuestingIDlist.Count == 1, "the quest is taken");
+			Assert.False(picker.gameObject.activeSelf);
+			Assert.Equal("1/5", view.m_QuestingListCount.text);
+			Assert.Equal(Game.Game.questmgr.GetQuest(quest.m_QuestId).m_QuestName, Rows<QuestItem>(view).Single().m_PharmacyName.text);
+
+			// A quest id the table doesn't know is not sent.
+			view.OpenItemSelect();
+			view.OnEventSelectItem(999);
+			GameStart.Run(null, () => false, 0.3);
+			Assert.Single(onhook.m_QuestingContainer[0].m_QuestingIDlist);
+
+			view.OnAddPet();
+			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_CurQuesting.m_OnHookID == quest.m_QuestId, "the quest runs");
+			Assert.Equal("1", view.m_TotalPower.text);
+			Assert.EndsWith("/" + Game.Game.questmgr.GetQuest(quest.m_QuestId).m_NeedPoint + ")", view.m_RemainTime.text);
+
+			// Taking the pet away asks; yes stops the quest.
+			view.OnAddPet();
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
+			DialogBox ask = OnScreenDialog();
+			Assert.Equal("移除苦力会导致当前悬赏任务终止，确定继续么？", ask.mMessage.text);
+			ask.OnLeftClicked();
+			Wait(() => onhook.m_QuestingContainer[0].m_CurQuesting.m_OnHookID == -1 && onhook.m_QuestingContainer[0].m_QuestingPetlist.Count == 0, "the quest stops");
+			Assert.Equal(string.Empty, view.m_RemainTime.text);
+			Assert.Equal("0", view.m_TotalPower.text);
+		}
 
 		/// <summary>Job 18: a pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
 		[Fact]

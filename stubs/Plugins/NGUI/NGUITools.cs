@@ -25,7 +25,7 @@ public static class NGUITools
 		if ((object)obj == null) return;
 		// Detached even when already destroyed, so the game's `while (childCount > 0) Destroy(GetChild(0))` loops end.
 		GameObject go = obj as GameObject;
-		if (go != null) go.transform.parent = null;
+		if ((object)go != null) go.transform.parent = null;
 		if (obj) Object.Destroy(obj);
 	}
 
