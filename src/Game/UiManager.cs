@@ -1005,6 +1005,12 @@ namespace Game
             m_PrefabsDynamic[(int)UI_NAME.SOUL_PANEL].m_UiName = UI_NAME.SOUL_PANEL;
             m_PrefabsDynamic[(int)UI_NAME.SOUL_PANEL].m_PrefabName = "SoulPanel";
 
+            m_PrefabsDynamic[(int)UI_NAME.SOUL_BANK].m_UiName = UI_NAME.SOUL_BANK;
+            m_PrefabsDynamic[(int)UI_NAME.SOUL_BANK].m_PrefabName = "SoulBank";
+
+            m_PrefabsDynamic[(int)UI_NAME.SOUL_SELECTOR].m_UiName = UI_NAME.SOUL_SELECTOR;
+            m_PrefabsDynamic[(int)UI_NAME.SOUL_SELECTOR].m_PrefabName = "SoulSelector";
+
             m_PrefabsDynamic[(int)UI_NAME.TALNET_INFO].m_UiName = UI_NAME.TALNET_INFO;
             m_PrefabsDynamic[(int)UI_NAME.TALNET_INFO].m_PrefabName = "Talnet";
 

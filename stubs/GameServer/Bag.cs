@@ -311,13 +311,15 @@ namespace GameServer
 			s.Send(reply);
 		}
 
-		/// <summary>+5 slots for 50 crystals (what ExtendBagTips shows) while extensions are left (bag_type 1 = soul bag = glyph sub type).</summary>
+		/// <summary>+5 slots for 50 crystals (what ExtendBagTips shows) while extensions are left (bag_type 1 = the soul bank, kept as sub type 3).</summary>
 		static void OnExtend(Session s, BagExtendRequest m)
 		{
 			PlayerState p = s.P;
-			int sub = m.bag_type == 1 ? 2 : m.sub_type;
+			int sub = m.sub_type;
 			if (sub < 0 || sub > 2)
 				sub = 0;
+			if (m.bag_type == 1)
+				sub = 3;
 			if (p.BagExtendLeft[sub] <= 0)
 			{
 				s.Op(Result.E_LIMIT_COUNT, LogicOpType.ItemOp, ItemOpType.ExtendBank);

@@ -36,9 +36,9 @@ namespace GameServer
 		public List<ulong> Team = new List<ulong>();
 		public Dictionary<FormationType, FormationInfo> Formations = new Dictionary<FormationType, FormationInfo>();
 		public Dictionary<ulong, List<UseMedicOption>> Medic = new Dictionary<ulong, List<UseMedicOption>>();
-		/// <summary>Bag capacity and extensions left, by sub type (0 item, 1 equipment, 2 glyph).</summary>
-		public int[] BagMax = { 100, 100, 100 };
-		public int[] BagExtendLeft = { 10, 10, 10 };
+		/// <summary>Bag capacity and extensions left, by sub type (0 item, 1 equipment, 2 glyph; 3 the soul bank, bag_type 1).</summary>
+		public int[] BagMax = { 100, 100, 100, 100 };
+		public int[] BagExtendLeft = { 10, 10, 10, 10 };
 		public RewardData Reward = new RewardData();
 		public DayRefreshData Day = new DayRefreshData();
 		public int BuyCoinTimes;

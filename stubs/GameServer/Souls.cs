@@ -10,7 +10,8 @@ namespace GameServer
 	/// <summary>A glyph is keyed by its config index (uindex); a hero slot is setId * 4 + slot, as the client sends it.</summary>
 	public static class Souls
 	{
-		const int MaxLevel = 10;
+		/// <summary>The level GlyphTips shows as the top one.</summary>
+		const int MaxLevel = 70;
 
 		public static void Register()
 		{
@@ -79,8 +80,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// +1 level: the materials given (bag item guids) are consumed; without any, part_count of the glyph's part
-		/// item (t_glyph) is needed. Costs compose_gold coins (100 when no table row).
+		/// Feeds a glyph with souls, as GlyphTips shows it: each soul gives the glyph's exp_value (t_glyph); the materials
+		/// given (bag item guids) are fed one each, without any the glyph's own soul item (item_id) is fed, as many as the
+		/// next level needs (all or nothing). Levels go up while the experience reaches next_exp (100 x level).
 		/// </summary>
 		static void LevelUp(Session s, int uindex, List<ulong> materials, Result atMax)
 		{
@@ -97,6 +99,7 @@ namespace GameServer
 				return;
 			}
 			Dictionary<string, string> row = Tables.Row("t_glyph", "index", uindex);
+			int expValue = Math.Max(1, Tables.Int(row, "exp_value", 100));
 			List<Item> use = new List<Item>();
 			foreach (ulong guid in materials)
 			{
@@ -104,34 +107,24 @@ namespace GameServer
 				if (p.Items.TryGetValue(guid, out it))
 					use.Add(it);
 			}
-			Item part = null;
-			int need = Tables.Int(row, "part_count", 0);
-			if (use.Count == 0 && need > 0)
-			{
-				part = p.FindItemByCfg(Tables.Int(row, "part_item_id", -1));
-				if (part == null || part.count < need)
-				{
-					s.Op(Result.E_PART_COUNT_NOT_ENOUGH, LogicOpType.GlyphOp, ItemOpType.SoulLevel);
-					return;
-				}
-			}
-			if (materials.Count > 0 && use.Count == 0)
+			Item own = materials.Count == 0 ? p.FindItemByCfg(Tables.Int(row, "item_id", -1)) : null;
+			int need = (g.next_exp - g.exp + expValue - 1) / expValue;
+			if (materials.Count > 0 ? use.Count == 0 : own == null || own.count < need)
 			{
 				s.Op(Result.E_SOUL_COUNT_NOT_ENOUGH, LogicOpType.GlyphOp, ItemOpType.SoulLevel);
 				return;
 			}
-			if (!World.Pay(s, "coin", Tables.Int(row, "compose_gold", 100)))
-			{
-				s.Op(Result.E_COIN_NOT_ENOUGH, LogicOpType.GlyphOp, ItemOpType.SoulLevel);
-				return;
-			}
 			foreach (Item it in use)
 				World.TakeItem(s, it, 1);
-			if (part != null)
-				World.TakeItem(s, part, need);
-			g.level++;
-			g.exp = 0;
-			g.next_exp = 100 * g.level;
+			if (own != null)
+				World.TakeItem(s, own, need);
+			g.exp += expValue * (own != null ? need : use.Count);
+			while (g.exp >= g.next_exp && g.level < MaxLevel)
+			{
+				g.exp -= g.next_exp;
+				g.level++;
+				g.next_exp = 100 * g.level;
+			}
 			g.skill_value = g.level;
 			g.next_skill_value = g.level + 1;
 			s.Send(new UpdateGlyph { glyph = g });

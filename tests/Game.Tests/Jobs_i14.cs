@@ -37,6 +37,11 @@ namespace GameTests
 			Assert.True(ui.m_NotifyTextUp.entries.Any(e => e.text.Contains(text)), "no notice \"" + text + "\" in: " + string.Join(" | ", ui.m_NotifyTextUp.entries.Select(e => e.text)) + " (muted " + ui.m_MuteNotify + ")");
 		}
 
+		static void WaitNotice(string text)
+		{
+			Wait(() => Global.GetMainUi().m_NotifyTextUp.entries.Any(e => e.text == text), "the notice \"" + text + "\"");
+		}
+
 		static DialogBox OnScreenDialog()
 		{
 			foreach (DialogBox box in Global.GetUiRoot().GetComponentsInChildren<DialogBox>())
@@ -47,6 +52,27 @@ namespace GameTests
 		static int EquipsOfConfig(int cfg)
 		{
 			return Game.Game.bag.GetAllEquipmentInBag().Count(e => e.config_index == cfg);
+		}
+
+		/// <summary>The active panel of type T under the UI root (null when none is shown).</summary>
+		static T Shown<T>() where T : Component
+		{
+			foreach (T t in Global.GetUiRoot().GetComponentsInChildren<T>())
+				if (t.gameObject.activeInHierarchy) return t;
+			return null;
+		}
+
+		/// <summary>Puts count of item cfg in a stand-in player's bag before the login.</summary>
+		static void GiveItem(GameServer.PlayerState p, int cfg, int count)
+		{
+			Beltefen.Item it = new Beltefen.Item { guid = GameServer.World.NewGuid(), cfgindex = cfg, count = count, level = 1, market_type = MarketType.e_market_invalid };
+			p.Items[it.guid] = it;
+		}
+
+		/// <summary>Lets the frames run (a panel's Start, a rebuild on the next Update).</summary>
+		static void Frames(double seconds = 0.2)
+		{
+			GameStart.Run(null, () => false, seconds);
 		}
 
 		/// <summary>Job 14: the forge opens from its building; a recipe with its materials is made at once, one without them waits in the queue, a pet starts it, and removing it asks first.</summary>
@@ -292,6 +318,172 @@ namespace GameTests
 			Assert.Equal(4, player.m_BattleTalentLeftPoints);
 			Assert.Equal("4", tree.m_LeftPointsText.text);
 			Assert.Equal("激活", tree.m_AddTalentLabel.text);
+		}
+
+		/// <summary>
+		/// Job 19: the soul panel shows the glyphs in rows of five (the sixth waits for a full row); a locked glyph only tells
+		/// where it drops; an owned one opens its tips, where feeding it its own souls raises its level, and too few souls are refused.
+		/// </summary>
+		[Fact]
+		public void SoulPanelFeedsAGlyph()
+		{
+			GameStart.Veteran("i14s", p => GiveItem(p, 301, 3));
+			SoulPanel panel = Open<SoulPanel>(UI_NAME.SOUL_PANEL);
+			SoulGroup group = Rows<SoulGroup>(panel).Single();
+			Assert.Equal(new[] { "Soul of Fire", "Soul of Storm", "Soul of Stone", "Soul of Wind", "Soul of Blood" }, group.m_GlyphName.Select(l => l.text).ToArray());
+			Assert.Equal(new[] { false, true, true, true, true }, group.m_GlyphIcon.Select(i => i.isGray).ToArray());
+
+			group.OnClickedGlyph1();
+			AssertNotified("首次击杀[ffff00]Stony Field boss[-]就可解锁！");
+			Assert.Null(Shown<GlyphTips>());
+
+			group.OnClickedGlyph0();
+			GlyphTips tips = Shown<GlyphTips>();
+			Assert.Equal("Soul of Fire", tips.m_SoulName.text);
+			Assert.Equal("1", tips.m_Level.text);
+			Assert.Equal("0/100", tips.m_Exp.text);
+			Assert.Equal("3/1", tips.m_MatCount.text);
+			Frames();
+			tips.OnUnEquipClicked();	// not worn (no slot): nothing is sent, the tips stay
+			Assert.True(tips.gameObject.activeSelf);
+
+			tips.OnLevelUp();
+			Wait(() => Game.Game.glyphs.GetGlyph(1).level == 2 && tips.m_Level.text == "2", "the glyph reaches level 2");
+			Assert.Equal("0/200", tips.m_Exp.text);
+			Assert.Equal("2/2", tips.m_MatCount.text);
+			tips.OnLevelUp();
+			Wait(() => tips.m_Level.text == "3", "the glyph reaches level 3");
+			Assert.Equal("0/3", tips.m_MatCount.text);
+			Assert.Equal(Color.red, tips.m_MatCount.color);
+			Assert.Equal(0, Game.Game.bag.GetItemCountByID(301));
+
+			tips.OnLevelUp();
+			WaitNotice("魂魄数量不足！");
+			Assert.Equal(3, Game.Game.glyphs.GetGlyph(1).level);
+		}
+
+		/// <summary>
+		/// Soul sets (no game entry opens SoulSetList; the host calls SetCurrentActor): the set's skills list their glyphs; a slot's
+		/// picker refuses a locked glyph and equips an owned one; the same glyph twice is refused; its tips take it off (twice is
+		/// refused); the active build cannot be activated again, another one can.
+		/// </summary>
+		[Fact]
+		public void SoulSetsEquipUnequipAndActivate()
+		{
+			GameServer.PlayerState server = null;
+			GameStart.Veteran("i14t", p => server = p);
+			ActorData hero = Game.Game.actors.FindActorByPro(Class.Barbarian);
+			System.Collections.Generic.List<Game.Glyph> actions = new System.Collections.Generic.List<Game.Glyph>();
+			int setUpdates = 0;
+			DynamicSoulManager.SoulSetUpdateHandler counted = () => setUpdates++;
+			Game.Game.glyphs.onGlyphAction += actions.Add;
+			Game.Game.glyphs.onSoulSetUpdate += counted;
+			string bundle;
+			GameObject prefab = Global.GetLoadAssetsSync().LoadAsset<GameObject>("SoulSetList", "panels", out bundle);
+			SoulSetList sets = NGUITools.AddChild(Global.GetUiRoot(), prefab).GetComponent<SoulSetList>();
+			sets.SetCurrentActor(0, hero.guid, false);
+			Assert.Equal("Build 1", sets.m_curSetName.text);
+			SkillSelectItem[] skills = Rows<SkillSelectItem>(sets);
+			Assert.Equal(new[] { "Rush", "Whirlwind", "Iron Skin", "Slash" }, skills.Select(k => k.m_SkillName.text).ToArray());
+			Assert.Equal(new[] { "未激活", "未解锁" }, skills[1].m_GlyphState.Take(2).Select(l => l.text).ToArray());
+
+			// Build 0, slot 1 (Whirlwind): the picker lists both Whirlwind glyphs; the locked one is refused on the client.
+			SoulSetItem build0 = sets.GetComponentsInChildren<SoulSetItem>().Single(b => b.m_BuildId == 0);
+			build0.OnChange2Click();
+			SoulInSelectedList[] rows = Rows<SoulInSelectedList>(Shown<SoulSelectList>());
+			Assert.Equal(new[] { "Soul of Fire", "Soul of Storm" }, rows.Select(r => r.transform.FindChild("Name").GetComponent<UILabel>().text).ToArray());
+			Assert.Equal("Whirlwind", rows[0].transform.FindChild("Skill").GetComponent<UILabel>().text);
+			rows[1].OnClicked();
+			AssertNotified("需要先解锁对应的魂石才能使用！");
+			Assert.NotNull(Shown<SoulSelectList>());
+			rows[0].OnClicked();
+			Assert.Null(Shown<SoulSelectList>());
+			Wait(() => actions.Count == 1, "the glyph is equipped");
+			Assert.Equal(1, actions[0].config_index);
+			Assert.Equal(new System.Collections.Generic.KeyValuePair<ulong, int>(hero.guid, 1), server.GlyphOn[1]);
+
+			// The same glyph on another slot (the row's own glyph button) is refused by the server.
+			skills = Rows<SkillSelectItem>(sets);
+			skills[1].OnClickedGlyph0();
+			WaitNotice("魂魄已经在身上！");
+
+			// Its tips (with the hero's class: skill texts) take it off; a second time it is no longer worn.
+			skills[1].OnClickedSkill0();
+			GlyphTips tips = Shown<GlyphTips>();
+			Assert.Equal("Whirlwind", tips.m_Skill.text);
+			Assert.Equal("Stronger hitsDamage +1%", tips.m_SkillDesc.text);
+			Frames();
+			tips.OnUnEquipClicked();
+			Wait(() => actions.Count == 2 && actions[1] == null, "the glyph is taken off");
+			Assert.Empty(server.GlyphOn);
+			Rows<SkillSelectItem>(sets)[1].OnClickedSkill0();
+			Frames();
+			Shown<GlyphTips>().OnUnEquipClicked();
+			WaitNotice("魂魄不在身上！");
+
+			// Build 0 is the active one; build 1 can be activated.
+			int before = setUpdates;
+			build0.OnActiveClicked();
+			WaitNotice("魂组已经激活，不允许该操作，取消激活后再操作！");
+			sets.GetComponentsInChildren<SoulSetItem>().Single(b => b.m_BuildId == 1).OnActiveClicked();
+			Wait(() => setUpdates == before + 1, "build 1 is activated");
+			Assert.Equal(1, server.FindActor(hero.guid).soul_set_id);
+			Assert.Equal(4, Rows<SkillSelectItem>(sets).Length);
+			Game.Game.glyphs.onGlyphAction -= actions.Add;
+			Game.Game.glyphs.onSoulSetUpdate -= counted;
+			sets.gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// Issue 11 on the soul screens: the soul bank counts souls and shards; its extension is bought for crystals (too few
+		/// are refused); from the bank's item tab a soul's tips show it and sell it for its coins.
+		/// </summary>
+		[Fact]
+		public void SoulBankExtendsAndSoulTipsSell()
+		{
+			GameServer.PlayerState server = null;
+			GameStart.Veteran("i14b", p =>
+			{
+				server = p;
+				GiveItem(p, 303, 1);
+				GiveItem(p, 304, 1);
+				GiveItem(p, 302, 4);
+				p.Info.diamonds = 60;
+			});
+			SoulBank soulBank = Open<SoulBank>(UI_NAME.SOUL_BANK);
+			Assert.Equal("2/0", soulBank.m_Count.text);
+			soulBank.OnPartClicked();
+			Assert.Equal("1/0", soulBank.m_Count.text);
+			soulBank.OnSoulTabClicked();
+			Assert.Equal("2/0", soulBank.m_Count.text);
+
+			soulBank.OnBagExtendClicked();
+			WaitNotice("扩容成功！");
+			Assert.Equal(105, server.BagMax[3]);
+			Assert.Equal(10, Game.Game.player.Diamonds);
+			soulBank.OnBagExtendClicked();
+			WaitNotice("钻石不足！");
+			Assert.Equal(105, server.BagMax[3]);
+
+			soulBank.OnItemTabClicked();
+			Bank bank = Shown<Bank>();
+			Assert.Null(Shown<SoulBank>());
+			bank.OnItemTabClicked();
+			Frames();
+			ulong storm = Game.Game.bag.GetItemGuidByID(303);
+			ItemInBank slot = Array.Find(bank.m_ItemArray, s => s.m_Guid == storm);
+			slot.OnClick();
+			SoulTips tips = Shown<SoulTips>();
+			Assert.Equal("Soul of Storm", tips.m_SoulName.text);
+			Assert.Equal("Stony Field boss", tips.m_Source.text);
+			Assert.Equal(new[] { "Whirlwind", "Snow Storm", "Deadly Reach", "Multi Shot" }, tips.m_sgSkill.Select(l => l.text).ToArray());
+			Assert.True(tips.m_Button[(int)SoulTips.eButtonType.eSell].gameObject.activeSelf);
+			Frames();
+			long coin = Game.Game.player.Coin;
+			tips.OnSellClicked();
+			Wait(() => Game.Game.bag.GetItemByGuid(storm) == null && Game.Game.player.Coin == coin + 100, "the soul is sold");
+			Assert.Null(Shown<SoulTips>());
+			Assert.Equal(1, Game.Game.bag.GetAllSoul().Count);
 		}
 	}
 }
