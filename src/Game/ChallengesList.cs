@@ -307,6 +307,11 @@ namespace Game
 
         public void Update()
         {
+            if (!m_Initialed)
+            {
+                return;
+            }
+            UpdateHandler();
         }
 
         /// <summary>

@@ -479,6 +479,7 @@ namespace Game
             m_GuideBitMap = (long)player.guide_bitmap;
             m_ChallengeBitMap = (long)player.challenge_bitmap;
             m_ChallengeTakeRewardBitMap = (long)player.challenge_reward_bitmap;
+            m_ChallengeManager.SetChallengeData();
             // The server id is the top 11 bits of the player guid. A guid of 3UL << 53 gives
             // server 3.
             m_ServerId = (int)(m_Guid >> 53);

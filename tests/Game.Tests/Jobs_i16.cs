@@ -87,12 +87,20 @@ namespace GameTests
 			return grid.GetChildList().Select(t => t.GetComponent<T>()).Where(c => c != null).ToList();
 		}
 
-		// Job 41: a gift code the server does not know is answered E_INVALID_CDKCODE and shown by PlayerManager.
+		// Job 41: a gift code the server knows is exchanged for its gold once (a second time is refused), one it does not
+		// know is answered E_INVALID_CDKCODE; PlayerManager shows each answer.
 		[Fact]
-		public void Job41_CdkExchangeWrongCodeIsShown()
+		public void Job41_CdkExchange()
 		{
 			Player player = Veteran();
 			CDKExchange cdk = Open<CDKExchange>(UI_NAME.CDK_EXCHANGE);
+			long coin = Game.Game.player.Coin;
+			cdk.m_Input.value = "GIFT16";
+			cdk.OnClickCDKExchange();
+			Assert.True(Until(player, () => Noted("兑换成功！") && Game.Game.player.Coin >= coin + 500), GameStart.Tail());
+			CloseItemNotice(player);
+			cdk.OnClickCDKExchange();
+			Assert.True(Until(player, () => Noted("您已经兑换过了！")), GameStart.Tail());
 			cdk.m_Input.value = "NOSUCHCODE";
 			cdk.OnClickCDKExchange();
 			Assert.True(Until(player, () => Noted("无效兑换码！")), GameStart.Tail());
@@ -489,6 +497,94 @@ namespace GameTests
 			cain.OnGoClicked();
 			Assert.True(Until(player, () => quest.m_CurrentStep == SceneTriggerStep.EQUIPMENT2 && Server().Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT2), Trigger() + GameStart.Tail());
 			Assert.Contains("player: dialogue", GameStart.Tail(400));
+		}
+
+		// Job 32, challenges: the challenge list ticks after the main scene is handed over. The boss of a challenge whose
+		// boss is the Cow King (the server's scene 1 boss, set for this test) falls: the challenge is done, QuestNotify
+		// tells it with its pick-one reward, ChooseReward takes the second piece, and closing the notice takes the
+		// reward from the server (its gold and the chosen piece only). A second take brings nothing.
+		[Fact]
+		public void Job32_ChallengeDoneNotifyAndChosenReward()
+		{
+			Dictionary<string, string> scene = GameServer.Tables.Row("t_scene", "id", 1);
+			string boss = scene["boss_id"];
+			scene["boss_id"] = "3001";
+			try
+			{
+				Player player = GameStart.Veteran("j16c", p => { p.Info.kill_boss_scene_id = 0; p.Info.scene_explored = 100; });
+				ChallengesList challenges = Game.Game.player.m_ChallengeManager;
+				Assert.False(challenges.IsDone(Challenges.KILL_COW_KING));
+				SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+				info.SetScene(1);
+				info.OnChallengeBossClicked();
+				Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY) != null, 20), GameStart.Tail());
+				Assert.True(Until(player, () => (Server().Info.challenge_bitmap & 1) == 1), GameStart.Tail());
+				QuestNotify notify = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY).GetComponent<QuestNotify>();
+				Until(player, () => false, 0.1);
+				Assert.Equal("任务完成", notify.m_Title.text);
+				Assert.Equal("杀死奶牛王", notify.m_QuestName.text);
+				Assert.Equal("[b]在奶牛关的战斗中，战胜奶牛王[/b]", notify.m_QuestDiscription.text);
+				Assert.StartsWith("(G) x 1000", notify.m_Reward.text);
+				Assert.EndsWith("(1/4)", notify.m_Reward.text);
+				Assert.Equal("选择奖励", notify.m_ButtonLabel.text);
+
+				long coin = Game.Game.player.Coin;
+				int pieces = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013);
+				int others = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011);
+				notify.onOk();
+				ChooseReward choose = Global.GetUiManager().OpenPanel(UI_NAME.CHOOSE_REWARD, false).GetComponent<ChooseReward>();
+				Assert.True(choose.m_Button.All(b => b.activeSelf));
+				choose.OnIcon2Clicked();
+				Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.EQUIP_SIMPLE_TIPS));
+				choose.OnIcon2Choosed();
+				Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CHOOSE_REWARD));
+				Assert.Equal(1, challenges.m_RewardIndex);
+				Assert.True(Until(player, () => (Server().Info.challenge_reward_bitmap & 1) == 1 && Game.Game.player.Coin == coin + 1000
+					&& Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) == pieces + 1), GameStart.Tail());
+				Assert.True(challenges.IsDone(Challenges.KILL_COW_KING));
+				Assert.Equal(others, Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011));
+
+				challenges.TakeReward(Challenges.KILL_COW_KING);
+				Assert.False(Until(player, () => Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) != pieces + 1, 1));
+			}
+			finally
+			{
+				scene["boss_id"] = boss;
+			}
+		}
+
+		// Job 32, rules: the challenges the server keeps as done and taken are done after the login (one done but not taken
+		// is not); a click on Cain's head with no bubble makes Cain talk (gossip in green), a click on the bubble sends it
+		// away; the quest log opens from the battle screen's option button on its main-thread tab.
+		[Fact]
+		public void Job32_ChallengeStateCainAndQuestLog()
+		{
+			Player player = GameStart.Veteran("j16k", p => { p.Info.challenge_bitmap = 6; p.Info.challenge_reward_bitmap = 4; });
+			Assert.True(Game.Game.player.m_ChallengeManager.IsDone(Challenges.HELL_GATE_LEVEL3));
+			Assert.False(Game.Game.player.m_ChallengeManager.IsDone(Challenges.KILL_ANDARIEL_IN_TIME));
+
+			CainSuggestion cain = GameObject.FindGameObjectWithTag("Cain").GetComponent<CainSuggestion>();
+			Assert.False(cain.m_Bubble.gameObject.activeSelf);
+			// Half the gossip is about the scene fought in, and a scene may have none: Cain is asked until it talks.
+			for (int n = 0; n < 20 && !cain.m_Bubble.gameObject.activeSelf; n++)
+			{
+				cain.OnHeadClicked();
+				Until(player, () => cain.m_Bubble.gameObject.activeSelf, 0.2);
+			}
+			Assert.True(cain.m_Bubble.gameObject.activeSelf, GameStart.Tail());
+			Assert.StartsWith("[00ff00]", cain.m_BubbleWord.text);
+			cain.OnHeadClicked();
+			Assert.True(Until(player, () => !cain.m_Bubble.gameObject.activeSelf), GameStart.Tail());
+
+			BattleUi battleUi = Global.GetMainUi().transform.Find("contentBattle/Battle/BattleBaseUiPanel/Container/BattleUI").GetComponent<BattleUi>();
+			battleUi.OnOptionClick();
+			CainSBook book = Global.GetUiManager().OpenPanel(UI_NAME.CAIN_S_BOOK, false).GetComponent<CainSBook>();
+			book.m_ChallengeTab.value = true;
+			Until(player, () => false, 0.1);
+			Assert.True(book.m_MainthreadTab.value);
+			Assert.False(book.m_ChallengeTab.value);
+			book.OnCloseClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CAIN_S_BOOK));
 		}
 	}
 }
