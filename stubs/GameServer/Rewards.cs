@@ -22,8 +22,34 @@ namespace GameServer
 			Server.On<VipDayReward>(OnVipDay);
 			Server.On<PlayerAchievementRequest>((s, m) => s.Send(Achievements(s.P)));
 			Server.On<RequestAchievementReward>(OnAchievementReward);
-			Server.On<ExchangeCodeRequest>((s, m) => s.Send(new ExchangeCodeReply { ret = Result.E_INVALID_CDKCODE }));
+			Server.On<ExchangeCodeRequest>(OnExchangeCode);
 			Server.On<ChallengeQuest>(OnChallenge);
+		}
+
+		/// <summary>The gift codes the stand-in knows: each player may use each once, for its gold.</summary>
+		static readonly Dictionary<string, int> s_Codes = new Dictionary<string, int> { { "GIFT16", 500 } };
+		static readonly HashSet<string> s_UsedCodes = new HashSet<string>();
+
+		/// <summary>An unknown code is E_INVALID_CDKCODE, a code the player used E_HAVE_REWARDTHISCODE; else S_OK and its gold.</summary>
+		static void OnExchangeCode(Session s, ExchangeCodeRequest m)
+		{
+			int gold;
+			string key = s.P.Info.guid + "|" + m.code;
+			if (m.code == null || !s_Codes.TryGetValue(m.code, out gold))
+			{
+				s.Send(new ExchangeCodeReply { ret = Result.E_INVALID_CDKCODE });
+				return;
+			}
+			lock (s_UsedCodes)
+				if (!s_UsedCodes.Add(key))
+				{
+					s.Send(new ExchangeCodeReply { ret = Result.E_HAVE_REWARDTHISCODE });
+					return;
+				}
+			s.Send(new ExchangeCodeReply { ret = Result.S_OK });
+			List<NotifyItem> notify = new List<NotifyItem>();
+			World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, gold, ItemAddType.EXCHANGE, notify);
+			World.Notify(s, notify);
 		}
 
 		static int Bits(int flag)
