@@ -642,6 +642,7 @@ namespace GameServer
 			Player i = s.P.Info;
 			i.exp += exp;
 			bool up = false;
+			int from = i.level;
 			while (true)
 			{
 				int need = Tables.Int(Tables.Row("t_guide", "level", i.level), "exp", 100 * i.level);
@@ -654,7 +655,10 @@ namespace GameServer
 				up = true;
 			}
 			if (up)
+			{
 				s.Send(new LevelUp { level = i.level, exp = i.exp, battle_talent_left_points = s.P.TalentPoints[0], product_talent_left_points = s.P.TalentPoints[1] });
+				Rewards.LevelReached(s, from, i.level);
+			}
 			else
 				s.Send(new ExpUp { exp = i.exp });
 		}

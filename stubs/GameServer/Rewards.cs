@@ -290,6 +290,37 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Levels from+1..to reached: the level achievements (class 0) are told their new value (UpdatePlayerAchievement),
+		/// and each level with a t_player_rewards level row (type 1, index the level) gives it and is told as PlayerRewardLevel.
+		/// </summary>
+		public static void LevelReached(Session s, int from, int to)
+		{
+			PlayerAchievementReply all = Achievements(s.P);
+			foreach (Dictionary<string, string> row in Tables.Get("t_achievement"))
+				if (Tables.Int(row, "class", -1) == 0 && Tables.Int(row, "level", -1) == 1)
+					foreach (PlayerAchievementData d in all.achieves)
+						if (d.achieve_group_id == Tables.Int(row, "group", -1))
+							s.Send(new UpdatePlayerAchievement { achieve_group_id = d.achieve_group_id, achieve_value = d.achieve_value });
+			for (int level = from + 1; level <= to; level++)
+			{
+				Dictionary<string, string> row = null;
+				foreach (Dictionary<string, string> r in Tables.Get("t_player_rewards"))
+					if (Tables.Int(r, "rewards_type", -1) == (int)PlayerRewardsType.PLAYER_LEVEL && Tables.Int(r, "reward_index", -1) == level)
+						row = r;
+				if (row == null)
+					continue;
+				s.P.Info.level_reward_index = level;
+				s.Send(new PlayerRewardLevel { level_reward_index = level });
+				List<NotifyItem> notify = new List<NotifyItem>();
+				World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "coin", 0), ItemAddType.PLAYERREWARD, notify);
+				World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "diamond", 0), ItemAddType.PLAYERREWARD, notify);
+				for (int k = 1; k <= 10; k++)
+					World.Give(s, Tables.Int(row, "rewarditemid_" + k, 0), Tables.Int(row, "rewardcount_" + k, 0), ItemAddType.PLAYERREWARD, notify);
+				World.Notify(s, notify);
+			}
+		}
+
+		/// <summary>
 		/// reward_index -1 marks challenge id done (challenge_bitmap); a later index >= 0 takes its reward once
 		/// (challenge_reward_bitmap) from t_player_rewards (type 4, index id): coin, diamond, exp and the items,
 		/// or only the chosen one of four when reward_parm_2 is 1.

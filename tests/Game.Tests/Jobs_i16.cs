@@ -255,6 +255,8 @@ namespace GameTests
 			Assert.DoesNotContain(bought, Rows<MarketRandomItem>(store.m_RandomItemSelector.m_ListGridRoot).Select(o => o.m_Guid));
 			Assert.True(Game.Game.player.Coin < coin || Game.Game.player.Diamonds < crystal);
 			Assert.True(Until(player, () => Noted("操作成功！")), GameStart.Tail());
+			// The bought offer is shown by the item notice, which mutes the notify texts until closed.
+			CloseItemNotice(player);
 
 			crystal = Game.Game.player.Diamonds;
 			store.OnRefresh();
@@ -539,7 +541,7 @@ namespace GameTests
 				choose.OnIcon2Choosed();
 				Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CHOOSE_REWARD));
 				Assert.Equal(1, challenges.m_RewardIndex);
-				Assert.True(Until(player, () => (Server().Info.challenge_reward_bitmap & 1) == 1 && Game.Game.player.Coin == coin + 1000
+				Assert.True(Until(player, () => (Server().Info.challenge_reward_bitmap & 1) == 1 && Game.Game.player.Coin >= coin + 1000
 					&& Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) == pieces + 1), GameStart.Tail());
 				Assert.True(challenges.IsDone(Challenges.KILL_COW_KING));
 				Assert.Equal(others, Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011));
@@ -585,6 +587,50 @@ namespace GameTests
 			Assert.False(book.m_ChallengeTab.value);
 			book.OnCloseClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CAIN_S_BOOK));
+		}
+
+		// Jobs 40 and 33: the exp of an achievement brings level 5: the server gives the level's reward row and tells it
+		// (PlayerRewardLevel), and tells the level achievements their value (UpdatePlayerAchievement): the level-5 one is
+		// reached and its class shows the red dot.
+		[Fact]
+		public void Job40_LevelRewardAndAchievementUpdate()
+		{
+			Player player = GameStart.Veteran("j16l", p => { p.Info.level = 4; p.Info.exp = 1550; });
+			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(Until(player, () => Game.Game.player.m_Achievement != null), GameStart.Tail());
+			Assert.DoesNotContain(1, Game.Game.player.m_NewAchievement);
+			ui.OnAchievementClass1Clicked();
+			long crystal = Game.Game.player.Diamonds;
+			int potions = Game.Game.bag.GetItemCount(1);
+			Rows<AchievementItem>(ui.m_ClassContent.m_ListGridRoot).Single(r => r.m_GroupId == 4).OnRewardClicked();
+			Assert.True(Until(player, () => Game.Game.player.Level == 5 && Game.Game.player.LevelRewardIndex == 5), GameStart.Tail());
+			Assert.True(Until(player, () => Game.Game.player.m_NewAchievement.Contains(1) && Game.Game.bag.GetItemCount(1) == potions + 5), GameStart.Tail());
+			Assert.Equal(crystal + 5 + 10, Game.Game.player.Diamonds);
+			Assert.Equal(5, Game.Game.player.GetAchievementGroup(1).achieve_value);
+			ui.OnCloseClicked();
+			ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
+			Assert.True(ui.m_RedDot[0].activeSelf);
+		}
+
+		// Job 35, babel store: opened as the babel screen's store button opens it, its item tab lists the brave-token
+		// material; two are bought for tokens until the tokens are short.
+		[Fact]
+		public void Job35_BabelStore()
+		{
+			Player player = GameStart.Veteran("j16b", p => p.Info.babel_token = 120);
+			BabelStore store = Global.GetUiManager().OpenPanel(UI_NAME.BABEL_STORE, false).GetComponent<BabelStore>();
+			store.OnShow();
+			Assert.Equal("120", store.m_TokenCount.text);
+			Assert.Empty(Rows<MarketStaticItem>(store.m_EquipItemSelector.m_ListGridRoot));
+			store.OnItemTabClicked();
+			MarketStaticItem row = Rows<MarketStaticItem>(store.m_StaticItemSelector.m_ListGridRoot).Single();
+			int had = Game.Game.bag.GetItemCount(104);
+			row.OnBuyClicked();
+			row.OnBuyClicked();
+			Assert.True(Until(player, () => store.m_TokenCount.text == "20" && Game.Game.bag.GetItemCount(104) == had + 10), GameStart.Tail());
+			row.OnBuyClicked();
+			Assert.True(Until(player, () => Noted("勇气勋章不足！")), GameStart.Tail());
+			Assert.Equal(20, Game.Game.player.BabelToken);
 		}
 	}
 }
