@@ -22,8 +22,34 @@ namespace GameServer
 			Server.On<VipDayReward>(OnVipDay);
 			Server.On<PlayerAchievementRequest>((s, m) => s.Send(Achievements(s.P)));
 			Server.On<RequestAchievementReward>(OnAchievementReward);
-			Server.On<ExchangeCodeRequest>((s, m) => s.Send(new ExchangeCodeReply { ret = Result.E_INVALID_CDKCODE }));
+			Server.On<ExchangeCodeRequest>(OnExchangeCode);
 			Server.On<ChallengeQuest>(OnChallenge);
+		}
+
+		/// <summary>The gift codes the stand-in knows: each player may use each once, for its gold.</summary>
+		static readonly Dictionary<string, int> s_Codes = new Dictionary<string, int> { { "GIFT16", 500 } };
+		static readonly HashSet<string> s_UsedCodes = new HashSet<string>();
+
+		/// <summary>An unknown code is E_INVALID_CDKCODE, a code the player used E_HAVE_REWARDTHISCODE; else S_OK and its gold.</summary>
+		static void OnExchangeCode(Session s, ExchangeCodeRequest m)
+		{
+			int gold;
+			string key = s.P.Info.guid + "|" + m.code;
+			if (m.code == null || !s_Codes.TryGetValue(m.code, out gold))
+			{
+				s.Send(new ExchangeCodeReply { ret = Result.E_INVALID_CDKCODE });
+				return;
+			}
+			lock (s_UsedCodes)
+				if (!s_UsedCodes.Add(key))
+				{
+					s.Send(new ExchangeCodeReply { ret = Result.E_HAVE_REWARDTHISCODE });
+					return;
+				}
+			s.Send(new ExchangeCodeReply { ret = Result.S_OK });
+			List<NotifyItem> notify = new List<NotifyItem>();
+			World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, gold, ItemAddType.EXCHANGE, notify);
+			World.Notify(s, notify);
 		}
 
 		static int Bits(int flag)
@@ -261,6 +287,37 @@ namespace GameServer
 			if (Tables.Int(row, "expvalue", 0) > 0)
 				World.AddPlayerExp(s, Tables.Int(row, "expvalue", 0));
 			World.Notify(s, notify);
+		}
+
+		/// <summary>
+		/// Levels from+1..to reached: the level achievements (class 0) are told their new value (UpdatePlayerAchievement),
+		/// and each level with a t_player_rewards level row (type 1, index the level) gives it and is told as PlayerRewardLevel.
+		/// </summary>
+		public static void LevelReached(Session s, int from, int to)
+		{
+			PlayerAchievementReply all = Achievements(s.P);
+			foreach (Dictionary<string, string> row in Tables.Get("t_achievement"))
+				if (Tables.Int(row, "class", -1) == 0 && Tables.Int(row, "level", -1) == 1)
+					foreach (PlayerAchievementData d in all.achieves)
+						if (d.achieve_group_id == Tables.Int(row, "group", -1))
+							s.Send(new UpdatePlayerAchievement { achieve_group_id = d.achieve_group_id, achieve_value = d.achieve_value });
+			for (int level = from + 1; level <= to; level++)
+			{
+				Dictionary<string, string> row = null;
+				foreach (Dictionary<string, string> r in Tables.Get("t_player_rewards"))
+					if (Tables.Int(r, "rewards_type", -1) == (int)PlayerRewardsType.PLAYER_LEVEL && Tables.Int(r, "reward_index", -1) == level)
+						row = r;
+				if (row == null)
+					continue;
+				s.P.Info.level_reward_index = level;
+				s.Send(new PlayerRewardLevel { level_reward_index = level });
+				List<NotifyItem> notify = new List<NotifyItem>();
+				World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "coin", 0), ItemAddType.PLAYERREWARD, notify);
+				World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "diamond", 0), ItemAddType.PLAYERREWARD, notify);
+				for (int k = 1; k <= 10; k++)
+					World.Give(s, Tables.Int(row, "rewarditemid_" + k, 0), Tables.Int(row, "rewardcount_" + k, 0), ItemAddType.PLAYERREWARD, notify);
+				World.Notify(s, notify);
+			}
 		}
 
 		/// <summary>
