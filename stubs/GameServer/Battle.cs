@@ -67,22 +67,126 @@ namespace GameServer
 				s.P.Info.auto_smelt = QualityMask(m.auto_smelt_quality);
 				s.P.Info.hprevert_limit = m.hprevert_limit;
 			});
-			Server.On<RequestOnhookInfo>((s, m) => s.Send(m.offline == 1 ? s.P.OfflineHook : s.P.Hook));
+			Server.On<RequestOnhookInfo>((s, m) => s.Send(m.offline == 1 ? s.P.OfflineHook : WithHistory(s.P)));
 			Server.On<ResetBattleData>((s, m) =>
 			{
 				s.P.Hook = new BattleData { guid = s.P.Guid, start_time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
-				s.Send(s.P.Hook);
+				s.Send(WithHistory(s.P));
 			});
 			Server.On<RequestPlayerInvadeInfo>((s, m) => s.Send(Invasion.Of(s.P)));
 			Server.On<RequestInvadeSceneInfo>((s, m) => s.Send(Invasion.Info()));
 			Server.On<GetStatistics>((s, m) =>
 			{
 				BattleStatistics st = new BattleStatistics();
-				foreach (Actor a in Team(s.P))
-					st.statistics.Add(new ActorBattleStatistics { actor_guid = a.guid });
+				Dictionary<ulong, ActorBattleStatistics> all = Stats(s.P);
+				lock (all)
+					foreach (Actor a in Team(s.P))
+					{
+						ActorBattleStatistics one;
+						st.statistics.Add(all.TryGetValue(a.guid, out one) ? one : new ActorBattleStatistics { actor_guid = a.guid });
+					}
 				s.Send(st);
 			});
-			Server.On<ResetStatistics>((s, m) => { });
+			Server.On<ResetStatistics>((s, m) =>
+			{
+				Dictionary<ulong, ActorBattleStatistics> all = Stats(s.P);
+				lock (all)
+					all.Clear();
+			});
+		}
+
+		/// <summary>Each player's battle statistics a hero (guid), summed over the battles won since the last ResetStatistics.</summary>
+		static readonly Dictionary<ulong, Dictionary<ulong, ActorBattleStatistics>> s_Stats = new Dictionary<ulong, Dictionary<ulong, ActorBattleStatistics>>();
+
+		static Dictionary<ulong, ActorBattleStatistics> Stats(PlayerState p)
+		{
+			lock (s_Stats)
+			{
+				Dictionary<ulong, ActorBattleStatistics> all;
+				if (!s_Stats.TryGetValue(p.Guid, out all))
+					s_Stats[p.Guid] = all = new Dictionary<ulong, ActorBattleStatistics>();
+				return all;
+			}
+		}
+
+		/// <summary>Adds what a hero did in one scripted exchange: hits with a skill, a hit taken and the hp it got back.</summary>
+		static void Tally(PlayerState p, ulong hero, int skill, int damage, int hits, int taken)
+		{
+			Dictionary<ulong, ActorBattleStatistics> all = Stats(p);
+			lock (all)
+			{
+				ActorBattleStatistics a;
+				if (!all.TryGetValue(hero, out a))
+					all[hero] = a = new ActorBattleStatistics { actor_guid = hero, in_battle_time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+				SkillDamage sd = a.skill_damage.Find(x => x.id == skill);
+				if (sd == null)
+					a.skill_damage.Add(sd = new SkillDamage { id = skill });
+				sd.damage += damage;
+				sd.times += hits;
+				a.acttck_times += hits;
+				a.beacttcked_times++;
+				a.damage_take += taken;
+				a.hp_recovered += taken;
+			}
+		}
+
+		/// <summary>Each player's gold and experience won (unix seconds, gold, exp), for the history charts of BattleData.</summary>
+		static readonly Dictionary<ulong, List<long[]>> s_Income = new Dictionary<ulong, List<long[]>>();
+
+		static void Earned(PlayerState p, int gold, int exp)
+		{
+			lock (s_Income)
+			{
+				List<long[]> l;
+				if (!s_Income.TryGetValue(p.Guid, out l))
+					s_Income[p.Guid] = l = new List<long[]>();
+				l.Add(new long[] { DateTimeOffset.UtcNow.ToUnixTimeSeconds(), gold, exp });
+			}
+		}
+
+		/// <summary>
+		/// The player's BattleData with its income rings filled: periods of 1, 5, 30 and 300 minutes counted from start_time,
+		/// rings of 10 (12 for 5 minutes), a period's slot is its number modulo the ring and last_index the slot after the
+		/// current period (the client reads the ring from there, oldest first).
+		/// </summary>
+		static BattleData WithHistory(PlayerState p)
+		{
+			BattleData h = p.Hook;
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			List<long[]> income;
+			lock (s_Income)
+				income = s_Income.ContainsKey(p.Guid) ? new List<long[]>(s_Income[p.Guid]) : new List<long[]>();
+			int[] minutes = { 1, 5, 30, 300 };
+			List<int>[] golds = { h.gold_per_minute_history, h.gold_per_5minute_history, h.gold_per_30minute_history, h.gold_per_300minute_history };
+			List<int>[] exps = { h.exp_per_minute_history, h.exp_per_5minute_history, h.exp_per_30minute_history, h.exp_per_300minute_history };
+			int[] last = new int[4];
+			for (int k = 0; k < 4; k++)
+			{
+				int n = k == 1 ? 12 : 10;
+				long len = minutes[k] * 60L;
+				long current = (now - (long)h.start_time) / len;
+				golds[k].Clear();
+				exps[k].Clear();
+				for (int i = 0; i < n; i++)
+				{
+					golds[k].Add(0);
+					exps[k].Add(0);
+				}
+				foreach (long[] e in income)
+				{
+					long period = (e[0] - (long)h.start_time) / len;
+					if (e[0] < (long)h.start_time || period <= current - n)
+						continue;
+					golds[k][(int)(period % n)] += (int)e[1];
+					exps[k][(int)(period % n)] += (int)e[2];
+				}
+				last[k] = (int)((current + 1) % n);
+			}
+			h.last_index = last[0];
+			h.last_index5 = last[1];
+			h.last_index30 = last[2];
+			h.last_index300 = last[3];
+			return h;
 		}
 
 		static int QualityMask(List<int> qualities)
@@ -402,6 +506,7 @@ namespace GameServer
 			Action<int, object> At = (ms, msg) => steps.Add(new KeyValuePair<int, object>(ms, msg));
 			int t = Step;
 			int sn = 1;
+			List<Action> tally = new List<Action>();
 			for (int i = 0; i < away.Count; i++)
 			{
 				ActorInBattle foe = away[i];
@@ -419,9 +524,17 @@ namespace GameServer
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = foe.max_hp - hit, sn = sn++, hp_remain = 0 });
 				At(t += Step, new Dead { index = foe.battle_index, dead_type = ActorDeadType.Dead_Nomal });
 				At(t += Step, new HpSyncronize { index = hero.battle_index, hp = hero.max_hp });
+				ulong heroGuid = hero.guid;
+				int foeHp = foe.max_hp;
+				tally.Add(() => Tally(p, heroGuid, heroSkill, foeHp, 2, back));
 			}
 			int kills = away.Count;
-			At(t + Step, (Action)(() => Victory(s, type, id, kills, opponent)));
+			At(t + Step, (Action)(() =>
+			{
+				foreach (Action a in tally)
+					a();
+				Victory(s, type, id, kills, opponent);
+			}));
 			Resume(s);
 		}
 
@@ -533,6 +646,7 @@ namespace GameServer
 			p.Hook.gold_total += gold;
 			p.Hook.battle_exp += exp;
 			p.Hook.battle_exp_total += exp;
+			Earned(p, gold, exp);
 			World.AddCoin(s, gold, CoinAddType.DropAdd);
 			World.AddPlayerExp(s, Math.Max(1, exp / 2));
 			foreach (Actor a in Team(p))

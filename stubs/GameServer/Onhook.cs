@@ -296,7 +296,7 @@ namespace GameServer
 			s.Op(Result.S_OK, LogicOpType.ItemOp, ItemOpType.Default);
 		}
 
-		/// <summary>+1 building level for 1000 coins x level (t_buildlevelup coin when present), up to 10.</summary>
+		/// <summary>+1 building level for 1000 coins x level (t_buildlevelup coin and materials when present), up to 10.</summary>
 		static void OnBuildUp(Session s, RequestLavelUpBuild m)
 		{
 			int type = (int)m.type;
@@ -311,15 +311,34 @@ namespace GameServer
 				reply.ret = Result.E_BUILD_MAX_LEVEL;
 			else if (s.P.Info.level < Tables.Int(row, "playerlevel", 0))
 				reply.ret = Result.E_LEVEL_IS_NOT_ENOUGH;
+			else if (!BuildMaterials(s, row, false))
+				reply.ret = Result.E_ONHOOK_NOMATERIAL;
 			else if (!World.Pay(s, "coin", Tables.Int(row, "coin", 1000 * (level + 1))))
 				reply.ret = Result.E_COIN_NOT_ENOUGH;
 			else
 			{
+				BuildMaterials(s, row, true);
 				s.P.BuildLevels[type] = level + 1;
 				reply.level.build_level = level + 1;
 				reply.ret = Result.S_OK;
 			}
 			s.Send(reply);
+		}
+
+		/// <summary>Whether the player holds the materials of a t_buildlevelup row (material0/count0, material1/count1); take: takes them.</summary>
+		static bool BuildMaterials(Session s, Dictionary<string, string> row, bool take)
+		{
+			for (int k = 0; k < 2; k++)
+			{
+				int cfg = Tables.Int(row, "material" + k, -1);
+				int need = Tables.Int(row, "count" + k, 0);
+				Item it = cfg > 0 && need > 0 ? s.P.FindItemByCfg(cfg) : null;
+				if (cfg > 0 && need > 0 && (it == null || it.count < need))
+					return false;
+				if (take && it != null)
+					World.TakeItem(s, it, need);
+			}
+			return true;
 		}
 
 		static void SendDayQuestings(Session s)

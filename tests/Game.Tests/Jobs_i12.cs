@@ -212,5 +212,231 @@ namespace GameTests
 			Assert.Equal(altar, ground.m_battleUI.m_AltarProgress.GetImpact());
 			Assert.Equal(-1, slots[0].m_altarid);
 		}
+
+		// ---- job 5: town, world map, scene progress, town buildings ----
+
+		/// <summary>The first active T under the UI root.</summary>
+		static T Shown<T>() where T : Component
+		{
+			foreach (T t in Global.GetUiRoot().GetComponentsInChildren<T>())
+				if (t.gameObject.activeInHierarchy) return t;
+			return null;
+		}
+
+		static TownManager Town() { return Global.GetMainUi().transform.Find("contentTown/TownPrefab").GetComponent<TownManager>(); }
+
+		static string Text(Transform row, string child) { return row.Find(child).GetComponent<UILabel>().text; }
+
+		/// <summary>Job 5: the town's forge levels up (RequestLavelUpBuild: level, coins and ore from t_buildlevelup) and
+		/// shows its new level; the world map's scene list (one row a scene group, its MapScenes state) opens a locked
+		/// group's next scene in SceneInfo and fights an open one, whose exploration shows.</summary>
+		[Fact]
+		public void Job5_WorldMapAndTownForge()
+		{
+			Start.Player player = GameStart.Veteran("m5", s =>
+			{
+				s.Info.level = 4;
+				Beltefen.Item ore = new Beltefen.Item { guid = GameServer.World.NewGuid(), cfgindex = 101, count = 5, level = 1, market_type = MarketType.e_market_invalid };
+				s.Items[ore.guid] = ore;
+			});
+			PlayerManager p = Game.Game.player;
+			long coin = p.Coin;
+			int ore = Game.Game.bag.GetItemCountByID(101);
+			Town().OnForgeClicked();
+			BuildLevelUp forge = Shown<SmithingView>().m_BuildLevelUp;
+			Assert.Equal("Lv.1", forge.m_BuildLevel.text);
+			forge.OnClickLevelUp();
+			BuildLevelUpInfo up = Shown<BuildLevelUpInfo>();
+			Assert.Equal("1级", up.m_NowBuildLevel.text);
+			Assert.Equal("2级", up.m_NextBuildLevel.text);
+			Assert.Equal("4", up.m_needPlayerLevl.text);
+			Assert.Equal("1000", up.m_needCoins.text);
+			Assert.Equal("Iron Ore[4/" + ore + "];", up.m_needItems.text);
+			up.OnClickLevelUp();
+			Assert.True(Until(player, () => Game.Game.onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_SMITHING) == 2), GameStart.Tail());
+			Assert.True(Until(player, () => p.Coin == coin - 1000 && Game.Game.bag.GetItemCountByID(101) == ore - 4), GameStart.Tail());
+			Assert.Equal("Lv.2", forge.m_BuildLevel.text);
+			Assert.Equal("铁匠铺升级到2级", Shown<DialogBox>().mMessage.text);
+
+			DynamicSceneManager scenes = Game.Game.scenes;
+			Camera.main.GetComponent<MainSceneManager>().OnWorldMapClicked();
+			SceneList list = Shown<MapPanel>().m_SceneList;
+			Transform grid = list.m_ListGridRoot.transform;
+			Assert.Equal(2, grid.childCount);
+			Transform first = grid.Find("I_1"), second = grid.Find("I_2");
+			Assert.Equal("[00ff00]已占领[-]", Text(first, "State"));
+			Assert.Equal(scenes.GetStateName(scenes.GetScene(2).m_State), Text(second, "State"));
+			Assert.Equal("150", Text(first, "FightValue"));
+			Assert.Equal("250", Text(second, "FightValue"));
+			list.OnFunctionClick(CommonDefine.eFunctionType.eChapter2);
+			Assert.Equal(0, grid.childCount);
+			list.OnFunctionClick(CommonDefine.eFunctionType.eChapter1);
+			Assert.Equal(2, grid.childCount);
+
+			// The next group's row opens the scene after the last boss beaten; the current group's row fights.
+			grid.Find("I_2").GetComponent<SceneInfoInSelectList>().OnIconClicked();
+			Assert.Equal(1, Shown<SceneInfo>().m_SceneId);
+			Global.GetUiManager().ClosePanel(UI_NAME.SCENE_INFO);
+			grid.Find("I_1").GetComponent<SceneInfoInSelectList>().OnIconClicked();
+			Assert.True(Until(player, () => !Global.GetUiManager().IsPanelOpen(UI_NAME.MAP_PANEL)), GameStart.Tail());
+			Explored explored = Ground().m_battleUI.m_SceneExplored.GetComponent<Explored>();
+			Assert.True(Until(player, () => explored.m_Label.text == "杀死小怪：50/100波"), explored.m_Label.text + "\n" + GameStart.Tail());
+			Assert.Equal(0.5f, explored.m_Progress.fillAmount);
+		}
+
+		/// <summary>Job 5's refusals: the upgrade screen shows a short material in red and a building at its last level;
+		/// the server's refusals (player level, materials, last level) leave the level as it was with their notice; the
+		/// gathering camp cannot be upgraded (no request).</summary>
+		[Fact]
+		public void Job5_BuildLevelUpRefusals()
+		{
+			// The starter bag holds no iron ore.
+			Start.Player player = GameStart.Veteran("r5", s =>
+			{
+				s.Info.level = 3;
+				s.BuildLevels[(int)BUILD_TYPE.BUILD_PHARMACY] = 3;
+			});
+			OnhookDataManager onhook = Game.Game.onhook;
+			Town().OnForgeClicked();
+			Shown<SmithingView>().m_BuildLevelUp.OnClickLevelUp();
+			BuildLevelUpInfo up = Shown<BuildLevelUpInfo>();
+			Assert.Equal("Iron Ore[4/[ff0000]0[-]];", up.m_needItems.text);
+			up.OnClickLevelUp();
+			Assert.True(Until(player, () => Noted("等级不足")), GameStart.Tail());
+			GameServer.World.Find(Game.Game.player.Guid).Info.level = 4;
+			up.OnClickLevelUp();
+			Assert.True(Until(player, () => Noted("材料不足,无法升级")), GameStart.Tail());
+			Assert.Equal(1, onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_SMITHING));
+
+			Town().OnPharmcyClicked();
+			BuildLevelUp pharmacy = Shown<PharmacyView>().m_BuildLevelUp;
+			Assert.Equal("已经是最大等级", pharmacy.m_LevelInfo.text);
+			pharmacy.OnClickLevelUp();
+			up = Shown<BuildLevelUpInfo>();
+			Assert.Equal("已经是最大等级", up.m_NextBuildLevel.text);
+			Assert.Equal("无", up.m_needItems.text);
+			up.OnClickLevelUp();
+			Assert.True(Until(player, () => Noted("建筑已经满级")), GameStart.Tail());
+			Assert.Equal(3, onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_PHARMACY));
+
+			Town().OnGatheringClicked();
+			Shown<GatheringView>().m_BuildLevelUp.OnClickLevelUp();
+			Assert.True(Noted("系统暂未开放"));
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BUILD_LEVELUPUI));
+		}
+
+		/// <summary>Job 5's town and progress rules: a drag pans the town and its far layers follow, not while a panel is
+		/// open; the exploration's next-scene button refuses until the scene is fully explored, then opens the next scene.</summary>
+		[Fact]
+		public void Job5_TownSlideAndExploredNext()
+		{
+			Start.Player player = GameStart.Veteran("t5");
+			Transform middle = GameObject.FindGameObjectWithTag("TownScene").transform.Find("town_middle");
+			DragRecognizer drag = GameObject.FindGameObjectWithTag("Gesture").GetComponent<DragRecognizer>();
+			drag.Raise(new DragGesture { State = GestureRecognitionState.InProgress, DeltaMove = new Vector2(-50, 0) });
+			Until(player, () => false, 0.3);
+			drag.Raise(new DragGesture { State = GestureRecognitionState.Ended });
+			float x = middle.localPosition.x;
+			Assert.True(x > -1.9f && x <= 1.2f, x.ToString());
+			Global.GetUiManager().OpenPanel(UI_NAME.MAP_PANEL);
+			drag.Raise(new DragGesture { State = GestureRecognitionState.InProgress, DeltaMove = new Vector2(50, 0) });
+			Until(player, () => false, 0.3);
+			Assert.Equal(x, middle.localPosition.x);
+			Global.GetUiManager().ClosePanel(UI_NAME.MAP_PANEL);
+
+			PlayerManager p = Game.Game.player;
+			p.GoBattle(BattleType.MAP_FIGHT, 0);
+			Explored explored = Ground().m_battleUI.m_SceneExplored.GetComponent<Explored>();
+			Assert.True(Until(player, () => p.m_Scene_Explored == 50), GameStart.Tail());
+			explored.OnNextSceneClicked();
+			Assert.True(Noted("探索度满就能激活下一关挑战事件！"));
+			p.GoBattle(BattleType.MAP_FIGHT, 0);
+			Assert.True(Until(player, () => explored.m_Label.text == "挑战boss！"), explored.m_Label.text + "\n" + GameStart.Tail());
+			Assert.True(explored.m_FrameOk.gameObject.activeSelf);
+			explored.OnNextSceneClicked();
+			Assert.Equal(1, Shown<SceneInfo>().m_SceneId);
+		}
+
+		// ---- job 8: battle statistics and income history ----
+
+		/// <summary>Job 8: after two map wins with two heroes the battle screen's statistics (GetStatistics) rank the heroes'
+		/// damage with the sum and the pie, a hero's tab shows its skills; clearing empties them on both sides
+		/// (ResetStatistics). The onhook report's history (DATA_HISTORY) charts the gold and experience of the periods.</summary>
+		[Fact]
+		public void Job8_StatisticsAndIncomeHistory()
+		{
+			Start.Player player = GameStart.Veteran("s8", s =>
+			{
+				Actor second = GameServer.World.NewActor(s, 1);
+				s.Actors.Add(second);
+				s.Team.Add(second.guid);
+			});
+			PlayerManager p = Game.Game.player;
+			for (int i = 1; i <= 2; i++)
+			{
+				p.GoBattle(BattleType.MAP_FIGHT, 0);
+				int won = i;
+				Assert.True(Until(player, () => GameServer.World.Find(p.Guid).Hook.battle_time == won), GameStart.Tail());
+			}
+			Game.BattleStatistics stats = Ground().m_battleUI.m_BattleStatistics;
+			stats.gameObject.SetActive(true);
+			BattleStatisticsItem[] rows = stats.m_Global.m_ActorStatistics;
+			Assert.True(Until(player, () => rows[2].gameObject.activeSelf), GameStart.Tail());
+			// Three monsters of 60 hp a battle: the first hero kills two, the second one.
+			string first = Game.Game.actors.FindActor(Game.Game.team.GetTeamMember()[0]).name;
+			Assert.Equal("360（100%）", rows[0].m_Value.text);
+			Assert.Equal("1." + first, rows[1].m_ActorName.text);
+			Assert.Equal("240（66.7%）", rows[1].m_Value.text);
+			Assert.Equal("120（33.3%）", rows[2].m_Value.text);
+			Assert.Equal(0.5f, rows[2].m_BattleGround.fillAmount);
+			Assert.Equal(new System.Collections.Generic.List<float> { 240, 120 }, stats.m_Global.m_PieGraph.sliceValues);
+			stats.m_Global.ShowAttackTimes();
+			Assert.Equal("8", rows[1].m_Value.text);
+
+			stats.ShowActor1();
+			BattleStatisticsItem[] skills = stats.m_Actor.m_SkillStatistics;
+			Until(player, () => false, 0.2);
+			Assert.True(skills[1].gameObject.activeSelf);
+			Assert.False(skills[2].gameObject.activeSelf);
+			stats.m_Actor.ShowTimes();
+			Assert.StartsWith("8（", skills[1].m_Value.text);
+
+			stats.ShowGlobal();
+			stats.OnClearDataClicked();
+			Assert.False(rows[0].gameObject.activeSelf);
+			Assert.False(skills[1].gameObject.activeSelf);
+			Assert.False(stats.m_Global.m_PieGraph.gameObject.activeSelf);
+			stats.OnRefreshClicked();
+			Assert.True(Until(player, () => rows[0].gameObject.activeSelf), GameStart.Tail());
+			Assert.Equal("0（100%）", rows[0].m_Value.text);
+
+			FightOnhookInfo onhook = Ground().m_battleUI.m_OnhookInfo;
+			onhook.gameObject.SetActive(true);
+			Assert.True(Until(player, () => p.m_BattleData != null && p.m_BattleData.battle_time == 2), GameStart.Tail());
+			onhook.OnHistoryClicked();
+			DataHistory history = Shown<DataHistory>();
+			WMG_Series series = history.m_Graph.lineSeries[0].GetComponent<WMG_Series>();
+			Assert.Equal("10分钟内金币获取效率", history.m_Title.text);
+			Assert.Equal(10, series.pointValues.Count);
+			Assert.Equal(p.m_BattleData.gold, Sum(series));
+			Assert.True(series.pointValues[9].y > 0);
+			Assert.Equal(11, history.m_Graph.xAxisLabels.Count);
+			history.OnExpClicked();
+			history.On5MinutesClicked();
+			Assert.Equal("50分钟内经验获取效率", history.m_Title.text);
+			Assert.Equal(10, series.pointValues.Count);
+			Assert.Equal(p.m_BattleData.battle_exp, Sum(series));
+			history.m_OddLabel.value = true;
+			history.OnOddLabelToogled();
+			Assert.True(series.showOddNumberOnly);
+		}
+
+		static long Sum(WMG_Series series)
+		{
+			long sum = 0;
+			foreach (Vector2 v in series.pointValues)
+				sum += (long)v.y;
+			return sum;
+		}
 	}
 }

@@ -413,5 +413,41 @@ namespace GameTests
 			Input.SetKey(KeyCode.KeypadMinus, false);
 			Assert.Equal(1f, Time.timeScale);
 		}
+
+		// ---- job 30: the mail red dot in the town ----
+
+		/// <summary>
+		/// Job 30: the town's mail dot (TownManager, from PlayerManager.MailCheck each frame) is lit by the welcome mail, goes
+		/// out when its reward is taken, lights again when a new mail arrives (sent through the friend card's mail form) and
+		/// goes out when that one is deleted.
+		/// </summary>
+		[Fact]
+		public void Job30_MailRedDotInTheTown()
+		{
+			Player p = GameStart.ToMain(Made(null), "pw");
+			TownManager town = Global.GetMainUi().transform.Find("contentTown/TownPrefab").GetComponent<TownManager>();
+			GameObject dot = town.m_MailRedDot.gameObject;
+			Until(p, () => dot.activeSelf, "the welcome mail lights the dot");
+			town.OnMailClicked();
+			MailListUI mails = Shown<MailListUI>();
+			Rows<MailItem>(mails.m_ListGridRoot).Single().OnGetRewardMail();
+			Until(p, () => !dot.activeSelf, "taking the reward clears the dot");
+			Assert.Equal(0, Game.Game.playermail.MailCount);
+
+			Global.GetMainUi().OnFriendsClicked();
+			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
+			SendMailToFriend form = Shown<FriendInfoUI>().m_FriendPlayInfo.m_Friendmail;
+			form.OnShowSendMail(Game.Game.player.Guid);
+			form.m_InputTitle.value = "Reminder";
+			form.m_InputContent.value = "Feed the cows.";
+			form.OnClickSendMailToFriend();
+			Until(p, () => dot.activeSelf, "a new mail lights the dot");
+			town.OnMailClicked();
+			mails = Shown<MailListUI>();
+			MailItem row = Rows<MailItem>(mails.m_ListGridRoot).Single();
+			Assert.Equal("Reminder", row.m_MailTitle.text);
+			row.OnDelRewardMail();
+			Until(p, () => !dot.activeSelf, "deleting it clears the dot");
+		}
 	}
 }
