@@ -260,8 +260,13 @@ namespace GameTests
 
 			DynamicSceneManager scenes = Game.Game.scenes;
 			Camera.main.GetComponent<MainSceneManager>().OnWorldMapClicked();
-			SceneList list = Shown<MapPanel>().m_SceneList;
+			MapPanel map = Shown<MapPanel>();
+			SceneList list = map.m_SceneList;
 			Transform grid = list.m_ListGridRoot.transform;
+			map.OnWorldPanel();
+			Assert.False(list.gameObject.activeSelf);
+			Assert.True(map.m_WorldPanel.activeSelf);
+			map.OnSceneList();
 			Assert.Equal(2, grid.childCount);
 			Transform first = grid.Find("I_1"), second = grid.Find("I_2");
 			Assert.Equal("[00ff00]已占领[-]", Text(first, "State"));
@@ -367,7 +372,8 @@ namespace GameTests
 		{
 			Start.Player player = GameStart.Veteran("s8", s =>
 			{
-				Actor second = GameServer.World.NewActor(s, 1);
+				Actor second = GameServer.World.NewActor(s, 0);
+				second.name = "Kara";
 				s.Actors.Add(second);
 				s.Team.Add(second.guid);
 			});
@@ -387,6 +393,7 @@ namespace GameTests
 			Assert.Equal("360（100%）", rows[0].m_Value.text);
 			Assert.Equal("1." + first, rows[1].m_ActorName.text);
 			Assert.Equal("240（66.7%）", rows[1].m_Value.text);
+			Assert.Equal("2.Kara", rows[2].m_ActorName.text);
 			Assert.Equal("120（33.3%）", rows[2].m_Value.text);
 			Assert.Equal(0.5f, rows[2].m_BattleGround.fillAmount);
 			Assert.Equal(new System.Collections.Generic.List<float> { 240, 120 }, stats.m_Global.m_PieGraph.sliceValues);
