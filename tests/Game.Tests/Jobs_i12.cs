@@ -278,6 +278,14 @@ namespace GameTests
 			list.OnFunctionClick(CommonDefine.eFunctionType.eChapter1);
 			Assert.Equal(2, grid.childCount);
 
+			// A row's boss head opens its tips.
+			Assert.Equal("head_bone_lord", first.Find("Icon").GetComponent<UISprite>().spriteName);
+			first.GetComponent<SceneInfoInSelectList>().OnHeadClicked();
+			MonsterTips tips = Shown<MonsterTips>();
+			Assert.Equal("Bone Lord", tips.m_MonsterName.text);
+			Assert.Equal("亡灵", tips.m_Type.text);
+			tips.OnCloseClicked();
+
 			// The next group's row opens the scene after the last boss beaten; the current group's row fights.
 			grid.Find("I_2").GetComponent<SceneInfoInSelectList>().OnIconClicked();
 			Assert.Equal(1, Shown<SceneInfo>().m_SceneId);
