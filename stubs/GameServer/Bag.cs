@@ -254,7 +254,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Uses an item: a skill book (src_guid = ulong.MaxValue) raises the hero's skill user_data; a box opens
+		/// Uses an item: a skill book (src_guid = ulong.MaxValue) raises the hero's learned skill user_data; a box opens
 		/// user_data times (t_box_drop by extra_dataid or id); anything else is consumed on the hero or the player.
 		/// </summary>
 		static void OnUseItem(Session s, UseItemRequest m)
@@ -276,6 +276,8 @@ namespace GameServer
 				reply.ret = Result.E_ACTOR_NOT_EXIST;
 			else if (Tables.Int(row, "level", 0) > (a != null ? a.level : p.Info.level))
 				reply.ret = Result.E_LEVEL_IS_NOT_ENOUGH;
+			else if (m.src_guid == ulong.MaxValue && a != null && !a.learn_actorskills.skills.Exists(x => x.skillgroupid == m.user_data))
+				reply.ret = Result.E_SKILL_NO_LEARN;
 			if (reply.ret != Result.S_OK)
 			{
 				s.Send(reply);

@@ -491,7 +491,13 @@ namespace GameServer
 				case BattleType.BOSS_CHALLENGE:
 					// The boss opens the next scene: its exploration starts from nothing.
 					if (id > i.kill_boss_scene_id)
+					{
 						i.scene_explored = 0;
+						// A first kill is told to every player online (the client names the monster).
+						List<int> bosses = Tables.Ints(Tables.Row("t_scene", "id", id), "boss_id");
+						if (bosses.Count > 0)
+							Social.Notice("notice_kill_boss", i.name, "#Monster#" + bosses[0]);
+					}
 					i.kill_boss_scene_id = Math.Max(i.kill_boss_scene_id, id);
 					r.challengeboss = new ChallengeBossResult { challenge_boss_level = i.kill_boss_scene_id, scene_explored = i.scene_explored, drop_gold = gold, drop_exp = exp };
 					break;

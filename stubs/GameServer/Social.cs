@@ -260,7 +260,22 @@ namespace GameServer
 			s.Send(new FriendValueUp { friend_value = s.P.Info.friend_value });
 			s.Send(Info(s.P, o));
 			if (o.Online != null)
+			{
 				o.Online.Send(new FriendValueUp { friend_value = o.Info.friend_value });
+				NotifyMessage n = new NotifyMessage { msg_key = "notice_friend_gift" };
+				n.msg_param.Add(s.P.Info.name);
+				o.Online.Send(n);
+			}
+		}
+
+		/// <summary>A notice (t_dictionary key, its %s0.. parameters) to every player online.</summary>
+		public static void Notice(string key, params string[] args)
+		{
+			NotifyMessage n = new NotifyMessage { msg_key = key };
+			n.msg_param.AddRange(args);
+			foreach (PlayerState p in World.Players.Values)
+				if (p.Online != null)
+					p.Online.Send(n);
 		}
 
 		/// <summary>Delivers a mail to mail_ownerid; attached items (item id, count) are taken from the sender's bag when there.</summary>

@@ -235,29 +235,52 @@ namespace GameTests
 			Assert.Equal("Rush", tips.m_SkillName.text);
 			Assert.Equal("1", tips.m_Level.text);
 		}
-		// Job 10 rules: a skill book is used as SkillTips' item choice sends it (UseItemRequest, src_guid MaxValue, the
-		// skill in user_data): without the book UseItemReply says the item is missing; with it the skill gains a level
-		// (ActorSkillLevelUp in the learned list and the slot) and the reply names the book.
+		// Job 10, a skill book: SkillTips' level-up (called as its button would: the tips hide the button) lists the bag's
+		// books in ITEM_SELECTOR; the pick sends UseItemRequest (src_guid MaxValue, the skill in
+		// user_data); ActorSkillLevelUp raises the skill in the learned list and the slot, the skill list shows the level,
+		// UseItemReply names the book. A book on a skill not learned yet is refused and kept.
 		[Fact]
 		public void Job10_SkillBookRaisesTheSkill()
 		{
-			GameStart.ToMain(NewAccount(), "pw");
+			GameStart.Veteran("j10s");
 			PlayerManager p = Game.Game.player;
 			MainUi main = Global.GetMainUi();
 			ActorData hero = Game.Game.actors.FindActor(p[0]);
-			UseItemRequest book = new UseItemRequest { actor_guid = hero.guid, user_data = 22, cfgindex = 601, src_guid = ulong.MaxValue };
+			main.OnActorTabClicked();
+			ActorInfo screen = HeroScreen();
+			screen.OnSkillTabClicked();
+			ActorSkillPanel2 panel = screen.m_SkillInfo;
+			Assert.True(Wait(() => panel.gameObject.activeSelf && ListSkill(panel, 22) != null), GameStart.Tail());
 
-			Game.Game.network.Send(book);
-			Assert.True(Wait(() => { main.m_MuteNotify = false; return main.m_NotifyTextUp.entries.Exists(e => e.text == "物品不存在！"); }), GameStart.Tail());
-			Assert.Equal(1, hero.m_LearnSkills[22].skilllevel);
-
+			ListSkill(panel, 22).OnClicked();
+			SkillTips tips = OnScreen<SkillTips>();
+			Assert.Equal("Rush", tips.m_SkillName.text);
+			Assert.Equal("1", tips.m_Level.text);
 			p.GameMasterCommand("additem 601 1");
-			Assert.True(Wait(() => Game.Game.bag.GetAllSkillBook().Count == 1), GameStart.Tail());
-			Game.Game.network.Send(book);
+			p.GameMasterCommand("additem 602 2");
+			Assert.True(Wait(() => Game.Game.bag.GetItemCountByID(602) == 2 && Game.Game.bag.GetItemCountByID(601) == 1), GameStart.Tail());
+			tips.OnLevelUp();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.SKILL_TIPS));
+			Assert.Equal("选择用来升级的经验之书", OnScreen<ItemSelectList>().m_TipsText.text);
+			Dictionary<int, ItemInSelectList> books = SelectorRows();
+			Assert.Equal(new[] { 601, 602 }, new SortedSet<int>(books.Keys));
+			books[602].OnClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.ITEM_SELECTOR));
 			Assert.True(Wait(() => hero.m_LearnSkills[22].skilllevel == 2), GameStart.Tail());
 			Assert.Equal(2, hero.m_SettingSkills[0].skilllevel);
-			Assert.True(Wait(() => { main.m_MuteNotify = false; return main.m_NotifyTextUp.entries.Exists(e => e.text == hero.name + "使用了技能书[Tome of Whirlwind]"); }), GameStart.Tail());
-			Assert.True(Wait(() => Game.Game.bag.GetAllSkillBook().Count == 0), GameStart.Tail());
+			Assert.True(Wait(() => ListSkill(panel, 22).m_Level.text == "2"), GameStart.Tail());
+			Assert.True(Wait(() => main.m_NotifyTextUp.entries.Exists(e => e.text == hero.name + "使用了技能书[Tome of Rush]")), GameStart.Tail());
+			Assert.True(Wait(() => Game.Game.bag.GetItemCountByID(602) == 1), GameStart.Tail());
+
+			// Whirlwind, not learned yet: the server refuses the book, which stays in the bag.
+			ListSkill(panel, 24).OnClicked();
+			Assert.Equal("", OnScreen<SkillTips>().m_Level.text);
+			OnScreen<SkillTips>().OnLevelUp();
+			SelectorRows()[601].OnClicked();
+			Wait(() => false, 0.5);
+			Assert.Equal(1, Game.Game.bag.GetItemCountByID(601));
+			Assert.False(hero.m_LearnSkills.ContainsKey(24));
+			Assert.Equal(2, hero.m_LearnSkills[22].skilllevel);
 		}
 		// Job 11: the potion tab shows the hero's potion rules; the player picks "HP below 50 %", leaving the tab saves
 		// the rules (MedicOptionSetting) and the server keeps them for the next login; a combat slot with no combat
@@ -303,6 +326,71 @@ namespace GameTests
 			DialogBox ask = OnScreen<DialogBox>();
 			Assert.NotNull(ask);
 			Assert.Equal("没有战斗药水了，打开商店进行购买么？", ask.mMessage.text);
+		}
+		/// <summary>The rows of the item selector on screen, by item id.</summary>
+		static Dictionary<int, ItemInSelectList> SelectorRows()
+		{
+			Dictionary<int, ItemInSelectList> rows = new Dictionary<int, ItemInSelectList>();
+			foreach (ItemInSelectList row in OnScreen<ItemSelectList>().m_ListGridRoot.GetComponentsInChildren<ItemInSelectList>())
+				rows[row.m_cfgIndex] = row;
+			return rows;
+		}
+
+		// Job 11, a buff potion slot: the combat slot's click lists the bag's combat potions (class 2) in ITEM_SELECTOR, the
+		// tactics slot's only the tactics one; the pick fills the slot (count, text) and closes the list; leaving the tab
+		// saves the rules (MedicOptionSetting), which the server checks and keeps and the next login shows.
+		[Fact]
+		public void Job11_BuffPotionChosenFromTheItemSelector()
+		{
+			string account = GameStart.VeteranAccount("j10m");
+			GameStart.ToMain(account, "pw");
+			Game.Game.player.GameMasterCommand("additem 4 3");
+			Assert.True(Wait(() => Game.Game.bag.GetItemCountByID(4) == 3), GameStart.Tail());
+			Global.GetMainUi().OnActorTabClicked();
+			ActorInfo screen = HeroScreen();
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			screen.OnMedicTabClicked();
+			ActorMedicInfo medic = screen.m_MedicInfo;
+			MedicInActorInfo combat = medic.m_BuffMedic[0], tactics = medic.m_BuffMedic[1];
+			Assert.True(Wait(() => medic.gameObject.activeSelf), GameStart.Tail());
+
+			combat.OnClick();
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ITEM_SELECTOR));
+			Assert.Equal("选择药水", OnScreen<ItemSelectList>().m_TipsText.text);
+			Dictionary<int, ItemInSelectList> rows = SelectorRows();
+			Assert.Equal(new[] { 2, 4 }, new SortedSet<int>(rows.Keys));
+			Assert.Equal("x3", rows[4].transform.FindChild("Count").GetComponent<UILabel>().text);
+			rows[4].OnClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.ITEM_SELECTOR));
+			Assert.Equal(4, combat.GetConfigId());
+			Assert.Equal("3", combat.m_Count.text);
+			Assert.Equal("Raises damage more in battle.", combat.m_Description.text);
+			Assert.False(combat.m_Plus.gameObject.activeSelf);
+			// The slot's when-to-use toggles, shown now, start on the next frame: then the player picks "HP below 80 %".
+			Wait(() => false, 0.1);
+			combat.m_When2Use[2].OnClick();
+
+			tactics.OnClick();
+			rows = SelectorRows();
+			Assert.Equal(new[] { 3 }, rows.Keys);
+			rows[3].OnClicked();
+			Assert.Equal("Tactics Potion", Game.Game.itemmgr.GetItemData(tactics.GetConfigId()).name);
+
+			screen.OnSkillTabClicked();
+			List<UseMedicOption> kept = null;
+			Assert.True(Wait(() => GameServer.World.Accounts[account].Player.Medic.TryGetValue(hero.guid, out kept)), GameStart.Tail());
+			Assert.Equal(new[] { 4, 3 }, new[] { kept[1].config_id, kept[2].config_id });
+			Assert.Equal(2, kept[1].when_to_use);
+
+			GameStart.ToMain(account, "pw");
+			Global.GetMainUi().OnActorTabClicked();
+			screen = HeroScreen();
+			screen.OnMedicTabClicked();
+			combat = screen.m_MedicInfo.m_BuffMedic[0];
+			Assert.True(Wait(() => screen.m_MedicInfo.gameObject.activeSelf), GameStart.Tail());
+			Assert.Equal(4, combat.GetConfigId());
+			Assert.Equal(2, combat.GetWhen2Use());
+			Assert.Equal("Raises damage more in battle.", combat.m_Description.text);
 		}
 		// Job 20: the formation button opens the onhook team; the player picks a second hero and saves: SaveCommonFormation
 		// and FormationRequest go out, CommonFormationUpdate gives TeamManager the new team; a fourth hero is refused
@@ -367,6 +455,97 @@ namespace GameTests
 			FormationActor arena = Game.Game.formation.GetFormationByType(FormationType.PVP_FIGHT_FORMA).actors[0];
 			Assert.Equal(p[3], arena.actor_guid);
 			Assert.Equal(1, arena.equipbuild);
+		}
+		// Job 9, another player's hero (HYPER_ACTOR_INFO): the friend card's "team" shows the player's team (TEAM_INFO, from
+		// HyperLinkPlayerReply); a head opens the hero's info, "<player>的<hero>" with the hero's stats and equipment from the
+		// reply; a head with no hero opens nothing. The hero stage (TextureCamera/ChooseActor) shows while it is open.
+		[Fact]
+		public void Job9_AnotherPlayersHeroFromHisTeam()
+		{
+			string other = "Oth" + new System.Random().Next(10000, 99999);
+			string account = GameStart.VeteranAccount("j10o", other, s => s.Actors.Add(GameServer.World.NewActor(s, 1)));
+			Beltefen.Actor sorceress = GameServer.World.Accounts[account].Player.Actors[1];
+			GameStart.Veteran("j10");
+			Global.GetMainUi().OnFriendsClicked();
+			Assert.True(Wait(() => OnScreen<FriendInfoUI>() != null), GameStart.Tail());
+			FriendInfoUI friends = OnScreen<FriendInfoUI>();
+			friends.OnClickFind();
+			friends.m_FindFriend.m_Input.value = other;
+			friends.m_FindFriend.OnClickFindAddFriend();
+			Assert.True(Wait(() => friends.m_ListGridRoot.GetComponentsInChildren<FriendDataItem>().Length == 1), GameStart.Tail());
+			friends.m_ListGridRoot.GetComponentsInChildren<FriendDataItem>()[0].OnHeadClick();
+			friends.m_FriendPlayInfo.OnViewTeam();
+			Assert.True(Wait(() => OnScreen<TeamInfo>() != null), GameStart.Tail());
+			TeamInfo team = OnScreen<TeamInfo>();
+			Assert.Equal(other + "的战队", team.m_TeamName.text);
+			Assert.Equal("sor_head", team.m_HeadIcon[1].spriteName);
+
+			team.OnHead4Clicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.HYPER_ACTOR_INFO));
+			team.OnHead2Clicked();
+			HyperActorInfo info = OnScreen<HyperActorInfo>();
+			Assert.NotNull(info);
+			Assert.Equal(other + "的" + sorceress.name, info.m_ActorOfPlayerName.text);
+			GameObject stage = GameObject.FindGameObjectWithTag("TextureCamera").transform.Find("ChooseActor").gameObject;
+			Assert.True(stage.activeSelf);
+			ActorEquipmentInfo stats = info.m_EquipmentInfo;
+			Assert.True(Wait(() => stats.m_ActorName.text == sorceress.name), GameStart.Tail());
+			Assert.Equal("1", stats.m_Level.text);
+			Assert.Equal(Game.Game.hyper.GetActor(sorceress.guid).GetProperty(PropertyType.HPFinal, -1).ToString(), stats.m_HP.text);
+
+			// The first hero, with his legendary weapon from the reply.
+			team.OnHead1Clicked();
+			ulong first = GameServer.World.Accounts[account].Player.Actors[0].guid;
+			Assert.True(Wait(() => stats.m_ActorName.text == Game.Game.hyper.GetActor(first).name), GameStart.Tail());
+			Assert.Contains(stats.m_Equipments, slot => slot.m_Guid != ulong.MaxValue && Game.Game.hyper.GetEquipment(slot.m_Guid) != null);
+			info.OnCloseClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.HYPER_ACTOR_INFO));
+			Assert.False(stage.activeSelf);
+		}
+		static bool Noted(string text)
+		{
+			return Global.GetMainUi().m_NotifyTextUp.entries.Exists(e => e.text == text);
+		}
+
+		// Job 20 rules, FightRequestReply → TeamManager: the server answers a battle request (GoBattle, GoBabel) from the
+		// player's state; a refusal shows its text and changes nothing; an accepted map fight becomes the team's current
+		// fight (type, scene, the player's fight type), closes the open panels, shows the battle tab and tells listeners.
+		[Fact]
+		public void Job20_FightRequestRepliesToTheTeam()
+		{
+			GameStart.Veteran("j10f");
+			PlayerManager p = Game.Game.player;
+			MainUi main = Global.GetMainUi();
+			TeamManager team = Game.Game.team;
+			List<BattleType> told = new List<BattleType>();
+			TeamManager.TeamInfoUpdateHandler listener = t => told.Add(t);
+			team.onFightRequestReply += listener;
+			try
+			{
+				p.GoBattle(BattleType.BOSS_CHALLENGE, 2);
+				Assert.True(Wait(() => Noted("上一场景探索度不足，无法挑战BOSS！")), GameStart.Tail());
+				p.GoBattle(BattleType.MAP_FIGHT, 999);
+				Assert.True(Wait(() => Noted("配置数据异常！")), GameStart.Tail());
+				p.GoBabel(5, 0);
+				Assert.True(Wait(() => Noted("只有通过上一层,才能挑战该层！")), GameStart.Tail());
+				Assert.Empty(told);
+				Assert.NotEqual("battle", main.GetTab());
+
+				main.m_TitleBar.OnPlayerInfoClicked();
+				Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.PLAYER_INFO));
+				p.GoBattle(BattleType.MAP_FIGHT, 1);
+				Assert.True(Wait(() => told.Count == 1), GameStart.Tail());
+				Assert.Equal(BattleType.MAP_FIGHT, told[0]);
+				Assert.Equal(BattleType.MAP_FIGHT, team.m_CurrentFightType);
+				Assert.Equal(1, team.m_CurrentFightScene);
+				Assert.Equal(BattleType.MAP_FIGHT, p.FightType);
+				Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.PLAYER_INFO));
+				Assert.Equal("battle", main.GetTab());
+			}
+			finally
+			{
+				team.onFightRequestReply -= listener;
+			}
 		}
 		// Job 9 rules, the hero selector (items and equipment ask it for a hero): one row per hero of the class asked
 		// for; in single mode a click answers at once; in multi mode the count caps the checks (the unchecked rows

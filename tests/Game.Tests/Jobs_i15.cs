@@ -281,26 +281,87 @@ namespace GameTests
 			Assert.NotNull(Game.Game.hyper.GetPlayer(Game.Game.player.Guid));
 		}
 
+		/// <summary>Sends what the chat input holds (the server echoes it to all) and clicks the new line's link, as NGUI's OnClick does.</summary>
+		static void SubmitAndClick(Player p, ChatHandler chat)
+		{
+			int lines = chat.textList.paragraphs.Count;
+			chat.OnSubmit();
+			Until(p, () => chat.textList.paragraphs.Count == lines + 1, "line echoed");
+			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+		}
+
+		// Links made by the game's share buttons: the hero screen's share puts a hero link in the chat input (battle tab,
+		// chat sub-tab); sent and clicked, HyperActorInfo opens on the hero (HYPER_ACTOR_INFO, equipment from the reply),
+		// whose own share links him again (then from the cache). The equipment tips' share links a worn piece: clicked, the
+		// tips open on the reply's copy. A link to equipment the player does not own is refused with its text.
 		[Fact]
 		public void Job31_LinksOfActorsAndEquipmentAndServerNotices()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			ChatHandler chat = Chat();
+			UIInput input = chat.GetComponent<UIInput>();
 			ulong me = Game.Game.player.Guid;
-			ulong actor = Game.Game.player.GetActor(0).guid;
-			ChatEvent links = chat.textList.GetComponent<ChatEvent>();
+			ActorData hero = Game.Game.player.GetActor(0);
+			Equipment worn = Game.Game.bag.GetAllEquipmentOnBody()[0];
+			UIToggle chatTab = GameObject.FindGameObjectWithTag("BattleTab").transform.Find("Battle/DownSidePanel/Container/Tabs/tabChat").GetComponent<UIToggle>();
 
-			// An actor link: the reply caches the hero with its worn equipment.
-			chat.OnServerReply(0, "GM", "[url=a:" + me + "," + actor + "][hero][/url]", 1001ul);
-			Engine(links, "OnClick");
-			Until(p, () => Game.Game.hyper.GetActor(actor) != null, "actor cached");
+			Global.GetMainUi().OnActorTabClicked();
+			ActorInfo heroes = GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
+			heroes.SetCurrentActor(hero.guid, ulong.MaxValue, "equipment");
+			heroes.OnSharedClicked();
+			Assert.Equal("[url=a:" + me + "," + hero.guid + "][" + hero.name + "][/url]", input.value);
+			Assert.Equal("battle", Global.GetMainUi().GetTab());
+			Assert.True(chatTab.value);
+			SubmitAndClick(p, chat);
+			Until(p, () => Shown<HyperActorInfo>() != null, "hero of the link");
+			HyperActorInfo info = Shown<HyperActorInfo>();
+			Assert.Equal(hero.name, info.m_ActorOfPlayerName.text);
+			ActorEquipmentInfo shown = info.m_EquipmentInfo;
+			Until(p, () => shown.m_ActorName.text == hero.name, "hero's equipment screen");
+			Assert.Equal(hero.level.ToString(), shown.m_Level.text);
+			Assert.Contains(shown.m_Equipments, slot => slot.m_Guid == worn.guid);
 
-			// An equipment link to a guid the player does not own: the server answers an error, nothing is cached.
-			chat.OnServerReply(0, "GM", "[url=e:" + me + ",12345][sword][/url]", 1001ul);
-			Engine(links, "OnClick");
-			GameStart.Run(p, () => false, 0.5);
+			info.OnSharedClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.HYPER_ACTOR_INFO));
+			Assert.Equal("[url=a:" + me + "," + hero.guid + "][" + hero.name + "][/url]", input.value);
+			SubmitAndClick(p, chat);
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.HYPER_ACTOR_INFO));
+			info.OnCloseClicked();
+
+			Global.GetMainUi().OnActorTabClicked();
+			Until(p, () => Array.Exists(heroes.m_EquipmentInfo.m_Equipments, slot => slot.m_Guid == worn.guid), "hero's slots");
+			Array.Find(heroes.m_EquipmentInfo.m_Equipments, slot => slot.m_Guid == worn.guid).OnClicked();
+			GameStart.Run(p, () => false, 0.1);
+			Shown<EquipmentTipsOperation>().OnShareClicked();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.EQUIPMENT_TIPS));
+			Assert.StartsWith("[url=e:" + me + "," + worn.guid + "]", input.value);
+			SubmitAndClick(p, chat);
+			Until(p, () => Shown<EquipmentTips>() != null, "tips of the linked equipment");
+			Assert.StartsWith(worn.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
+			Assert.NotNull(Game.Game.hyper.GetEquipment(worn.guid));
+			Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_TIPS);
+
+			input.value = "[url=e:" + me + ",12345][sword][/url]";
+			SubmitAndClick(p, chat);
+			Until(p, () => Notices().Contains("物品不存在！"), "unknown equipment refused");
 			Assert.Null(Game.Game.hyper.GetEquipment(12345));
+			Assert.Null(Shown<EquipmentTips>());
+		}
 
+		// NotifyMessage: the server tells every player online of a first boss kill (t_dictionary notice_kill_boss, the
+		// boss as "#Monster#id"); FriendDataManager fills the text with the names and MainUi shows it.
+		[Fact]
+		public void Job31_ServerNoticeOfABossKill()
+		{
+			string me = "Kai" + new System.Random().Next(10000, 99999);
+			Player p = GameStart.ToMain(Made(me), "pw");
+			Game.Game.player.GoBattle(Beltefen.BattleType.BOSS_CHALLENGE, 1);
+			Assert.True(GameStart.Run(p, () =>
+			{
+				foreach (NotifyPanelSkill n in Global.GetUiRoot().GetComponentsInChildren<NotifyPanelSkill>())
+					if (n.gameObject.activeInHierarchy) n.OnCloseClicked();
+				return Notices().Contains(me + " defeated Bone Lord!");
+			}, 30), GameStart.Tail());
 		}
 
 		// ---- job 48: system notice ----
