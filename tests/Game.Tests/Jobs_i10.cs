@@ -269,6 +269,9 @@ namespace GameTests
 			Assert.True(Wait(() => hero.m_LearnSkills[22].skilllevel == 2), GameStart.Tail());
 			Assert.Equal(2, hero.m_SettingSkills[0].skilllevel);
 			Assert.True(Wait(() => ListSkill(panel, 22).m_Level.text == "2"), GameStart.Tail());
+			ListSkill(panel, 22).OnClicked();
+			Assert.Equal("2", OnScreen<SkillTips>().m_Level.text);
+			OnScreen<SkillTips>().OnCloseClicked();
 			Assert.True(Wait(() => main.m_NotifyTextUp.entries.Exists(e => e.text == hero.name + "使用了技能书[Tome of Rush]")), GameStart.Tail());
 			Assert.True(Wait(() => Game.Game.bag.GetItemCountByID(602) == 1), GameStart.Tail());
 

@@ -295,7 +295,7 @@ namespace GameTests
 		// whose own share links him again (then from the cache). The equipment tips' share links a worn piece: clicked, the
 		// tips open on the reply's copy. A link to equipment the player does not own is refused with its text.
 		[Fact]
-		public void Job31_LinksOfActorsAndEquipmentAndServerNotices()
+		public void Job31_SharedLinksOfHeroesAndEquipment()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			ChatHandler chat = Chat();
