@@ -32,7 +32,7 @@ namespace GameTests
 
 		// Job 46: after the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
 		// battle tab; a click on it saves the team, starts the first battle held for the scripted scene, plays the scene,
-		// then a dialogue asks and the next guide lets the battle run.
+		// then a dialogue asks, the next guide lets the battle run and explains it tip by tip, and the main thread goes on.
 		[Fact]
 		public void NewbieGuideFromMainToTheFirstBattle()
 		{
@@ -69,6 +69,28 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => !server.BattlePaused, 30), GameStart.Tail());
 			Assert.True(Logged("player: dialogue: \"A boss awaits. Are you ready?\""), GameStart.Tail());
 			Assert.True(Logged("player: dialogue: yes"), GameStart.Tail());
+
+			// The running battle explained: each tip waits for a click on the mask; then the guide is done (bit 20 on
+			// the server) and the explored bar's module is open.
+			string[] tips = { "这是你在战场上自动战斗的英姿", "这里是你当前金币的数量", "随着战斗的进行，金币和经验都会涨起来",
+				"当然，涨的速度跟你的战斗效率相关", "你越强大，杀怪越快，赚钱赚经验就越快", "这是你的征途，一关一关往下推就好了",
+				"战斗过程虽然是自动的，但是你也需要观察，以确定是否要调整装备和技能",
+				"头上冒出的数字，白色的是受到的普攻伤害，[ffff00]黄色[-]的是技能伤害，[00ff00]绿色[-]是回复的血量",
+				"绿色的圈是你的血量，小心别让自己挂了", "这里显示了你在当前场景的探索度", "当探索度满了之后，就可以去下一个场景挂机了",
+				"说得差不多了，我们开始专心的杀怪升级吧" };
+			foreach (string tip in tips)
+			{
+				Assert.True(GameStart.Run(player, () => mask.m_TipsText.text == tip && mask.m_TransparentMask.gameObject.activeSelf, 10), tip + " / " + mask.m_TipsText.text + "\n" + GameStart.Tail());
+				Assert.True(guide.IsGuideRunning(Beltefen.NewbieGuideContent.GUIDE_START_ON_HOOK2));
+				mask.m_TransparentMask.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			}
+			Assert.True(GameStart.Run(player, () => (server.Info.guide_bitmap & (1UL << 20)) != 0, 10), GameStart.Tail());
+			Assert.False(guide.IsGuideRunning());
+			Assert.False(mask.m_Mask.activeSelf);
+			Assert.True(Game.Game.player.m_ModuleOpener.GetIsOk(ModuleOpener.ModuleNameOfGame.EXPLORED));
+			Assert.DoesNotContain("exception got for newbie guide", GameStart.Tail(100000));
+			// The main thread moves on to the first boss's equipment step.
+			Assert.True(GameStart.Run(player, () => server.Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT1, 10), GameStart.Tail());
 		}
 
 		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
