@@ -439,6 +439,12 @@ namespace GameTests
 			p.GameMasterCommand("additem 1 3");
 			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCItem.get Small Healing Potion potion x1 刷怪掉落"), 10), GameStart.Tail());
 
+			// Gold the server adds (GM addcoin): the title bar reports the gain with its reason and the new total.
+			long coin = p.Coin;
+			p.GameMasterCommand("addcoin 500");
+			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCCoin.gain GM 指令获得 金币 +500 = " + (coin + 500)), 10), GameStart.Tail());
+			Assert.True(Logged("[analytics] DCCoin.setCoinNum " + (coin + 500) + " 金币"), GameStart.Tail());
+
 			// UI clicks go to the server once the main scene is handed over, never before.
 			PlayerState server = ServerPlayer(account);
 			p.SendPlayerUIClick("OPTION");
@@ -522,6 +528,64 @@ namespace GameTests
 			{
 				// The config file is the device's: leave the defaults there.
 				Game.Game.configFile.m_MusicOpen = Game.Game.configFile.m_SoundOpen = Game.Game.configFile.m_ShowDamage = true;
+				Game.Game.configFile.SaveConfig();
+				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
+			}
+		}
+
+		// Job 47, the rule under the settings: the battle ground's BackGroundMusic plays the scene's clip and the fighters'
+		// ActorSound their hits (caster's weapon + victim's flesh) through MasterAudio; the settings panel's music and sound
+		// toggles mute that playlist and mixer (and the config file keeps them), the game plays on through them muted, and
+		// unchecking them gives the sound back.
+		[Fact]
+		public void MusicAndActorSoundsGoThroughTheSoundSettings()
+		{
+			Player player = GameStart.Veteran("t17");
+			PlayerManager p = Game.Game.player;
+			UiManager ui = Global.GetUiManager();
+			try
+			{
+				MasterAudio.PlayedSounds.Clear();
+				p.GoBattle(Beltefen.BattleType.MAP_FIGHT, 0);
+				Assert.True(GameStart.Run(player, () => MasterAudio.CurrentPlaylistClip == Game.Game.scenemgr.GetScene(0).m_BGM
+					&& MasterAudio.PlayedSounds.Contains("blade_flesh") && MasterAudio.PlayedSounds.Contains("claw_flesh"), 20), GameStart.Tail());
+				Assert.False(MasterAudio.PlaylistMuted || MasterAudio.MixerMuted);
+
+				Option option = ui.OpenPanel(UI_NAME.OPTION, true).GetComponent<Option>();
+				GameStart.Run(null, () => option.m_CommonOption != null, 5);
+				option.m_CommonOption.m_Musice.value = true;
+				option.m_CommonOption.m_SoundEffect.value = true;
+				option.OnOkClicked();
+				Assert.True(MasterAudio.PlaylistMuted);
+				Assert.True(MasterAudio.MixerMuted);
+				ConfigFile saved = new ConfigFile();
+				saved.LoadConfig();
+				Assert.False(saved.m_MusicOpen);
+				Assert.False(saved.m_SoundOpen);
+
+				MasterAudio.CurrentPlaylistClip = null;
+				MasterAudio.PlayedSounds.Clear();
+				p.GoBattle(Beltefen.BattleType.MAP_FIGHT, 1);
+				Assert.True(GameStart.Run(player, () => MasterAudio.CurrentPlaylistClip == Game.Game.scenemgr.GetScene(1).m_BGM
+					&& MasterAudio.PlayedSounds.Contains("blade_flesh"), 20), GameStart.Tail());
+				Assert.True(MasterAudio.PlaylistMuted && MasterAudio.MixerMuted);
+
+				option = ui.OpenPanel(UI_NAME.OPTION, true).GetComponent<Option>();
+				GameStart.Run(null, () => option.m_CommonOption != null && option.m_CommonOption.m_Musice.value, 5);
+				option.m_CommonOption.m_Musice.value = false;
+				option.m_CommonOption.OnMusicToggle();
+				Assert.False(MasterAudio.PlaylistMuted);
+				Assert.True(MasterAudio.MixerMuted);
+				option.m_CommonOption.m_SoundEffect.value = false;
+				option.m_CommonOption.OnSoundEffectToggle();
+				Assert.False(MasterAudio.MixerMuted);
+				option.OnCancelClicked();
+				saved.LoadConfig();
+				Assert.True(saved.m_MusicOpen && saved.m_SoundOpen);
+			}
+			finally
+			{
+				Game.Game.configFile.m_MusicOpen = Game.Game.configFile.m_SoundOpen = true;
 				Game.Game.configFile.SaveConfig();
 				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
 			}
