@@ -82,6 +82,9 @@ namespace Start
 			else if (string.Equals(level, "Login", StringComparison.OrdinalIgnoreCase))
 			{
 				Announce("Login");
+				GameObject cam = new GameObject("Main Camera");
+				cam.tag = "MainCamera";
+				cam.AddComponent<Camera>();
 				new GameObject("InstantiateLoginScene").AddComponent<InstantiateLoginScene>();
 			}
 			else if (string.Equals(level, "Main", StringComparison.OrdinalIgnoreCase))

@@ -590,5 +590,33 @@ namespace GameTests
 				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
 			}
 		}
+		// Job 46, the login story watched to its end (no skip): the three CG scenes, the fight at the gate (the heroes and the
+		// boss of the track, its lines), then the login music and Cain's dialogue; after it the data load goes on to Main.
+		[Fact]
+		public void LoginStoryPlaysThroughWithoutSkip()
+		{
+			Player player = GameStart.Begin(NewAccount(), "pw");
+			Assert.True(GameStart.Run(player, () => Global.GetUiManager() != null && Global.GetUiManager().IsPanelOpen(UI_NAME.LOGIN_STORY), 30), GameStart.Tail());
+			List<string> clips = new List<string>();
+			List<string> speakers = new List<string>();
+			Assert.True(GameStart.Run(null, () =>
+			{
+				if (clips.Count == 0 || clips[clips.Count - 1] != MasterAudio.CurrentPlaylistClip) clips.Add(MasterAudio.CurrentPlaylistClip);
+				foreach (DialogueUI d in Global.GetUiRoot().GetComponentsInChildren<DialogueUI>())
+					if (d.gameObject.activeInHierarchy)
+						foreach (string name in new string[] { d.m_ActorNameL.text, d.m_ActorNameR.text })
+							if (!string.IsNullOrEmpty(name) && !speakers.Contains(name)) speakers.Add(name);
+				GameObject cain = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.DIALOGUE);
+				return cain != null && cain.activeInHierarchy && cain.GetComponent<DialogueUI>().m_Content.text.StartsWith("The gate has");
+			}, 60), string.Join(",", clips) + "\n" + GameStart.Tail());
+			Assert.Equal(new string[] { "DengLu", "CG", "DiYuZhiMen", "DengLu" }, clips.ToArray());
+			Assert.Equal(new string[] { "Diablo", "Tyrael", "Leah", "Cain" }, speakers.ToArray());
+			Assert.DoesNotContain("error for track", GameStart.Tail(100000));
+			Assert.DoesNotContain("can not find dialogue group", GameStart.Tail(100000));
+
+			Assert.True(GameStart.Run(player, () => player.Done() || player.Failure != null, 60), GameStart.Tail());
+			Assert.Null(player.Failure);
+			Assert.Equal("Main", Application.loadedLevelName);
+		}
 	}
 }
