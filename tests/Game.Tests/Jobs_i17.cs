@@ -93,22 +93,6 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => server.Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT1, 10), GameStart.Tail());
 		}
 
-		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
-		static Player Veteran(Action<PlayerState> setup = null)
-		{
-			GameStart.Server();
-			string name = NewAccount();
-			Account account = new Account { Name = name, Password = "pw" };
-			account.Player = World.NewPlayer(account);
-			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
-			account.Player.Info.guide_bitmap = ulong.MaxValue;
-			if (setup != null)
-				setup(account.Player);
-			lock (World.Accounts)
-				World.Accounts[name] = account;
-			return GameStart.ToMain(name, "pw");
-		}
-
 		static List<string> Rows(UIGrid grid, string label)
 		{
 			List<string> rows = new List<string>();
@@ -121,7 +105,7 @@ namespace GameTests
 		[Fact]
 		public void HelpListsAndRules()
 		{
-			Veteran();
+			GameStart.Veteran("t17");
 			UiManager ui = Global.GetUiManager();
 			// As the town's help button does.
 			HelpInfoList help = ui.OpenPanel(UI_NAME.HELPINFOLIST, true).GetComponent<HelpInfoList>();
@@ -178,7 +162,7 @@ namespace GameTests
 		[Fact]
 		public void DialogueLinesChoicesAndSpeakers()
 		{
-			Veteran();
+			GameStart.Veteran("t17");
 			UiManager ui = Global.GetUiManager();
 			DialogueUI d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
 			int ended = 0;
@@ -230,7 +214,7 @@ namespace GameTests
 		public void GuiderLevelUpTipsShowTheHeroesLevelUps()
 		{
 			// A player at main-thread step 1 whose first boss is still ahead: the guide drains its pop-ups each frame.
-			Veteran(p => p.Info.main_thread_step = 1);
+			GameStart.Veteran("t17", p => p.Info.main_thread_step = 1);
 			UiManager ui = Global.GetUiManager();
 			Game.Game.player.GameMasterCommand("alvup 1");
 			GuiderLevelUpTips tips = null;
@@ -463,7 +447,7 @@ namespace GameTests
 		[Fact]
 		public void SettingsSurviveARestart()
 		{
-			string account = NewAccount();
+			string account = GameStart.VeteranAccount("t17");
 			GameStart.ToMain(account, "pw");
 			UiManager ui = Global.GetUiManager();
 			GameObject go = ui.OpenPanel(UI_NAME.OPTION, true);
