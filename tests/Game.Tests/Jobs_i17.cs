@@ -32,7 +32,7 @@ namespace GameTests
 
 		// Job 46: after the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
 		// battle tab; a click on it saves the team, starts the first battle held for the scripted scene, plays the scene,
-		// then a dialogue asks and the next guide lets the battle run.
+		// then a dialogue asks, the next guide lets the battle run and explains it tip by tip, and the main thread goes on.
 		[Fact]
 		public void NewbieGuideFromMainToTheFirstBattle()
 		{
@@ -69,22 +69,28 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => !server.BattlePaused, 30), GameStart.Tail());
 			Assert.True(Logged("player: dialogue: \"A boss awaits. Are you ready?\""), GameStart.Tail());
 			Assert.True(Logged("player: dialogue: yes"), GameStart.Tail());
-		}
 
-		/// <summary>A player made on the stand-in server with a hero and every guide done, logged in to Main.</summary>
-		static Player Veteran(Action<PlayerState> setup = null)
-		{
-			GameStart.Server();
-			string name = NewAccount();
-			Account account = new Account { Name = name, Password = "pw" };
-			account.Player = World.NewPlayer(account);
-			World.CreateFirstHero(account.Player, "Vet" + name.Substring(3, 5), 0, 0);
-			account.Player.Info.guide_bitmap = ulong.MaxValue;
-			if (setup != null)
-				setup(account.Player);
-			lock (World.Accounts)
-				World.Accounts[name] = account;
-			return GameStart.ToMain(name, "pw");
+			// The running battle explained: each tip waits for a click on the mask; then the guide is done (bit 20 on
+			// the server) and the explored bar's module is open.
+			string[] tips = { "这是你在战场上自动战斗的英姿", "这里是你当前金币的数量", "随着战斗的进行，金币和经验都会涨起来",
+				"当然，涨的速度跟你的战斗效率相关", "你越强大，杀怪越快，赚钱赚经验就越快", "这是你的征途，一关一关往下推就好了",
+				"战斗过程虽然是自动的，但是你也需要观察，以确定是否要调整装备和技能",
+				"头上冒出的数字，白色的是受到的普攻伤害，[ffff00]黄色[-]的是技能伤害，[00ff00]绿色[-]是回复的血量",
+				"绿色的圈是你的血量，小心别让自己挂了", "这里显示了你在当前场景的探索度", "当探索度满了之后，就可以去下一个场景挂机了",
+				"说得差不多了，我们开始专心的杀怪升级吧" };
+			foreach (string tip in tips)
+			{
+				Assert.True(GameStart.Run(player, () => mask.m_TipsText.text == tip && mask.m_TransparentMask.gameObject.activeSelf, 10), tip + " / " + mask.m_TipsText.text + "\n" + GameStart.Tail());
+				Assert.True(guide.IsGuideRunning(Beltefen.NewbieGuideContent.GUIDE_START_ON_HOOK2));
+				mask.m_TransparentMask.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			}
+			Assert.True(GameStart.Run(player, () => (server.Info.guide_bitmap & (1UL << 20)) != 0, 10), GameStart.Tail());
+			Assert.False(guide.IsGuideRunning());
+			Assert.False(mask.m_Mask.activeSelf);
+			Assert.True(Game.Game.player.m_ModuleOpener.GetIsOk(ModuleOpener.ModuleNameOfGame.EXPLORED));
+			Assert.DoesNotContain("exception got for newbie guide", GameStart.Tail(100000));
+			// The main thread moves on to the first boss's equipment step.
+			Assert.True(GameStart.Run(player, () => server.Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT1, 10), GameStart.Tail());
 		}
 
 		static List<string> Rows(UIGrid grid, string label)
@@ -99,7 +105,7 @@ namespace GameTests
 		[Fact]
 		public void HelpListsAndRules()
 		{
-			Veteran();
+			GameStart.Veteran("t17");
 			UiManager ui = Global.GetUiManager();
 			// As the town's help button does.
 			HelpInfoList help = ui.OpenPanel(UI_NAME.HELPINFOLIST, true).GetComponent<HelpInfoList>();
@@ -156,7 +162,7 @@ namespace GameTests
 		[Fact]
 		public void DialogueLinesChoicesAndSpeakers()
 		{
-			Veteran();
+			GameStart.Veteran("t17");
 			UiManager ui = Global.GetUiManager();
 			DialogueUI d = ui.OpenNotify(UI_NAME.DIALOGUE).GetComponent<DialogueUI>();
 			int ended = 0;
@@ -208,7 +214,7 @@ namespace GameTests
 		public void GuiderLevelUpTipsShowTheHeroesLevelUps()
 		{
 			// A player at main-thread step 1 whose first boss is still ahead: the guide drains its pop-ups each frame.
-			Veteran(p => p.Info.main_thread_step = 1);
+			GameStart.Veteran("t17", p => p.Info.main_thread_step = 1);
 			UiManager ui = Global.GetUiManager();
 			Game.Game.player.GameMasterCommand("alvup 1");
 			GuiderLevelUpTips tips = null;
@@ -417,6 +423,12 @@ namespace GameTests
 			p.GameMasterCommand("additem 1 3");
 			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCItem.get Small Healing Potion potion x1 刷怪掉落"), 10), GameStart.Tail());
 
+			// Gold the server adds (GM addcoin): the title bar reports the gain with its reason and the new total.
+			long coin = p.Coin;
+			p.GameMasterCommand("addcoin 500");
+			Assert.True(GameStart.Run(null, () => Logged("[analytics] DCCoin.gain GM 指令获得 金币 +500 = " + (coin + 500)), 10), GameStart.Tail());
+			Assert.True(Logged("[analytics] DCCoin.setCoinNum " + (coin + 500) + " 金币"), GameStart.Tail());
+
 			// UI clicks go to the server once the main scene is handed over, never before.
 			PlayerState server = ServerPlayer(account);
 			p.SendPlayerUIClick("OPTION");
@@ -435,7 +447,7 @@ namespace GameTests
 		[Fact]
 		public void SettingsSurviveARestart()
 		{
-			string account = NewAccount();
+			string account = GameStart.VeteranAccount("t17");
 			GameStart.ToMain(account, "pw");
 			UiManager ui = Global.GetUiManager();
 			GameObject go = ui.OpenPanel(UI_NAME.OPTION, true);
@@ -503,6 +515,92 @@ namespace GameTests
 				Game.Game.configFile.SaveConfig();
 				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
 			}
+		}
+
+		// Job 47, the rule under the settings: the battle ground's BackGroundMusic plays the scene's clip and the fighters'
+		// ActorSound their hits (caster's weapon + victim's flesh) through MasterAudio; the settings panel's music and sound
+		// toggles mute that playlist and mixer (and the config file keeps them), the game plays on through them muted, and
+		// unchecking them gives the sound back.
+		[Fact]
+		public void MusicAndActorSoundsGoThroughTheSoundSettings()
+		{
+			Player player = GameStart.Veteran("t17");
+			PlayerManager p = Game.Game.player;
+			UiManager ui = Global.GetUiManager();
+			try
+			{
+				MasterAudio.PlayedSounds.Clear();
+				p.GoBattle(Beltefen.BattleType.MAP_FIGHT, 0);
+				Assert.True(GameStart.Run(player, () => MasterAudio.CurrentPlaylistClip == Game.Game.scenemgr.GetScene(0).m_BGM
+					&& MasterAudio.PlayedSounds.Contains("blade_flesh") && MasterAudio.PlayedSounds.Contains("claw_flesh"), 20), GameStart.Tail());
+				Assert.False(MasterAudio.PlaylistMuted || MasterAudio.MixerMuted);
+
+				Option option = ui.OpenPanel(UI_NAME.OPTION, true).GetComponent<Option>();
+				GameStart.Run(null, () => option.m_CommonOption != null, 5);
+				option.m_CommonOption.m_Musice.value = true;
+				option.m_CommonOption.m_SoundEffect.value = true;
+				option.OnOkClicked();
+				Assert.True(MasterAudio.PlaylistMuted);
+				Assert.True(MasterAudio.MixerMuted);
+				ConfigFile saved = new ConfigFile();
+				saved.LoadConfig();
+				Assert.False(saved.m_MusicOpen);
+				Assert.False(saved.m_SoundOpen);
+
+				MasterAudio.CurrentPlaylistClip = null;
+				MasterAudio.PlayedSounds.Clear();
+				p.GoBattle(Beltefen.BattleType.MAP_FIGHT, 1);
+				Assert.True(GameStart.Run(player, () => MasterAudio.CurrentPlaylistClip == Game.Game.scenemgr.GetScene(1).m_BGM
+					&& MasterAudio.PlayedSounds.Contains("blade_flesh"), 20), GameStart.Tail());
+				Assert.True(MasterAudio.PlaylistMuted && MasterAudio.MixerMuted);
+
+				option = ui.OpenPanel(UI_NAME.OPTION, true).GetComponent<Option>();
+				GameStart.Run(null, () => option.m_CommonOption != null && option.m_CommonOption.m_Musice.value, 5);
+				option.m_CommonOption.m_Musice.value = false;
+				option.m_CommonOption.OnMusicToggle();
+				Assert.False(MasterAudio.PlaylistMuted);
+				Assert.True(MasterAudio.MixerMuted);
+				option.m_CommonOption.m_SoundEffect.value = false;
+				option.m_CommonOption.OnSoundEffectToggle();
+				Assert.False(MasterAudio.MixerMuted);
+				option.OnCancelClicked();
+				saved.LoadConfig();
+				Assert.True(saved.m_MusicOpen && saved.m_SoundOpen);
+			}
+			finally
+			{
+				Game.Game.configFile.m_MusicOpen = Game.Game.configFile.m_SoundOpen = true;
+				Game.Game.configFile.SaveConfig();
+				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
+			}
+		}
+		// Job 46, the login story watched to its end (no skip): the three CG scenes, the fight at the gate (the heroes and the
+		// boss of the track, its lines), then the login music and Cain's dialogue; after it the data load goes on to Main.
+		[Fact]
+		public void LoginStoryPlaysThroughWithoutSkip()
+		{
+			Player player = GameStart.Begin(NewAccount(), "pw");
+			Assert.True(GameStart.Run(player, () => Global.GetUiManager() != null && Global.GetUiManager().IsPanelOpen(UI_NAME.LOGIN_STORY), 30), GameStart.Tail());
+			List<string> clips = new List<string>();
+			List<string> speakers = new List<string>();
+			Assert.True(GameStart.Run(null, () =>
+			{
+				if (clips.Count == 0 || clips[clips.Count - 1] != MasterAudio.CurrentPlaylistClip) clips.Add(MasterAudio.CurrentPlaylistClip);
+				foreach (DialogueUI d in Global.GetUiRoot().GetComponentsInChildren<DialogueUI>())
+					if (d.gameObject.activeInHierarchy)
+						foreach (string name in new string[] { d.m_ActorNameL.text, d.m_ActorNameR.text })
+							if (!string.IsNullOrEmpty(name) && !speakers.Contains(name)) speakers.Add(name);
+				GameObject cain = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.DIALOGUE);
+				return cain != null && cain.activeInHierarchy && cain.GetComponent<DialogueUI>().m_Content.text.StartsWith("The gate has");
+			}, 60), string.Join(",", clips) + "\n" + GameStart.Tail());
+			Assert.Equal(new string[] { "DengLu", "CG", "DiYuZhiMen", "DengLu" }, clips.ToArray());
+			Assert.Equal(new string[] { "Diablo", "Tyrael", "Leah", "Cain" }, speakers.ToArray());
+			Assert.DoesNotContain("error for track", GameStart.Tail(100000));
+			Assert.DoesNotContain("can not find dialogue group", GameStart.Tail(100000));
+
+			Assert.True(GameStart.Run(player, () => player.Done() || player.Failure != null, 60), GameStart.Tail());
+			Assert.Null(player.Failure);
+			Assert.Equal("Main", Application.loadedLevelName);
 		}
 	}
 }
