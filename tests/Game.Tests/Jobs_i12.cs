@@ -372,7 +372,7 @@ namespace GameTests
 
 		// ---- job 8: battle statistics and income history ----
 
-		/// <summary>Job 8: after two map wins with two heroes the battle screen's statistics (GetStatistics) rank the heroes'
+		/// <summary>Job 8: after two map wins with two heroes (the second a sorceress, whose skills cast from her cast point) the battle screen's statistics (GetStatistics) rank the heroes'
 		/// damage with the sum and the pie, a hero's tab shows its skills; clearing empties them on both sides
 		/// (ResetStatistics). The onhook report's history (DATA_HISTORY) charts the gold and experience of the periods.</summary>
 		[Fact]
@@ -380,7 +380,7 @@ namespace GameTests
 		{
 			Start.Player player = GameStart.Veteran("s8", s =>
 			{
-				Actor second = GameServer.World.NewActor(s, 0);
+				Actor second = GameServer.World.NewActor(s, 1);
 				second.name = "Kara";
 				s.Actors.Add(second);
 				s.Team.Add(second.guid);
@@ -392,6 +392,7 @@ namespace GameTests
 				int won = i;
 				Assert.True(Until(player, () => GameServer.World.Find(p.Guid).Hook.battle_time == won), GameStart.Tail());
 			}
+			Assert.DoesNotContain("IndexOutOfRange", GameStart.Tail(100000));
 			Game.BattleStatistics stats = Ground().m_battleUI.m_BattleStatistics;
 			stats.gameObject.SetActive(true);
 			BattleStatisticsItem[] rows = stats.m_Global.m_ActorStatistics;
