@@ -144,9 +144,9 @@ namespace GameTests
 				Assert.True(Until(player, () => scenes.GetPlayerInvadeInfo() != null && scenes.GetPlayerInvadeInfo().kill_monster == kills), GameStart.Tail());
 				Assert.Equal(BattleType.MAP_INVADE, ground.m_BattleMode);
 			}
-			Assert.Equal(SceneState.DECISIVE, scenes.GetInvadeInfo().state);
+			// The scene's state follows the player's kills in a message of its own.
+			Assert.True(Until(player, () => scenes.GetInvadeInfo().state == SceneState.DECISIVE && title.m_Title.text.Contains("1000/1000")), GameStart.Tail());
 			Assert.Equal(Game.Game.player.Name, scenes.GetInvadeInfo().kill_rk[0].player_name);
-			Assert.Contains("1000/1000", title.m_Title.text);
 
 			SceneInfo boss = Open<SceneInfo>(UI_NAME.SCENE_INFO);
 			boss.SetScene(scene);
