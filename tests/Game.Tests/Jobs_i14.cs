@@ -348,12 +348,12 @@ namespace GameTests
 			// Level 1 is below the talent's level 5: nothing is sent.
 			tree.OnLevelupClick();
 			GameStart.Run(null, () => false, 0.3);
-			Assert.False(player.IsHaveTalent(TalentType.BATTLETALENT, 1));
+			Assert.False(player.IsHaveTalent(TalentType.BATTLETALENT, 0));
 
 			player.GameMasterCommand("addexp 3000");
 			Wait(() => player.Level == 5 && player.m_BattleTalentLeftPoints == 4, "level 5 with 4 points");
 			tree.OnLevelupClick();
-			Wait(() => player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talent is learned");
+			Wait(() => player.IsHaveTalent(TalentType.BATTLETALENT, 0), "the talent is learned");
 			Assert.Equal("3", tree.m_LeftPointsText.text);
 			Assert.Equal("升级", tree.m_AddTalentLabel.text);
 			Assert.Equal("升级需要天赋点:2", tree.m_NeedTalentPoints.text);
@@ -361,12 +361,14 @@ namespace GameTests
 			screen.OnClickProduct();
 			Assert.True(tree.m_ProductTree.activeSelf);
 			Assert.False(tree.m_BattleTree.activeSelf);
+			tree.m_ProductTalents[0].OnClick();
 			Assert.Equal("Quick Hands I", tree.m_TalentName.text);
 			Assert.Equal("4", tree.m_LeftPointsText.text);
 
 			screen.OnClickBattle();
+			tree.m_BattleTalents[0].OnClick();
 			tree.OnClearClick();
-			Wait(() => !player.IsHaveTalent(TalentType.BATTLETALENT, 1), "the talents are cleared");
+			Wait(() => !player.IsHaveTalent(TalentType.BATTLETALENT, 0), "the talents are cleared");
 			Assert.Equal(4, player.m_BattleTalentLeftPoints);
 			Assert.Equal("4", tree.m_LeftPointsText.text);
 			Assert.Equal("激活", tree.m_AddTalentLabel.text);
