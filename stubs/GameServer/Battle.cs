@@ -10,8 +10,9 @@ namespace GameServer
 	/// <summary>
 	/// A battle is a plain script, not a simulation: on BattleRequest(open=1) the server sends the enemies
 	/// (MonsterList, or ArenaActors for a player opponent), Battle (both sides), BattleTimes, then for each enemy a
-	/// move, a skill, two hits and its death, spaced a few hundred ms apart, and finally BattleResult (victory)
-	/// with the rewards of the battle type. BattleRequest(open=0) stops a running script.
+	/// move, a skill, two hits and its death (a monster's drop, its share of the battle's gold and player experience,
+	/// just before it), spaced a few hundred ms apart, and finally BattleResult (victory) with the rewards of the
+	/// battle type. BattleRequest(open=0) stops a running script.
 	/// </summary>
 	public static class Battles
 	{
@@ -463,6 +464,7 @@ namespace GameServer
 				home.Add(Unit(team[i].guid, i, 2 - i / 2, 1 + 2 * (i % 2), Math.Max(1, team[i].battle_propertys[(int)PropertyType.HPFinal])));
 			List<ActorInBattle> away = new List<ActorInBattle>();
 			List<int> skillOf = new List<int>();
+			List<int[]> drops = new List<int[]>();
 			if (pvp)
 			{
 				ArenaActors known = new ArenaActors();
@@ -482,14 +484,19 @@ namespace GameServer
 				int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
 				List<int> kinds = EnemyTypes(type, id);
 				bool boss = type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS;
+				// The battle's gold and player experience (half the heroes') are split over the monsters: each pays its share when it dies.
+				int gold, exp;
+				Pay(p, type, id, kinds.Count, out gold, out exp);
 				for (int i = 0; i < kinds.Count; i++)
 				{
 					Dictionary<string, string> mt = Tables.Row("t_monster_type", "id", kinds[i]);
 					Monster mon = new Monster
 					{
 						guid = World.NewGuid(), cfgindex = kinds[i], level = level, hp_max = 40 + 20 * level, hp_now = 40 + 20 * level,
-						classify = boss && i == 0 ? MonsterClass.E_MT_BOSS : MonsterClass.E_MT_COMMON, drop_exp = 5 * level, drop_coin = 10 * level
+						classify = boss && i == 0 ? MonsterClass.E_MT_BOSS : MonsterClass.E_MT_COMMON,
+						drop_exp = Share(Math.Max(1, exp / 2), kinds.Count, i), drop_coin = Share(gold, kinds.Count, i)
 					};
+					drops.Add(new int[] { mon.drop_coin, mon.drop_exp });
 					for (int k = 0; k < 10; k++)
 					{
 						int skill = Tables.Int(mt, "skill" + k, 0);
@@ -574,6 +581,11 @@ namespace GameServer
 				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = skillOf[i], damage = back, sn = sn++, hp_remain = hero.max_hp - back });
 				At(t += Step, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = foe.max_hp - hit, sn = sn++, hp_remain = 0 });
+				if (i < drops.Count)
+				{
+					int index = foe.battle_index, gold = drops[i][0], exp = drops[i][1];
+					At(t + Step, (Action)(() => Drop(s, index, gold, exp)));
+				}
 				At(t += Step, new Dead { index = foe.battle_index, dead_type = ActorDeadType.Dead_Nomal });
 				At(t += Step, new HpSyncronize { index = hero.battle_index, hp = hero.max_hp });
 				ulong heroGuid = hero.guid;
@@ -633,14 +645,45 @@ namespace GameServer
 			return m;
 		}
 
-		/// <summary>BattleResult (home wins) with the battle type's part, then the rewards.</summary>
+		/// <summary>A won battle's gold and experience: the scene's monster gold and 10 a level for each kill, or the farm's t_activity_farm row.</summary>
+		static void Pay(PlayerState p, BattleType type, int id, int kills, out int gold, out int exp)
+		{
+			int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
+			gold = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "monster_gold", 10 * level)) * kills;
+			exp = 10 * level * kills;
+			if (type == BattleType.COW_FARM || type == BattleType.RAIN_BOW_FARM)
+			{
+				Dictionary<string, string> farm = Tables.Row("t_activity_farm", "id", id);
+				exp = Tables.Int(farm, "reward_exp", exp);
+				gold = Tables.Int(farm, "reward_coin", gold);
+			}
+		}
+
+		/// <summary>Kill k's share of a total split over the kills (the last kill takes the remainder).</summary>
+		static int Share(int total, int kills, int k)
+		{
+			return k < kills - 1 ? total / kills : total - total / kills * (kills - 1);
+		}
+
+		/// <summary>
+		/// A monster's drop, sent just before its Dead: gold (CoinUp DropAdd) and the player's experience (ExpUp), both with
+		/// param = the monster's battle index; the client's BattleGround holds them by that index and shows them when it dies.
+		/// </summary>
+		static void Drop(Session s, int index, int gold, int exp)
+		{
+			if (gold > 0)
+				World.AddCoin(s, gold, CoinAddType.DropAdd, index);
+			if (exp > 0)
+				World.AddPlayerExp(s, exp, index);
+		}
+
+		/// <summary>BattleResult (home wins) with the battle type's part, then the rewards (a monster battle's gold and player experience went with each kill).</summary>
 		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent)
 		{
 			PlayerState p = s.P;
 			Player i = p.Info;
-			int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", i.level));
-			int gold = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "monster_gold", 10 * level)) * kills;
-			int exp = 10 * level * kills;
+			int gold, exp;
+			Pay(p, type, id, kills, out gold, out exp);
 			BattleResult r = new BattleResult { victor = BattleVictor.BATTLE_HOME, battle_type = type };
 			switch (type)
 			{
@@ -670,10 +713,7 @@ namespace GameServer
 					break;
 				case BattleType.COW_FARM:
 				case BattleType.RAIN_BOW_FARM:
-					// The farm's rewards are its t_activity_farm row's; the count sent is the attempts used today.
-					Dictionary<string, string> farm = Tables.Row("t_activity_farm", "id", id);
-					exp = Tables.Int(farm, "reward_exp", exp);
-					gold = Tables.Int(farm, "reward_coin", gold);
+					// The farm's rewards are its t_activity_farm row's (Pay); the count sent is the attempts used today.
 					int used;
 					if (type == BattleType.COW_FARM)
 						used = i.cow_farm_count = ++p.Day.cow_farm_count;
@@ -711,8 +751,11 @@ namespace GameServer
 			p.Hook.battle_exp += exp;
 			p.Hook.battle_exp_total += exp;
 			Earned(p, gold, exp);
-			World.AddCoin(s, gold, CoinAddType.DropAdd);
-			World.AddPlayerExp(s, Math.Max(1, exp / 2));
+			if (opponent != null)
+			{
+				World.AddCoin(s, gold, CoinAddType.DropAdd);
+				World.AddPlayerExp(s, Math.Max(1, exp / 2));
+			}
 			foreach (Actor a in Team(p))
 				World.AddActorExp(s, a, exp);
 		}

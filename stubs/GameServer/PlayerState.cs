@@ -445,10 +445,11 @@ namespace GameServer
 
 		// ---- shared moves: currencies, items, equipment (each sends what the client needs) ----
 
-		public static void AddCoin(Session s, long delta, CoinAddType why)
+		/// <summary>param: for a monster's drop (DropAdd) its battle index, which the client's battle field keys the drop by.</summary>
+		public static void AddCoin(Session s, long delta, CoinAddType why, int param = 0)
 		{
 			s.P.Info.coin += delta;
-			s.Send(new CoinUp { coin = (int)s.P.Info.coin, type = why });
+			s.Send(new CoinUp { coin = (int)s.P.Info.coin, type = why, param = param });
 		}
 
 		public static void AddDiamonds(Session s, long delta, TokenAddType why)
@@ -640,7 +641,7 @@ namespace GameServer
 		}
 
 		/// <summary>Player experience; level-ups follow t_guide (level, exp) or 100 x level.</summary>
-		public static void AddPlayerExp(Session s, int exp)
+		public static void AddPlayerExp(Session s, int exp, int param = 0)
 		{
 			Player i = s.P.Info;
 			i.exp += exp;
@@ -663,7 +664,7 @@ namespace GameServer
 				Rewards.LevelReached(s, from, i.level);
 			}
 			else
-				s.Send(new ExpUp { exp = i.exp });
+				s.Send(new ExpUp { exp = i.exp, param = param });
 		}
 
 		/// <summary>Hero experience; level-ups follow t_actor_attribute.exp of the class or 100 x level.</summary>

@@ -55,7 +55,8 @@ namespace GameTests
 
 		static void Dump() { File.WriteAllText("/tmp/h-i12/log.txt", GameStart.Tail(400)); }
 
-		/// <summary>Job 6: a map battle from SceneInfo's fight button: the field fills, heroes and monsters act through their skills, the rating and the rewards arrive.</summary>
+		/// <summary>Job 6: a map battle from SceneInfo's fight button: the field fills, heroes and monsters act through their skills, the rating and the rewards arrive;
+		/// each kill pays its drop (gold and experience keyed to the monster's battle index) just before it dies, and the field shows it there.</summary>
 		[Fact]
 		public void MapBattleFromSceneInfo()
 		{
@@ -65,6 +66,15 @@ namespace GameTests
 			info.SetScene(0);
 			Assert.True(info.m_Fight.gameObject.activeSelf);
 			long coin = p.Coin;
+			System.Collections.Generic.List<int[]> golds = new System.Collections.Generic.List<int[]>(), exps = new System.Collections.Generic.List<int[]>();
+			System.Collections.Generic.List<int> deaths = new System.Collections.Generic.List<int>();
+			PlayerManager.PlayerCoinDataUpdateHandler onGold = (type, diff, param) => { if (type == CoinAddType.DropAdd) golds.Add(new[] { param, diff }); };
+			PlayerManager.PlayerDataUpdateHandler onExp = (type, diff, param) => { if (type == PlayerManager.UpdateType.EXP) exps.Add(new[] { param, diff }); };
+			BattleGround.BattleActorDieNotify onDie = (guid, isMonster, isBoss, config) => { if (isMonster) deaths.Add(golds.Count); };
+			p.OnPlayerCoinUpdate += onGold;
+			p.OnPlayerUpdate += onExp;
+			Ground().onActorDie += onDie;
+			int shown = Coins().Count;
 			info.OnHookFightClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.SCENE_INFO));
 			BattleGround ground = Ground();
@@ -75,6 +85,32 @@ namespace GameTests
 			Assert.Equal(BattleType.MAP_FIGHT, ground.m_BattleMode);
 			GainNotify gain = ground.m_battleUI.m_GainNotify;
 			Assert.True(GameStart.Run(player, () => gain.m_Rating.text == "A" && p.Coin > coin, 20), GameStart.Tail());
+			p.OnPlayerCoinUpdate -= onGold;
+			p.OnPlayerUpdate -= onExp;
+			Ground().onActorDie -= onDie;
+			// Scene 0 (level 1, monster_gold 10): each kill pays 10 gold and 5 experience, keyed to its slot, before its death.
+			Assert.NotEmpty(deaths);
+			Assert.Equal(deaths.Count, golds.Count);
+			for (int i = 0; i < deaths.Count; i++)
+				Assert.Equal(i + 1, deaths[i]);
+			Assert.All(golds, g => Assert.Equal(10, g[1]));
+			Assert.All(golds, g => Assert.InRange(g[0], 10, 12));
+			Assert.NotEmpty(exps);
+			Assert.All(exps, e => Assert.Contains(golds, g => g[0] == e[0] && e[1] == 5));
+			System.Collections.Generic.List<DropCoin> drops = Coins();
+			Assert.Equal(shown + deaths.Count, drops.Count);
+			Assert.All(drops.GetRange(shown, deaths.Count), d => Assert.Equal("+10 G", d.m_Count.text));
+			Assert.DoesNotContain("already exist in list", GameStart.Tail(100000));
+		}
+
+		/// <summary>The drops the battle field has shown (clones of its coin template).</summary>
+		static System.Collections.Generic.List<DropCoin> Coins()
+		{
+			System.Collections.Generic.List<DropCoin> l = new System.Collections.Generic.List<DropCoin>();
+			foreach (Transform c in Ground().transform)
+				if (c.name == "CoinTemplate(Clone)")
+					l.Add(c.GetComponent<DropCoin>());
+			return l;
 		}
 	
 		/// <summary>Job 25: the boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows.</summary>
