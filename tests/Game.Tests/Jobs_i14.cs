@@ -310,8 +310,7 @@ namespace GameTests
 			Assert.Equal("空闲", Rows<MonsterPetInSelectList>(pets).Single().m_state.text);
 			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
 			pets.OnOkClicked();
-			Wait(() => updates.Contains(petId), "the pet is reported at work");
-			Assert.Equal(State.GATHERING, Game.Game.onhook.GetPetInOnhookList(petId));
+			Wait(() => updates.Contains(petId) && Game.Game.onhook.GetPetInOnhookList(petId) == State.GATHERING, "the pet is reported at work");
 			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
 			pets.ShowMonsterList(State.SMITHING, "multi", new System.Collections.Generic.List<int>());
 			Assert.Empty(Rows<MonsterPetInSelectList>(pets));
@@ -324,8 +323,8 @@ namespace GameTests
 			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
 			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
 			pets.OnOkClicked();
-			Wait(() => updates.Contains(petId), "the pet is reported free");
-			Assert.Equal(State.REST, Game.Game.onhook.GetPetInOnhookList(petId));
+			// The pet's own update and the gathering's pet list come in two messages.
+			Wait(() => updates.Contains(petId) && Game.Game.onhook.GetPetInOnhookList(petId) == State.REST, "the pet is reported free");
 			Game.Game.monsterpets.onPetHookUpdate -= updates.Add;
 		}
 
