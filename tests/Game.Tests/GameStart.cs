@@ -116,6 +116,16 @@ namespace GameTests
 			return name;
 		}
 
+		/// <summary>The first T under the UI root that is shown (active in the hierarchy), or null.</summary>
+		public static T Shown<T>() where T : Component
+		{
+			GameObject root = Game.Global.GetUiRoot();
+			if (root == null) return null;
+			foreach (T t in root.GetComponentsInChildren<T>())
+				if (t.gameObject.activeInHierarchy) return t;
+			return null;
+		}
+
 		/// <summary>The last lines the game logged (for assertion messages).</summary>
 		public static string Tail(int lines = 40)
 		{

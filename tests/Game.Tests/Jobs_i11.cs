@@ -16,14 +16,6 @@ namespace GameTests
 			return "b" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		}
 
-		/// <summary>The active panel of type T under the UI root (null when none is shown).</summary>
-		static T Shown<T>() where T : Component
-		{
-			foreach (T t in Global.GetUiRoot().GetComponentsInChildren<T>())
-				if (t.gameObject.activeInHierarchy) return t;
-			return null;
-		}
-
 		static bool Run(Func<bool> done, double seconds = 20)
 		{
 			return GameStart.Run(null, done, seconds);
@@ -83,19 +75,19 @@ namespace GameTests
 			EquipmentSlot slot = Game.Game.equipmentmgr.GetEquipmentSlotByType(own.m_EquipmentData.equipmentType, hero.guid);
 			ulong before = hero.GetEquipmentOnSlot(slot);
 			SlotOf(bank, own.guid).OnClick();
-			EquipmentTips tips = Shown<EquipmentTips>();
+			EquipmentTips tips = GameStart.Shown<EquipmentTips>();
 			Assert.Equal(own.m_EquipmentData.name, tips.m_EquipmentName.text);
 			Assert.True(tips.m_OperationBar.m_WearButton.isEnabled);
 			// Compare it with what the hero wears there.
 			tips.m_OperationBar.OnCompareClicked();
-			EquipmentCompare compare = Shown<EquipmentCompare>();
+			EquipmentCompare compare = GameStart.Shown<EquipmentCompare>();
 			Assert.Equal(own.m_EquipmentData.name, compare.m_Me.m_EquipmentName.text);
 			Assert.Equal(hero.name + "装备的" + Game.Game.equipmentmgr.GetSlotName(slot), compare.m_WhoWearWhere.text);
 			Assert.Equal(bag.GetEquipmentAllByGuid(before).m_EquipmentData.name, compare.m_OnBody.m_EquipmentName.text);
 			compare.OnCompareClosed();
 			tips.m_OperationBar.OnWearClicked();
 			Assert.True(Run(() => hero.GetEquipmentOnSlot(slot) == own.guid), GameStart.Tail());
-			Assert.Null(Shown<EquipmentTips>());
+			Assert.Null(GameStart.Shown<EquipmentTips>());
 			Assert.NotNull(bag.GetEquipmentEquipedByGuid(own.guid));
 			// What was worn there went back to the bag; the page shows it instead of the new piece.
 			int nowInBag = pieces - 1 + (before == ulong.MaxValue ? 0 : 1);
@@ -108,8 +100,8 @@ namespace GameTests
 			for (int i = 0; i < 2; i++)
 			{
 				SlotOf(bank, plain[i].guid).OnClick();
-				Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSell.isEnabled);
-				Shown<EquipmentTips>().m_OperationBar.OnSellClicked();
+				Assert.True(GameStart.Shown<EquipmentTips>().m_OperationBar.m_BtnSell.isEnabled);
+				GameStart.Shown<EquipmentTips>().m_OperationBar.OnSellClicked();
 				ulong sold = plain[i].guid;
 				Assert.True(Run(() => bag.GetEquipmentAllByGuid(sold) == null), GameStart.Tail());
 			}
@@ -129,14 +121,14 @@ namespace GameTests
 
 			// Use one from its tips (right button), then sell the rest (left button).
 			SlotOf(bank, potion.guid).OnClick();
-			ItemTips tips = Shown<ItemTips>();
+			ItemTips tips = GameStart.Shown<ItemTips>();
 			Assert.Equal(potion.data.name, tips.m_TName.text);
 			Assert.Equal("[b]使用[/b]", tips.m_RightType.text);
 			tips.OnRightClicked();
 			Assert.True(Run(() => bag.GetItemByGuid(potion.guid).count == 4), GameStart.Tail());
 			long coin = Game.Game.player.Coin;
 			SlotOf(bank, potion.guid).OnClick();
-			Shown<ItemTips>().OnLeftClicked();
+			GameStart.Shown<ItemTips>().OnLeftClicked();
 			Assert.True(Run(() => bag.GetItemByGuid(potion.guid) == null && Game.Game.player.Coin == coin + 4 * potion.data.coins), GameStart.Tail());
 			Assert.Null(SlotOf(bank, potion.guid));
 
@@ -147,8 +139,8 @@ namespace GameTests
 			int pieces = bag.GetAllEquipmentInBag().Count;
 			Assert.True(Run(() => SlotOf(bank, box.guid) != null));
 			SlotOf(bank, box.guid).OnClick();
-			Assert.Equal("[b]打开全部[/b]", Shown<ItemTips>().m_LeftType.text);
-			Shown<ItemTips>().OnLeftClicked();
+			Assert.Equal("[b]打开全部[/b]", GameStart.Shown<ItemTips>().m_LeftType.text);
+			GameStart.Shown<ItemTips>().OnLeftClicked();
 			Assert.True(Run(() => bag.GetItemByGuid(box.guid) == null && bag.GetAllEquipmentInBag().Count == pieces + boxes), GameStart.Tail());
 			Assert.True(Run(() => Game.Game.player.Coin == coin + 100 * boxes), GameStart.Tail());
 
@@ -167,7 +159,7 @@ namespace GameTests
 			{
 				int cur = bag.m_CurMaxEquipCount;
 				bank.OnBagExtendClicked();
-				ExtendBagTips extend = Shown<ExtendBagTips>();
+				ExtendBagTips extend = GameStart.Shown<ExtendBagTips>();
 				Assert.Equal(bag.GetAllEquipmentInBag().Count + "/" + cur, extend.m_Current.text);
 				extend.OnOkClick();
 				Assert.True(Run(() => bag.m_CurMaxEquipCount == cur + 5), GameStart.Tail());
@@ -175,7 +167,7 @@ namespace GameTests
 			}
 			Assert.True(Run(() => extended == 10), "extended " + extended);
 			bank.OnBagExtendClicked();
-			Assert.Null(Shown<ExtendBagTips>());
+			Assert.Null(GameStart.Shown<ExtendBagTips>());
 			Run(() => false, 0.5);
 			Assert.Equal(10, tries);
 		}
@@ -193,8 +185,8 @@ namespace GameTests
 			// An unidentified piece opens the simple tips; identify it (a second try is refused by the tips: nothing is sent).
 			Equipment unknown = bag.GetAllEquipmentInBag().Find(e => e.identified == 0);
 			SlotOf(bank, unknown.guid).OnClick();
-			EquipSimpleTips simple = Shown<EquipSimpleTips>();
-			Assert.Null(Shown<EquipmentTips>());
+			EquipSimpleTips simple = GameStart.Shown<EquipSimpleTips>();
+			Assert.Null(GameStart.Shown<EquipmentTips>());
 			Assert.Equal(Game.Game.equipmentmgr.GetEquipmentTypeName(unknown.m_EquipmentData.equipmentType), simple.m_EquipName.text);
 			simple.OnIdentify();
 			// The update comes before the operation's result: wait for both.
@@ -203,29 +195,29 @@ namespace GameTests
 			Run(() => false, 0.5);
 			Assert.Single(identify);
 			SlotOf(bank, unknown.guid).OnClick();
-			Assert.Equal(unknown.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
+			Assert.Equal(unknown.m_EquipmentData.name, GameStart.Shown<EquipmentTips>().m_EquipmentName.text);
 
 			// Smelt it from its tips: it goes, a material comes.
-			Assert.True(Shown<EquipmentTips>().m_OperationBar.m_BtnSmelt.isEnabled);
+			Assert.True(GameStart.Shown<EquipmentTips>().m_OperationBar.m_BtnSmelt.isEnabled);
 			int ore = bag.GetItemCount(101);
-			Shown<EquipmentTips>().m_OperationBar.OnSmeltClicked();
+			GameStart.Shown<EquipmentTips>().m_OperationBar.OnSmeltClicked();
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(unknown.guid) == null && bag.GetItemCount(101) == ore + 1), GameStart.Tail());
 
 			// The filter panel: all plain (white) pieces, sold at once.
 			bank.OnSellSmeltClicked();
-			BankFilterPanel filter = Shown<BankFilterPanel>();
+			BankFilterPanel filter = GameStart.Shown<BankFilterPanel>();
 			int plain = bag.GetAllEquipmentInBag().FindAll(e => e.m_EquipmentData.quality == Quality.QUALITY_NORMAL).Count;
 			Assert.True(plain >= 2);
 			filter.OnFilterOptionColorToggleWhite();
 			Assert.Equal(plain.ToString(), filter.m_ColorCount[0].text);
 			filter.SellFiltered();
-			Assert.Null(Shown<BankFilterPanel>());
+			Assert.Null(GameStart.Shown<BankFilterPanel>());
 			Assert.True(Run(() => bag.GetAllEquipmentInBag().FindAll(e => e.m_EquipmentData.quality == Quality.QUALITY_NORMAL).Count == 0), GameStart.Tail());
 			Assert.True(Run(() => bank.m_Count.text == bag.GetAllEquipmentInBag().Count + "/" + bag.m_CurMaxEquipCount), bank.m_Count.text);
 
 			// Nothing chosen: the request goes out empty and the server's refusal is shown.
 			bank.OnSellSmeltClicked();
-			Shown<BankFilterPanel>().SmeltFiltered();
+			GameStart.Shown<BankFilterPanel>().SmeltFiltered();
 			Assert.True(Run(() => results.Contains(Result.E_ITEM_NOT_EXIST)), GameStart.Tail());
 		}
 
@@ -251,7 +243,7 @@ namespace GameTests
 
 			// "Replace": the selector lists the hero's pieces for the slot; the class weapon goes on, the worn one to the bag.
 			tips.m_OperationBar.OnWearClicked();
-			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentSelectList selector = GameStart.Shown<EquipmentSelectList>();
 			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
 			Equipment other = bag.GetEquipmentAllByGuid(row.m_Guid);
 			Assert.Equal(worn.m_EquipmentData.equipmentType, other.m_EquipmentData.equipmentType);
@@ -357,13 +349,13 @@ namespace GameTests
 			Bank bank = OpenBank();
 			Equipment piece = bag.GetAllEquipmentInBag().Find(e => e.identified != 0);
 			SlotOf(bank, piece.guid).OnClick();
-			EquipmentTips tips = Shown<EquipmentTips>();
+			EquipmentTips tips = GameStart.Shown<EquipmentTips>();
 			int frame = Time.frameCount;
 			Run(() => Time.frameCount > frame + 1, 5);
 			Assert.True(tips.m_OperationBar.m_ShareButton.isEnabled);
 
 			tips.m_OperationBar.OnShareClicked();
-			Assert.Null(Shown<EquipmentTips>());
+			Assert.Null(GameStart.Shown<EquipmentTips>());
 			Assert.Equal("battle", Global.GetMainUi().GetTab());
 			Transform container = GameObject.FindGameObjectWithTag("BattleTab").transform.Find("Battle/DownSidePanel/Container");
 			Assert.True(container.Find("Tabs/tabChat").GetComponent<UIToggle>().value);
@@ -383,8 +375,8 @@ namespace GameTests
 
 			// A click on the link (the engine's OnClick on the chat text): the server's copy of the piece in compare-only tips.
 			typeof(ChatEvent).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chat.textList.GetComponent<ChatEvent>(), null);
-			Assert.True(Run(() => Shown<EquipmentTips>() != null), GameStart.Tail());
-			EquipmentTips linked = Shown<EquipmentTips>();
+			Assert.True(Run(() => GameStart.Shown<EquipmentTips>() != null), GameStart.Tail());
+			EquipmentTips linked = GameStart.Shown<EquipmentTips>();
 			Assert.Equal(piece.m_EquipmentData.name, linked.m_EquipmentName.text);
 			Assert.NotNull(Game.Game.hyper.GetEquipment(piece.guid));
 			Assert.False(linked.m_OperationBar.m_ShareButton.isEnabled);
@@ -393,9 +385,9 @@ namespace GameTests
 
 			// A second click within the cache's time opens the kept copy at once, without asking the server.
 			Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_TIPS);
-			Assert.Null(Shown<EquipmentTips>());
+			Assert.Null(GameStart.Shown<EquipmentTips>());
 			typeof(ChatEvent).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chat.textList.GetComponent<ChatEvent>(), null);
-			Assert.Equal(piece.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
+			Assert.Equal(piece.m_EquipmentData.name, GameStart.Shown<EquipmentTips>().m_EquipmentName.text);
 		}
 
 		static T Row<T>(Component list, Func<T, bool> match) where T : Component
@@ -418,8 +410,8 @@ namespace GameTests
 
 			// Open its hole from the equipment tips (SlotTips): no hole item, so it costs coins.
 			SlotOf(bank, sword.guid).OnClick();
-			Shown<EquipmentTips>().OnGemSlot0Clicked();
-			SlotTips hole = Shown<SlotTips>();
+			GameStart.Shown<EquipmentTips>().OnGemSlot0Clicked();
+			SlotTips hole = GameStart.Shown<SlotTips>();
 			Assert.Equal("0/1", hole.m_Cost.text);
 			long coin = Game.Game.player.Coin;
 			hole.OnOk();
@@ -427,10 +419,10 @@ namespace GameTests
 
 			// Enhance it in the cube, opened from its tips.
 			SlotOf(bank, sword.guid).OnClick();
-			EquipmentTipsOperation bar = Shown<EquipmentTips>().m_OperationBar;
+			EquipmentTipsOperation bar = GameStart.Shown<EquipmentTips>().m_OperationBar;
 			Assert.True(bar.m_HoradicButton.isEnabled);
 			bar.OnEnhanceClicked();
-			Horadric cube = Shown<Horadric>();
+			Horadric cube = GameStart.Shown<Horadric>();
 			Assert.Equal("[b]" + sword.m_EquipmentData.name + "[/b]", cube.m_EnhanceName.text);
 			Assert.Equal("100", cube.m_Consume[0].transform.Find("Coin").GetComponent<UILabel>().text);
 			Assert.Equal("5/1", cube.m_Consume[0].transform.Find("ItemCount").GetComponent<UILabel>().text);
@@ -443,15 +435,15 @@ namespace GameTests
 			cube.OnCloseClicked();
 			bank = OpenBank();
 			SlotOf(bank, sword.guid).OnClick();
-			Shown<EquipmentTips>().m_OperationBar.OnEmbedChlicked();
-			cube = Shown<Horadric>();
+			GameStart.Shown<EquipmentTips>().m_OperationBar.OnEmbedChlicked();
+			cube = GameStart.Shown<Horadric>();
 			Assert.Equal("点击孔槽进行宝石镶嵌操作", cube.m_EmbedTips.text);
 			cube.OnSlotClicked(0);
-			ItemSelectList picker = Shown<ItemSelectList>();
+			ItemSelectList picker = GameStart.Shown<ItemSelectList>();
 			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == ruby.guid).OnClicked();
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 2 && bag.GetItemCount(ruby.data.id) == 4), GameStart.Tail());
-			Assert.Null(Shown<ItemSelectList>());
-			Assert.Equal(cube, Shown<Horadric>());
+			Assert.Null(GameStart.Shown<ItemSelectList>());
+			Assert.Equal(cube, GameStart.Shown<Horadric>());
 			Run(() => false, 0.7);
 			cube.OnSlotClicked(0);
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && bag.GetItemCount(ruby.data.id) == 5), GameStart.Tail());
@@ -473,7 +465,7 @@ namespace GameTests
 			// A legendary gem of the bag: picked in the cube's legendary tab and raised a level.
 			cube.OnFunctionClick(CommonDefine.eFunctionType.eGlyphGemEnhance);
 			cube.OnSourceSlotClick();
-			picker = Shown<ItemSelectList>();
+			picker = GameStart.Shown<ItemSelectList>();
 			Game.Item stone = bag.GetAllGlyphGem()[0];
 			Row<ItemInSelectList>(picker, r => r.m_SrcItemGuid == stone.guid).OnClicked();
 			Assert.Equal("1", cube.m_Level.text);
@@ -490,8 +482,8 @@ namespace GameTests
 			Assert.Equal(stone.data.name, group.m_GlyphGemName[0].text);
 			Assert.False(group.m_GlyphGemIcon[1].parent.gameObject.activeSelf);
 			group.OnClickedGlyph0();
-			Assert.Equal(stone.data.name, Shown<ItemTips>().m_TName.text);
-			Assert.Equal("1/5", Shown<ItemTips>().m_GlyphLevel.text);
+			Assert.Equal(stone.data.name, GameStart.Shown<ItemTips>().m_TName.text);
+			Assert.Equal("1/5", GameStart.Shown<ItemTips>().m_GlyphLevel.text);
 		}
 		[Fact]
 		public void HoradricExchangeThreeAlikePieces()
@@ -516,11 +508,11 @@ namespace GameTests
 			for (int i = 0; i < 3; i++)
 			{
 				add[i]();
-				EquipmentSelectList selector = Shown<EquipmentSelectList>();
+				EquipmentSelectList selector = GameStart.Shown<EquipmentSelectList>();
 				EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => !picked.Contains(r.m_Guid));
 				picked.Add(row.m_Guid);
 				row.OnClicked();
-				Assert.Null(Shown<EquipmentSelectList>());
+				Assert.Null(GameStart.Shown<EquipmentSelectList>());
 				Assert.Equal(1, cube.m_ExchangeItem[i].transform.childCount);
 			}
 			Equipment first = bag.GetEquipmentAllByGuid(picked[0]);
@@ -550,27 +542,27 @@ namespace GameTests
 
 			// The gem's tips: "embed", pick the piece in the equipment selector (only pieces with a fitting socket are listed).
 			SlotOf(bank, stone.guid).OnClick();
-			ItemTips tips = Shown<ItemTips>();
+			ItemTips tips = GameStart.Shown<ItemTips>();
 			Assert.Equal("[b]镶嵌[/b]", tips.m_RightType.text);
 			Assert.Equal("能镶嵌到攻击宝石孔", tips.m_SlotDesc.text);
 			tips.OnRightClicked();
-			EquipmentSelectList selector = Shown<EquipmentSelectList>();
+			EquipmentSelectList selector = GameStart.Shown<EquipmentSelectList>();
 			EquipmentInSelectList row = Row<EquipmentInSelectList>(selector, r => true);
 			Assert.Equal(socketed.guid, row.m_Guid);
 			row.OnClicked();
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(socketed.guid).m_GlyphGemId == stone.data.id), GameStart.Tail());
 			Assert.True(Run(() => bag.GetItemByGuid(stone.guid) == null || bag.GetItemByGuid(stone.guid).count == stones - 1), GameStart.Tail());
 			// The piece's tips opened on the way show the gem in its legendary line.
-			EquipmentTips equipTips = Shown<EquipmentTips>();
+			EquipmentTips equipTips = GameStart.Shown<EquipmentTips>();
 			Assert.True(Run(() => equipTips.m_Skill[0].text.StartsWith("[b]" + Game.Game.equipmentmgr.GetLegendAttrData(stone.data.extra_data_id).m_name)), equipTips.m_Skill[0].text);
 
 			// In a comparison the socket is not for use: nothing is sent.
 			equipTips.m_OperationBar.OnCompareClicked();
 			int sent = results.Count;
-			Shown<EquipmentCompare>().m_Me.OnGlyphSlotClicked();
+			GameStart.Shown<EquipmentCompare>().m_Me.OnGlyphSlotClicked();
 			Run(() => false, 0.5);
 			Assert.Equal(sent, results.Count);
-			Shown<EquipmentCompare>().OnCompareClosed();
+			GameStart.Shown<EquipmentCompare>().OnCompareClosed();
 
 			// From the piece's own tips the socket gives the gem back.
 			equipTips.OnGlyphSlotClicked();

@@ -1,6 +1,5 @@
 // Tests of the jobs of issue 12: battle, town and map, onhook, altars, statistics, Babel, farms, boss, invasion.
 using System;
-using System.IO;
 using Beltefen;
 using Game;
 using UnityEngine;
@@ -10,23 +9,10 @@ namespace GameTests
 {
 	public class Jobs_i12
 	{
-		static int s_Hero = new System.Random().Next(1000, 9000);
-
 		/// <summary>A player past the newbie guide (hero made, guide done, main-thread quests at COMMON) on the stand-in server, logged in to Main.</summary>
 		static Start.Player Veteran(Action<GameServer.PlayerState> setup = null)
 		{
-			GameStart.Server();
-			string name = "j12" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
-			account.Player = GameServer.World.NewPlayer(account);
-			GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Hero++, 0, 0);
-			account.Player.Info.guide_bitmap = ulong.MaxValue;
-			account.Player.Info.main_thread_step = (int)SceneTriggerStep.COMMON;
-			if (setup != null)
-				setup(account.Player);
-			lock (GameServer.World.Accounts)
-				GameServer.World.Accounts[name] = account;
-			return GameStart.ToMain(name, "pw");
+			return GameStart.Veteran("j12", setup);
 		}
 
 		/// <summary>Runs frames until done; a "new skill" notice that shows meanwhile is closed as the player would.</summary>
@@ -49,11 +35,9 @@ namespace GameTests
 
 		static string NewAccount() { return "b" + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-		static BattleGround Ground() { return GameObject.FindGameObjectWithTag("BattleGround").GetComponent<BattleGround>(); }
+		internal static BattleGround Ground() { return GameObject.FindGameObjectWithTag("BattleGround").GetComponent<BattleGround>(); }
 
-		static T Open<T>(UI_NAME name) where T : Component { return Global.GetUiManager().OpenPanel(name).GetComponent<T>(); }
-
-		static void Dump() { File.WriteAllText("/tmp/h-i12/log.txt", GameStart.Tail(400)); }
+		internal static T Open<T>(UI_NAME name) where T : Component { return Global.GetUiManager().OpenPanel(name).GetComponent<T>(); }
 
 		/// <summary>Job 6: a map battle from SceneInfo's fight button: the field fills, heroes and monsters act through their skills, the rating and the rewards arrive;
 		/// each kill pays its drop (gold and experience keyed to the monster's battle index) just before it dies, and the field shows it there.</summary>
@@ -79,7 +63,6 @@ namespace GameTests
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.SCENE_INFO));
 			BattleGround ground = Ground();
 			bool fought = GameStart.Run(player, () => ground.m_BattleIndex2ActorsDict.Count >= 2, 10);
-			Dump();
 			Assert.True(fought, GameStart.Tail());
 			Assert.Equal("battle", Global.GetMainUi().GetTab());
 			Assert.Equal(BattleType.MAP_FIGHT, ground.m_BattleMode);
@@ -251,14 +234,6 @@ namespace GameTests
 
 		// ---- job 5: town, world map, scene progress, town buildings ----
 
-		/// <summary>The first active T under the UI root.</summary>
-		static T Shown<T>() where T : Component
-		{
-			foreach (T t in Global.GetUiRoot().GetComponentsInChildren<T>())
-				if (t.gameObject.activeInHierarchy) return t;
-			return null;
-		}
-
 		static TownManager Town() { return Global.GetMainUi().transform.Find("contentTown/TownPrefab").GetComponent<TownManager>(); }
 
 		static string Text(Transform row, string child) { return row.Find(child).GetComponent<UILabel>().text; }
@@ -279,10 +254,10 @@ namespace GameTests
 			long coin = p.Coin;
 			int ore = Game.Game.bag.GetItemCountByID(101);
 			Town().OnForgeClicked();
-			BuildLevelUp forge = Shown<SmithingView>().m_BuildLevelUp;
+			BuildLevelUp forge = GameStart.Shown<SmithingView>().m_BuildLevelUp;
 			Assert.Equal("Lv.1", forge.m_BuildLevel.text);
 			forge.OnClickLevelUp();
-			BuildLevelUpInfo up = Shown<BuildLevelUpInfo>();
+			BuildLevelUpInfo up = GameStart.Shown<BuildLevelUpInfo>();
 			Assert.Equal("1级", up.m_NowBuildLevel.text);
 			Assert.Equal("2级", up.m_NextBuildLevel.text);
 			Assert.Equal("4", up.m_needPlayerLevl.text);
@@ -292,11 +267,11 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_SMITHING) == 2), GameStart.Tail());
 			Assert.True(Until(player, () => p.Coin == coin - 1000 && Game.Game.bag.GetItemCountByID(101) == ore - 4), GameStart.Tail());
 			Assert.Equal("Lv.2", forge.m_BuildLevel.text);
-			Assert.Equal("铁匠铺升级到2级", Shown<DialogBox>().mMessage.text);
+			Assert.Equal("铁匠铺升级到2级", GameStart.Shown<DialogBox>().mMessage.text);
 
 			DynamicSceneManager scenes = Game.Game.scenes;
 			Camera.main.GetComponent<MainSceneManager>().OnWorldMapClicked();
-			MapPanel map = Shown<MapPanel>();
+			MapPanel map = GameStart.Shown<MapPanel>();
 			SceneList list = map.m_SceneList;
 			Transform grid = list.m_ListGridRoot.transform;
 			map.OnWorldPanel();
@@ -317,14 +292,14 @@ namespace GameTests
 			// A row's boss head opens its tips.
 			Assert.Equal("head_bone_lord", first.Find("Icon").GetComponent<UISprite>().spriteName);
 			first.GetComponent<SceneInfoInSelectList>().OnHeadClicked();
-			MonsterTips tips = Shown<MonsterTips>();
+			MonsterTips tips = GameStart.Shown<MonsterTips>();
 			Assert.Equal("Bone Lord", tips.m_MonsterName.text);
 			Assert.Equal("亡灵", tips.m_Type.text);
 			tips.OnCloseClicked();
 
 			// The next group's row opens the scene after the last boss beaten; the current group's row fights.
 			grid.Find("I_2").GetComponent<SceneInfoInSelectList>().OnIconClicked();
-			Assert.Equal(1, Shown<SceneInfo>().m_SceneId);
+			Assert.Equal(1, GameStart.Shown<SceneInfo>().m_SceneId);
 			Global.GetUiManager().ClosePanel(UI_NAME.SCENE_INFO);
 			grid.Find("I_1").GetComponent<SceneInfoInSelectList>().OnIconClicked();
 			Assert.True(Until(player, () => !Global.GetUiManager().IsPanelOpen(UI_NAME.MAP_PANEL)), GameStart.Tail());
@@ -347,8 +322,8 @@ namespace GameTests
 			});
 			OnhookDataManager onhook = Game.Game.onhook;
 			Town().OnForgeClicked();
-			Shown<SmithingView>().m_BuildLevelUp.OnClickLevelUp();
-			BuildLevelUpInfo up = Shown<BuildLevelUpInfo>();
+			GameStart.Shown<SmithingView>().m_BuildLevelUp.OnClickLevelUp();
+			BuildLevelUpInfo up = GameStart.Shown<BuildLevelUpInfo>();
 			Assert.Equal("Iron Ore[4/[ff0000]0[-]];", up.m_needItems.text);
 			up.OnClickLevelUp();
 			Assert.True(Until(player, () => Noted("等级不足")), GameStart.Tail());
@@ -358,10 +333,10 @@ namespace GameTests
 			Assert.Equal(1, onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_SMITHING));
 
 			Town().OnPharmcyClicked();
-			BuildLevelUp pharmacy = Shown<PharmacyView>().m_BuildLevelUp;
+			BuildLevelUp pharmacy = GameStart.Shown<PharmacyView>().m_BuildLevelUp;
 			Assert.Equal("已经是最大等级", pharmacy.m_LevelInfo.text);
 			pharmacy.OnClickLevelUp();
-			up = Shown<BuildLevelUpInfo>();
+			up = GameStart.Shown<BuildLevelUpInfo>();
 			Assert.Equal("已经是最大等级", up.m_NextBuildLevel.text);
 			Assert.Equal("无", up.m_needItems.text);
 			up.OnClickLevelUp();
@@ -369,7 +344,7 @@ namespace GameTests
 			Assert.Equal(3, onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_PHARMACY));
 
 			Town().OnGatheringClicked();
-			Shown<GatheringView>().m_BuildLevelUp.OnClickLevelUp();
+			GameStart.Shown<GatheringView>().m_BuildLevelUp.OnClickLevelUp();
 			Assert.True(Noted("系统暂未开放"));
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BUILD_LEVELUPUI));
 		}
@@ -403,7 +378,7 @@ namespace GameTests
 			Assert.True(Until(player, () => explored.m_Label.text == "挑战boss！"), explored.m_Label.text + "\n" + GameStart.Tail());
 			Assert.True(explored.m_FrameOk.gameObject.activeSelf);
 			explored.OnNextSceneClicked();
-			Assert.Equal(1, Shown<SceneInfo>().m_SceneId);
+			Assert.Equal(1, GameStart.Shown<SceneInfo>().m_SceneId);
 		}
 
 		// ---- job 8: battle statistics and income history ----
@@ -466,7 +441,7 @@ namespace GameTests
 			onhook.gameObject.SetActive(true);
 			Assert.True(Until(player, () => p.m_BattleData != null && p.m_BattleData.battle_time == 2), GameStart.Tail());
 			onhook.OnHistoryClicked();
-			DataHistory history = Shown<DataHistory>();
+			DataHistory history = GameStart.Shown<DataHistory>();
 			WMG_Series series = history.m_Graph.lineSeries[0].GetComponent<WMG_Series>();
 			Assert.Equal("10分钟内金币获取效率", history.m_Title.text);
 			Assert.Equal(10, series.pointValues.Count);

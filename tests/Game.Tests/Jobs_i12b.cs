@@ -17,16 +17,12 @@ namespace GameTests
 			return n;
 		}
 
-		static T Open<T>(UI_NAME name) where T : Component { return Global.GetUiManager().OpenPanel(name).GetComponent<T>(); }
-
 		static Game.BattleResult Result() { GameObject go = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.BATTEL_RESULT); return go == null ? null : go.GetComponent<Game.BattleResult>(); }
-
-		static BattleGround Ground() { return GameObject.FindGameObjectWithTag("BattleGround").GetComponent<BattleGround>(); }
 
 		/// <summary>The tower screen on its floor tab, as the town's tower building opens it (TownManager.OnBabelClicked), once its list has scrolled into view.</summary>
 		static BabelInfo OpenBabel(Start.Player player)
 		{
-			BabelInfo babel = Open<BabelInfo>(UI_NAME.BABEL_INFO);
+			BabelInfo babel = Jobs_i12.Open<BabelInfo>(UI_NAME.BABEL_INFO);
 			babel.OnFightTabClicked();
 			return Floors(player, babel);
 		}
@@ -44,7 +40,7 @@ namespace GameTests
 		/// <summary>A farm's screen as the town's farm building opens it (TownManager.OnCowFarmClicked / OnRainBowFarmClicked).</summary>
 		static FarmInfo OpenFarm(UI_NAME name)
 		{
-			FarmInfo farm = Open<FarmInfo>(name);
+			FarmInfo farm = Jobs_i12.Open<FarmInfo>(name);
 			farm.OnShow(name);
 			return farm;
 		}
@@ -85,7 +81,7 @@ namespace GameTests
 			babel.OnGoBabelClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BABEL_INFO));
 			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.BABEL_FIGHT, Ground().m_BattleMode);
+			Assert.Equal(BattleType.BABEL_FIGHT, Jobs_i12.Ground().m_BattleMode);
 			Assert.Equal(1, p.BabelFloor);
 			Assert.Equal(tokens + 5, p.BabelToken);
 			Assert.Equal(1, p.m_BattleDifficultData[1]);
@@ -181,7 +177,7 @@ namespace GameTests
 			farm.OnCommonChallengeClick();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.COW_FARM_INFO));
 			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.COW_FARM, Ground().m_BattleMode);
+			Assert.Equal(BattleType.COW_FARM, Jobs_i12.Ground().m_BattleMode);
 			Assert.Equal("[b]继续屠牛[/b]", Result().m_ContinueButton.transform.Find("Label").GetComponent<UILabel>().text);
 			Assert.Equal(1, p.m_cow_count);
 			Assert.Equal(500, p.m_getExp);
@@ -191,7 +187,7 @@ namespace GameTests
 			farm = Global.GetUiManager().OpenPanel(UI_NAME.COW_FARM_INFO).GetComponent<FarmInfo>();
 			Assert.Equal("1", farm.m_Times.text);
 			farm.OnCloseClicked();
-			Assert.True(Jobs_i12.Until(player, () => Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
+			Assert.True(Jobs_i12.Until(player, () => Jobs_i12.Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
 		}
 
 		/// <summary>Job 27's rules: the rainbow farm pays its coins and has one attempt a day (VIP 1 adds none): once used, the
@@ -209,7 +205,7 @@ namespace GameTests
 			long coin = p.Coin;
 			farm.OnCommonChallengeClick();
 			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.RAIN_BOW_FARM, Ground().m_BattleMode);
+			Assert.Equal(BattleType.RAIN_BOW_FARM, Jobs_i12.Ground().m_BattleMode);
 			Assert.Equal(1, p.m_rainbow_count);
 			Assert.Equal(1000, p.m_getCoin);
 			Assert.Equal(coin + 1000, p.Coin);

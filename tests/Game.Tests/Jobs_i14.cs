@@ -54,14 +54,6 @@ namespace GameTests
 			return Game.Game.bag.GetAllEquipmentInBag().Count(e => e.config_index == cfg);
 		}
 
-		/// <summary>The active panel of type T under the UI root (null when none is shown).</summary>
-		static T Shown<T>() where T : Component
-		{
-			foreach (T t in Global.GetUiRoot().GetComponentsInChildren<T>())
-				if (t.gameObject.activeInHierarchy) return t;
-			return null;
-		}
-
 		/// <summary>Puts count of item cfg in a stand-in player's bag before the login.</summary>
 		static void GiveItem(GameServer.PlayerState p, int cfg, int count)
 		{
@@ -388,10 +380,10 @@ namespace GameTests
 
 			group.OnClickedGlyph1();
 			AssertNotified("首次击杀[ffff00]Stony Field boss[-]就可解锁！");
-			Assert.Null(Shown<GlyphTips>());
+			Assert.Null(GameStart.Shown<GlyphTips>());
 
 			group.OnClickedGlyph0();
-			GlyphTips tips = Shown<GlyphTips>();
+			GlyphTips tips = GameStart.Shown<GlyphTips>();
 			Assert.Equal("Soul of Fire", tips.m_SoulName.text);
 			Assert.Equal("1", tips.m_Level.text);
 			Assert.Equal("0/100", tips.m_Exp.text);
@@ -443,14 +435,14 @@ namespace GameTests
 			// Build 0, slot 1 (Whirlwind): the picker lists both Whirlwind glyphs; the locked one is refused on the client.
 			SoulSetItem build0 = sets.GetComponentsInChildren<SoulSetItem>().Single(b => b.m_BuildId == 0);
 			build0.OnChange2Click();
-			SoulInSelectedList[] rows = Rows<SoulInSelectedList>(Shown<SoulSelectList>());
+			SoulInSelectedList[] rows = Rows<SoulInSelectedList>(GameStart.Shown<SoulSelectList>());
 			Assert.Equal(new[] { "Soul of Fire", "Soul of Storm" }, rows.Select(r => r.transform.FindChild("Name").GetComponent<UILabel>().text).ToArray());
 			Assert.Equal("Whirlwind", rows[0].transform.FindChild("Skill").GetComponent<UILabel>().text);
 			rows[1].OnClicked();
 			AssertNotified("需要先解锁对应的魂石才能使用！");
-			Assert.NotNull(Shown<SoulSelectList>());
+			Assert.NotNull(GameStart.Shown<SoulSelectList>());
 			rows[0].OnClicked();
-			Assert.Null(Shown<SoulSelectList>());
+			Assert.Null(GameStart.Shown<SoulSelectList>());
 			Wait(() => actions.Count == 1, "the glyph is equipped");
 			Assert.Equal(1, actions[0].config_index);
 			Assert.Equal(new System.Collections.Generic.KeyValuePair<ulong, int>(hero.guid, 1), server.GlyphOn[1]);
@@ -462,7 +454,7 @@ namespace GameTests
 
 			// Its tips (with the hero's class: skill texts) take it off; a second time it is no longer worn.
 			skills[1].OnClickedSkill0();
-			GlyphTips tips = Shown<GlyphTips>();
+			GlyphTips tips = GameStart.Shown<GlyphTips>();
 			Assert.Equal("Whirlwind", tips.m_Skill.text);
 			Assert.Equal("Stronger hitsDamage +1%", tips.m_SkillDesc.text);
 			Frames();
@@ -471,7 +463,7 @@ namespace GameTests
 			Assert.Empty(server.GlyphOn);
 			Rows<SkillSelectItem>(sets)[1].OnClickedSkill0();
 			Frames();
-			Shown<GlyphTips>().OnUnEquipClicked();
+			GameStart.Shown<GlyphTips>().OnUnEquipClicked();
 			WaitNotice("魂魄不在身上！");
 
 			// Build 0 is the active one; build 1 can be activated.
@@ -519,14 +511,14 @@ namespace GameTests
 			Assert.Equal(105, server.BagMax[3]);
 
 			soulBank.OnItemTabClicked();
-			Bank bank = Shown<Bank>();
-			Assert.Null(Shown<SoulBank>());
+			Bank bank = GameStart.Shown<Bank>();
+			Assert.Null(GameStart.Shown<SoulBank>());
 			bank.OnItemTabClicked();
 			Frames();
 			ulong storm = Game.Game.bag.GetItemGuidByID(303);
 			ItemInBank slot = Array.Find(bank.m_ItemArray, s => s.m_Guid == storm);
 			slot.OnClick();
-			SoulTips tips = Shown<SoulTips>();
+			SoulTips tips = GameStart.Shown<SoulTips>();
 			Assert.Equal("Soul of Storm", tips.m_SoulName.text);
 			Assert.Equal("Stony Field boss", tips.m_Source.text);
 			Assert.Equal(new[] { "Whirlwind", "Snow Storm", "Deadly Reach", "Multi Shot" }, tips.m_sgSkill.Select(l => l.text).ToArray());
@@ -535,7 +527,7 @@ namespace GameTests
 			long coin = Game.Game.player.Coin;
 			tips.OnSellClicked();
 			Wait(() => Game.Game.bag.GetItemByGuid(storm) == null && Game.Game.player.Coin == coin + 100, "the soul is sold");
-			Assert.Null(Shown<SoulTips>());
+			Assert.Null(GameStart.Shown<SoulTips>());
 			Assert.Equal(1, Game.Game.bag.GetAllSoul().Count);
 		}
 	}

@@ -23,13 +23,6 @@ namespace GameTests
 			return GameStart.VeteranAccount("f", heroName);
 		}
 
-		/// <summary>The first active T under the UI root.</summary>
-		static T Shown<T>() where T : Component
-		{
-			GameObject root = Global.GetUiRoot();
-			return root == null ? null : root.GetComponentsInChildren<T>().FirstOrDefault(t => t.gameObject.activeInHierarchy);
-		}
-
 		static List<T> Rows<T>(UIGrid grid) where T : Component
 		{
 			List<T> rows = new List<T>();
@@ -62,8 +55,8 @@ namespace GameTests
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			// The social tab shows its content: SocialInfo asks for the friend lists (AskFriendInfo), the reply opens FRIEND_FRAM.
 			Global.GetMainUi().transform.Find("contentSocial/Social").gameObject.SetActive(true);
-			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
-			FriendInfoUI ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = GameStart.Shown<FriendInfoUI>();
 			Assert.Equal("0/30", ui.m_CountValue.text);
 
 			ui.OnClickRecommendTabClick();
@@ -113,8 +106,8 @@ namespace GameTests
 			string me = "Me" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
-			FriendInfoUI ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = GameStart.Shown<FriendInfoUI>();
 
 			ui.OnClickFind();
 			FindFriend find = ui.m_FindFriend;
@@ -147,8 +140,8 @@ namespace GameTests
 			Player p = GameStart.ToMain(a, "pw");
 			ulong guidA = Game.Game.player.Guid;
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "A's friend window");
-			FriendInfoUI ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "A's friend window");
+			FriendInfoUI ui = GameStart.Shown<FriendInfoUI>();
 			foreach (string name in new[] { nameB, nameC })
 			{
 				ui.m_FindFriend.m_Input.value = name;
@@ -161,8 +154,8 @@ namespace GameTests
 
 			p = GameStart.ToMain(b, "pw");
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "B's friend window");
-			ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "B's friend window");
+			ui = GameStart.Shown<FriendInfoUI>();
 			ui.OnClickApplyTabClick();
 			Assert.Equal("1/30", ui.m_CountValue.text);
 			FriendDataItem row = Row(ui, nameA);
@@ -173,8 +166,8 @@ namespace GameTests
 
 			p = GameStart.ToMain(c, "pw");
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "C's friend window");
-			ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "C's friend window");
+			ui = GameStart.Shown<FriendInfoUI>();
 			ui.OnClickApplyTabClick();
 			Row(ui, nameA).OnRefuse();
 			Until(p, () => Game.Game.friend.GetApply().Count == 0, "C refused A");
@@ -191,7 +184,7 @@ namespace GameTests
 			// The welcome mail (1000 coins) came with the data load: the town's red dot is on.
 			Assert.True(Game.Game.player.MailCheck());
 			Global.GetUiManager().OpenPanel(UI_NAME.MAIL_UI, true);
-			MailListUI mails = Shown<MailListUI>();
+			MailListUI mails = GameStart.Shown<MailListUI>();
 			List<MailItem> rows = Rows<MailItem>(mails.m_ListGridRoot);
 			Assert.Single(rows);
 			Assert.Equal("Welcome", rows[0].m_MailTitle.text);
@@ -200,8 +193,8 @@ namespace GameTests
 
 			// A mail to oneself through the friend card's mail form (the player found by name).
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
-			FriendInfoUI ui = Shown<FriendInfoUI>();
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "friend window");
+			FriendInfoUI ui = GameStart.Shown<FriendInfoUI>();
 			ui.m_FindFriend.m_Input.value = me;
 			ui.m_FindFriend.OnClickFindAddFriend();
 			Until(p, () => Row(ui, me) != null, "found oneself");
@@ -216,7 +209,7 @@ namespace GameTests
 			Until(p, () => Game.Game.playermail.MailCount == 2, "mail delivered");
 
 			Global.GetUiManager().OpenPanel(UI_NAME.MAIL_UI, true);
-			mails = Shown<MailListUI>();
+			mails = GameStart.Shown<MailListUI>();
 			rows = Rows<MailItem>(mails.m_ListGridRoot);
 			Assert.Equal(2, rows.Count);
 			MailItem note = rows.Single(r => r.m_MailTitle.text == "Note");
@@ -273,8 +266,8 @@ namespace GameTests
 
 			// A click on the sender's name: HyperLinkPlayerRequest; the reply opens the player's team.
 			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
-			Until(p, () => Shown<TeamInfo>() != null, "team of the linked player");
-			TeamInfo team = Shown<TeamInfo>();
+			Until(p, () => GameStart.Shown<TeamInfo>() != null, "team of the linked player");
+			TeamInfo team = GameStart.Shown<TeamInfo>();
 			Assert.Equal(me + "的战队", team.m_TeamName.text);
 			Assert.NotNull(team.m_HeadIcon[0].spriteName);
 			Assert.Null(team.m_HeadIcon[1].spriteName);
@@ -313,8 +306,8 @@ namespace GameTests
 			Assert.Equal("battle", Global.GetMainUi().GetTab());
 			Assert.True(chatTab.value);
 			SubmitAndClick(p, chat);
-			Until(p, () => Shown<HyperActorInfo>() != null, "hero of the link");
-			HyperActorInfo info = Shown<HyperActorInfo>();
+			Until(p, () => GameStart.Shown<HyperActorInfo>() != null, "hero of the link");
+			HyperActorInfo info = GameStart.Shown<HyperActorInfo>();
 			Assert.Equal(hero.name, info.m_ActorOfPlayerName.text);
 			ActorEquipmentInfo shown = info.m_EquipmentInfo;
 			Until(p, () => shown.m_ActorName.text == hero.name, "hero's equipment screen");
@@ -332,12 +325,12 @@ namespace GameTests
 			Until(p, () => Array.Exists(heroes.m_EquipmentInfo.m_Equipments, slot => slot.m_Guid == worn.guid), "hero's slots");
 			Array.Find(heroes.m_EquipmentInfo.m_Equipments, slot => slot.m_Guid == worn.guid).OnClicked();
 			GameStart.Run(p, () => false, 0.1);
-			Shown<EquipmentTipsOperation>().OnShareClicked();
+			GameStart.Shown<EquipmentTipsOperation>().OnShareClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.EQUIPMENT_TIPS));
 			Assert.StartsWith("[url=e:" + me + "," + worn.guid + "]", input.value);
 			SubmitAndClick(p, chat);
-			Until(p, () => Shown<EquipmentTips>() != null, "tips of the linked equipment");
-			Assert.StartsWith(worn.m_EquipmentData.name, Shown<EquipmentTips>().m_EquipmentName.text);
+			Until(p, () => GameStart.Shown<EquipmentTips>() != null, "tips of the linked equipment");
+			Assert.StartsWith(worn.m_EquipmentData.name, GameStart.Shown<EquipmentTips>().m_EquipmentName.text);
 			Assert.NotNull(Game.Game.hyper.GetEquipment(worn.guid));
 			Global.GetUiManager().ClosePanel(UI_NAME.EQUIPMENT_TIPS);
 
@@ -345,7 +338,7 @@ namespace GameTests
 			SubmitAndClick(p, chat);
 			Until(p, () => Notices().Contains("物品不存在！"), "unknown equipment refused");
 			Assert.Null(Game.Game.hyper.GetEquipment(12345));
-			Assert.Null(Shown<EquipmentTips>());
+			Assert.Null(GameStart.Shown<EquipmentTips>());
 		}
 
 		// NotifyMessage: the server tells every player online of a first boss kill (t_dictionary notice_kill_boss, the
@@ -376,8 +369,8 @@ namespace GameTests
 			GameServer.World.Accounts[account].Player.Info.main_thread_step = (long)SceneTriggerStep.EQUIPMENT1;
 			Player p = GameStart.ToMain(account, "pw");
 			Global.GetUiManager().OpenNotify(UI_NAME.SYSTEM_NOTICE, false);
-			Until(p, () => Shown<SystemNotice>() != null, "notice");
-			SystemNotice notice = Shown<SystemNotice>();
+			Until(p, () => GameStart.Shown<SystemNotice>() != null, "notice");
+			SystemNotice notice = GameStart.Shown<SystemNotice>();
 			List<SystemNoticeItem> items = Rows<SystemNoticeItem>(notice.m_ListGridRoot);
 			Assert.Equal(new[] { 1, 2, 3 }, items.Select(i => i.m_NoticeId));
 			Assert.Equal("[b]Events[/b]", items[1].transform.FindChild("ContentTitle").GetComponent<UILabel>().text);
@@ -409,14 +402,14 @@ namespace GameTests
 			info.m_SuggestionContent.text = new string('x', 250);
 			info.OnSendSuggestion();
 			Assert.False(info.m_SuggestionPanel.activeSelf);
-			Assert.Equal("谢谢", Shown<DialogBox>().mCaption.text);
+			Assert.Equal("谢谢", GameStart.Shown<DialogBox>().mCaption.text);
 			Until(p, () => GameServer.World.Accounts[account].Player.Suggestions.Count == 1, "suggestion received");
 			// Cut to 200 characters by the game.
 			Assert.Equal(200, GameServer.World.Accounts[account].Player.Suggestions[0].Length);
 
-			Shown<DialogBox>().OnLeftClicked();
+			GameStart.Shown<DialogBox>().OnLeftClicked();
 			info.OnLogout();
-			DialogBox ask = Shown<DialogBox>();
+			DialogBox ask = GameStart.Shown<DialogBox>();
 			Assert.Equal("登出", ask.mCaption.text);
 			ask.OnLeftClicked();
 			Until(p, () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null, "back at the login screen");
@@ -447,7 +440,7 @@ namespace GameTests
 
 			// The item maker: one equipment id a line; an id that is no equipment gives nothing.
 			Camera.main.GetComponent<MainSceneManager>().OnMakeItemClicked();
-			ItemMaker maker = Shown<ItemMaker>();
+			ItemMaker maker = GameStart.Shown<ItemMaker>();
 			int equips = Game.Game.bag.GetAllEquipmentInBag().Count;
 			maker.mInput.value = "1001\r\n1002\n\n999999";
 			maker.OnGo();
@@ -490,21 +483,21 @@ namespace GameTests
 			GameObject dot = town.m_MailRedDot.gameObject;
 			Until(p, () => dot.activeSelf, "the welcome mail lights the dot");
 			town.OnMailClicked();
-			MailListUI mails = Shown<MailListUI>();
+			MailListUI mails = GameStart.Shown<MailListUI>();
 			Rows<MailItem>(mails.m_ListGridRoot).Single().OnGetRewardMail();
 			Until(p, () => !dot.activeSelf, "taking the reward clears the dot");
 			Assert.Equal(0, Game.Game.playermail.MailCount);
 
 			Global.GetMainUi().OnFriendsClicked();
-			Until(p, () => Shown<FriendInfoUI>() != null, "friend window");
-			SendMailToFriend form = Shown<FriendInfoUI>().m_FriendPlayInfo.m_Friendmail;
+			Until(p, () => GameStart.Shown<FriendInfoUI>() != null, "friend window");
+			SendMailToFriend form = GameStart.Shown<FriendInfoUI>().m_FriendPlayInfo.m_Friendmail;
 			form.OnShowSendMail(Game.Game.player.Guid);
 			form.m_InputTitle.value = "Reminder";
 			form.m_InputContent.value = "Feed the cows.";
 			form.OnClickSendMailToFriend();
 			Until(p, () => dot.activeSelf, "a new mail lights the dot");
 			town.OnMailClicked();
-			mails = Shown<MailListUI>();
+			mails = GameStart.Shown<MailListUI>();
 			MailItem row = Rows<MailItem>(mails.m_ListGridRoot).Single();
 			Assert.Equal("Reminder", row.m_MailTitle.text);
 			row.OnDelRewardMail();

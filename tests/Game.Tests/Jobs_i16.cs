@@ -13,8 +13,6 @@ namespace GameTests
 {
 	public class Jobs_i16
 	{
-		static int s_Hero = new System.Random().Next(1000, 9000);
-
 		/// <summary>
 		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no
 		/// guide step mutes the notices or takes the screen) and the main-thread quests at their last, repeating step
@@ -22,18 +20,7 @@ namespace GameTests
 		/// </summary>
 		static Player Veteran(Action<GameServer.PlayerState> setup = null)
 		{
-			GameStart.Server();
-			string name = "j16" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			GameServer.Account account = new GameServer.Account { Name = name, Password = "pw" };
-			account.Player = GameServer.World.NewPlayer(account);
-			GameServer.World.CreateFirstHero(account.Player, "Vet" + s_Hero++, 0, 0);
-			account.Player.Info.guide_bitmap = ulong.MaxValue;
-			account.Player.Info.main_thread_step = (int)SceneTriggerStep.COMMON;
-			if (setup != null)
-				setup(account.Player);
-			lock (GameServer.World.Accounts)
-				GameServer.World.Accounts[name] = account;
-			return GameStart.ToMain(name, "pw");
+			return GameStart.Veteran("j16", setup);
 		}
 
 		/// <summary>The player's state on the stand-in server.</summary>
