@@ -18,6 +18,7 @@ namespace Game
 		public  ActorEquipmentInfo		m_EquipmentInfo;
 		public  ActorMedicInfo			m_MedicInfo;
 		public  ActorSkillPanel2		m_SkillInfo;
+		public  SoulSetList				m_SoulInfo;
 		public  ActorList				m_ActorList;
 
 		public  UISprite			m_EquipmentRedDot;
@@ -140,6 +141,7 @@ namespace Game
 			case "medic":
 				m_EquipmentInfo.gameObject.SetActive(false);
 				m_SkillInfo.gameObject.SetActive(false);
+				m_SoulInfo.gameObject.SetActive(false);
 				m_MedicInfo.SetCurrentActor(m_CurrentActorGuid, false);
 				SetSelected(m_MedicRedDot.transform.parent.gameObject);
 				CheckRedDot();
@@ -147,6 +149,7 @@ namespace Game
 			case "equipment":
 				m_MedicInfo.gameObject.SetActive(false);
 				m_SkillInfo.gameObject.SetActive(false);
+				m_SoulInfo.gameObject.SetActive(false);
 				m_EquipmentInfo.SetCurrentActor (m_CurrentActorGuid, false);
 				SetSelected(m_EquipmentRedDot.transform.parent.gameObject);
 				CheckRedDot();
@@ -154,11 +157,17 @@ namespace Game
 			case "skill":
 				m_MedicInfo.gameObject.SetActive(false);
 				m_EquipmentInfo.gameObject.SetActive(false);
+				m_SoulInfo.gameObject.SetActive(false);
 				m_SkillInfo.SetCurrentActor (m_CurrentActorGuid, false);
 				SetSelected(m_SkillRedDot.transform.parent.gameObject);
 				CheckRedDot();
 				break;
-			// "soul" is set by OnSoulTabClicked but has no case here, so it only logs this error.
+			case "soul":
+				m_MedicInfo.gameObject.SetActive(false);
+				m_EquipmentInfo.gameObject.SetActive(false);
+				m_SkillInfo.gameObject.SetActive(false);
+				m_SoulInfo.SetCurrentActor(m_SoulInfo.m_curGlyphSet, m_CurrentActorGuid, false);
+				break;
 			default:
 				Game.GameLogError("unknown actor info tab "+m_CurrentTab);
 				break;

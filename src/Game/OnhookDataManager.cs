@@ -321,6 +321,8 @@ public class OnhookDataManager : IManager
                 case State.GATHERING:
                     if (index >= 0 && index < m_GatheringContainer.Count)
                     {
+                        // Gathering keeps no current job (see OnHookCurData), so its cell is always idle.
+                        return new OnHookCellData();
                     }
                     break;
             }

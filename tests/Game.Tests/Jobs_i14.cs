@@ -180,11 +180,11 @@ namespace GameTests
 			Assert.Equal("0", view.m_TotalTime.text);
 		}
 
-		/// <summary>Job 16: gathering lists the materials, a pet brings gathering power, and power goes to a material whose cost it covers (not to one it doesn't).</summary>
+		/// <summary>Job 16: gathering lists the materials, a pet brings gathering power, and power goes to a material whose cost it covers (not to one it doesn't); beginning clears the pets and is refused.</summary>
 		[Fact]
 		public void GatheringGivesPowerToMaterials()
 		{
-			Start("Gatherer");
+			GameStart.Veteran("i14g");
 			OnhookDataManager onhook = Game.Game.onhook;
 			GatheringView view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
 			Assert.Equal(new[] { 101, 102, 104 }, Rows<GatheringItem>(view).Select(r => r.m_ItemConfigId).OrderBy(id => id).ToArray());
@@ -216,6 +216,11 @@ namespace GameTests
 			Assert.Equal("+1/分钟", ore.m_Effect.text);
 			Assert.Equal("0", view.m_RemainPower.text);
 			Assert.Equal(0, onhook.GetGatheringItemDonatePower(0, 102));
+
+			// Begin sends the empty pet list first (it clears the gathering's pets), then BeginOnhook: gathering has no job to begin.
+			view.OnBeginOnHook();
+			WaitNotice("请求数据不存在");
+			Assert.Empty(onhook.m_GatheringContainer[0].m_GatheringPetlist);
 		}
 
 		/// <summary>Job 17: today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
@@ -408,7 +413,7 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Soul sets (no game entry opens SoulSetList; the host calls SetCurrentActor): the set's skills list their glyphs; a slot's
+		/// Soul sets (the hero screen's soul tab): the set's skills list their glyphs; a slot's
 		/// picker refuses a locked glyph and equips an owned one; the same glyph twice is refused; its tips take it off (twice is
 		/// refused); the active build cannot be activated again, another one can.
 		/// </summary>
@@ -423,11 +428,13 @@ namespace GameTests
 			DynamicSoulManager.SoulSetUpdateHandler counted = () => setUpdates++;
 			Game.Game.glyphs.onGlyphAction += actions.Add;
 			Game.Game.glyphs.onSoulSetUpdate += counted;
-			string bundle;
-			GameObject prefab = Global.GetLoadAssetsSync().LoadAsset<GameObject>("SoulSetList", "panels", out bundle);
-			SoulSetList sets = NGUITools.AddChild(Global.GetUiRoot(), prefab).GetComponent<SoulSetList>();
-			sets.SetCurrentActor(0, hero.guid, false);
-			Assert.Equal("Build 1", sets.m_curSetName.text);
+			Global.GetMainUi().OnActorTabClicked();
+			ActorInfo screen = GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
+			screen.SetCurrentActor(hero.guid, ulong.MaxValue, string.Empty);
+			screen.OnSoulTabClicked();
+			SoulSetList sets = screen.m_SoulInfo;
+			Wait(() => sets.gameObject.activeSelf && sets.m_curSetName.text == "Build 1", "the hero's soul tab");
+			Assert.False(screen.m_EquipmentInfo.gameObject.activeSelf);
 			SkillSelectItem[] skills = Rows<SkillSelectItem>(sets);
 			Assert.Equal(new[] { "Rush", "Whirlwind", "Iron Skin", "Slash" }, skills.Select(k => k.m_SkillName.text).ToArray());
 			Assert.Equal(new[] { "未激活", "未解锁" }, skills[1].m_GlyphState.Take(2).Select(l => l.text).ToArray());
@@ -476,7 +483,6 @@ namespace GameTests
 			Assert.Equal(4, Rows<SkillSelectItem>(sets).Length);
 			Game.Game.glyphs.onGlyphAction -= actions.Add;
 			Game.Game.glyphs.onSoulSetUpdate -= counted;
-			sets.gameObject.SetActive(false);
 		}
 
 		/// <summary>
