@@ -122,7 +122,7 @@ namespace GameTests
 			Assert.Equal("50", tips.m_TokenNum.text);
 		}
 		/// <summary>The hero screen on the actor tab (MainUiWindow contentActor/ActorInfoEx), found as the game finds it.</summary>
-		static ActorInfo HeroScreen()
+		internal static ActorInfo HeroScreen()
 		{
 			return GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
 		}

@@ -429,7 +429,7 @@ namespace GameTests
 			Game.Game.glyphs.onGlyphAction += actions.Add;
 			Game.Game.glyphs.onSoulSetUpdate += counted;
 			Global.GetMainUi().OnActorTabClicked();
-			ActorInfo screen = GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
+			ActorInfo screen = Jobs_i10.HeroScreen();
 			screen.SetCurrentActor(hero.guid, ulong.MaxValue, string.Empty);
 			screen.OnSoulTabClicked();
 			SoulSetList sets = screen.m_SoulInfo;

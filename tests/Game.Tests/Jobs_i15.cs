@@ -299,7 +299,7 @@ namespace GameTests
 			UIToggle chatTab = GameObject.FindGameObjectWithTag("BattleTab").transform.Find("Battle/DownSidePanel/Container/Tabs/tabChat").GetComponent<UIToggle>();
 
 			Global.GetMainUi().OnActorTabClicked();
-			ActorInfo heroes = GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
+			ActorInfo heroes = Jobs_i10.HeroScreen();
 			heroes.SetCurrentActor(hero.guid, ulong.MaxValue, "equipment");
 			heroes.OnSharedClicked();
 			Assert.Equal("[url=a:" + me + "," + hero.guid + "][" + hero.name + "][/url]", input.value);
