@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 14: smithing, pharmacy, gathering, questing, monster pets, souls and glyphs, talents.
+// Tests of the workshop jobs: smithing, pharmacy, gathering, questing, monster pets, souls and glyphs, talents.
 using System;
 using System.Linq;
 using Beltefen;
@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i14
+	public class WorkshopJobs
 	{
 		/// <summary>ToMain with a new account (GameStart.Begin gives it a fresh tutorial state machine, as a new process would have it).</summary>
 		static void Start(string hero)
@@ -429,7 +429,7 @@ namespace GameTests
 			Game.Game.glyphs.onGlyphAction += actions.Add;
 			Game.Game.glyphs.onSoulSetUpdate += counted;
 			Global.GetMainUi().OnActorTabClicked();
-			ActorInfo screen = Jobs_i10.HeroScreen();
+			ActorInfo screen = HeroJobs.HeroScreen();
 			screen.SetCurrentActor(hero.guid, ulong.MaxValue, string.Empty);
 			screen.OnSoulTabClicked();
 			SoulSetList sets = screen.m_SoulInfo;
@@ -486,7 +486,7 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Issue 11 on the soul screens: the soul bank counts souls and shards; its extension is bought for crystals (too few
+		/// On the soul screens: the soul bank counts souls and shards; its extension is bought for crystals (too few
 		/// are refused); from the bank's item tab a soul's tips show it and sell it for its coins.
 		/// </summary>
 		[Fact]

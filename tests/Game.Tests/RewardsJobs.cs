@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 16 (quests, achievements, module unlocks, stores, draw, charge, VIP, sign-in, rewards, CDK), each through the game's own code after the start.
+// Tests of the reward jobs (quests, achievements, module unlocks, stores, draw, charge, VIP, sign-in, rewards, CDK), each through the game's own code after the start.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i16
+	public class RewardsJobs
 	{
 		/// <summary>
 		/// A player who has played a while: made on the stand-in server with a hero and the newbie guide done (so no

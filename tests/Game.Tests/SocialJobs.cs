@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 15 (friends, mail, chat and hyperlinks, system notice, feedback and logout, GM tools),
+// Tests of the social jobs (friends, mail, chat and hyperlinks, system notice, feedback and logout, GM tools),
 // each through the game's own entry against the stand-in server.
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i15
+	public class SocialJobs
 	{
 		static string NewAccount() { return Made(null); }
 
@@ -299,7 +299,7 @@ namespace GameTests
 			UIToggle chatTab = GameObject.FindGameObjectWithTag("BattleTab").transform.Find("Battle/DownSidePanel/Container/Tabs/tabChat").GetComponent<UIToggle>();
 
 			Global.GetMainUi().OnActorTabClicked();
-			ActorInfo heroes = Jobs_i10.HeroScreen();
+			ActorInfo heroes = HeroJobs.HeroScreen();
 			heroes.SetCurrentActor(hero.guid, ulong.MaxValue, "equipment");
 			heroes.OnSharedClicked();
 			Assert.Equal("[url=a:" + me + "," + hero.guid + "][" + hero.name + "][/url]", input.value);

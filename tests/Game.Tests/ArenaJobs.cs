@@ -1,4 +1,4 @@
-// Jobs of issue 13: arena, hourly PvP, solo PvP, military rank, palace and leaders, fight-value ranking.
+// Arena jobs: arena, hourly PvP, solo PvP, military rank, palace and leaders, fight-value ranking.
 using System;
 using System.Collections.Generic;
 using Beltefen;
@@ -9,7 +9,7 @@ using Player = Start.Player;
 
 namespace GameTests
 {
-	public class Jobs_i13
+	public class ArenaJobs
 	{
 		static string NewAccount(string job)
 		{

@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 12, second part: the Babel tower (job 24) and the bonus farms (job 27).
+// Tests of the tower jobs: the Babel tower (job 24) and the bonus farms (job 27).
 using System;
 using Beltefen;
 using Game;
@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i12b
+	public class TowerJobs
 	{
 		static int Noted(string text)
 		{
@@ -22,7 +22,7 @@ namespace GameTests
 		/// <summary>The tower screen on its floor tab, as the town's tower building opens it (TownManager.OnBabelClicked), once its list has scrolled into view.</summary>
 		static BabelInfo OpenBabel(Start.Player player)
 		{
-			BabelInfo babel = Jobs_i12.Open<BabelInfo>(UI_NAME.BABEL_INFO);
+			BabelInfo babel = BattleJobs.Open<BabelInfo>(UI_NAME.BABEL_INFO);
 			babel.OnFightTabClicked();
 			return Floors(player, babel);
 		}
@@ -31,7 +31,7 @@ namespace GameTests
 		static BabelInfo Floors(Start.Player player, BabelInfo babel)
 		{
 			int frames = 0;
-			Assert.True(Jobs_i12.Until(player, () => ++frames > 1 && babel.m_ListGridRoot.gameObject.activeSelf && babel.m_ListGridRoot.transform.childCount == 3, 5), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => ++frames > 1 && babel.m_ListGridRoot.gameObject.activeSelf && babel.m_ListGridRoot.transform.childCount == 3, 5), GameStart.Tail());
 			return babel;
 		}
 
@@ -40,7 +40,7 @@ namespace GameTests
 		/// <summary>A farm's screen as the town's farm building opens it (TownManager.OnCowFarmClicked / OnRainBowFarmClicked).</summary>
 		static FarmInfo OpenFarm(UI_NAME name)
 		{
-			FarmInfo farm = Jobs_i12.Open<FarmInfo>(name);
+			FarmInfo farm = BattleJobs.Open<FarmInfo>(name);
 			farm.OnShow(name);
 			return farm;
 		}
@@ -80,8 +80,8 @@ namespace GameTests
 
 			babel.OnGoBabelClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BABEL_INFO));
-			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.BABEL_FIGHT, Jobs_i12.Ground().m_BattleMode);
+			Assert.True(BattleJobs.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.Equal(BattleType.BABEL_FIGHT, BattleJobs.Ground().m_BattleMode);
 			Assert.Equal(1, p.BabelFloor);
 			Assert.Equal(tokens + 5, p.BabelToken);
 			Assert.Equal(1, p.m_BattleDifficultData[1]);
@@ -129,7 +129,7 @@ namespace GameTests
 			Assert.Equal("2", babel.m_MedalValor.text);
 			long tokens = p.BabelToken;
 			babel.OnGoBabelClicked();
-			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
 			Assert.Equal(tokens + 2, p.BabelToken);
 			Assert.Equal(2, p.BabelFloor);
 			Assert.Equal(3, p.m_BattleDifficultData[1]);
@@ -144,7 +144,7 @@ namespace GameTests
 
 			GameServer.World.Find(p.Guid).Day.babel_challenge_times = 1;
 			p.GoBabel(2, 3);
-			Assert.True(Jobs_i12.Until(player, () => Noted("只有通过上一难度,才能挑战该难度！") == 1), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => Noted("只有通过上一难度,才能挑战该难度！") == 1), GameStart.Tail());
 			Assert.Equal(1, GameServer.World.Find(p.Guid).Day.babel_challenge_times);
 		}
 
@@ -176,8 +176,8 @@ namespace GameTests
 
 			farm.OnCommonChallengeClick();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.COW_FARM_INFO));
-			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.COW_FARM, Jobs_i12.Ground().m_BattleMode);
+			Assert.True(BattleJobs.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.Equal(BattleType.COW_FARM, BattleJobs.Ground().m_BattleMode);
 			Assert.Equal("[b]继续屠牛[/b]", Result().m_ContinueButton.transform.Find("Label").GetComponent<UILabel>().text);
 			Assert.Equal(1, p.m_cow_count);
 			Assert.Equal(500, p.m_getExp);
@@ -187,7 +187,7 @@ namespace GameTests
 			farm = Global.GetUiManager().OpenPanel(UI_NAME.COW_FARM_INFO).GetComponent<FarmInfo>();
 			Assert.Equal("1", farm.m_Times.text);
 			farm.OnCloseClicked();
-			Assert.True(Jobs_i12.Until(player, () => Jobs_i12.Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => BattleJobs.Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
 		}
 
 		/// <summary>Job 27's rules: the rainbow farm pays its coins and has one attempt a day (VIP 1 adds none): once used, the
@@ -204,8 +204,8 @@ namespace GameTests
 			Assert.Equal("1000金币", farm.m_Drop[0].text);
 			long coin = p.Coin;
 			farm.OnCommonChallengeClick();
-			Assert.True(Jobs_i12.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
-			Assert.Equal(BattleType.RAIN_BOW_FARM, Jobs_i12.Ground().m_BattleMode);
+			Assert.True(BattleJobs.Until(player, () => Result() != null && Result().m_CommonLabel.text == "[b]通关成功![/b]"), GameStart.Tail());
+			Assert.Equal(BattleType.RAIN_BOW_FARM, BattleJobs.Ground().m_BattleMode);
 			Assert.Equal(1, p.m_rainbow_count);
 			Assert.Equal(1000, p.m_getCoin);
 			Assert.Equal(coin + 1000, p.Coin);
@@ -218,9 +218,9 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.RAINBOW_FARM_INFO));
 
 			Game.Game.network.Send(new GoRainBowFarm { activity_id = 100 });
-			Assert.True(Jobs_i12.Until(player, () => Noted("今日挑战次数已经用完！") == 2), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => Noted("今日挑战次数已经用完！") == 2), GameStart.Tail());
 			Game.Game.network.Send(new GoCowFarm { activity_id = 1 });
-			Assert.True(Jobs_i12.Until(player, () => Noted("等级不足！") == 1), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => Noted("等级不足！") == 1), GameStart.Tail());
 			Assert.Equal(1, GameServer.World.Find(p.Guid).Day.rain_bow_farm_count);
 			Assert.Equal(0, GameServer.World.Find(p.Guid).Day.cow_farm_count);
 		}

@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 17: newbie guide and dialogue (46), settings and sound (47), asset download and client update (49), analytics (52), and the table load of the start.
+// Tests of the guide jobs: newbie guide and dialogue (46), settings and sound (47), asset download and client update (49), analytics (52), and the table load of the start.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i17
+	public class GuideJobs
 	{
 		static string NewAccount()
 		{
@@ -310,13 +310,13 @@ namespace GameTests
 				File.Move(versionFile + ".away", versionFile);
 
 				// A changed bundle (new version header): the notice shows its size, OK downloads it, then Init.
-				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# sprites for the jobs of issue 17, changed on the server\n");
-				File.WriteAllBytes(Path.Combine(bundles, "sprite_i17.unity3d"), changed);
+				byte[] changed = System.Text.Encoding.ASCII.GetBytes("# guide sprites, changed on the server\n");
+				File.WriteAllBytes(Path.Combine(bundles, "sprite_guide.unity3d"), changed);
 				string[] lines = File.ReadAllLines(versionFile);
 				for (int i = 0; i < lines.Length; i++)
 				{
 					if (i == 0) lines[i] = lines[i].Substring(0, lines[i].LastIndexOf('|')) + "|99";
-					if (lines[i].StartsWith("sprite_i17.unity3d,")) lines[i] = "sprite_i17.unity3d,0123456789abcdef0123456789abcdef," + changed.Length;
+					if (lines[i].StartsWith("sprite_guide.unity3d,")) lines[i] = "sprite_guide.unity3d,0123456789abcdef0123456789abcdef," + changed.Length;
 				}
 				File.WriteAllLines(versionFile, lines);
 				player = GameStart.Begin(NewAccount(), "pw");
@@ -325,7 +325,7 @@ namespace GameTests
 				Assert.Equal("有新的资源包需要下载更新，大小为 0.0 M，下载前请先确定WIFI已经连接。请注意：不更新资源将无法进入游戏！", downloader.m_notifyTextLabel.text);
 				downloader.NotifyPanelOkButtonCallback();
 				Assert.True(GameStart.Run(null, () => Application.loadedLevelName == "Init", 20), GameStart.Tail());
-				string local = Path.Combine(Application.persistentDataPath, "asset_bundle_compressed", "AssetBundles", "Android", "sprite_i17.unity3d");
+				string local = Path.Combine(Application.persistentDataPath, "asset_bundle_compressed", "AssetBundles", "Android", "sprite_guide.unity3d");
 				Assert.Equal(changed, File.ReadAllBytes(local));
 				Assert.Equal(File.ReadAllText(versionFile), File.ReadAllText(Path.Combine(Application.persistentDataPath, "alriza", "asset_bundle_version.txt")));
 				Assert.Equal("所有更改的资源下载完成！", downloader.m_TextLabel.text);
@@ -357,7 +357,7 @@ namespace GameTests
 			}
 		}
 
-		// Issue 7: after the start's Init every table manager's getter returns a row of its table (the mail manager loads no table).
+		// After the start's Init every table manager's getter returns a row of its table (the mail manager loads no table).
 		[Fact]
 		public void EveryTableManagerHasItsRowsAfterTheStart()
 		{

@@ -1,4 +1,4 @@
-// Job tests of issue 11: bag and equipment (job 12) and the Horadric cube (job 13), through the game's own panels and managers.
+// Job tests of the bag: bag and equipment (job 12) and the Horadric cube (job 13), through the game's own panels and managers.
 using System;
 using System.Collections.Generic;
 using Beltefen;
@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i11
+	public class BagJobs
 	{
 		static string NewAccount()
 		{

@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 12: battle, town and map, onhook, altars, statistics, Babel, farms, boss, invasion.
+// Tests of the battle jobs: battle, town and map, onhook, altars, statistics, Babel, farms, boss, invasion.
 using System;
 using Beltefen;
 using Game;
@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i12
+	public class BattleJobs
 	{
 		/// <summary>A player past the newbie guide (hero made, guide done, main-thread quests at COMMON) on the stand-in server, logged in to Main.</summary>
 		static Start.Player Veteran(Action<GameServer.PlayerState> setup = null)

@@ -1,4 +1,4 @@
-// Tests of the jobs of issue 10: player profile and currencies, heroes, hero skills, potions, formations.
+// Tests of the hero jobs: player profile and currencies, heroes, hero skills, potions, formations.
 using System;
 using System.Collections.Generic;
 using Beltefen;
@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GameTests
 {
-	public class Jobs_i10
+	public class HeroJobs
 	{
 		static string NewAccount()
 		{
