@@ -258,6 +258,8 @@ namespace GameServer
 		public static BabelDifficultData BabelDifficult(PlayerState p)
 		{
 			BabelDifficultData d = new BabelDifficultData();
+			while (d.difficult.Count * 8 < Tables.Get("t_babel").Count) // every floor of the tower: the client keeps those the message leaves out
+				d.difficult.Add(0UL);
 			foreach (KeyValuePair<int, int> e in p.BabelDifficult)
 			{
 				int at = e.Key - 1;
