@@ -8,9 +8,10 @@ namespace GameServer
 	using Beltefen;
 
 	/// <summary>
-	/// One production cell (index 0) per kind. Lists and pet assignments are stored and echoed; production
-	/// started with BeginOnhook shows as the cell's current job until OverOnhook; the "immediately" requests
-	/// make the recipe's product at once from its materials. Errors answer ReplyOnhookError.
+	/// One production cell (index 0) per kind. Lists and pet assignments are stored and echoed; a cell's job counts
+	/// down by its pets' power each second (Work) and at 0 pays and takes the next off the queue; the "immediately"
+	/// requests make the recipe's product at once from its materials, or queue it. Gathering pays its donated power
+	/// each minute. Errors answer ReplyOnhookError.
 	/// </summary>
 	public static class Onhook
 	{
@@ -55,15 +56,30 @@ namespace GameServer
 						return;
 					}
 					s.P.Smithing.onhookid.Add(m.recipe);
-					SmithingRecipeList queued = new SmithingRecipeList { index = 0 };
-					queued.onhookid.AddRange(s.P.Smithing.onhookid);
-					s.Send(queued);
+					SendQueue(s, State.SMITHING);
 					AutoStart(s, State.SMITHING);
 					return;
 				}
 				MakeNow(s, "t_recipe_smithing", m.recipe, 1, ItemAddType.SMITHINGADD);
 			});
-			Server.On<ImmediatelyPharmacy>((s, m) => MakeNow(s, "t_recipe_pharmacy", m.recipe, Math.Max(1, m.times), ItemAddType.PHARMACYADD));
+			Server.On<ImmediatelyPharmacy>((s, m) =>
+			{
+				// As smithing: without the materials the brews wait in the pharmacy queue.
+				int times = Math.Max(1, m.times);
+				if (Tables.Row("t_recipe_pharmacy", "id", m.recipe) != null && !HasMaterials(s.P, Tables.Row("t_recipe_pharmacy", "id", m.recipe), times))
+				{
+					if (s.P.Pharmacy.onhookid.Count >= s.P.Info.pharmacylist_size)
+					{
+						Error(s, Result.E_ONHOOK_OVERLISTSIZE);
+						return;
+					}
+					s.P.Pharmacy.onhookid.Add(new PharmacyRecipeListData { onhookid = m.recipe, onhooktimes = times });
+					SendQueue(s, State.PHARMACY);
+					AutoStart(s, State.PHARMACY);
+					return;
+				}
+				MakeNow(s, "t_recipe_pharmacy", m.recipe, times, ItemAddType.PHARMACYADD);
+			});
 			Server.On<PharmacyRecipeList>((s, m) =>
 			{
 				if (m.onhookid.Count > s.P.Info.pharmacylist_size)
@@ -106,6 +122,7 @@ namespace GameServer
 				List<Dictionary<string, string>> rows = Tables.Get("t_onhook_questing");
 				int start = rows.Count == 0 ? 0 : new Random().Next(rows.Count);
 				s.P.DayQuestings.Clear();
+				s.P.QuestsRefreshed = Now();
 				for (int i = 0; i < Math.Min(5, rows.Count); i++)
 					s.P.DayQuestings.Add(Tables.Int(rows[(start + i) % rows.Count], "id", 0));
 				SendDayQuestings(s);
@@ -196,21 +213,191 @@ namespace GameServer
 			AutoStart(s, m.state);
 		}
 
-		/// <summary>Smithing and questing have no start request: a cell with pets and a queued id starts its first id.</summary>
+		/// <summary>A cell with pets and a queued id starts its first id (smithing and questing have no start request).</summary>
 		static void AutoStart(Session s, State state)
 		{
 			OnHookCurCell cell = Current(s.P, state);
-			if (cell == null || cell.onhookid != -1 || Pets(s.P, state).Count == 0)
+			if (cell == null || cell.onhookid != -1 || Pets(s.P, state).Count == 0 || First(s.P, state) < 0)
 				return;
-			int first = state == State.SMITHING && s.P.Smithing.onhookid.Count > 0 ? s.P.Smithing.onhookid[0]
-				: state == State.QUESTING && s.P.Questing.onhookid.Count > 0 ? s.P.Questing.onhookid[0].onhookid : -1;
-			if (first < 0)
-				return;
-			Dictionary<string, string> row = Tables.Row(state == State.SMITHING ? "t_recipe_smithing" : "t_onhook_questing", "id", first);
-			cell.onhookid = first;
-			cell.starttime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			Start(s, state, 0);
+		}
+
+		/// <summary>The head of a cell's queue, or -1.</summary>
+		static int First(PlayerState p, State state)
+		{
+			if (state == State.PHARMACY && p.Pharmacy.onhookid.Count > 0)
+				return p.Pharmacy.onhookid[0].onhookid;
+			if (state == State.SMITHING && p.Smithing.onhookid.Count > 0)
+				return p.Smithing.onhookid[0];
+			if (state == State.QUESTING && p.Questing.onhookid.Count > 0)
+				return p.Questing.onhookid[0].onhookid;
+			return -1;
+		}
+
+		static string Table(State state)
+		{
+			return state == State.PHARMACY ? "t_recipe_pharmacy" : state == State.SMITHING ? "t_recipe_smithing" : "t_onhook_questing";
+		}
+
+		/// <summary>The cell takes the head of its queue: its points to do are the row's needpiont (needpoint for quests).</summary>
+		static void Start(Session s, State state, int index)
+		{
+			OnHookCurCell cell = Current(s.P, state);
+			Dictionary<string, string> row = Tables.Row(Table(state), "id", First(s.P, state));
+			cell.onhookid = First(s.P, state);
+			cell.starttime = Now();
 			cell.leftpoint = Tables.Int(row, "needpiont", Tables.Int(row, "needpoint", 100));
-			s.Send(new OnHookCurData { state = state, index = 0, curdata = cell });
+			s.Send(new OnHookCurData { state = state, index = index, curdata = cell });
+		}
+
+		static ulong Now()
+		{
+			return (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		/// <summary>A cell's power: its pets' skill for the kind (t_monster_type smithingskill, pharmacyskill, questingskill, gatherskill).</summary>
+		static int Power(PlayerState p, State state)
+		{
+			string column = state == State.SMITHING ? "smithingskill" : state == State.PHARMACY ? "pharmacyskill" : state == State.QUESTING ? "questingskill" : "gatherskill";
+			int power = 0;
+			foreach (int id in Pets(p, state))
+				power += Tables.Int(Tables.Row("t_monster_type", "id", id), column, 0);
+			return power;
+		}
+
+		/// <summary>Runs the player's on-hook work once a second while the session is the player's (started with the PLAYER load stage).</summary>
+		static void Clock(Session s)
+		{
+			Server.Cancel(s, "onhook");
+			Server.Later(s, 1000, (Action)(() =>
+			{
+				if (s.P.Online != s)
+					return;
+				Work(s);
+				Clock(s);
+			}), "onhook");
+		}
+
+		/// <summary>
+		/// Counts each running cell down by its power a second for the seconds since the last count (the time away
+		/// included); a cell at 0 finishes its job. Gathering pays for each whole minute passed.
+		/// </summary>
+		static void Work(Session s)
+		{
+			PlayerState p = s.P;
+			ulong now = Now();
+			long seconds = p.WorkedAt == 0 ? 0 : (long)now - (long)p.WorkedAt;
+			p.WorkedAt = now;
+			foreach (State state in new State[] { State.SMITHING, State.PHARMACY, State.QUESTING })
+			{
+				OnHookCurCell cell = Current(p, state);
+				if (cell.onhookid == -1)
+					continue;
+				cell.leftpoint = (int)Math.Max(0, cell.leftpoint - Power(p, state) * seconds);
+				if (cell.leftpoint == 0)
+					Finish(s, state);
+			}
+			if (now >= p.GatheredAt + 60)
+				Gather(s, false);
+		}
+
+		/// <summary>
+		/// A job done: a recipe makes its product from its materials (MakeNow), a quest pays its t_onhook_questing rewards and
+		/// its moneyfactor in gold; the job leaves the queue (a pharmacy entry after its times) and the next one starts.
+		/// </summary>
+		static void Finish(Session s, State state)
+		{
+			PlayerState p = s.P;
+			OnHookCurCell cell = Current(p, state);
+			int id = cell.onhookid;
+			if (state == State.QUESTING)
+			{
+				Dictionary<string, string> row = Tables.Row("t_onhook_questing", "id", id);
+				List<NotifyItem> notify = new List<NotifyItem>();
+				double gold;
+				double.TryParse(Tables.Str(row, "moneyfactor", "0"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out gold);
+				if ((int)gold > 0)
+					World.AddCoin(s, (int)gold, CoinAddType.Questing);
+				for (int k = 1; k <= 5; k++)
+					World.Give(s, Tables.Int(row, "rewardid_" + k, -1), Tables.Int(row, "rewardcount_" + k, 0), ItemAddType.QUESTINGADD, notify);
+				World.Notify(s, notify);
+			}
+			else
+				MakeNow(s, Table(state), id, 1, state == State.SMITHING ? ItemAddType.SMITHINGADD : ItemAddType.PHARMACYADD);
+			if (First(p, state) == id)
+			{
+				if (state == State.SMITHING)
+					p.Smithing.onhookid.RemoveAt(0);
+				else if (state == State.QUESTING)
+					p.Questing.onhookid.RemoveAt(0);
+				else if (--p.Pharmacy.onhookid[0].onhooktimes <= 0)
+					p.Pharmacy.onhookid.RemoveAt(0);
+				SendQueue(s, state);
+			}
+			cell.onhookid = -1;
+			if (First(p, state) >= 0 && Pets(p, state).Count > 0)
+				Start(s, state, 0);
+			else
+				Stop(s, state, 0);
+		}
+
+		/// <summary>A cell's queue as the client keeps it (SmithingRecipeList, PharmacyRecipeList, QuestingIDList).</summary>
+		static void SendQueue(Session s, State state)
+		{
+			if (state == State.SMITHING)
+			{
+				SmithingRecipeList list = new SmithingRecipeList { index = 0 };
+				list.onhookid.AddRange(s.P.Smithing.onhookid);
+				s.Send(list);
+			}
+			else if (state == State.PHARMACY)
+			{
+				PharmacyRecipeList list = new PharmacyRecipeList { index = 0 };
+				list.onhookid.AddRange(s.P.Pharmacy.onhookid);
+				s.Send(list);
+			}
+			else
+			{
+				QuestingIDList list = new QuestingIDList { index = 0 };
+				list.onhookid.AddRange(s.P.Questing.onhookid);
+				s.Send(list);
+			}
+		}
+
+		/// <summary>
+		/// Gathering pays for each whole minute since the last pay: a material gets its donated power / t_gathering need_point
+		/// pieces a minute, while the gathering pets' power covers its donation (in the order donated). The pieces go to the
+		/// bag and to the cell's gathered totals, sent as GatheringItemList (always: also when nothing was paid).
+		/// </summary>
+		static void Gather(Session s, bool always)
+		{
+			PlayerState p = s.P;
+			ulong now = Now();
+			long minutes = p.GatheredAt == 0 ? 0 : ((long)now - (long)p.GatheredAt) / 60;
+			p.GatheredAt = p.GatheredAt == 0 ? now : p.GatheredAt + (ulong)(minutes * 60);
+			int power = Power(p, State.GATHERING);
+			List<NotifyItem> notify = new List<NotifyItem>();
+			foreach (GatheringIDData d in p.Gathering.item)
+			{
+				int need = Math.Max(1, Tables.Int(Tables.Row("t_gathering", "id", d.itemid), "need_point", 1));
+				if (d.donated <= 0 || d.donated > power || minutes <= 0)
+					continue;
+				power -= d.donated;
+				int count = (int)(d.donated / need * minutes);
+				if (count <= 0)
+					continue;
+				World.AddItem(s, d.itemid, count, ItemAddType.GATHERADD, notify);
+				ItemInfo got = p.Gathering.items.Find(x => x.item_config_id == d.itemid);
+				if (got == null)
+					p.Gathering.items.Add(got = new ItemInfo { item_config_id = d.itemid });
+				got.item_count += count;
+			}
+			World.Notify(s, notify);
+			if (notify.Count == 0 && !always)
+				return;
+			GatheringItemList list = new GatheringItemList { index = 0 };
+			list.items.AddRange(s.P.Gathering.items);
+			s.Send(list);
 		}
 
 		/// <summary>Ends a cell's current job (idle cell: onhookid -1).</summary>
@@ -238,14 +425,13 @@ namespace GameServer
 		static void OnBegin(Session s, BeginOnhook m)
 		{
 			OnHookCurCell cell = Current(s.P, m.state);
-			int first = -1;
-			if (m.state == State.PHARMACY && s.P.Pharmacy.onhookid.Count > 0)
-				first = s.P.Pharmacy.onhookid[0].onhookid;
-			else if (m.state == State.SMITHING && s.P.Smithing.onhookid.Count > 0)
-				first = s.P.Smithing.onhookid[0];
-			else if (m.state == State.QUESTING && s.P.Questing.onhookid.Count > 0)
-				first = s.P.Questing.onhookid[0].onhookid;
-			if (cell == null)
+			int first = First(s.P, m.state);
+			// Gathering has no job: it pays what is due and sends its gathered totals.
+			if (m.state == State.GATHERING)
+			{
+				Gather(s, true);
+			}
+			else if (cell == null)
 				Error(s, Result.E_ONHOOK_DATAERROR);
 			else if (Pets(s.P, m.state).Count == 0)
 				Error(s, Result.E_ONHOOK_PETEMPTY);
@@ -254,14 +440,7 @@ namespace GameServer
 			else if (cell.onhookid != -1)
 				Error(s, Result.E_ONHOOK_DOING);
 			else
-			{
-				string table = m.state == State.PHARMACY ? "t_recipe_pharmacy" : m.state == State.SMITHING ? "t_recipe_smithing" : "t_onhook_questing";
-				Dictionary<string, string> row = Tables.Row(table, "id", first);
-				cell.onhookid = first;
-				cell.starttime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-				cell.leftpoint = Tables.Int(row, "needpiont", Tables.Int(row, "needpoint", 100));
-				s.Send(new OnHookCurData { state = m.state, index = m.index, curdata = cell });
-			}
+				Start(s, m.state, m.index);
 		}
 
 		/// <summary>Makes a recipe's product times over, from material0..2 x count0..2 each time.</summary>
@@ -343,7 +522,8 @@ namespace GameServer
 
 		static void SendDayQuestings(Session s)
 		{
-			DayQuestingList d = new DayQuestingList { refreshlefttime = 3600 };
+			// The client counts its refresh down from this moment of the last refresh.
+			DayQuestingList d = new DayQuestingList { refreshlefttime = s.P.QuestsRefreshed };
 			d.questings.AddRange(s.P.DayQuestings);
 			s.Send(d);
 		}
@@ -376,6 +556,7 @@ namespace GameServer
 			r.recipes.AddRange(p.Recipes);
 			s.Send(r);
 			SendDayQuestings(s);
+			Clock(s);
 		}
 	}
 }

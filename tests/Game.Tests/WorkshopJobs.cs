@@ -125,7 +125,8 @@ namespace GameTests
 			Assert.Equal("未知", view.m_RemainTime.text);
 		}
 
-		/// <summary>Job 15: the pharmacy brews a recipe at once (a count of 0 is refused), then queues it with a pet, starts it and stops it.</summary>
+		/// <summary>Job 15: the pharmacy brews a recipe at once (a count of 0 is refused); with too few herbs the picker queues the brews, a pet
+		/// starts them, a brew counts down by the pet's power and pays its potion, the next one runs, and taking the pet away stops it after asking.</summary>
 		[Fact]
 		public void PharmacyBrewsStartsAndStops()
 		{
@@ -156,71 +157,97 @@ namespace GameTests
 			Assert.Equal(1, Game.Game.bag.GetItemCountByID(102));
 			Assert.False(picker.gameObject.activeSelf);
 
-			// Queue the recipe twice over, add a pet, begin: the brew runs.
-			view.m_PharmacyTimes.ShowItem(1);
-			view.m_PharmacyTimes.OnPlusClicked();
-			view.m_PharmacyTimes.OnOkClicked();
-			view.OnBeginOnHook();
+			// One herb left, two brews asked: the picker queues them.
+			view.OpenItemSelect();
+			picker = Global.GetUiManager().OpenPanel(UI_NAME.PHARMACYRECIPE_SELECTOR, false).GetComponent<PharmacyRecipeSelectList>();
+			Rows<PharmacyRecipeInSelectList>(picker).Single().OnMakeClicked();
+			tips = Global.GetUiManager().OpenPanel(UI_NAME.MAKE_TIPS, false).GetComponent<MakeTips>();
+			tips.OnAddCount();
+			tips.OnAddCount();
+			tips.OnMake();
+			Wait(() => onhook.m_PharmacyContainer[0].m_PharmacyRecipelist.Count == 1, "the brews are queued");
+			Assert.Equal("1/5", view.m_PharmacyListCount.text);
+			Assert.Equal(Game.Game.itemmgr.GetItemData(1).name + "*2", Rows<PharmacyRecipeInSelectList>(view).Single().m_RecipeName.text);
+			Assert.Equal(potions + 2, Game.Game.bag.GetItemCountByID(1));
+
+			// A pet joins: the first brew runs (5 points at the pet's power 1) and, with the herb added meanwhile, pays its potion.
 			view.OnAddPet();
 			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
 			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
 			pets.OnOkClicked();
-			Wait(() => onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 1, "the pet joins the pharmacy");
-			Assert.Equal(-1, onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID);
-			view.OnBeginOnHook();
 			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == 1, "the brew runs");
-			Assert.Equal("1/5", view.m_PharmacyListCount.text);
 			Assert.Equal("5", view.m_TotalTime.text);
-			Assert.Equal(Game.Game.itemmgr.GetItemData(1).name + "*2", Rows<PharmacyRecipeInSelectList>(view).Single().m_RecipeName.text);
+			Game.Game.player.GameMasterCommand("additem 102 1");
+			Wait(() => Game.Game.bag.GetItemCountByID(1) == potions + 3, "the brew pays a potion");
+			Assert.Equal(0, Game.Game.bag.GetItemCountByID(102));
+			Wait(() => Rows<PharmacyRecipeInSelectList>(view).Single().m_RecipeName.text == Game.Game.itemmgr.GetItemData(1).name + "*1", "one brew is left");
+			Assert.Equal(1, onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID);
 
-			// Removing the brewing recipe asks; yes frees the pet and stops the brew.
-			view.DeleteWaitingItem(0);
+			// Taking the pet away asks; yes frees the pet and stops the brew.
+			view.OnAddPet();
+			pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
+			Rows<MonsterPetInSelectList>(pets).Single().OnClicked();
+			pets.OnOkClicked();
 			OnScreenDialog().OnLeftClicked();
 			Wait(() => onhook.m_PharmacyContainer[0].m_CurPharmacy.m_OnHookID == -1 && onhook.m_PharmacyContainer[0].m_PharmacyPetlist.Count == 0, "the brew stops");
 			Assert.Equal("0", view.m_TotalTime.text);
 		}
 
-		/// <summary>Job 16: gathering lists the materials, a pet brings gathering power, and power goes to a material whose cost it covers (not to one it doesn't); beginning clears the pets and is refused.</summary>
+		/// <summary>Job 16: gathering pays each minute the materials its pet's donated power covers (here two minutes of ore while away);
+		/// the screen shows the power and the donation, power that doesn't cover a material (herbs, 5 a piece) is refused, and
+		/// begin (which clears the gathering's pets first) is accepted with the gathered totals.</summary>
 		[Fact]
 		public void GatheringGivesPowerToMaterials()
 		{
-			GameStart.Veteran("i14g");
+			int ore = 0;
+			GameStart.Veteran("i14g", p =>
+			{
+				// The pet (gathering power 1) has given its power to ore (1 point a piece) for two minutes and some seconds.
+				p.Gathering.petids.Add(p.Pets[0].id);
+				p.Gathering.item.Add(new GatheringIDData { itemid = 104, donated = 1 });
+				p.GatheredAt = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 130;
+				ore = p.FindItemByCfg(104) == null ? 0 : p.FindItemByCfg(104).count;
+			});
 			OnhookDataManager onhook = Game.Game.onhook;
+			Wait(() => onhook.m_GatheringContainer[0].m_GatheringItems.ContainsKey(104), "the ore gathered while away");
+			Assert.Equal(2, onhook.m_GatheringContainer[0].m_GatheringItems[104]);
+			Assert.Equal(ore + 2, Game.Game.bag.GetItemCountByID(104));
 			GatheringView view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
 			Assert.Equal(new[] { 101, 102, 104 }, Rows<GatheringItem>(view).Select(r => r.m_ItemConfigId).OrderBy(id => id).ToArray());
-			Assert.Equal("0", view.m_TotalPower.text);
+			Assert.Equal("1", view.m_TotalPower.text);
+			Assert.Equal("0", view.m_RemainPower.text);
 			Assert.Equal("Lv.1", view.m_BuildLevelUp.m_BuildLevel.text);
+			GatheringItem oreRow = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 104);
+			Assert.Equal("1", oreRow.m_DonatedPower.text);
+			Assert.Equal("+1/分钟", oreRow.m_Effect.text);
+			Assert.Equal((ore + 2).ToString(), oreRow.m_NowHave.text);
 
 			view.OnAddPet();
 			MonsterSelectList pets = Global.GetUiManager().OpenPanel(UI_NAME.MONSTERPET_SELECTOR, false).GetComponent<MonsterSelectList>();
-			MonsterPetInSelectList pet = Rows<MonsterPetInSelectList>(pets).Single();
-			Assert.Equal("采集等级", pet.m_abilityname.text);
-			pet.OnClicked();
-			pets.OnOkClicked();
-			Wait(() => onhook.m_GatheringContainer[0].m_GatheringPetlist.Count == 1, "the pet gathers");
-			view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
-			Assert.Equal("1", view.m_TotalPower.text);
-			Assert.Equal("1", view.m_RemainPower.text);
+			Assert.Equal("采集等级", Rows<MonsterPetInSelectList>(pets).Single().m_abilityname.text);
+			pets.OnCancelClicked();
 
-			// One point of power does not cover herbs (5 a piece): the slider goes back and nothing is sent.
+			// The power taken back from the ore is free again; one point does not cover herbs: the slider goes back and nothing is sent.
+			oreRow.m_Slider.value = 0f;
+			oreRow.OnSliderSlide();
+			Wait(() => onhook.GetGatheringItemDonatePower(0, 104) == 0, "the power leaves the ore");
+			view = Open<GatheringView>(UI_NAME.GATHERING_VIEW);
+			Assert.Equal("1", view.m_RemainPower.text);
 			GatheringItem herbs = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 102);
 			herbs.m_Slider.value = 1f;
 			herbs.OnSliderSlide();
 			Assert.Equal(0f, herbs.m_Slider.value);
-
-			GatheringItem ore = Rows<GatheringItem>(view).Single(r => r.m_ItemConfigId == 104);
-			ore.m_Slider.value = 1f;
-			ore.OnSliderSlide();
-			Wait(() => onhook.GetGatheringItemDonatePower(0, 104) == 1, "the power goes to the ore");
-			Assert.Equal("1", ore.m_DonatedPower.text);
-			Assert.Equal("+1/分钟", ore.m_Effect.text);
-			Assert.Equal("0", view.m_RemainPower.text);
 			Assert.Equal(0, onhook.GetGatheringItemDonatePower(0, 102));
 
-			// Begin sends the empty pet list first (it clears the gathering's pets), then BeginOnhook: gathering has no job to begin.
+			// Begin sends the empty pet list first (it clears the gathering's pets), then BeginOnhook: accepted, the totals come back.
+			int updates = 0;
+			OnhookDataManager.OnhookIDGatherItemUpdateHandler counted = () => updates++;
+			onhook.onhookGatherItemUpdate += counted;
 			view.OnBeginOnHook();
-			WaitNotice("请求数据不存在");
-			Assert.Empty(onhook.m_GatheringContainer[0].m_GatheringPetlist);
+			Wait(() => updates > 0 && onhook.m_GatheringContainer[0].m_GatheringPetlist.Count == 0, "the gathered totals after begin");
+			onhook.onhookGatherItemUpdate -= counted;
+			Assert.Equal(2, onhook.m_GatheringContainer[0].m_GatheringItems[104]);
+			Assert.DoesNotContain(Global.GetMainUi().m_NotifyTextUp.entries, e => e.text == "请求数据不存在");
 		}
 
 		/// <summary>Job 17: today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
@@ -237,8 +264,14 @@ namespace GameTests
 			QuestInSelectList[] quests = Rows<QuestInSelectList>(picker);
 			Assert.True(quests.Length > 1, "today's quests");
 			Assert.Equal("今天悬赏任务还剩余" + quests.Length + "/5", picker.m_QuestingInfo.text);
+			int refreshed = 0;
+			OnhookDataManager.OnDayQuestingRefreshHandler counted = () => refreshed++;
+			onhook.onDayQuestingRefresh += counted;
 			picker.OnRefreshButton();
-			Wait(() => onhook.m_QuestingRefreshTime == 3600, "the list is refreshed");
+			Wait(() => refreshed == 1, "the list is refreshed");
+			onhook.onDayQuestingRefresh -= counted;
+			// The list carries the moment of its refresh: the picker counts 600 seconds down from it.
+			Assert.InRange(Game.Game.GetNowSeconds() - onhook.m_QuestingRefreshTime, 0UL, 2UL);
 			quests = Rows<QuestInSelectList>(picker);
 			Assert.Equal(onhook.m_DayQuestings.OrderBy(id => id), quests.Select(q => q.m_QuestId).OrderBy(id => id));
 			QuestInSelectList quest = quests[0];
