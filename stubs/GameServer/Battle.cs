@@ -381,7 +381,7 @@ namespace GameServer
 		}
 
 		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm), else the first non-boss types.</summary>
-		static List<int> EnemyTypes(BattleType type, int id)
+		internal static List<int> EnemyTypes(BattleType type, int id)
 		{
 			List<int> ids = new List<int>();
 			Dictionary<string, string> row;
@@ -646,7 +646,7 @@ namespace GameServer
 		}
 
 		/// <summary>A won battle's gold and experience: the scene's monster gold and 10 a level for each kill, or the farm's t_activity_farm row.</summary>
-		static void Pay(PlayerState p, BattleType type, int id, int kills, out int gold, out int exp)
+		internal static void Pay(PlayerState p, BattleType type, int id, int kills, out int gold, out int exp)
 		{
 			int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
 			gold = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "monster_gold", 10 * level)) * kills;

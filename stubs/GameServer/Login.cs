@@ -225,7 +225,7 @@ namespace GameServer
 					s.Send(new ServerTime { time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
 					break;
 				case DataLoadEnum.OFFLINEHOOKDATA:
-					s.Send(p.OfflineHook);
+					Onhook.SendOffline(s);
 					break;
 			}
 			s.Send(new DataLoadReply { data_to_load = m.data_to_load });

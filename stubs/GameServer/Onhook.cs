@@ -528,6 +528,40 @@ namespace GameServer
 			s.Send(d);
 		}
 
+		/// <summary>
+		/// The offline report (OFFLINEHOOKDATA load stage): for the time since the last logout the team fought on its map
+		/// scene, a fight each t_scene.boss_interval seconds against the scene's monsters, paid as a won map battle pays
+		/// (gold, the player's and the team's experience); sent, then cleared.
+		/// </summary>
+		public static void SendOffline(Session s)
+		{
+			PlayerState p = s.P;
+			BattleData d = p.OfflineHook;
+			if (p.LogoutTime > 0 && p.Created)
+			{
+				int scene = p.Info.Cur_BattleType == BattleType.MAP_FIGHT ? (int)p.Info.Cur_BattleId : Math.Max(0, p.Info.kill_boss_scene_id);
+				int fights = (int)(((long)Now() - (long)p.LogoutTime) / Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", scene), "boss_interval", 60)));
+				int kills = fights * Battles.EnemyTypes(BattleType.MAP_FIGHT, scene).Count;
+				int gold, exp;
+				Battles.Pay(p, BattleType.MAP_FIGHT, scene, kills, out gold, out exp);
+				if (fights > 0)
+				{
+					World.AddCoin(s, gold, CoinAddType.Reward);
+					World.AddPlayerExp(s, exp);
+					foreach (Actor a in Battles.Team(p))
+						World.AddActorExp(s, a, exp);
+				}
+				d.start_time = p.LogoutTime;
+				d.battle_time = fights;
+				d.kill_monster_count = kills;
+				d.gold = d.gold_total = gold;
+				d.battle_exp = d.battle_exp_total = exp;
+				p.LogoutTime = 0;
+			}
+			s.Send(d);
+			p.OfflineHook = new BattleData { guid = p.Guid, is_offline = 1 };
+		}
+
 		/// <summary>The production state sent with the PLAYER load stage.</summary>
 		public static void SendAll(Session s)
 		{

@@ -49,8 +49,8 @@ namespace GameServer
 		public QuestingCellData Questing = new QuestingCellData();
 		public GatheringCellData Gathering = new GatheringCellData();
 		public List<int> DayQuestings = new List<int>();
-		/// <summary>Unix seconds: the day's quests last refreshed, the on-hook work last counted, gathering last paid.</summary>
-		public ulong QuestsRefreshed, WorkedAt, GatheredAt;
+		/// <summary>Unix seconds: the day's quests last refreshed, the on-hook work last counted, gathering last paid, the last logout.</summary>
+		public ulong QuestsRefreshed, WorkedAt, GatheredAt, LogoutTime;
 		public List<int> Recipes = new List<int>();
 		public Dictionary<int, int> BuildLevels = new Dictionary<int, int>();
 		public HashSet<ulong> Friends = new HashSet<ulong>();
@@ -195,7 +195,7 @@ namespace GameServer
 			p.Pharmacy.curdata = IdleCell();
 			p.Questing.curdata = IdleCell();
 			p.Hook.guid = i.guid;
-			p.QuestsRefreshed = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			p.Hook.start_time = p.QuestsRefreshed = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			p.OfflineHook.guid = i.guid;
 			p.OfflineHook.is_offline = 1;
 			p.Formations[FormationType.PVP_FIGHT_FORMA] = new FormationInfo { formation_type = FormationType.PVP_FIGHT_FORMA };

@@ -76,7 +76,10 @@ namespace GameServer
 			_sessions.Remove(conn);
 			_timers.RemoveAll(t => t.S == s);
 			if (s.P != null && s.P.Online == s)
+			{
 				s.P.Online = null;
+				s.P.LogoutTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			}
 			Console.WriteLine("disconnected " + conn.Remote + (e == null ? string.Empty : " (" + e.Message + ")"));
 		}
 

@@ -176,13 +176,35 @@ namespace GameTests
 		}
 	
 		/// <summary>Job 28 (and job 8's reset): the battle screen's onhook report: shown, it asks RequestOnhookInfo and shows the
-		/// server's BattleData for the idle battles fought; refresh asks again; reset clears it on both sides; the offline report
-		/// comes with offline=1.</summary>
+		/// server's BattleData for the idle battles fought since the login; refresh asks again; reset clears it on both sides. The offline
+		/// report at the login counts the ten minutes away on scene 0 (a fight each 60 s, 3 monsters of 10 gold and 10 experience), is paid,
+		/// shows on its panel and is cleared once sent.</summary>
 		[Fact]
 		public void OnhookReportAfterMapBattles()
 		{
-			Start.Player player = Veteran();
+			ulong logout = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 600;
+			long coin = 0;
+			Start.Player player = Veteran(s =>
+			{
+				s.LogoutTime = logout;
+				coin = s.Info.coin;
+			});
 			PlayerManager p = Game.Game.player;
+			BattleData away = p.m_BattleDataOffline;
+			Assert.Equal(logout, away.start_time);
+			Assert.Equal(10, away.battle_time);
+			Assert.Equal(30, away.kill_monster_count);
+			Assert.Equal(300, away.gold_total);
+			Assert.Equal(300, away.battle_exp_total);
+			Assert.Equal(0, away.boss_times);
+			Assert.Equal(coin + 300, GameServer.World.Find(p.Guid).Info.coin);
+			OfflineOnhookInfo report = Global.GetUiManager().OpenNotify(UI_NAME.OFFLINE_ONHOOK_INFO).GetComponent<OfflineOnhookInfo>();
+			Assert.StartsWith("您离开的10分", report.m_LastTime.text);
+			Assert.Equal("10次", report.m_FightTimes.text);
+			Assert.Equal("30", report.m_KillCount.text);
+			Assert.Equal("300", report.m_Gold.text);
+			Assert.Equal("60秒", report.m_FightLength.text);
+			report.OnCloseClicked();
 			p.GoBattle(BattleType.MAP_FIGHT, 0);
 			BattleGround ground = Ground();
 			Assert.True(Until(player, () => ground.m_battleUI.m_GainNotify.m_Rating.text == "A"), GameStart.Tail());
@@ -191,6 +213,7 @@ namespace GameTests
 			Assert.True(Until(player, () => info.m_KillCount.text == "3"), GameStart.Tail());
 			Assert.Equal("1次", info.m_FightTimes.text);
 			Assert.Equal("1-Red Marsh", info.m_SceneName.text);
+			Assert.StartsWith("00:00:", info.m_LastTime.text);
 			Assert.True(info.m_OnhookContainer.gameObject.activeSelf);
 			Assert.Equal(3, p.m_BattleData.kill_monster_count);
 
@@ -206,6 +229,7 @@ namespace GameTests
 			p.m_BattleDataOffline = null;
 			p.SendOnhookInfoRequest(true);
 			Assert.True(Until(player, () => p.m_BattleDataOffline != null), GameStart.Tail());
+			Assert.Equal(0, p.m_BattleDataOffline.battle_time);
 		}
 	
 		/// <summary>Job 7: altars: a map win brings an altar into the battle screen's first slot; tapping an empty slot sends
