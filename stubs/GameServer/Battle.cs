@@ -374,7 +374,7 @@ namespace GameServer
 			int free = Array.IndexOf(slots, -1);
 			if (free < 0 || rows.Count == 0)
 				return;
-			slots[free] = Tables.Int(rows[(s.P.Hook.boss_times + free) % rows.Count], "id", 1);
+			slots[free] = Tables.Int(rows[(s.P.Hook.battle_time + free) % rows.Count], "id", 1);
 			BattleAltarData data = new BattleAltarData { altar_id = -1 };
 			data.altars.AddRange(slots);
 			s.Send(data);
@@ -551,7 +551,7 @@ namespace GameServer
 					b.solo.enemies.AddRange(away);
 					break;
 				default:
-					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.boss_times + 1, altar_id = -1 };
+					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.battle_time + 1, altar_id = -1 };
 					b.mappush.actors.AddRange(home);
 					b.mappush.altars.AddRange(Altars(p));
 					b.mappush.enemies.AddRange(away);
@@ -559,7 +559,7 @@ namespace GameServer
 			}
 			s.Send(b);
 			s.Send(new BattleGrounddata { pause = p.BattlePaused ? 1 : 0 });
-			s.Send(new BattleTimes { battle_sceneid = id, battle_times = p.Hook.boss_times + 1, scene_explored = p.Info.scene_explored });
+			s.Send(new BattleTimes { battle_sceneid = id, battle_times = p.Hook.battle_time + 1, scene_explored = p.Info.scene_explored });
 
 			List<KeyValuePair<int, object>> steps = p.BattleSteps;
 			Action<int, object> At = (ms, msg) => steps.Add(new KeyValuePair<int, object>(ms, msg));
@@ -743,7 +743,8 @@ namespace GameServer
 				Explore(s, id);
 				GainAltar(s);
 			}
-			p.Hook.boss_times++;
+			if (type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS)
+				p.Hook.boss_times++;
 			p.Hook.battle_time++;
 			p.Hook.kill_monster_count += kills;
 			p.Hook.gold += gold;

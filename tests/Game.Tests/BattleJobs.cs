@@ -216,6 +216,7 @@ namespace GameTests
 			Assert.StartsWith("00:00:", info.m_LastTime.text);
 			Assert.True(info.m_OnhookContainer.gameObject.activeSelf);
 			Assert.Equal(3, p.m_BattleData.kill_monster_count);
+			Assert.Equal(0, p.m_BattleData.boss_times);	// a map battle meets no boss
 
 			p.GoBattle(BattleType.MAP_FIGHT, 0);
 			Assert.True(Until(player, () => GameServer.World.Find(p.Guid).Hook.battle_time == 2), GameStart.Tail());
