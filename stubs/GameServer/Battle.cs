@@ -376,14 +376,14 @@ namespace GameServer
 			int free = Array.IndexOf(slots, -1);
 			if (free < 0 || rows.Count == 0)
 				return;
-			slots[free] = Tables.Int(rows[(s.P.Hook.boss_times + free) % rows.Count], "id", 1);
+			slots[free] = Tables.Int(rows[(s.P.Hook.battle_time + free) % rows.Count], "id", 1);
 			BattleAltarData data = new BattleAltarData { altar_id = -1 };
 			data.altars.AddRange(slots);
 			s.Send(data);
 		}
 
 		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm), else the first non-boss types.</summary>
-		static List<int> EnemyTypes(BattleType type, int id)
+		internal static List<int> EnemyTypes(BattleType type, int id)
 		{
 			List<int> ids = new List<int>();
 			Dictionary<string, string> row;
@@ -553,7 +553,7 @@ namespace GameServer
 					b.solo.enemies.AddRange(away);
 					break;
 				default:
-					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.boss_times + 1, altar_id = -1 };
+					b.mappush = new map_push { scene_id = id, state = BattleGroundState.MAP_PUSH_RUNNING, victor = BattleVictor.BATTLE_NONE, battle_times = p.Hook.battle_time + 1, altar_id = -1 };
 					b.mappush.actors.AddRange(home);
 					b.mappush.altars.AddRange(Altars(p));
 					b.mappush.enemies.AddRange(away);
@@ -561,7 +561,7 @@ namespace GameServer
 			}
 			s.Send(b);
 			s.Send(new BattleGrounddata { pause = p.BattlePaused ? 1 : 0 });
-			s.Send(new BattleTimes { battle_sceneid = id, battle_times = p.Hook.boss_times + 1, scene_explored = p.Info.scene_explored });
+			s.Send(new BattleTimes { battle_sceneid = id, battle_times = p.Hook.battle_time + 1, scene_explored = p.Info.scene_explored });
 
 			List<KeyValuePair<int, object>> steps = p.BattleSteps;
 			Action<int, object> At = (ms, msg) => steps.Add(new KeyValuePair<int, object>(ms, msg));
@@ -648,7 +648,7 @@ namespace GameServer
 		}
 
 		/// <summary>A won battle's gold and experience: the scene's monster gold and 10 a level for each kill, or the farm's t_activity_farm row.</summary>
-		static void Pay(PlayerState p, BattleType type, int id, int kills, out int gold, out int exp)
+		internal static void Pay(PlayerState p, BattleType type, int id, int kills, out int gold, out int exp)
 		{
 			int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
 			gold = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "monster_gold", 10 * level)) * kills;
@@ -745,7 +745,8 @@ namespace GameServer
 				Explore(s, id);
 				GainAltar(s);
 			}
-			p.Hook.boss_times++;
+			if (type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS)
+				p.Hook.boss_times++;
 			p.Hook.battle_time++;
 			p.Hook.kill_monster_count += kills;
 			p.Hook.gold += gold;
