@@ -69,6 +69,17 @@ namespace GameServer
 			return changes;
 		}
 
+		/// <summary>A hero's new level: its recomputed stats (BattleActorPropertyChange, sent first so the client's naked
+		/// stats follow them), ActorLevelUp and its fight value.</summary>
+		public static void SendLevelUp(Session s, Actor a)
+		{
+			BattleActorPropertyChange c = new BattleActorPropertyChange { actor_guid = a.guid };
+			c.changes.AddRange(Restat(s.P, a));
+			s.Send(c);
+			s.Send(new ActorLevelUp { guid = a.guid, level = a.level, exp = a.exp });
+			s.Send(new ActorFightValueUpdate { actor_guid = a.guid, fight_value = a.fight_value });
+		}
+
 		static void OnEquip(Session s, EquipRequest m)
 		{
 			PlayerState p = s.P;

@@ -262,8 +262,7 @@ namespace GameServer
 					foreach (Actor actor in s.P.Actors)
 					{
 						actor.level += a;
-						World.SetLevelStats(actor);
-						s.Send(new ActorLevelUp { guid = actor.guid, level = actor.level, exp = actor.exp });
+						Bags.SendLevelUp(s, actor);
 					}
 					break;
 				case "lvup":

@@ -209,7 +209,7 @@ namespace GameServer
 			return new OnHookCurCell { onhookid = -1 };
 		}
 
-		/// <summary>Fills in a created player: name, the first hero with its chosen equipment, a starter bag and a welcome mail.</summary>
+		/// <summary>Fills in a created player: name, the first hero with its chosen equipment (and its stats), a starter bag and a welcome mail.</summary>
 		public static Actor CreateFirstHero(PlayerState p, string name, int gender, int icon)
 		{
 			p.Created = true;
@@ -229,6 +229,7 @@ namespace GameServer
 				p.Equips[e.guid] = e;
 			}
 			Bags.SyncActiveBuild(hero);
+			Bags.Restat(p, hero);
 			p.Actors.Add(hero);
 			p.Team.Add(hero.guid);
 			StarterBag(p);
@@ -685,11 +686,7 @@ namespace GameServer
 				up = true;
 			}
 			if (up)
-			{
-				SetLevelStats(a);
-				s.Send(new ActorLevelUp { guid = a.guid, level = a.level, exp = a.exp });
-				s.Send(new ActorFightValueUpdate { actor_guid = a.guid, fight_value = a.fight_value });
-			}
+				Bags.SendLevelUp(s, a);
 			else
 				s.Send(new ActorExpUp { guid = a.guid, exp = a.exp });
 		}

@@ -146,6 +146,7 @@ namespace GameTests
 			Assert.Equal(first.guid, heads[0].m_ActorGuid);
 			Assert.Equal(ulong.MaxValue, heads[1].m_ActorGuid);
 			Assert.True(heads[1].m_Lock.gameObject.activeSelf);
+			int strength = int.Parse(stats.m_Strength.text), fight = first.fight_value;
 
 			p.GameMasterCommand("addactor");
 			Assert.True(Wait(() => p.ActorCount == 2 && heads[1].m_ActorGuid != ulong.MaxValue), GameStart.Tail());
@@ -160,6 +161,12 @@ namespace GameTests
 			Assert.True(Wait(() => first.level == 3 && second.level == 3), GameStart.Tail());
 			screen.m_ActorList.PrevActor();
 			Assert.True(Wait(() => stats.m_ActorName.text == first.name && stats.m_Level.text == "3"), GameStart.Tail());
+			// The server's new stats (BattleActorPropertyChange): t_actor_attribute's level-3 strength over level 1's, and
+			// its fight value (ActorFightValueUpdate, 100 a level).
+			StaticActorManager table = Game.Game.staticactormgr;
+			Assert.Equal((strength + table.GetLevelDataByProfession(3, first.profession).m_Strength - table.GetLevelDataByProfession(1, first.profession).m_Strength).ToString(), stats.m_Strength.text);
+			Assert.Equal(fight + 200, first.fight_value);
+			Assert.True(Wait(() => stats.m_FightPower.text == "[b]" + first.fight_value + "[-]"), stats.m_FightPower.text);
 
 			// A locked slot selects nothing and tells what unlocks it.
 			screen.m_ActorList.OnActorClicked(heads[2].m_ActorGuid, ModuleOpener.ModuleNameOfGame.BASE);
