@@ -261,7 +261,7 @@ namespace GameServer
 				case "alvup":
 					foreach (Actor actor in s.P.Actors)
 					{
-						actor.level += a;
+						actor.level = Math.Min(80, actor.level + a);   // the top level of t_actor_attribute and AddActorExp
 						Bags.SendLevelUp(s, actor);
 					}
 					break;

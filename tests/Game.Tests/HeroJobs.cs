@@ -175,6 +175,23 @@ namespace GameTests
 			Assert.Equal("我知道了", info.m_ButtonLabel.text);
 			Assert.Equal(first.name, stats.m_ActorName.text);
 		}
+		// Job 9, a hero past level 10: t_actor_attribute and t_defence_level_fix have its level (to the server's top, 80),
+		// so the server's skill list (ActorSkills, asked for by the hero screen) holds its normal attack, which the
+		// battle's status bar charges, and its damage reduction is computed.
+		[Fact]
+		public void Job9_HeroPastLevel10HasItsNormalAttack()
+		{
+			GameStart.Veteran("j9l", s => { s.Actors[0].level = 13; GameServer.Bags.Restat(s, s.Actors[0]); });
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			Global.GetMainUi().OnActorTabClicked();
+			ActorLevelData row = Game.Game.staticactormgr.GetLevelDataByProfession(13, hero.profession);
+			Assert.True(Wait(() => hero.m_NormalAttackSkill != -1), GameStart.Tail());
+			Skill attack = Game.Game.skillmgr.GetSkill(hero.m_NormalAttackSkill);
+			Assert.Equal(row.skill_groupid, attack.m_GroupId);
+			Assert.Equal((row.m_Spirit * 50).ToString(), HeroScreen().m_EquipmentInfo.m_HP.text);
+			Assert.NotEqual("0", HeroScreen().m_EquipmentInfo.m_ReduceDamage.text);   // t_defence_level_fix has level 13 too
+		}
+
 		/// <summary>Drags item (as a finger would) and drops it on surface.</summary>
 		static void Drag(Component item, GameObject surface)
 		{
