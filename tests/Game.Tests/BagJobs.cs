@@ -403,7 +403,6 @@ namespace GameTests
 			GameStart.Veteran("b");
 			LevelTo(10);
 			BagManager bag = Game.Game.bag;
-			List<Result> results = WatchResults();
 			Bank bank = OpenBank();
 			Equipment sword = bag.GetAllEquipmentInBag().Find(e => e.m_EquipmentData.gem_slot_count > 0);
 			Game.Item ruby = bag.GetAllGem().Find(i => i.data.quality == 0);
@@ -448,19 +447,19 @@ namespace GameTests
 			cube.OnSlotClicked(0);
 			Assert.True(Run(() => bag.GetEquipmentAllByGuid(sword.guid).slots[0].state == 1 && bag.GetItemCount(ruby.data.id) == 5), GameStart.Tail());
 
-			// Gem compose: the shown count allows two, but the server wants 3 lesser gems each: two are refused, one is made.
+			// Gem compose: two lesser gems each (t_gem_data, as GemContent counts them): 5 rubies offer two, and two are made
+			// from 4 for the cost shown.
 			Run(() => false, 0.7);
 			cube.OnFunctionClick(CommonDefine.eFunctionType.eGemCompose);
 			cube.m_Panel[2].GetComponent<GemTableUi>().OnGemBlueClicked();
 			GemItem gem = Row<GemItem>(cube.m_Panel[2].GetComponent<GemTableUi>().m_ClassContent, g => true);
 			Assert.Equal("2", gem.m_Count.text);
 			gem.OnMax();
-			gem.OnCompose();
-			Assert.True(Run(() => results.Contains(Result.E_ITEM_NOT_ENOUGH)), GameStart.Tail());
 			int better = bag.GetItemCount(202);
-			gem.OnDecCount();
+			coin = Game.Game.player.Coin - int.Parse(gem.m_Cost.text);
 			gem.OnCompose();
-			Assert.True(Run(() => bag.GetItemCount(202) == better + 1 && bag.GetItemCount(ruby.data.id) == 2), GameStart.Tail());
+			Assert.True(Run(() => bag.GetItemCount(202) == better + 2 && bag.GetItemCount(ruby.data.id) == 1), GameStart.Tail());
+			Assert.Equal(coin, Game.Game.player.Coin);
 
 			// A legendary gem of the bag: picked in the cube's legendary tab and raised a level.
 			cube.OnFunctionClick(CommonDefine.eFunctionType.eGlyphGemEnhance);
