@@ -236,7 +236,7 @@ namespace GameServer
 			foreach (Dictionary<string, string> row in Tables.Get("t_glyph"))
 			{
 				int uindex = Tables.Int(row, "index", -1);
-				if (uindex >= 0 && p.Glyphs.Count == 0)
+				if (uindex >> 16 == cfg && p.Glyphs.Count == 0)   // the first of the hero's class (class << 16 | soul)
 					p.Glyphs[uindex] = Souls.NewGlyph(uindex);
 			}
 			foreach (Dictionary<string, string> row in Tables.Get("t_monster_type"))

@@ -7,7 +7,8 @@ namespace GameServer
 {
 	using Beltefen;
 
-	/// <summary>A glyph is keyed by its config index (uindex); a hero slot is setId * 4 + slot, as the client sends it.</summary>
+	/// <summary>A glyph is keyed by its t_glyph index (uindex), class << 16 | soul as SoulSelectList keys a hero's glyph; a hero
+	/// slot is setId * 4 + slot, as the client sends it.</summary>
 	public static class Souls
 	{
 		/// <summary>The level GlyphTips shows as the top one.</summary>

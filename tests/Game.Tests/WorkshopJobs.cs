@@ -371,15 +371,18 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Job 19: the soul panel shows the glyphs in rows of five (the sixth waits for a full row); a locked glyph only tells
-		/// where it drops; an owned one opens its tips, where feeding it its own souls raises its level, and too few souls are refused.
+		/// Job 19: the soul panel shows the glyphs in rows of five (six souls for each class: four rows, the last four wait for a
+		/// full row); a locked glyph only tells where it drops; an owned one opens its tips, where feeding it its own souls raises
+		/// its level, and too few souls are refused.
 		/// </summary>
 		[Fact]
 		public void SoulPanelFeedsAGlyph()
 		{
 			GameStart.Veteran("i14s", p => GiveItem(p, 301, 3));
 			SoulPanel panel = Open<SoulPanel>(UI_NAME.SOUL_PANEL);
-			SoulGroup group = Rows<SoulGroup>(panel).Single();
+			SoulGroup[] groups = Rows<SoulGroup>(panel);
+			Assert.Equal(4, groups.Length);
+			SoulGroup group = groups[0];
 			Assert.Equal(new[] { "Soul of Fire", "Soul of Storm", "Soul of Stone", "Soul of Wind", "Soul of Blood" }, group.m_GlyphName.Select(l => l.text).ToArray());
 			Assert.Equal(new[] { false, true, true, true, true }, group.m_GlyphIcon.Select(i => i.isGray).ToArray());
 
@@ -421,7 +424,11 @@ namespace GameTests
 		public void SoulSetsEquipUnequipAndActivate()
 		{
 			GameServer.PlayerState server = null;
-			GameStart.Veteran("i14t", p => server = p);
+			GameStart.Veteran("i14t", p =>
+			{
+				server = p;
+				p.Actors.Add(GameServer.World.NewActor(p, (int)Class.Sorceress));
+			});
 			ActorData hero = Game.Game.actors.FindActorByPro(Class.Barbarian);
 			System.Collections.Generic.List<Game.Glyph> actions = new System.Collections.Generic.List<Game.Glyph>();
 			int setUpdates = 0;
@@ -481,6 +488,21 @@ namespace GameTests
 			Wait(() => setUpdates == before + 1, "build 1 is activated");
 			Assert.Equal(1, server.FindActor(hero.guid).soul_set_id);
 			Assert.Equal(4, Rows<SkillSelectItem>(sets).Length);
+
+			// A sorceress's pick: her glyph of soul 1 is keyed class << 16 | soul, in the client's list, t_glyph and the server.
+			Game.Game.player.GameMasterCommand("addsoul " + (1 << 16 | 1));
+			Wait(() => Game.Game.glyphs.GetGlyph(1 << 16 | 1) != null, "the sorceress's glyph");
+			ActorData sorceress = Game.Game.actors.FindActorByPro(Class.Sorceress);
+			screen.SetCurrentActor(sorceress.guid, ulong.MaxValue, string.Empty);
+			screen.OnSoulTabClicked();
+			Wait(() => Rows<SkillSelectItem>(sets)[1].m_SkillName.text == "Meteor", "the sorceress's soul tab");
+			sets.GetComponentsInChildren<SoulSetItem>().Single(b => b.m_BuildId == 0).OnChange2Click();
+			SoulInSelectedList fire = Rows<SoulInSelectedList>(GameStart.Shown<SoulSelectList>()).Single(r => r.m_cfgId == (1 << 16 | 1));
+			Assert.Equal("Meteor", fire.transform.FindChild("Skill").GetComponent<UILabel>().text);
+			fire.OnClicked();
+			Wait(() => actions.Count == 3, "the sorceress's glyph is equipped");
+			Assert.Equal(1 << 16 | 1, actions[2].config_index);
+			Assert.Equal(new System.Collections.Generic.KeyValuePair<ulong, int>(sorceress.guid, 1), server.GlyphOn[1 << 16 | 1]);
 			Game.Game.glyphs.onGlyphAction -= actions.Add;
 			Game.Game.glyphs.onSoulSetUpdate -= counted;
 		}
