@@ -19,7 +19,6 @@ namespace GameServer
 			Server.On<EquipGlyph>(OnEquip);
 			Server.On<UnEquipGlyph>(OnUnequip);
 			Server.On<GlyphLevelUp>((s, m) => LevelUp(s, m.index, m.guid, Result.E_SOUL_LEVEL_MORE));
-			Server.On<SoulStepUp>((s, m) => LevelUp(s, (int)m.soul_guid, m.guid, Result.E_SOUL_STEP_MORE));
 			Server.On<SoulSetOperate>((s, m) =>
 			{
 				Actor a = s.P.FindActor(m.actor_guid);
