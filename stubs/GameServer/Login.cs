@@ -261,9 +261,8 @@ namespace GameServer
 				case "alvup":
 					foreach (Actor actor in s.P.Actors)
 					{
-						actor.level += a;
-						World.SetLevelStats(actor);
-						s.Send(new ActorLevelUp { guid = actor.guid, level = actor.level, exp = actor.exp });
+						actor.level = Math.Min(80, actor.level + a);   // the top level of t_actor_attribute and AddActorExp
+						Bags.SendLevelUp(s, actor);
 					}
 					break;
 				case "lvup":

@@ -212,7 +212,7 @@ namespace GameServer
 			return new OnHookCurCell { onhookid = -1 };
 		}
 
-		/// <summary>Fills in a created player: name, the first hero with its chosen equipment, a starter bag and a welcome mail.</summary>
+		/// <summary>Fills in a created player: name, the first hero with its chosen equipment (and its stats), a starter bag and a welcome mail.</summary>
 		public static Actor CreateFirstHero(PlayerState p, string name, int gender, int icon)
 		{
 			p.Created = true;
@@ -232,13 +232,14 @@ namespace GameServer
 				p.Equips[e.guid] = e;
 			}
 			Bags.SyncActiveBuild(hero);
+			Bags.Restat(p, hero);
 			p.Actors.Add(hero);
 			p.Team.Add(hero.guid);
 			StarterBag(p);
 			foreach (Dictionary<string, string> row in Tables.Get("t_glyph"))
 			{
 				int uindex = Tables.Int(row, "index", -1);
-				if (uindex >= 0 && p.Glyphs.Count == 0)
+				if (uindex >> 16 == cfg && p.Glyphs.Count == 0)   // the first of the hero's class (class << 16 | soul)
 					p.Glyphs[uindex] = Souls.NewGlyph(uindex);
 			}
 			foreach (Dictionary<string, string> row in Tables.Get("t_monster_type"))
@@ -688,11 +689,7 @@ namespace GameServer
 				up = true;
 			}
 			if (up)
-			{
-				SetLevelStats(a);
-				s.Send(new ActorLevelUp { guid = a.guid, level = a.level, exp = a.exp });
-				s.Send(new ActorFightValueUpdate { actor_guid = a.guid, fight_value = a.fight_value });
-			}
+				Bags.SendLevelUp(s, a);
 			else
 				s.Send(new ActorExpUp { guid = a.guid, exp = a.exp });
 		}

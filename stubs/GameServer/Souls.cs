@@ -7,7 +7,8 @@ namespace GameServer
 {
 	using Beltefen;
 
-	/// <summary>A glyph is keyed by its config index (uindex); a hero slot is setId * 4 + slot, as the client sends it.</summary>
+	/// <summary>A glyph is keyed by its t_glyph index (uindex), class << 16 | soul as SoulSelectList keys a hero's glyph; a hero
+	/// slot is setId * 4 + slot, as the client sends it.</summary>
 	public static class Souls
 	{
 		/// <summary>The level GlyphTips shows as the top one.</summary>
@@ -18,7 +19,6 @@ namespace GameServer
 			Server.On<EquipGlyph>(OnEquip);
 			Server.On<UnEquipGlyph>(OnUnequip);
 			Server.On<GlyphLevelUp>((s, m) => LevelUp(s, m.index, m.guid, Result.E_SOUL_LEVEL_MORE));
-			Server.On<SoulStepUp>((s, m) => LevelUp(s, (int)m.soul_guid, m.guid, Result.E_SOUL_STEP_MORE));
 			Server.On<SoulSetOperate>((s, m) =>
 			{
 				Actor a = s.P.FindActor(m.actor_guid);

@@ -146,6 +146,7 @@ namespace GameTests
 			Assert.Equal(first.guid, heads[0].m_ActorGuid);
 			Assert.Equal(ulong.MaxValue, heads[1].m_ActorGuid);
 			Assert.True(heads[1].m_Lock.gameObject.activeSelf);
+			int strength = int.Parse(stats.m_Strength.text), fight = first.fight_value;
 
 			p.GameMasterCommand("addactor");
 			Assert.True(Wait(() => p.ActorCount == 2 && heads[1].m_ActorGuid != ulong.MaxValue), GameStart.Tail());
@@ -160,6 +161,12 @@ namespace GameTests
 			Assert.True(Wait(() => first.level == 3 && second.level == 3), GameStart.Tail());
 			screen.m_ActorList.PrevActor();
 			Assert.True(Wait(() => stats.m_ActorName.text == first.name && stats.m_Level.text == "3"), GameStart.Tail());
+			// The server's new stats (BattleActorPropertyChange): t_actor_attribute's level-3 strength over level 1's, and
+			// its fight value (ActorFightValueUpdate, 100 a level).
+			StaticActorManager table = Game.Game.staticactormgr;
+			Assert.Equal((strength + table.GetLevelDataByProfession(3, first.profession).m_Strength - table.GetLevelDataByProfession(1, first.profession).m_Strength).ToString(), stats.m_Strength.text);
+			Assert.Equal(fight + 200, first.fight_value);
+			Assert.True(Wait(() => stats.m_FightPower.text == "[b]" + first.fight_value + "[-]"), stats.m_FightPower.text);
 
 			// A locked slot selects nothing and tells what unlocks it.
 			screen.m_ActorList.OnActorClicked(heads[2].m_ActorGuid, ModuleOpener.ModuleNameOfGame.BASE);
@@ -168,6 +175,23 @@ namespace GameTests
 			Assert.Equal("我知道了", info.m_ButtonLabel.text);
 			Assert.Equal(first.name, stats.m_ActorName.text);
 		}
+		// Job 9, a hero past level 10: t_actor_attribute and t_defence_level_fix have its level (to the server's top, 80),
+		// so the server's skill list (ActorSkills, asked for by the hero screen) holds its normal attack, which the
+		// battle's status bar charges, and its damage reduction is computed.
+		[Fact]
+		public void Job9_HeroPastLevel10HasItsNormalAttack()
+		{
+			GameStart.Veteran("j9l", s => { s.Actors[0].level = 13; GameServer.Bags.Restat(s, s.Actors[0]); });
+			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
+			Global.GetMainUi().OnActorTabClicked();
+			ActorLevelData row = Game.Game.staticactormgr.GetLevelDataByProfession(13, hero.profession);
+			Assert.True(Wait(() => hero.m_NormalAttackSkill != -1), GameStart.Tail());
+			Skill attack = Game.Game.skillmgr.GetSkill(hero.m_NormalAttackSkill);
+			Assert.Equal(row.skill_groupid, attack.m_GroupId);
+			Assert.Equal((row.m_Spirit * 50).ToString(), HeroScreen().m_EquipmentInfo.m_HP.text);
+			Assert.NotEqual("0", HeroScreen().m_EquipmentInfo.m_ReduceDamage.text);   // t_defence_level_fix has level 13 too
+		}
+
 		/// <summary>Drags item (as a finger would) and drops it on surface.</summary>
 		static void Drag(Component item, GameObject surface)
 		{
