@@ -36,9 +36,7 @@ namespace Game
 			int count = Game.bag.GetItemCountByID(Materialid);
 			if (count >= MaterialCount)
 			{
-				// rate starts at 0, and a quotient is never negative, so this test never passes
-				// and the return is always 0.
-				if(count/MaterialCount < rate) 
+				if(count/MaterialCount > rate) 
 				{
 					rate = count/MaterialCount;
 				}

@@ -74,8 +74,8 @@ namespace GameTests
 			Start("Smith");
 			OnhookDataManager onhook = Game.Game.onhook;
 			Game.Game.player.GameMasterCommand("additem 101 4");
-			Game.Game.player.GameMasterCommand("additem 103 2");
-			Wait(() => Game.Game.bag.GetItemCountByID(103) == 2, "the materials arrive");
+			Game.Game.player.GameMasterCommand("additem 103 7");
+			Wait(() => Game.Game.bag.GetItemCountByID(103) == 7, "the materials arrive");
 			SmithingView view = Open<SmithingView>(UI_NAME.SMITHING_VIEW);
 			view.Show();
 			Assert.Equal("0/5", view.m_SmithingListCount.text);
@@ -88,6 +88,9 @@ namespace GameTests
 			Assert.Equal(new[] { 1, 2 }, recipes.Select(r => r.m_RecipeId).OrderBy(id => id).ToArray());
 			SmithingRecipeInSelectList sword = recipes.First(r => r.m_RecipeId == 1);
 			Assert.Equal("4/3", sword.m_Material[0].m_Count.text);
+			// Each row counts how many its materials make: 4 iron for 3 is one sword, 7 leather for 3 two armors.
+			Assert.Equal("[1]", sword.m_NowCanDoCount.text);
+			Assert.Equal("[2]", recipes.First(r => r.m_RecipeId == 2).m_NowCanDoCount.text);
 
 			// Enough iron: the sword is made now.
 			int before = EquipsOfConfig(1001);
