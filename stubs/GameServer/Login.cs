@@ -174,6 +174,7 @@ namespace GameServer
 						cur_max_item_count = p.BagMax[0], cur_max_equip_count = p.BagMax[1], cur_max_glyph_count = p.BagMax[2],
 						max_extend_item_count = Bags.MaxCount(p, 0), max_extend_equip_count = Bags.MaxCount(p, 1), max_extend_glyph_count = Bags.MaxCount(p, 2)
 					});
+					s.Send(new BagExtendData { guid = p.Guid, bag_type = 1, cur_max_count = p.BagMax[3], max_extend_count = Bags.MaxCount(p, 3) });
 					break;
 				case DataLoadEnum.ACTOR:
 					PlayerActorsList list = new PlayerActorsList { guid = p.Guid };

@@ -505,15 +505,18 @@ namespace GameTests
 				p.Info.diamonds = 60;
 			});
 			SoulBank soulBank = Open<SoulBank>(UI_NAME.SOUL_BANK);
-			Assert.Equal("2/0", soulBank.m_Count.text);
+			Assert.Equal("2/100", soulBank.m_Count.text);
+			Assert.Equal("1/4", soulBank.m_Page.text);
 			soulBank.OnPartClicked();
-			Assert.Equal("1/0", soulBank.m_Count.text);
+			Assert.Equal("1/100", soulBank.m_Count.text);
 			soulBank.OnSoulTabClicked();
-			Assert.Equal("2/0", soulBank.m_Count.text);
+			Assert.Equal("2/100", soulBank.m_Count.text);
 
 			soulBank.OnBagExtendClicked();
 			WaitNotice("扩容成功！");
 			Assert.Equal(105, server.BagMax[3]);
+			soulBank.OnPartClicked();
+			Assert.Equal("1/105", soulBank.m_Count.text);
 			Assert.Equal(10, Game.Game.player.Diamonds);
 			soulBank.OnBagExtendClicked();
 			WaitNotice("钻石不足！");
