@@ -572,8 +572,11 @@ namespace GameTests
 			Until(player, () => false, 0.1);
 			Assert.True(book.m_MainthreadTab.value);
 			Assert.False(book.m_ChallengeTab.value);
+			// A challenge row's help button asks the challenge's help and closes the book: the 5-gem one opens the Horadric cube.
+			Game.Game.player.m_ChallengeManager.HelpChallenge(Challenges.LEVEL_5_GEM);
 			book.OnCloseClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CAIN_S_BOOK));
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.HORADRIC_PANEL));
 		}
 
 		// Jobs 40 and 33: the exp of an achievement brings level 5: the server gives the level's reward row and tells it
