@@ -200,7 +200,7 @@ namespace Game
         }
 
         private bool m_Initialed = false;
-        private List<NotifyMessage> m_NotifyMessage = new List<NotifyMessage>();
+        public List<NotifyMessage> m_NotifyMessage = new List<NotifyMessage>();
 
         private float m_TimeOutTimer = 0.0f;
         /// <summary>

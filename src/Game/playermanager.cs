@@ -217,6 +217,7 @@ namespace Game
             m_AutoSmelt.Clear();
             m_MainSceneOk = false;
             m_SceneTriggerManager.m_CurrentDetailStep = 0;
+            m_SceneTriggerManager.m_NotifyMessage.Clear();
         }
 
         public void InitBeforeMainSceneRun()

@@ -391,6 +391,8 @@ namespace GameTests
 
 		// ---- job 50: feedback and logout ----
 
+		// Then another account in the same run: a new one, whose hero's new-skill notices still wait in the scene trigger's
+		// queue at its logout, then a made one: its own skill notice shows, and none of the last account's throws.
 		[Fact]
 		public void Job50_SuggestionAndLogout()
 		{
@@ -412,8 +414,24 @@ namespace GameTests
 			DialogBox ask = GameStart.Shown<DialogBox>();
 			Assert.Equal("登出", ask.mCaption.text);
 			ask.OnLeftClicked();
-			Until(p, () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null, "back at the login screen");
+			Func<bool> atLogin = () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null;
+			Until(p, atLogin, "back at the login screen");
 			Assert.Contains("PELTEREN_Logout()", PlatformSdk.Calls);
+
+			Player fresh = new Player("n" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+			Until(fresh, () => fresh.Done(), "in as a new account");
+			Game.Game.player.GameMasterCommand("alvup 10");
+			Until(fresh, () => Game.Game.player.GetActor(0).HasNewSkill(), "the hero's new skills");
+			Global.GetUiManager().OpenPanel(UI_NAME.PLAYER_INFO, true).GetComponent<PlayerInfoUI>().OnLogout();
+			GameStart.Shown<DialogBox>().OnLeftClicked();
+			Until(fresh, atLogin, "back at the login screen");
+
+			Player other = new Player(NewAccount(), "pw");
+			Until(other, () => other.Done(), "in as another account");
+			Game.Game.player.GameMasterCommand("alvup 10");
+			Func<GameObject> skillNotice = () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_SKILL);
+			Until(other, () => skillNotice() != null && skillNotice().GetComponent<NotifyPanelSkill>().m_ClickIcon.text.StartsWith("[b]"), "the hero's skill notice, filled in");
+			Assert.DoesNotContain("NullReferenceException", GameStart.Tail(100000));
 		}
 
 		// ---- job 51: GM tools ----
