@@ -230,21 +230,12 @@ namespace GameTests
 
 		// ---- job 31: chat and hyperlinks ----
 
-		/// <summary>
-		/// The chat window lives in the battle tab's content (contentBattle/Battle), which starts the battle view when
-		/// shown (the battle job's widgets, not in these views). The engine's part is done by hand instead: the chat
-		/// input's Start (as on its first show) and, for a click on the chat text, the OnClick NGUI sends.
-		/// </summary>
-		static ChatHandler Chat()
+		/// <summary>The chat window lives in the battle tab's content (contentBattle/Battle): the battle tab shows it, and its Start runs on the next frame.</summary>
+		static ChatHandler Chat(Player p)
 		{
-			ChatHandler chat = Global.GetMainUi().m_ChatHandler;
-			Engine(chat, "Start");
-			return chat;
-		}
-
-		static void Engine(Component c, string message)
-		{
-			c.GetType().GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(c, null);
+			Global.GetMainUi().SetTab("battle");
+			GameStart.Run(p, () => false, 0.1);
+			return Global.GetMainUi().m_ChatHandler;
 		}
 
 		[Fact]
@@ -252,7 +243,7 @@ namespace GameTests
 		{
 			string me = "Cid" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			input.value = "hello all";
 			chat.OnSubmit();
@@ -265,7 +256,7 @@ namespace GameTests
 			Assert.Equal("[url=p:" + Game.Game.player.Guid + "][00ffff][" + me + "][-][/url]second line", line);
 
 			// A click on the sender's name: HyperLinkPlayerRequest; the reply opens the player's team.
-			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+			UICamera.Notify(chat.textList.gameObject, "OnClick", null);
 			Until(p, () => GameStart.Shown<TeamInfo>() != null, "team of the linked player");
 			TeamInfo team = GameStart.Shown<TeamInfo>();
 			Assert.Equal(me + "的战队", team.m_TeamName.text);
@@ -280,7 +271,7 @@ namespace GameTests
 			int lines = chat.textList.paragraphs.Count;
 			chat.OnSubmit();
 			Until(p, () => chat.textList.paragraphs.Count == lines + 1, "line echoed");
-			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+			UICamera.Notify(chat.textList.gameObject, "OnClick", null);
 		}
 
 		// Links made by the game's share buttons: the hero screen's share puts a hero link in the chat input (battle tab,
@@ -291,7 +282,7 @@ namespace GameTests
 		public void Job31_SharedLinksOfHeroesAndEquipment()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			ulong me = Game.Game.player.Guid;
 			ActorData hero = Game.Game.player.GetActor(0);
@@ -440,7 +431,7 @@ namespace GameTests
 		public void Job51_DebugCommandsItemMakerAndTimeScale()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			bool log = Game.Game.output_log;
 			input.value = "..loglog";
