@@ -59,7 +59,7 @@ namespace GameTests
 		{
 			SceneTrigger t = Game.Game.player.m_SceneTriggerManager;
 			System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			return "step " + t.m_CurrentStep + " detail " + t.m_CurrentDetailStep + " paused " + typeof(SceneTrigger).GetField("m_Paused", f).GetValue(t) + " init " + typeof(SceneTrigger).GetField("m_Initialed", f).GetValue(t) + " boss " + Game.Game.player.HasDefeatedBossLevel + " msgs " + ((System.Collections.ICollection)typeof(SceneTrigger).GetField("m_NotifyMessage", f).GetValue(t)).Count + " notify " + Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f | System.Reflection.BindingFlags.Public)?.GetValue(Global.GetUiManager())?.GetType().GetField("uiName")?.GetValue(Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f).GetValue(Global.GetUiManager())) + "\n";
+			return "step " + t.m_CurrentStep + " detail " + t.m_CurrentDetailStep + " paused " + typeof(SceneTrigger).GetField("m_Paused", f).GetValue(t) + " init " + typeof(SceneTrigger).GetField("m_Initialed", f).GetValue(t) + " boss " + Game.Game.player.HasDefeatedBossLevel + " msgs " + t.m_NotifyMessage.Count + " notify " + Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f | System.Reflection.BindingFlags.Public)?.GetValue(Global.GetUiManager())?.GetType().GetField("uiName")?.GetValue(Global.GetUiManager().GetType().GetField("m_NowOpenNotify", f).GetValue(Global.GetUiManager())) + "\n";
 		}
 
 		static T Open<T>(UI_NAME name, bool exclusive = true) where T : Component
