@@ -230,21 +230,12 @@ namespace GameTests
 
 		// ---- job 31: chat and hyperlinks ----
 
-		/// <summary>
-		/// The chat window lives in the battle tab's content (contentBattle/Battle), which starts the battle view when
-		/// shown (the battle job's widgets, not in these views). The engine's part is done by hand instead: the chat
-		/// input's Start (as on its first show) and, for a click on the chat text, the OnClick NGUI sends.
-		/// </summary>
-		static ChatHandler Chat()
+		/// <summary>The chat window lives in the battle tab's content (contentBattle/Battle): the battle tab shows it, and its Start runs on the next frame.</summary>
+		static ChatHandler Chat(Player p)
 		{
-			ChatHandler chat = Global.GetMainUi().m_ChatHandler;
-			Engine(chat, "Start");
-			return chat;
-		}
-
-		static void Engine(Component c, string message)
-		{
-			c.GetType().GetMethod(message, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(c, null);
+			Global.GetMainUi().SetTab("battle");
+			GameStart.Run(p, () => false, 0.1);
+			return Global.GetMainUi().m_ChatHandler;
 		}
 
 		[Fact]
@@ -252,7 +243,7 @@ namespace GameTests
 		{
 			string me = "Cid" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			input.value = "hello all";
 			chat.OnSubmit();
@@ -265,7 +256,7 @@ namespace GameTests
 			Assert.Equal("[url=p:" + Game.Game.player.Guid + "][00ffff][" + me + "][-][/url]second line", line);
 
 			// A click on the sender's name: HyperLinkPlayerRequest; the reply opens the player's team.
-			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+			UICamera.Notify(chat.textList.gameObject, "OnClick", null);
 			Until(p, () => GameStart.Shown<TeamInfo>() != null, "team of the linked player");
 			TeamInfo team = GameStart.Shown<TeamInfo>();
 			Assert.Equal(me + "的战队", team.m_TeamName.text);
@@ -280,7 +271,7 @@ namespace GameTests
 			int lines = chat.textList.paragraphs.Count;
 			chat.OnSubmit();
 			Until(p, () => chat.textList.paragraphs.Count == lines + 1, "line echoed");
-			Engine(chat.textList.GetComponent<ChatEvent>(), "OnClick");
+			UICamera.Notify(chat.textList.gameObject, "OnClick", null);
 		}
 
 		// Links made by the game's share buttons: the hero screen's share puts a hero link in the chat input (battle tab,
@@ -291,7 +282,7 @@ namespace GameTests
 		public void Job31_SharedLinksOfHeroesAndEquipment()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			ulong me = Game.Game.player.Guid;
 			ActorData hero = Game.Game.player.GetActor(0);
@@ -391,6 +382,8 @@ namespace GameTests
 
 		// ---- job 50: feedback and logout ----
 
+		// Then another account in the same run: a new one, whose hero's new-skill notices still wait in the scene trigger's
+		// queue at its logout, then a made one: its own skill notice shows, and none of the last account's throws.
 		[Fact]
 		public void Job50_SuggestionAndLogout()
 		{
@@ -412,8 +405,24 @@ namespace GameTests
 			DialogBox ask = GameStart.Shown<DialogBox>();
 			Assert.Equal("登出", ask.mCaption.text);
 			ask.OnLeftClicked();
-			Until(p, () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null, "back at the login screen");
+			Func<bool> atLogin = () => Application.loadedLevelName.Equals("login", StringComparison.OrdinalIgnoreCase) && GameObject.FindGameObjectWithTag("LoginUiManager") != null;
+			Until(p, atLogin, "back at the login screen");
 			Assert.Contains("PELTEREN_Logout()", PlatformSdk.Calls);
+
+			Player fresh = new Player("n" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+			Until(fresh, () => fresh.Done(), "in as a new account");
+			Game.Game.player.GameMasterCommand("alvup 10");
+			Until(fresh, () => Game.Game.player.GetActor(0).HasNewSkill(), "the hero's new skills");
+			Global.GetUiManager().OpenPanel(UI_NAME.PLAYER_INFO, true).GetComponent<PlayerInfoUI>().OnLogout();
+			GameStart.Shown<DialogBox>().OnLeftClicked();
+			Until(fresh, atLogin, "back at the login screen");
+
+			Player other = new Player(NewAccount(), "pw");
+			Until(other, () => other.Done(), "in as another account");
+			Game.Game.player.GameMasterCommand("alvup 10");
+			Func<GameObject> skillNotice = () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.NOTIFY_PANEL_SKILL);
+			Until(other, () => skillNotice() != null && skillNotice().GetComponent<NotifyPanelSkill>().m_ClickIcon.text.StartsWith("[b]"), "the hero's skill notice, filled in");
+			Assert.DoesNotContain("NullReferenceException", GameStart.Tail(100000));
 		}
 
 		// ---- job 51: GM tools ----
@@ -422,7 +431,7 @@ namespace GameTests
 		public void Job51_DebugCommandsItemMakerAndTimeScale()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
-			ChatHandler chat = Chat();
+			ChatHandler chat = Chat(p);
 			UIInput input = chat.GetComponent<UIInput>();
 			bool log = Game.Game.output_log;
 			input.value = "..loglog";
