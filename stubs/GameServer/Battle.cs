@@ -707,6 +707,7 @@ namespace GameServer
 						List<int> bosses = Tables.Ints(Tables.Row("t_scene", "id", id), "boss_id");
 						if (bosses.Count > 0)
 							Social.Notice("notice_kill_boss", i.name, "#Monster#" + bosses[0]);
+						Rewards.SceneCleared(s, id);
 					}
 					i.kill_boss_scene_id = Math.Max(i.kill_boss_scene_id, id);
 					r.challengeboss = new ChallengeBossResult { challenge_boss_level = i.kill_boss_scene_id, scene_explored = i.scene_explored, drop_gold = gold, drop_exp = exp };

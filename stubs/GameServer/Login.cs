@@ -269,6 +269,7 @@ namespace GameServer
 				case "lvup":
 					s.P.Info.level += a;
 					s.Send(new LevelUp { level = s.P.Info.level, exp = s.P.Info.exp, battle_talent_left_points = s.P.TalentPoints[0], product_talent_left_points = s.P.TalentPoints[1] });
+					Rewards.LevelReached(s, s.P.Info.level - a, s.P.Info.level);
 					break;
 				case "killedbossid":
 					s.P.Info.kill_boss_scene_id = a;

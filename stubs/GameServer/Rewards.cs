@@ -302,22 +302,52 @@ namespace GameServer
 						if (d.achieve_group_id == Tables.Int(row, "group", -1))
 							s.Send(new UpdatePlayerAchievement { achieve_group_id = d.achieve_group_id, achieve_value = d.achieve_value });
 			for (int level = from + 1; level <= to; level++)
+				if (PayRow(s, RewardRow(PlayerRewardsType.PLAYER_LEVEL, level), ItemAddType.PLAYERREWARD, 0))
+				{
+					s.P.Info.level_reward_index = level;
+					s.Send(new PlayerRewardLevel { level_reward_index = level });
+				}
+		}
+
+		/// <summary>
+		/// A scene's boss fallen for the first time: its t_player_rewards scene row (type 2, index the scene) is given and
+		/// told as PlayerRewardScene; the client sends no choice for a scene, so a pick-one row gives its first piece.
+		/// </summary>
+		public static void SceneCleared(Session s, int scene)
+		{
+			if (PayRow(s, RewardRow(PlayerRewardsType.SCENE_LEVEL, scene), ItemAddType.PLAYERREWARD, 0))
 			{
-				Dictionary<string, string> row = null;
-				foreach (Dictionary<string, string> r in Tables.Get("t_player_rewards"))
-					if (Tables.Int(r, "rewards_type", -1) == (int)PlayerRewardsType.PLAYER_LEVEL && Tables.Int(r, "reward_index", -1) == level)
-						row = r;
-				if (row == null)
-					continue;
-				s.P.Info.level_reward_index = level;
-				s.Send(new PlayerRewardLevel { level_reward_index = level });
-				List<NotifyItem> notify = new List<NotifyItem>();
-				World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "coin", 0), ItemAddType.PLAYERREWARD, notify);
-				World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "diamond", 0), ItemAddType.PLAYERREWARD, notify);
-				for (int k = 1; k <= 10; k++)
-					World.Give(s, Tables.Int(row, "rewarditemid_" + k, 0), Tables.Int(row, "rewardcount_" + k, 0), ItemAddType.PLAYERREWARD, notify);
-				World.Notify(s, notify);
+				s.P.Info.scene_reward_index = scene;
+				s.Send(new PlayerRewardScene { scene_reward_index = scene });
 			}
+		}
+
+		/// <summary>The t_player_rewards row of a type and index, or null.</summary>
+		static Dictionary<string, string> RewardRow(PlayerRewardsType type, int index)
+		{
+			Dictionary<string, string> row = null;
+			foreach (Dictionary<string, string> r in Tables.Get("t_player_rewards"))
+				if (Tables.Int(r, "rewards_type", -1) == (int)type && Tables.Int(r, "reward_index", -1) == index)
+					row = r;
+			return row;
+		}
+
+		/// <summary>A t_player_rewards row's coin, diamond, exp and items, or only the picked one of four when reward_parm_2 is 1; false when there is no row.</summary>
+		static bool PayRow(Session s, Dictionary<string, string> row, ItemAddType why, int pick)
+		{
+			if (row == null)
+				return false;
+			List<NotifyItem> notify = new List<NotifyItem>();
+			World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "coin", 0), why, notify);
+			World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "diamond", 0), why, notify);
+			bool one = Tables.Int(row, "reward_parm_2", 0) == 1;
+			for (int k = 1; k <= 10; k++)
+				if (!one || k == pick + 1)
+					World.Give(s, Tables.Int(row, "rewarditemid_" + k, 0), Tables.Int(row, "rewardcount_" + k, 0), why, notify);
+			if (Tables.Int(row, "expvalue", 0) > 0)
+				World.AddPlayerExp(s, Tables.Int(row, "expvalue", 0));
+			World.Notify(s, notify);
+			return true;
 		}
 
 		/// <summary>
@@ -342,20 +372,7 @@ namespace GameServer
 				return;
 			}
 			i.challenge_reward_bitmap |= bit;
-			Dictionary<string, string> row = null;
-			foreach (Dictionary<string, string> r in Tables.Get("t_player_rewards"))
-				if (Tables.Int(r, "rewards_type", -1) == (int)PlayerRewardsType.CHALLENGE_QUEST && Tables.Int(r, "reward_index", -1) == m.id)
-					row = r;
-			List<NotifyItem> notify = new List<NotifyItem>();
-			World.Give(s, (int)ItemCurrency.ItemCurrency_Coins, Tables.Int(row, "coin", 0), ItemAddType.MISSIONADD, notify);
-			World.Give(s, (int)ItemCurrency.ItemCurrency_Diadoms, Tables.Int(row, "diamond", 0), ItemAddType.MISSIONADD, notify);
-			bool pick = Tables.Int(row, "reward_parm_2", 0) == 1;
-			for (int k = 1; k <= 10; k++)
-				if (!pick || k == m.reward_index + 1)
-					World.Give(s, Tables.Int(row, "rewarditemid_" + k, 0), Tables.Int(row, "rewardcount_" + k, 0), ItemAddType.MISSIONADD, notify);
-			if (Tables.Int(row, "expvalue", 0) > 0)
-				World.AddPlayerExp(s, Tables.Int(row, "expvalue", 0));
-			World.Notify(s, notify);
+			PayRow(s, RewardRow(PlayerRewardsType.CHALLENGE_QUEST, m.id), ItemAddType.MISSIONADD, m.reward_index);
 		}
 	}
 }

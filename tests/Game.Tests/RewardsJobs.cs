@@ -578,11 +578,12 @@ namespace GameTests
 
 		// Jobs 40 and 33: the exp of an achievement brings level 5: the server gives the level's reward row and tells it
 		// (PlayerRewardLevel), and tells the level achievements their value (UpdatePlayerAchievement): the level-5 one is
-		// reached and its class shows the red dot.
+		// reached and its class shows the red dot. GM lvup pays the level rows it passes too, and the first fall of a
+		// scene's boss pays the scene's row and tells it (PlayerRewardScene).
 		[Fact]
 		public void Job40_LevelRewardAndAchievementUpdate()
 		{
-			Player player = GameStart.Veteran("j16l", p => { p.Info.level = 4; p.Info.exp = 1550; });
+			Player player = GameStart.Veteran("j16l", p => { p.Info.level = 4; p.Info.exp = 1550; p.Info.kill_boss_scene_id = 1; p.Info.scene_explored = 100; });
 			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
 			Assert.True(Until(player, () => Game.Game.player.m_Achievement != null), GameStart.Tail());
 			Assert.DoesNotContain(1, Game.Game.player.m_NewAchievement);
@@ -597,6 +598,26 @@ namespace GameTests
 			ui.OnCloseClicked();
 			ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
 			Assert.True(ui.m_RedDot[0].activeSelf);
+			ui.OnCloseClicked();
+
+			// Level 10's row: 3000 gold, 20 crystals and a gem 202.
+			long coin = Game.Game.player.Coin;
+			crystal = Game.Game.player.Diamonds;
+			int gems = Game.Game.bag.GetItemCount(202);
+			Game.Game.player.GameMasterCommand("lvup 5");
+			Assert.True(Until(player, () => Game.Game.player.Level == 10 && Game.Game.player.LevelRewardIndex == 10 && Game.Game.bag.GetItemCount(202) == gems + 1), GameStart.Tail());
+			Assert.Equal(coin + 3000, Game.Game.player.Coin);
+			Assert.Equal(crystal + 20, Game.Game.player.Diamonds);
+
+			// Scene 2's row: 800 gold (and the boss's own 15), 400 exp and the first of its four pieces (a leather cap).
+			int caps = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011);
+			coin = Game.Game.player.Coin;
+			SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			info.SetScene(2);
+			info.OnChallengeBossClicked();
+			Assert.True(Until(player, () => Game.Game.player.SceneRewardIndex == 2 && Game.Game.player.HasDefeatedBossLevel == 2, 20), GameStart.Tail());
+			Assert.True(Until(player, () => Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011) == caps + 1 && Game.Game.player.Coin == coin + 815), GameStart.Tail());
+			Assert.Equal(2, Server().Info.scene_reward_index);
 		}
 
 		// Job 35, babel store: opened as the babel screen's store button opens it, its item tab lists the brave-token
