@@ -177,38 +177,40 @@ namespace GameServer
 			return set;
 		}
 
-		/// <summary>The hourly part of a won battle: one more win, the opponent marked beaten.</summary>
-		public static HoursPvpBattleResult HoursWon(Session s, PlayerState o)
+		/// <summary>The hourly part of a fight: a win is one more win and marks the opponent beaten.</summary>
+		public static HoursPvpBattleResult HoursFought(Session s, PlayerState o, bool won)
 		{
 			PlayerState p = s.P;
-			p.HoursWins++;
-			if (o != null)
+			if (won)
+				p.HoursWins++;
+			if (won && o != null)
 				Beaten(p).Add(o.Guid);
 			return new HoursPvpBattleResult { opponentguid = o == null ? 0 : o.Guid, pvpchallengetimes = p.Day.pvp_challenge_times, wintimes = p.HoursWins };
 		}
 
-		/// <summary>The arena part of a won battle: ranks swap when the opponent ranked better, +10 honor, a log line.</summary>
-		public static ArenaBattleResult Won(Session s, PlayerState o)
+		/// <summary>The arena part of a fight: a win swaps the ranks when the opponent ranked better and gives +10 honor; a log line either way.</summary>
+		public static ArenaBattleResult Fought(Session s, PlayerState o, bool won)
 		{
 			PlayerState p = s.P;
-			if (o != null && o.ArenaRank < p.ArenaRank)
+			int honor = won ? 10 : 0;
+			if (won && o != null && o.ArenaRank < p.ArenaRank)
 			{
 				int t = o.ArenaRank;
 				o.ArenaRank = p.ArenaRank;
 				p.ArenaRank = t;
 			}
-			p.Info.honor += 10;
+			p.Info.honor += honor;
 			s.Send(new HonorUp { honor = (int)p.Info.honor });
 			ArenaLog log = new ArenaLog
 			{
 				source_playerguid = p.Guid, source_playername = p.Info.name,
-				target_playerguid = o == null ? 0 : o.Guid, target_playername = o == null ? string.Empty : o.Info.name, win = 1
+				target_playerguid = o == null ? 0 : o.Guid, target_playername = o == null ? string.Empty : o.Info.name, win = won ? 1 : 0
 			};
 			p.ArenaLogs.Add(log);
 			if (o != null)
 				o.ArenaLogs.Add(log);
 			s.Send(new SelfArenaCompetition { myself = PlayerOf(p) });
-			return new ArenaBattleResult { honorvalue = 10, playerchallengetimes = p.Day.pvp_challenge_times };
+			return new ArenaBattleResult { honorvalue = honor, playerchallengetimes = p.Day.pvp_challenge_times };
 		}
 	}
 }

@@ -12,7 +12,8 @@ namespace GameServer
 	/// (MonsterList, or ArenaActors for a player opponent), Battle (both sides), BattleTimes, then for each enemy a
 	/// move, a skill, two hits and its death (a monster's drop, its share of the battle's gold and player experience,
 	/// just before it), spaced a few hundred ms apart, and finally BattleResult (victory) with the rewards of the
-	/// battle type. BattleRequest(open=0) stops a running script.
+	/// battle type; a PvP fight goes to the team of the higher fight value, a lost one has the heroes fall instead
+	/// and pays nothing. BattleRequest(open=0) stops a running script.
 	/// </summary>
 	public static class Battles
 	{
@@ -437,6 +438,14 @@ namespace GameServer
 			};
 		}
 
+		static int Power(List<Actor> team)
+		{
+			int sum = 0;
+			foreach (Actor a in team)
+				sum += a.fight_value;
+			return sum;
+		}
+
 		static int FirstSkill(Actor a)
 		{
 			foreach (int id in World.ActorSkillIds(a))
@@ -465,10 +474,13 @@ namespace GameServer
 			List<ActorInBattle> away = new List<ActorInBattle>();
 			List<int> skillOf = new List<int>();
 			List<int[]> drops = new List<int[]>();
+			bool lost = false;
 			if (pvp)
 			{
 				ArenaActors known = new ArenaActors();
 				List<Actor> theirs = Battles.Team(opponent);
+				// A PvP fight goes to the team of the higher fight value (the home team on a tie).
+				lost = Power(team) < Power(theirs);
 				for (int i = 0; i < theirs.Count; i++)
 				{
 					Actor a = theirs[i];
@@ -566,19 +578,23 @@ namespace GameServer
 			int t = Step;
 			int sn = 1;
 			List<Action> tally = new List<Action>();
-			for (int i = 0; i < away.Count; i++)
+			// A lost fight plays the same exchanges with the sides swapped: each hero falls to an enemy.
+			List<ActorInBattle> winners = lost ? away : home, losers = lost ? home : away;
+			List<int> mine = team.ConvertAll(FirstSkill);
+			for (int i = 0; i < losers.Count; i++)
 			{
-				ActorInBattle foe = away[i];
-				ActorInBattle hero = home[i % home.Count];
-				int heroSkill = FirstSkill(team[i % team.Count]);
+				ActorInBattle foe = losers[i];
+				ActorInBattle hero = winners[i % winners.Count];
+				int heroSkill = (lost ? skillOf : mine)[i % winners.Count];
+				int foeSkill = (lost ? mine : skillOf)[i];
 				int hit = foe.max_hp / 2;
 				At(t, new Move { actor_index = hero.battle_index, targetactor_index = foe.battle_index, from = hero.position, to = Pos(foe.position.x - 1, foe.position.y), type = MoveType.NORMAL });
 				t += Step;
 				At(t, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = hit, sn = sn++, hp_remain = foe.max_hp - hit });
 				int back = Math.Max(1, hero.max_hp / 10);
-				At(t += Step, Skill(foe.battle_index, hero.battle_index, skillOf[i], sn));
-				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = skillOf[i], damage = back, sn = sn++, hp_remain = hero.max_hp - back });
+				At(t += Step, Skill(foe.battle_index, hero.battle_index, foeSkill, sn));
+				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = foeSkill, damage = back, sn = sn++, hp_remain = hero.max_hp - back });
 				At(t += Step, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = foe.max_hp - hit, sn = sn++, hp_remain = 0 });
 				if (i < drops.Count)
@@ -590,14 +606,15 @@ namespace GameServer
 				At(t += Step, new HpSyncronize { index = hero.battle_index, hp = hero.max_hp });
 				ulong heroGuid = hero.guid;
 				int foeHp = foe.max_hp;
-				tally.Add(() => Tally(p, heroGuid, heroSkill, foeHp, 2, back));
+				if (!lost)
+					tally.Add(() => Tally(p, heroGuid, heroSkill, foeHp, 2, back));
 			}
 			int kills = away.Count;
 			At(t + Step, (Action)(() =>
 			{
 				foreach (Action a in tally)
 					a();
-				Victory(s, type, id, kills, opponent);
+				Victory(s, type, id, kills, opponent, !lost);
 			}));
 			Resume(s);
 		}
@@ -677,14 +694,14 @@ namespace GameServer
 				World.AddPlayerExp(s, exp, index);
 		}
 
-		/// <summary>BattleResult (home wins) with the battle type's part, then the rewards (a monster battle's gold and player experience went with each kill).</summary>
-		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent)
+		/// <summary>BattleResult (won: home wins, else the enemy) with the battle type's part, then a win's rewards (a monster battle's gold and player experience went with each kill).</summary>
+		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent, bool won)
 		{
 			PlayerState p = s.P;
 			Player i = p.Info;
 			int gold, exp;
 			Pay(p, type, id, kills, out gold, out exp);
-			BattleResult r = new BattleResult { victor = BattleVictor.BATTLE_HOME, battle_type = type };
+			BattleResult r = new BattleResult { victor = won ? BattleVictor.BATTLE_HOME : BattleVictor.BATTLE_ENEMY, battle_type = type };
 			switch (type)
 			{
 				case BattleType.BABEL_FIGHT:
@@ -724,10 +741,10 @@ namespace GameServer
 					s.Send(p.Day);
 					break;
 				case BattleType.PEOPLE_VS_PEOPLE:
-					r.arenabattle = Arena.Won(s, opponent);
+					r.arenabattle = Arena.Fought(s, opponent, won);
 					break;
 				case BattleType.HOURS_PEOPLE_VS_PEOPLE:
-					r.hourspvp = Arena.HoursWon(s, opponent);
+					r.hourspvp = Arena.HoursFought(s, opponent, won);
 					break;
 				case BattleType.PLAYER_SOLO_PLAYER:
 					break;
@@ -736,6 +753,8 @@ namespace GameServer
 					break;
 			}
 			s.Send(r);
+			if (!won)
+				return;
 			if (type == BattleType.MAP_INVADE || type == BattleType.MAP_FIGHTWORLDBOSS)
 				Invasion.Won(s, type, kills);
 			if (type == BattleType.MAP_FIGHT)

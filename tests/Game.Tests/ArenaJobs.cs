@@ -41,10 +41,36 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 		}
 
+		/// <summary>Waits for the fight's result screen (BattleResult), reads its continue button ("继续挑战" after a win,
+		/// "继续尝试" after a loss) and goes back to idle fighting as its cancel button does, until the map battle is on.</summary>
+		static string FightResult(Player player)
+		{
+			Game.BattleResult result = null;
+			Assert.True(GameStart.Run(player, () => (result = GameStart.Shown<Game.BattleResult>()) != null, 30), GameStart.Tail());
+			Idle(player, 0.2);
+			string text = result.m_ContinueButton.transform.Find("Label").GetComponent<UILabel>().text;
+			result.OnCancelClicked();
+			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.MAP_FIGHT, 10), GameStart.Tail());
+			return text;
+		}
+
+		/// <summary>Levels the player's heroes up as the chat's GM command does (fight value 100 a level); the level-up tips and
+		/// new skill notices that follow are closed as the player would.</summary>
+		static void LevelUp(Player player, int levels)
+		{
+			int level = ServerSide().Actors[0].level + levels;
+			Game.Game.player.GameMasterCommand("alvup " + levels);
+			Assert.True(BattleJobs.Until(player, () => ServerSide().Actors[0].fight_value == 100 * level && GameStart.Shown<GuiderLevelUpTips>() != null, 10), GameStart.Tail());
+			GameStart.Shown<GuiderLevelUpTips>().OnCloseClicked();
+			BattleJobs.Until(player, () => false, 1);
+		}
+
 		[Fact]
 		public void ArenaShowsRanksAndFightsAnOpponent()
 		{
-			Player player = GameStart.ToMain(NewAccount("a21"), "pw");
+			// The rival ranked just above the player: a level-9 hero (fight value 900).
+			string rivalAccount = GameStart.VeteranAccount("a21r", null, p => { p.Actors[0].level = 9; GameServer.World.SetLevelStats(p.Actors[0]); });
+			Player player = GameStart.Veteran("a21");
 			Arena arena = OpenArena(player);
 			DynamicAreaManager m = Game.Game.arena;
 			GameServer.PlayerState me = ServerSide();
@@ -84,15 +110,17 @@ namespace GameTests
 			Assert.Equal(opponents.Count, m.GetCompetitionList().Count);
 
 			// No arena team yet: the challenge stops in the panel, nothing is sent.
-			ArenaFighter target = arena.m_Competitions[opponents.Count - 1];
-			ArenaPlayer best = opponents[0];
+			ArenaFighter target = arena.m_Competitions[0];
+			ArenaPlayer best = opponents[opponents.Count - 1];
 			Assert.Equal(best.player_guid, target.m_Guid);
+			Assert.Equal(GameServer.World.Accounts[rivalAccount].Player.Guid, best.player_guid);
 			target.OnClick();
 			Idle(player);
 			Assert.Equal(5, me.Day.pvp_challenge_times);
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 
-			// With the team set, the challenge of the best-ranked opponent goes out and is fought; the win swaps the ranks.
+			// With the team set, the challenge goes out and is fought; the rival's team (900) beats the player's (level 1):
+			// the result screen's lost path, no honor, the ranks stay.
 			SetArenaTeam(player, arena);
 			int myRank = m.GetMyselfArenaData().rank;
 			target.OnClick();
@@ -100,6 +128,20 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
 			Assert.Equal(4, me.Day.pvp_challenge_times);
 			Assert.Equal(best.player_guid, me.PvpOpponent);
+			Assert.Equal("[b]继续尝试[/b]", FightResult(player));
+			Assert.Equal(0, Game.Game.player.m_gethonorvalue);
+			Assert.Equal(myRank, m.GetMyselfArenaData().rank);
+			Assert.Equal(0, Game.Game.player.Honor);
+
+			// Nine levels up (1000 against 900) the same challenge is won; the win swaps the ranks.
+			LevelUp(player, 9);
+			arena = OpenArena(player);
+			arena.OnPvpTabClicked();
+			target = arena.m_Competitions[0];
+			Assert.Equal(best.player_guid, target.m_Guid);
+			target.OnClick();
+			Assert.True(GameStart.Run(player, () => me.Day.pvp_challenge_times == 3, 10), GameStart.Tail());
+			Assert.Equal("[b]继续挑战[/b]", FightResult(player));
 			Assert.True(GameStart.Run(player, () => m.GetMyselfArenaData().rank == best.rank, 30), GameStart.Tail());
 			Assert.Equal(myRank, m.Get_LastRank());
 			Assert.Equal(myRank + 1, GameServer.World.Find(best.player_guid).ArenaRank);
@@ -107,22 +149,23 @@ namespace GameTests
 			// The fight plays on the battle tab; PvpFightBattle takes its result.
 			Assert.True(GameStart.Run(player, () => Game.Game.player.m_gethonorvalue == 10, 30), GameStart.Tail());
 
-			// Back in the arena: the new rank, one challenge less and the fight in the log.
+			// Back in the arena: the new rank, two challenges less and both fights in the log.
 			arena = OpenArena(player);
-			Assert.True(GameStart.Run(player, () => m.GetArenaLogList().Count == 1, 5), GameStart.Tail());
+			Assert.True(GameStart.Run(player, () => m.GetArenaLogList().Count == 2, 5), GameStart.Tail());
 			arena.OnResultTabClicked();
 			Assert.True(GameStart.Run(player, () => arena.m_ResultPanel.gameObject.activeSelf, 5), GameStart.Tail());
-			Assert.Equal("4", arena.m_ArenaRemainTimes.text);
+			Assert.Equal("3", arena.m_ArenaRemainTimes.text);
 			Assert.True(GameStart.Run(player, () => arena.m_Myself.m_Rank.text == (best.rank + 1).ToString(), 5), GameStart.Tail());
 			List<Transform> logs = arena.m_LogListGridRoot.GetChildList(false);
-			Assert.Equal("[" + Game.Game.player.Name + "]在与[" + best.name + "]的战斗中胜利了!", logs[0].GetComponent<Game.ArenaLog>().m_Label.text);
-			Assert.False(logs[1].gameObject.activeSelf);
+			Assert.Equal("[" + Game.Game.player.Name + "]在与[" + best.name + "]的战斗中失败了!", logs[0].GetComponent<Game.ArenaLog>().m_Label.text);
+			Assert.Equal("[" + Game.Game.player.Name + "]在与[" + best.name + "]的战斗中胜利了!", logs[1].GetComponent<Game.ArenaLog>().m_Label.text);
+			Assert.False(logs[2].gameObject.activeSelf);
 		}
 
 		[Fact]
 		public void HourlyPvpListsRivalsAndMarksTheBeatenOne()
 		{
-			Player player = GameStart.ToMain(NewAccount("h22"), "pw");
+			Player player = GameStart.Veteran("h22");
 			Arena arena = OpenArena(player);
 			DynamicAreaManager m = Game.Game.arena;
 			arena.OnHoursPvpTabClicked();
@@ -147,12 +190,30 @@ namespace GameTests
 			Assert.Equal(BattleType.MAP_FIGHT, ServerSide().Info.Cur_BattleType);
 
 			SetArenaTeam(player, arena);
+			// The strongest rival (the list's last) beats the player's level-1 team: the result screen's lost path, no win,
+			// nobody marked.
+			HoursOpponentPlayer strongest = rivals[rivals.Count - 1];
+			Assert.True(strongest.fight_value > ServerSide().FightValue());
+			arena.m_HoursPvpListGridRoot.transform.GetChild(rivals.Count - 1).GetComponent<PvPOpponentTeam>().OnClick();
+			Assert.True(GameStart.Run(player, () => ServerSide().PvpOpponent == strongest.player_guid, 10), GameStart.Tail());
+			Assert.Equal("[b]继续尝试[/b]", FightResult(player));
+			Assert.Equal(0, m.m_HoursWinTimes);
+			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == strongest.player_guid).win);
+
+			// Levelled up past the weakest rival's fight value, the player beats it.
+			LevelUp(player, Math.Max(1, rivals[0].fight_value / 100 + 1 - ServerSide().Actors[0].level));
+			arena = OpenArena(player);
+			arena.OnHoursPvpTabClicked();
+			Assert.True(GameStart.Run(player, () => arena.m_HoursPvpPanel.gameObject.activeSelf && arena.m_HoursPvpListGridRoot.transform.childCount > 0, 5), GameStart.Tail());
+			row = arena.m_HoursPvpListGridRoot.transform.GetChild(0).GetComponent<PvPOpponentTeam>();
 			ulong rival = rivals[0].player_guid;
+			Assert.Equal(rival, row.m_PlayerGuid);
 			row.OnClick();
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.HOURS_PEOPLE_VS_PEOPLE, 10), GameStart.Tail());
 			Assert.Equal(rival, ServerSide().PvpOpponent);
 
 			// The fight plays on the battle tab; PvpFightBattle hands the result on: one win, the rival marked beaten.
+			Assert.Equal("[b]继续挑战[/b]", FightResult(player));
 			Assert.True(GameStart.Run(player, () => m.m_HoursWinTimes == 1, 30), GameStart.Tail());
 			Assert.Equal(1, m.GetHoursCompetitionList().Find(r => r.player_guid == rival).win);
 
@@ -167,16 +228,12 @@ namespace GameTests
 				Assert.Equal(r.m_PlayerGuid == rival, r.m_WinLabel.gameObject.activeSelf);
 				Assert.Equal(r.m_PlayerGuid != rival, r.m_Chanllge.activeSelf);
 			}
-
-			// A lost fight marks nobody.
-			m.HoursPvpBattleresult(BattleVictor.BATTLE_ENEMY, new HoursPvpBattleResult { opponentguid = rivals[1].player_guid, pvpchallengetimes = 5, wintimes = 1 });
-			Assert.Equal(0, m.GetHoursCompetitionList().Find(r => r.player_guid == rivals[1].player_guid).win);
 		}
 
 		[Fact]
 		public void SoloChallengeOfARecommendedPlayer()
 		{
-			Player player = GameStart.ToMain(NewAccount("s23"), "pw");
+			Player player = GameStart.Veteran("s23");
 			Global.GetMainUi().OnFriendsClicked();
 			Assert.True(GameStart.Run(player, () => Global.GetUiManager().IsPanelOpen(UI_NAME.FRIEND_FRAM), 10), GameStart.Tail());
 			FriendInfoUI friends = Global.GetUiManager().OpenPanel(UI_NAME.FRIEND_FRAM).GetComponent<FriendInfoUI>();
@@ -204,6 +261,18 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => Game.Game.player.FightType == BattleType.PLAYER_SOLO_PLAYER, 10), GameStart.Tail());
 			Assert.Equal(rival.Guid, ServerSide().PvpOpponent);
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.FRIEND_FRAM));
+			// Brenna's level-10 hero (1000) beats the player's level-1 one: PvpSoloBattle's lost result.
+			Assert.Equal("[b]继续尝试[/b]", FightResult(player));
+
+			// Five levels up (600), Aldric's level-5 hero (500) is beaten.
+			LevelUp(player, 5);
+			GameServer.PlayerState weaker = GameServer.World.FindByName("Aldric");
+			friends = Global.GetUiManager().OpenPanel(UI_NAME.FRIEND_FRAM).GetComponent<FriendInfoUI>();
+			friends.RequestPlayerInfo(weaker.Guid);
+			Assert.Equal("Aldric", card.PlayerName.text);
+			card.OnPK();
+			Assert.True(GameStart.Run(player, () => ServerSide().PvpOpponent == weaker.Guid, 10), GameStart.Tail());
+			Assert.Equal("[b]继续挑战[/b]", FightResult(player));
 		}
 
 		/// <summary>Runs frames for a while (the reply of a refused request changes nothing to wait for).</summary>
