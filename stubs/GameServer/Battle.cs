@@ -223,7 +223,7 @@ namespace GameServer
 				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
 			else if (m.type == BattleType.BOSS_CHALLENGE && m.id > s.P.Info.kill_boss_scene_id + 1)
 				Reply(s, m.type, m.id, Result.E_SCENE_NO_EXPLORED);
-			else if ((m.type == BattleType.MAP_INVADE || m.type == BattleType.MAP_FIGHTWORLDBOSS) && m.id != Invasion.Scene)
+			else if ((m.type == BattleType.MAP_INVADE || m.type == BattleType.MAP_FIGHTWORLDBOSS) && (m.id != Invasion.Scene || Invasion.Captured))
 				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
 			else if (m.type == BattleType.MAP_INVADE && Invasion.State == SceneState.DECISIVE)
 				s.Send(new RetGoingBattle { ret = Result.S_OK, battle_type = BattleType.MAP_FIGHTWORLDBOSS, battle_id = m.id });
@@ -785,7 +785,8 @@ namespace GameServer
 	/// The monster invasion, one for the whole server: the last map scene is invaded (INVADE) until the players have
 	/// killed KillsNeeded of its monsters in MAP_INVADE battles, then its boss waits (DECISIVE): a MAP_INVADE request
 	/// is turned into RetGoingBattle for MAP_FIGHTWORLDBOSS, and each boss win takes BossHit of its hp. At 0 hp the
-	/// scene is taken back and a new invasion of it begins (INVADE again, as the client's notice expects).
+	/// scene is taken back for good (CAPTURE on the map; the invasion's info goes back to INVADE, which the client's
+	/// notice reads as taken). Each new state of the scene is sent to every player online (MapScenes).
 	/// </summary>
 	public static class Invasion
 	{
@@ -799,6 +800,9 @@ namespace GameServer
 		static readonly Dictionary<ulong, string> s_Names = new Dictionary<ulong, string>();
 
 		public static SceneState State { get; private set; } = SceneState.INVADE;
+
+		/// <summary>The world boss has died: the scene is the players' again and no longer invaded.</summary>
+		public static bool Captured { get; private set; }
 
 		/// <summary>The invaded scene: the highest map scene id of t_scene below the bonus stages (1000), else 0.</summary>
 		public static int Scene
@@ -816,10 +820,10 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A scene's state for MapScenes: the invaded one shows the invasion's state.</summary>
+		/// <summary>A scene's state for MapScenes: the invaded one shows the invasion's state until it is captured.</summary>
 		public static SceneState StateOf(int scene)
 		{
-			return scene == Scene ? State : SceneState.CAPTURE;
+			return scene == Scene && !Captured ? State : SceneState.CAPTURE;
 		}
 
 		public static InvadeSceneInfoReply Info()
@@ -859,6 +863,7 @@ namespace GameServer
 		/// <summary>A won battle of the invasion: its kills, or a hit on the boss; the new state is sent at once.</summary>
 		public static void Won(Session s, BattleType type, int kills)
 		{
+			SceneState was = StateOf(Scene);
 			lock (s_Lock)
 			{
 				PlayerInvadeInfoReply mine;
@@ -879,6 +884,7 @@ namespace GameServer
 					s_BossHp -= hit;
 					if (s_BossHp <= 0)
 					{
+						Captured = true;
 						State = SceneState.INVADE;
 						s_Kills = 0;
 						s_BossHp = BossHp;
@@ -888,6 +894,13 @@ namespace GameServer
 			}
 			s.Send(Of(s.P));
 			s.Send(Info());
+			if (StateOf(Scene) == was)
+				return;
+			MapScenes scenes = new MapScenes();
+			scenes.scenes.Add(new MapScene { id = Scene, state = StateOf(Scene) });
+			foreach (PlayerState p in World.Players.Values)
+				if (p.Online != null)
+					p.Online.Send(scenes);
 		}
 	}
 }

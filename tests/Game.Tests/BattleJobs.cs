@@ -135,13 +135,21 @@ namespace GameTests
 		}
 	
 		/// <summary>Job 26: the monster invasion: the server's invaded scene reaches DynamicSceneManager; SceneInfo's scramble
-		/// fights it (a scene that is not invaded is refused), the kills fill its progress until the boss waits (DECISIVE); the
-		/// next scramble is sent to the boss (RetGoingBattle, MAP_FIGHTWORLDBOSS), whose hp falls.</summary>
+		/// fights it (a scene that is not invaded is refused), the kills fill its progress until the boss waits (DECISIVE, which
+		/// SceneInfo shows at once); the next scramble is sent to the boss (RetGoingBattle, MAP_FIGHTWORLDBOSS), whose hp falls;
+		/// at none the scene is captured: SceneInfo offers its boss (the player has opened it, fight value 300), who falls.</summary>
 		[Fact]
 		public void InvasionFromSceneInfo()
 		{
-			Start.Player player = Veteran();
-			int scene = GameServer.Invasion.Scene;
+			int scene = 0;
+			Start.Player player = Veteran(s =>
+			{
+				scene = GameServer.Invasion.Scene;
+				s.Info.kill_boss_scene_id = scene - 1;
+				s.Info.scene_explored = GameServer.Tables.Int(GameServer.Tables.Row("t_scene", "id", scene - 1), "scene_explored", 0);
+				s.Actors[0].level = 3;
+				GameServer.World.SetLevelStats(s.Actors[0]);
+			});
 			DynamicSceneManager scenes = Game.Game.scenes;
 			Assert.True(Until(player, () => scenes.GetInvadeInfo() != null), GameStart.Tail());
 			Assert.Equal(scene, scenes.GetInvadeInfo().sceneid);
@@ -169,10 +177,26 @@ namespace GameTests
 
 			SceneInfo boss = Open<SceneInfo>(UI_NAME.SCENE_INFO);
 			boss.SetScene(scene);
+			Assert.Equal("[ff0000]决战[-]", boss.m_State.text);
+			Assert.StartsWith("决战！！", boss.m_OnhookInfo.text);
 			boss.OnScrambleClicked();
 			Assert.True(Until(player, () => scenes.GetInvadeInfo().boss_pro.left_bosshp == GameServer.Invasion.BossHp - GameServer.Invasion.BossHit), GameStart.Tail());
 			Assert.Equal(BattleType.MAP_FIGHTWORLDBOSS, ground.m_BattleMode);
 			Assert.True(Until(player, () => ground.m_battleUI.m_SceneInvadeInfo.transform.Find("State").GetComponent<UILabel>().text == "场景争夺-Boss决战", 2));
+
+			boss = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			boss.SetScene(scene);
+			boss.OnScrambleClicked();
+			Assert.True(Until(player, () => scenes.GetScene(scene).m_State == SceneState.CAPTURE), GameStart.Tail());
+			Assert.Equal(-1, scenes.GetInvidingScene());
+			Assert.True(Until(player, () => Noted("[ffff00]场景" + Game.Game.scenemgr.GetScene(scene).m_SceneName + "[-][ff0000]已经被占领，大家去挂机吧[-]")), GameStart.Tail());
+			SceneInfo taken = Open<SceneInfo>(UI_NAME.SCENE_INFO);
+			taken.SetScene(scene);
+			Assert.Equal("[00ff00]已占领[-]", taken.m_State.text);
+			Assert.False(taken.m_Scrumbel.gameObject.activeSelf);
+			Assert.True(taken.m_ChallengeBoss.gameObject.activeSelf);
+			taken.OnChallengeBossClicked();
+			Assert.True(Until(player, () => Game.Game.player.HasDefeatedBossLevel == scene), GameStart.Tail());
 		}
 	
 		/// <summary>Job 28 (and job 8's reset): the battle screen's onhook report: shown, it asks RequestOnhookInfo and shows the
