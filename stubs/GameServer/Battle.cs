@@ -12,7 +12,8 @@ namespace GameServer
 	/// (MonsterList, or ArenaActors for a player opponent), Battle (both sides), BattleTimes, then for each enemy a
 	/// move, a skill, two hits and its death (a monster's drop, its share of the battle's gold and player experience,
 	/// just before it), spaced a few hundred ms apart, and finally BattleResult (victory) with the rewards of the
-	/// battle type. BattleRequest(open=0) stops a running script.
+	/// battle type; a PvP fight goes to the team of the higher fight value, a lost one has the heroes fall instead
+	/// and pays nothing. BattleRequest(open=0) stops a running script.
 	/// </summary>
 	public static class Battles
 	{
@@ -222,7 +223,7 @@ namespace GameServer
 				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
 			else if (m.type == BattleType.BOSS_CHALLENGE && m.id > s.P.Info.kill_boss_scene_id + 1)
 				Reply(s, m.type, m.id, Result.E_SCENE_NO_EXPLORED);
-			else if ((m.type == BattleType.MAP_INVADE || m.type == BattleType.MAP_FIGHTWORLDBOSS) && m.id != Invasion.Scene)
+			else if ((m.type == BattleType.MAP_INVADE || m.type == BattleType.MAP_FIGHTWORLDBOSS) && (m.id != Invasion.Scene || Invasion.Captured))
 				Reply(s, m.type, m.id, Result.E_CFGDATA_NOT_EXIST);
 			else if (m.type == BattleType.MAP_INVADE && Invasion.State == SceneState.DECISIVE)
 				s.Send(new RetGoingBattle { ret = Result.S_OK, battle_type = BattleType.MAP_FIGHTWORLDBOSS, battle_id = m.id });
@@ -439,6 +440,14 @@ namespace GameServer
 			};
 		}
 
+		static int Power(List<Actor> team)
+		{
+			int sum = 0;
+			foreach (Actor a in team)
+				sum += a.fight_value;
+			return sum;
+		}
+
 		static int FirstSkill(Actor a)
 		{
 			foreach (int id in World.ActorSkillIds(a))
@@ -467,10 +476,13 @@ namespace GameServer
 			List<ActorInBattle> away = new List<ActorInBattle>();
 			List<int> skillOf = new List<int>();
 			List<int[]> drops = new List<int[]>();
+			bool lost = false;
 			if (pvp)
 			{
 				ArenaActors known = new ArenaActors();
 				List<Actor> theirs = Battles.Team(opponent);
+				// A PvP fight goes to the team of the higher fight value (the home team on a tie).
+				lost = Power(team) < Power(theirs);
 				for (int i = 0; i < theirs.Count; i++)
 				{
 					Actor a = theirs[i];
@@ -568,19 +580,23 @@ namespace GameServer
 			int t = Step;
 			int sn = 1;
 			List<Action> tally = new List<Action>();
-			for (int i = 0; i < away.Count; i++)
+			// A lost fight plays the same exchanges with the sides swapped: each hero falls to an enemy.
+			List<ActorInBattle> winners = lost ? away : home, losers = lost ? home : away;
+			List<int> mine = team.ConvertAll(FirstSkill);
+			for (int i = 0; i < losers.Count; i++)
 			{
-				ActorInBattle foe = away[i];
-				ActorInBattle hero = home[i % home.Count];
-				int heroSkill = FirstSkill(team[i % team.Count]);
+				ActorInBattle foe = losers[i];
+				ActorInBattle hero = winners[i % winners.Count];
+				int heroSkill = (lost ? skillOf : mine)[i % winners.Count];
+				int foeSkill = (lost ? mine : skillOf)[i];
 				int hit = foe.max_hp / 2;
 				At(t, new Move { actor_index = hero.battle_index, targetactor_index = foe.battle_index, from = hero.position, to = Pos(foe.position.x - 1, foe.position.y), type = MoveType.NORMAL });
 				t += Step;
 				At(t, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = hit, sn = sn++, hp_remain = foe.max_hp - hit });
 				int back = Math.Max(1, hero.max_hp / 10);
-				At(t += Step, Skill(foe.battle_index, hero.battle_index, skillOf[i], sn));
-				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = skillOf[i], damage = back, sn = sn++, hp_remain = hero.max_hp - back });
+				At(t += Step, Skill(foe.battle_index, hero.battle_index, foeSkill, sn));
+				At(t += Step, new Damage { source_index = foe.battle_index, target_index = hero.battle_index, skill_id = foeSkill, damage = back, sn = sn++, hp_remain = hero.max_hp - back });
 				At(t += Step, Skill(hero.battle_index, foe.battle_index, heroSkill, sn));
 				At(t += Step, new Damage { source_index = hero.battle_index, target_index = foe.battle_index, skill_id = heroSkill, damage = foe.max_hp - hit, sn = sn++, hp_remain = 0 });
 				if (i < drops.Count)
@@ -592,14 +608,15 @@ namespace GameServer
 				At(t += Step, new HpSyncronize { index = hero.battle_index, hp = hero.max_hp });
 				ulong heroGuid = hero.guid;
 				int foeHp = foe.max_hp;
-				tally.Add(() => Tally(p, heroGuid, heroSkill, foeHp, 2, back));
+				if (!lost)
+					tally.Add(() => Tally(p, heroGuid, heroSkill, foeHp, 2, back));
 			}
 			int kills = away.Count;
 			At(t + Step, (Action)(() =>
 			{
 				foreach (Action a in tally)
 					a();
-				Victory(s, type, id, kills, opponent);
+				Victory(s, type, id, kills, opponent, !lost);
 			}));
 			Resume(s);
 		}
@@ -679,14 +696,14 @@ namespace GameServer
 				World.AddPlayerExp(s, exp, index);
 		}
 
-		/// <summary>BattleResult (home wins) with the battle type's part, then the rewards (a monster battle's gold and player experience went with each kill).</summary>
-		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent)
+		/// <summary>BattleResult (won: home wins, else the enemy) with the battle type's part, then a win's rewards (a monster battle's gold and player experience went with each kill).</summary>
+		static void Victory(Session s, BattleType type, int id, int kills, PlayerState opponent, bool won)
 		{
 			PlayerState p = s.P;
 			Player i = p.Info;
 			int gold, exp;
 			Pay(p, type, id, kills, out gold, out exp);
-			BattleResult r = new BattleResult { victor = BattleVictor.BATTLE_HOME, battle_type = type };
+			BattleResult r = new BattleResult { victor = won ? BattleVictor.BATTLE_HOME : BattleVictor.BATTLE_ENEMY, battle_type = type };
 			switch (type)
 			{
 				case BattleType.BABEL_FIGHT:
@@ -709,6 +726,7 @@ namespace GameServer
 						List<int> bosses = Tables.Ints(Tables.Row("t_scene", "id", id), "boss_id");
 						if (bosses.Count > 0)
 							Social.Notice("notice_kill_boss", i.name, "#Monster#" + bosses[0]);
+						Rewards.SceneCleared(s, id);
 					}
 					i.kill_boss_scene_id = Math.Max(i.kill_boss_scene_id, id);
 					r.challengeboss = new ChallengeBossResult { challenge_boss_level = i.kill_boss_scene_id, scene_explored = i.scene_explored, drop_gold = gold, drop_exp = exp };
@@ -725,10 +743,10 @@ namespace GameServer
 					s.Send(p.Day);
 					break;
 				case BattleType.PEOPLE_VS_PEOPLE:
-					r.arenabattle = Arena.Won(s, opponent);
+					r.arenabattle = Arena.Fought(s, opponent, won);
 					break;
 				case BattleType.HOURS_PEOPLE_VS_PEOPLE:
-					r.hourspvp = Arena.HoursWon(s, opponent);
+					r.hourspvp = Arena.HoursFought(s, opponent, won);
 					break;
 				case BattleType.PLAYER_SOLO_PLAYER:
 					break;
@@ -737,6 +755,8 @@ namespace GameServer
 					break;
 			}
 			s.Send(r);
+			if (!won)
+				return;
 			if (type == BattleType.MAP_INVADE || type == BattleType.MAP_FIGHTWORLDBOSS)
 				Invasion.Won(s, type, kills);
 			if (type == BattleType.MAP_FIGHT)
@@ -768,7 +788,8 @@ namespace GameServer
 	/// The monster invasion, one for the whole server: the last map scene is invaded (INVADE) until the players have
 	/// killed KillsNeeded of its monsters in MAP_INVADE battles, then its boss waits (DECISIVE): a MAP_INVADE request
 	/// is turned into RetGoingBattle for MAP_FIGHTWORLDBOSS, and each boss win takes BossHit of its hp. At 0 hp the
-	/// scene is taken back and a new invasion of it begins (INVADE again, as the client's notice expects).
+	/// scene is taken back for good (CAPTURE on the map; the invasion's info goes back to INVADE, which the client's
+	/// notice reads as taken). Each new state of the scene is sent to every player online (MapScenes).
 	/// </summary>
 	public static class Invasion
 	{
@@ -782,6 +803,9 @@ namespace GameServer
 		static readonly Dictionary<ulong, string> s_Names = new Dictionary<ulong, string>();
 
 		public static SceneState State { get; private set; } = SceneState.INVADE;
+
+		/// <summary>The world boss has died: the scene is the players' again and no longer invaded.</summary>
+		public static bool Captured { get; private set; }
 
 		/// <summary>The invaded scene: the highest map scene id of t_scene below the bonus stages (1000), else 0.</summary>
 		public static int Scene
@@ -799,10 +823,10 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A scene's state for MapScenes: the invaded one shows the invasion's state.</summary>
+		/// <summary>A scene's state for MapScenes: the invaded one shows the invasion's state until it is captured.</summary>
 		public static SceneState StateOf(int scene)
 		{
-			return scene == Scene ? State : SceneState.CAPTURE;
+			return scene == Scene && !Captured ? State : SceneState.CAPTURE;
 		}
 
 		public static InvadeSceneInfoReply Info()
@@ -842,6 +866,7 @@ namespace GameServer
 		/// <summary>A won battle of the invasion: its kills, or a hit on the boss; the new state is sent at once.</summary>
 		public static void Won(Session s, BattleType type, int kills)
 		{
+			SceneState was = StateOf(Scene);
 			lock (s_Lock)
 			{
 				PlayerInvadeInfoReply mine;
@@ -862,6 +887,7 @@ namespace GameServer
 					s_BossHp -= hit;
 					if (s_BossHp <= 0)
 					{
+						Captured = true;
 						State = SceneState.INVADE;
 						s_Kills = 0;
 						s_BossHp = BossHp;
@@ -871,6 +897,13 @@ namespace GameServer
 			}
 			s.Send(Of(s.P));
 			s.Send(Info());
+			if (StateOf(Scene) == was)
+				return;
+			MapScenes scenes = new MapScenes();
+			scenes.scenes.Add(new MapScene { id = Scene, state = StateOf(Scene) });
+			foreach (PlayerState p in World.Players.Values)
+				if (p.Online != null)
+					p.Online.Send(scenes);
 		}
 	}
 }
