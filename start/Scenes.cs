@@ -94,6 +94,7 @@ namespace Start
 				cam.tag = "MainCamera";
 				cam.AddComponent<Camera>();
 				cam.AddComponent<MainSceneManager>();
+				cam.AddComponent<HUDFPS>();
 				new GameObject("InstantiateMainScene").AddComponent<InstantiateMainScene>();
 			}
 			else Debug.LogError("host: no scene named " + level);

@@ -432,6 +432,9 @@ namespace GameTests
 			chat.OnSubmit();
 			Assert.Equal(2f, Time.timeScale);
 			Time.timeScale = 1f;
+			input.value = "..fps";
+			chat.OnSubmit();
+			Assert.True(Camera.main.GetComponent<HUDFPS>().show);
 			// "@@" goes to the server as a GM command.
 			long coin = Game.Game.player.Coin;
 			input.value = "@@addcoin 500";
