@@ -66,6 +66,8 @@ namespace GameTests
 			Assert.True(fought, GameStart.Tail());
 			Assert.Equal("battle", Global.GetMainUi().GetTab());
 			Assert.Equal(BattleType.MAP_FIGHT, ground.m_BattleMode);
+			// An equipment dropped in the battle (the chat's "@@addequip") flies out where the next actor dies.
+			p.GameMasterCommand("addequip 1011");
 			GainNotify gain = ground.m_battleUI.m_GainNotify;
 			Assert.True(GameStart.Run(player, () => gain.m_Rating.text == "A" && p.Coin > coin, 20), GameStart.Tail());
 			p.OnPlayerCoinUpdate -= onGold;
@@ -84,6 +86,8 @@ namespace GameTests
 			Assert.Equal(shown + deaths.Count, drops.Count);
 			Assert.All(drops.GetRange(shown, deaths.Count), d => Assert.Equal("+10 G", d.m_Count.text));
 			Assert.DoesNotContain("already exist in list", GameStart.Tail(100000));
+			Assert.DoesNotContain("handler for Beltefen.Dead failed", GameStart.Tail(100000));
+			Assert.NotNull(Ground().transform.Find("DropBoxTemplate(Clone)"));
 		}
 
 		/// <summary>The drops the battle field has shown (clones of its coin template).</summary>
