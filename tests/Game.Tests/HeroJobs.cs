@@ -162,9 +162,11 @@ namespace GameTests
 			Assert.True(Wait(() => stats.m_ActorName.text == first.name && stats.m_Level.text == "3"), GameStart.Tail());
 
 			// A locked slot selects nothing and tells what unlocks it.
-			screen.m_ActorList.OnActorClicked(heads[2].m_ActorGuid, ModuleOpener.ModuleNameOfGame.BASE);
+			screen.m_ActorList.OnActorClicked(heads[2].m_ActorGuid, heads[2].m_Module);
 			InfoSimple info = OnScreen<InfoSimple>();
 			Assert.NotNull(info);
+			// The text of the slot's module (THE3RD_HERO in t_module_limit), then its condition in red.
+			Assert.StartsWith("Third Hero opens.\n\n[ff0000]", info.m_InfoLabel.text);
 			Assert.Equal("我知道了", info.m_ButtonLabel.text);
 			Assert.Equal(first.name, stats.m_ActorName.text);
 		}
