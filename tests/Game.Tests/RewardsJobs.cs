@@ -486,6 +486,15 @@ namespace GameTests
 			cain.OnGoClicked();
 			Assert.True(Until(player, () => quest.m_CurrentStep == SceneTriggerStep.EQUIPMENT2 && Server().Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT2), Trigger() + GameStart.Tail());
 			Assert.Contains("player: dialogue", GameStart.Tail(400));
+
+			// Boss 2 with better gear in the bag: Cain's dialogue 410 plays and the quest goes on to the change-equipment guide.
+			Assert.True(Until(player, () => GameStart.Shown<DialogueUI>() == null), GameStart.Tail());
+			Game.Game.player.GameMasterCommand("addequip 1041");
+			Game.Game.player.GameMasterCommand("killedbossid 2");
+			Assert.True(Until(player, () => quest.m_CurrentDetailStep == 101 && cain.m_Bubble.gameObject.activeSelf), Trigger() + GameStart.Tail());
+			cain.OnGoClicked();
+			Assert.True(Until(player, () => quest.m_CurrentStep > SceneTriggerStep.EQUIPMENT2 || quest.m_CurrentDetailStep is 7 or 8), Trigger() + GameStart.Tail());
+			Assert.Contains("player: dialogue: \"你又找到了更好的装备", GameStart.Tail(2000));
 		}
 
 		// Job 32, challenges: the challenge list ticks after the main scene is handed over. The boss of a challenge whose
