@@ -458,6 +458,16 @@ namespace Game
             m_HandlerArray[(int)Challenges.ENHANCE_EQUIPMENT_12] = ProcessEnhanceEquipment;
             m_HandlerArray[(int)Challenges.MONSTER_PET_QUEST] = ProcessMonsterPetQuest;
             m_HandlerArray[(int)Challenges.KILL_TED_BARE] = ProcessTedBare;
+            m_HelpArray[(int)Challenges.KILL_COW_KING] = HelpKillCowKing;
+            m_HelpArray[(int)Challenges.KILL_ANDARIEL_IN_TIME] = HelpKillAndariel;
+            m_HelpArray[(int)Challenges.HELL_GATE_LEVEL3] = HelpHellGate;
+            m_HelpArray[(int)Challenges.BLACK_SHOPPING] = HelpBuyEquipment;
+            m_HelpArray[(int)Challenges.ARENA_WIN] = HelpArenaWin;
+            m_HelpArray[(int)Challenges.LEVEL_5_GEM] = HelpLevel5Gem;
+            m_HelpArray[(int)Challenges.FORGE_UNIQE] = HelpForgeUnique;
+            m_HelpArray[(int)Challenges.ENHANCE_EQUIPMENT_12] = HelpEnhanceEquipment;
+            m_HelpArray[(int)Challenges.MONSTER_PET_QUEST] = HelpMonsterPetQuest;
+            m_HelpArray[(int)Challenges.KILL_TED_BARE] = HelpTedBare;
         }
 
         /// <summary>

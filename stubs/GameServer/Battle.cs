@@ -380,7 +380,7 @@ namespace GameServer
 			s.Send(data);
 		}
 
-		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm), else the first non-boss types.</summary>
+		/// <summary>Monster type ids for the battle (scene group, boss list, babel floor or farm: its boss first), else the first non-boss types.</summary>
 		static List<int> EnemyTypes(BattleType type, int id)
 		{
 			List<int> ids = new List<int>();
@@ -399,6 +399,7 @@ namespace GameServer
 				case BattleType.COW_FARM:
 				case BattleType.RAIN_BOW_FARM:
 					row = Tables.Row("t_activity_farm", "id", id);
+					ids.AddRange(Tables.Ints(row, "boss_id"));
 					ids.AddRange(Tables.Ints(row, "monster_front"));
 					ids.AddRange(Tables.Ints(row, "monster_back"));
 					break;
@@ -483,7 +484,7 @@ namespace GameServer
 				MonsterList monsters = new MonsterList { type = type };
 				int level = Math.Max(1, Tables.Int(Tables.Row("t_scene", "id", id), "level_min", p.Info.level));
 				List<int> kinds = EnemyTypes(type, id);
-				bool boss = type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS;
+				bool boss = type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS || type == BattleType.COW_FARM || type == BattleType.RAIN_BOW_FARM;
 				// The battle's gold and player experience (half the heroes') are split over the monsters: each pays its share when it dies.
 				int gold, exp;
 				Pay(p, type, id, kinds.Count, out gold, out exp);

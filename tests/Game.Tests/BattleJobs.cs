@@ -289,7 +289,8 @@ namespace GameTests
 			Assert.Equal("150", Text(first, "FightValue"));
 			Assert.Equal("250", Text(second, "FightValue"));
 			list.OnFunctionClick(CommonDefine.eFunctionType.eChapter2);
-			Assert.Equal(0, grid.childCount);
+			Assert.NotNull(grid.Find("I_7"));
+			Assert.Equal(1, grid.childCount);
 			list.OnFunctionClick(CommonDefine.eFunctionType.eChapter1);
 			Assert.Equal(2, grid.childCount);
 

@@ -47,13 +47,15 @@ namespace GameTests
 			Server();
 			Host.Reset();
 			lock (s_Log) s_Log.Clear();
-			// Game.player and Game.bag live as long as the process and their resets keep the scene trigger's progress (made
-			// once in PlayerManager.Init), the achievements and the gained items not yet announced of the last login: each
-			// start begins without them, as in a new process.
+			// Game.player and Game.bag live as long as the process and their resets keep the scene trigger's and the challenges'
+			// progress (made once in PlayerManager.Init), the achievements and the gained items not yet announced of the last
+			// login: each start begins without them, as in a new process.
 			if (Game.Game.player.m_SceneTriggerManager != null)
 			{
 				Game.Game.player.m_SceneTriggerManager = new Game.SceneTrigger();
 				Game.Game.player.m_SceneTriggerManager.Init();
+				Game.Game.player.m_ChallengeManager = new Game.ChallengesList();
+				Game.Game.player.m_ChallengeManager.Init();
 			}
 			Game.Game.player.m_Achievement = null;
 			Game.Game.player.m_NewAchievement.Clear();

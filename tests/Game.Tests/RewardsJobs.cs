@@ -497,58 +497,53 @@ namespace GameTests
 			Assert.Contains("player: dialogue: \"你又找到了更好的装备", GameStart.Tail(2000));
 		}
 
-		// Job 32, challenges: the challenge list ticks after the main scene is handed over. The boss of a challenge whose
-		// boss is the Cow King (the server's scene 1 boss, set for this test) falls: the challenge is done, QuestNotify
+		// Job 32, challenges: the challenge list ticks after the main scene is handed over. The Cow King, the cow farm's boss,
+		// falls in a fight of the farm (opened as the town's farm building opens it): the challenge is done, QuestNotify
 		// tells it with its pick-one reward, ChooseReward takes the second piece, and closing the notice takes the
-		// reward from the server (its gold and the chosen piece only). A second take brings nothing.
+		// reward from the server (its gold and the chosen piece only). A second take brings nothing. Then Andariel's help
+		// (the challenge book's help button) fights scene 7's boss, Andariel, and her quick kill does that challenge too.
 		[Fact]
 		public void Job32_ChallengeDoneNotifyAndChosenReward()
 		{
-			Dictionary<string, string> scene = GameServer.Tables.Row("t_scene", "id", 1);
-			string boss = scene["boss_id"];
-			scene["boss_id"] = "3001";
-			try
-			{
-				Player player = GameStart.Veteran("j16c", p => { p.Info.kill_boss_scene_id = 0; p.Info.scene_explored = 100; });
-				ChallengesList challenges = Game.Game.player.m_ChallengeManager;
-				Assert.False(challenges.IsDone(Challenges.KILL_COW_KING));
-				SceneInfo info = Open<SceneInfo>(UI_NAME.SCENE_INFO);
-				info.SetScene(1);
-				info.OnChallengeBossClicked();
-				Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY) != null, 20), GameStart.Tail());
-				Assert.True(Until(player, () => (Server().Info.challenge_bitmap & 1) == 1), GameStart.Tail());
-				QuestNotify notify = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY).GetComponent<QuestNotify>();
-				Until(player, () => false, 0.1);
-				Assert.Equal("任务完成", notify.m_Title.text);
-				Assert.Equal("杀死奶牛王", notify.m_QuestName.text);
-				Assert.Equal("[b]在奶牛关的战斗中，战胜奶牛王[/b]", notify.m_QuestDiscription.text);
-				Assert.StartsWith("(G) x 1000", notify.m_Reward.text);
-				Assert.EndsWith("(1/4)", notify.m_Reward.text);
-				Assert.Equal("选择奖励", notify.m_ButtonLabel.text);
+			Player player = GameStart.Veteran("j16c", p => p.Info.kill_boss_scene_id = 6);
+			ChallengesList challenges = Game.Game.player.m_ChallengeManager;
+			Assert.False(challenges.IsDone(Challenges.KILL_COW_KING));
+			TowerJobs.OpenFarm(UI_NAME.COW_FARM_INFO).OnCommonChallengeClick();
+			Assert.True(Until(player, () => Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY) != null, 20), GameStart.Tail());
+			Assert.True(Until(player, () => (Server().Info.challenge_bitmap & 1) == 1), GameStart.Tail());
+			QuestNotify notify = Global.GetUiManager().GetCurrentOpenedNotify(UI_NAME.QUEST_NOTIFY).GetComponent<QuestNotify>();
+			Until(player, () => false, 0.1);
+			Assert.Equal("任务完成", notify.m_Title.text);
+			Assert.Equal("杀死奶牛王", notify.m_QuestName.text);
+			Assert.Equal("[b]在奶牛关的战斗中，战胜奶牛王[/b]", notify.m_QuestDiscription.text);
+			Assert.StartsWith("(G) x 1000", notify.m_Reward.text);
+			Assert.EndsWith("(1/4)", notify.m_Reward.text);
+			Assert.Equal("选择奖励", notify.m_ButtonLabel.text);
 
-				long coin = Game.Game.player.Coin;
-				int pieces = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013);
-				int others = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011);
-				notify.onOk();
-				ChooseReward choose = Global.GetUiManager().OpenPanel(UI_NAME.CHOOSE_REWARD, false).GetComponent<ChooseReward>();
-				Assert.True(choose.m_Button.All(b => b.activeSelf));
-				choose.OnIcon2Clicked();
-				Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.EQUIP_SIMPLE_TIPS));
-				choose.OnIcon2Choosed();
-				Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CHOOSE_REWARD));
-				Assert.Equal(1, challenges.m_RewardIndex);
-				Assert.True(Until(player, () => (Server().Info.challenge_reward_bitmap & 1) == 1 && Game.Game.player.Coin >= coin + 1000
-					&& Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) == pieces + 1), GameStart.Tail());
-				Assert.True(challenges.IsDone(Challenges.KILL_COW_KING));
-				Assert.Equal(others, Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011));
+			long coin = Game.Game.player.Coin;
+			int pieces = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013);
+			int others = Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011);
+			notify.onOk();
+			ChooseReward choose = Global.GetUiManager().OpenPanel(UI_NAME.CHOOSE_REWARD, false).GetComponent<ChooseReward>();
+			Assert.True(choose.m_Button.All(b => b.activeSelf));
+			choose.OnIcon2Clicked();
+			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.EQUIP_SIMPLE_TIPS));
+			choose.OnIcon2Choosed();
+			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CHOOSE_REWARD));
+			Assert.Equal(1, challenges.m_RewardIndex);
+			Assert.True(Until(player, () => (Server().Info.challenge_reward_bitmap & 1) == 1 && Game.Game.player.Coin >= coin + 1000
+				&& Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) == pieces + 1), GameStart.Tail());
+			Assert.True(challenges.IsDone(Challenges.KILL_COW_KING));
+			Assert.Equal(others, Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1011));
 
-				challenges.TakeReward(Challenges.KILL_COW_KING);
-				Assert.False(Until(player, () => Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) != pieces + 1, 1));
-			}
-			finally
-			{
-				scene["boss_id"] = boss;
-			}
+			challenges.TakeReward(Challenges.KILL_COW_KING);
+			Assert.False(Until(player, () => Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) != pieces + 1, 1));
+
+			// Within ten seconds of game time: frames paced at 20 ms of real time, about the pace the server's script keeps.
+			challenges.HelpChallenge(Challenges.KILL_ANDARIEL_IN_TIME);
+			Assert.True(Scenes.RunUntil(() => (Server().Info.challenge_bitmap & 2) == 2, 20, player.Act, 20), GameStart.Tail());
+			Assert.Equal(BattleType.BOSS_CHALLENGE, BattleJobs.Ground().m_BattleMode);
+			Assert.True(Until(player, () => Game.Game.player.HasDefeatedBossLevel == 7), GameStart.Tail());
 		}
 
 		// Job 32, rules: the challenges the server keeps as done and taken are done after the login (one done but not taken

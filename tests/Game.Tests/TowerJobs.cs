@@ -38,7 +38,7 @@ namespace GameTests
 		static HellDoorItem Door(BabelInfo babel, int floor) { return babel.m_ListGridRoot.transform.Find("I_" + floor).GetComponent<HellDoorItem>(); }
 
 		/// <summary>A farm's screen as the town's farm building opens it (TownManager.OnCowFarmClicked / OnRainBowFarmClicked).</summary>
-		static FarmInfo OpenFarm(UI_NAME name)
+		internal static FarmInfo OpenFarm(UI_NAME name)
 		{
 			FarmInfo farm = BattleJobs.Open<FarmInfo>(name);
 			farm.OnShow(name);
@@ -154,9 +154,11 @@ namespace GameTests
 		[Fact]
 		public void CowFarmFight()
 		{
-			// A player and hero at level 10: the farm's 500 experience levels neither up (no level-up pop-ups before the result).
+			// A player and hero at level 10: the farm's 500 experience levels neither up (no level-up pop-ups before the result);
+			// the Cow King challenge taken before (its notice would show before the result).
 			Start.Player player = GameStart.Veteran("j12b", s =>
 			{
+				s.Info.challenge_bitmap = s.Info.challenge_reward_bitmap = 1;
 				s.Info.level = 10;
 				foreach (Actor a in s.Actors)
 					a.level = 10;
@@ -168,7 +170,7 @@ namespace GameTests
 			Assert.Equal("500经验", farm.m_Drop[0].text);
 			Assert.Equal("2000经验", farm.m_Drop[3].text);
 			Assert.NotNull(farm.m_MonsterList.m_ListGridRoot.transform.Find("I_201"));
-			Assert.Equal(Game.Game.MonsterTypemgr.GetMonsterType(202).m_icon, farm.m_BossIcon.spriteName);
+			Assert.Equal(Game.Game.MonsterTypemgr.GetMonsterType(3001).m_icon, farm.m_BossIcon.spriteName);
 
 			farm.OnHardChallengeClick();
 			Assert.Equal(1, Noted("等级不足！25级才能开启该难度挑战！"));
