@@ -241,14 +241,13 @@ namespace Game
         }
 
         /// <summary>
-        /// For the soul bank only its capacity is kept, where SoulBank reads it. Each item-bag sub type updates its own capacity pair, and
+        /// Only item-bag extensions are handled. Each sub type updates its own capacity pair, and
         /// unknown sub types return without raising the event.
         /// </summary>
         void OnBagExtendData(Connection conn, BagExtendData reply)
         {
             if (reply.bag_type != BagExtendType.ITEM_BAG)
             {
-                Game.glyphs.m_CurMaxCount = reply.cur_max_count;
                 return;
             }
             if (reply.sub_type == BagSubType.EQUIP_BAG)

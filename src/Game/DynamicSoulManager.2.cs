@@ -67,6 +67,18 @@ namespace Game
       network.Register<Beltefen.GlyphSet> (OnGlyphSet);
       network.Register<Beltefen.SoulSetOperate> (OnSoulSetOperate);
       network.Register<Beltefen.UpdateGlyph> (OnUpdateGlyph);
+      network.Register<Beltefen.BagExtendData> (OnBagExtendData);
+    }
+
+    // The soul bank's capacity (BagManager keeps the item bag's).
+    private void OnBagExtendData(dorvaVik.Network.Connection conn, Beltefen.BagExtendData reply)
+    {
+      if (reply.bag_type == BagExtendType.ITEM_BAG)
+        return;
+      m_CurMaxCount = reply.cur_max_count;
+      m_MaxExtendCount = reply.max_extend_count;
+      if (onBagDataUpdate != null)
+        onBagDataUpdate ();
     }
 
     public bool CheckGlyphOnBody(int uindex)

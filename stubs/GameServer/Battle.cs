@@ -808,18 +808,15 @@ namespace GameServer
 		/// <summary>The world boss has died: the scene is the players' again and no longer invaded.</summary>
 		public static bool Captured { get; private set; }
 
-		/// <summary>The invaded scene: the highest map scene id of t_scene below the bonus stages (1000), else 0.</summary>
+		/// <summary>The invaded scene: the last of the map scenes that follow scene 0 one by one in t_scene (the chain a
+		/// player clears boss after boss, as SceneInfo opens them), else 0.</summary>
 		public static int Scene
 		{
 			get
 			{
 				int id = 0;
-				foreach (Dictionary<string, string> r in Tables.Get("t_scene"))
-				{
-					int x = Tables.Int(r, "id", 0);
-					if (x < 1000 && x > id)
-						id = x;
-				}
+				while (Tables.Row("t_scene", "id", id + 1) != null)
+					id++;
 				return id;
 			}
 		}

@@ -54,13 +54,13 @@ namespace GameTests
 			return text;
 		}
 
-		/// <summary>Levels the player's heroes up as the chat's GM command does (fight value 100 a level); the level-up tips and
+		/// <summary>Levels the player's heroes up as the chat's GM command does (fight value 100 a level, plus the worn gear's); the level-up tips and
 		/// new skill notices that follow are closed as the player would.</summary>
 		static void LevelUp(Player player, int levels)
 		{
 			int level = ServerSide().Actors[0].level + levels;
 			Game.Game.player.GameMasterCommand("alvup " + levels);
-			Assert.True(BattleJobs.Until(player, () => ServerSide().Actors[0].fight_value == 100 * level && GameStart.Shown<GuiderLevelUpTips>() != null, 10), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => ServerSide().Actors[0].level == level && GameStart.Shown<GuiderLevelUpTips>() != null, 10), GameStart.Tail());
 			GameStart.Shown<GuiderLevelUpTips>().OnCloseClicked();
 			BattleJobs.Until(player, () => false, 1);
 		}

@@ -570,8 +570,8 @@ namespace GameTests
 			soulBank.OnBagExtendClicked();
 			WaitNotice("扩容成功！");
 			Assert.Equal(105, server.BagMax[3]);
-			soulBank.OnPartClicked();
-			Assert.Equal("1/105", soulBank.m_Count.text);
+			Frames();
+			Assert.Equal("2/105", soulBank.m_Count.text);
 			Assert.Equal(10, Game.Game.player.Diamonds);
 			soulBank.OnBagExtendClicked();
 			WaitNotice("钻石不足！");
