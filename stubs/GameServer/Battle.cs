@@ -767,7 +767,10 @@ namespace GameServer
 				GainAltar(s);
 			}
 			if (type == BattleType.BOSS_CHALLENGE || type == BattleType.MAP_FIGHTWORLDBOSS)
+			{
 				p.Hook.boss_times++;
+				p.Hook.win_boss_times++;	// only a won fight gets this far
+			}
 			p.Hook.battle_time++;
 			p.Hook.kill_monster_count += kills;
 			p.Hook.gold += gold;

@@ -100,7 +100,7 @@ namespace GameTests
 			return l;
 		}
 	
-		/// <summary>Job 25: the boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows.</summary>
+		/// <summary>Job 25: the boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows; the battle report counts the boss met and won.</summary>
 		[Fact]
 		public void BossChallengeFromSceneInfo()
 		{
@@ -136,6 +136,11 @@ namespace GameTests
 			Assert.Equal(0, p.m_Scene_Explored);
 			Assert.True(p.Coin > coin);
 			Assert.Equal(BattleType.BOSS_CHALLENGE, Ground().m_BattleMode);
+			result.OnCancelClicked();
+			Assert.True(Until(player, () => Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
+			FightOnhookInfo report = Ground().m_battleUI.m_OnhookInfo;
+			report.gameObject.SetActive(true);
+			Assert.True(Until(player, () => report.m_MeetBossTimes.text == "1次" && report.m_WinBossTimes.text == "1次"), report.m_MeetBossTimes.text + "/" + report.m_WinBossTimes.text);
 		}
 	
 		/// <summary>Job 26: the monster invasion: the server's invaded scene reaches DynamicSceneManager; SceneInfo's scramble
