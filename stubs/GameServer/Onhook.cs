@@ -46,40 +46,10 @@ namespace GameServer
 					Stop(s, State.SMITHING, m.index);
 			});
 			Server.On<ImmediatelySimithing>((s, m) =>
-			{
-				// Without the materials the recipe waits in the smithing queue (its rows show what is missing).
-				if (Tables.Row("t_recipe_smithing", "id", m.recipe) != null && !HasMaterials(s.P, Tables.Row("t_recipe_smithing", "id", m.recipe), 1))
-				{
-					if (s.P.Smithing.onhookid.Count >= s.P.Info.smithinglist_size)
-					{
-						Error(s, Result.E_ONHOOK_OVERLISTSIZE);
-						return;
-					}
-					s.P.Smithing.onhookid.Add(m.recipe);
-					SendQueue(s, State.SMITHING);
-					AutoStart(s, State.SMITHING);
-					return;
-				}
-				MakeNow(s, "t_recipe_smithing", m.recipe, 1, ItemAddType.SMITHINGADD);
-			});
+				MakeOrQueue(s, State.SMITHING, m.recipe, 1, s.P.Smithing.onhookid.Count, s.P.Info.smithinglist_size, () => s.P.Smithing.onhookid.Add(m.recipe)));
 			Server.On<ImmediatelyPharmacy>((s, m) =>
-			{
-				// As smithing: without the materials the brews wait in the pharmacy queue.
-				int times = Math.Max(1, m.times);
-				if (Tables.Row("t_recipe_pharmacy", "id", m.recipe) != null && !HasMaterials(s.P, Tables.Row("t_recipe_pharmacy", "id", m.recipe), times))
-				{
-					if (s.P.Pharmacy.onhookid.Count >= s.P.Info.pharmacylist_size)
-					{
-						Error(s, Result.E_ONHOOK_OVERLISTSIZE);
-						return;
-					}
-					s.P.Pharmacy.onhookid.Add(new PharmacyRecipeListData { onhookid = m.recipe, onhooktimes = times });
-					SendQueue(s, State.PHARMACY);
-					AutoStart(s, State.PHARMACY);
-					return;
-				}
-				MakeNow(s, "t_recipe_pharmacy", m.recipe, times, ItemAddType.PHARMACYADD);
-			});
+				MakeOrQueue(s, State.PHARMACY, m.recipe, Math.Max(1, m.times), s.P.Pharmacy.onhookid.Count, s.P.Info.pharmacylist_size,
+					() => s.P.Pharmacy.onhookid.Add(new PharmacyRecipeListData { onhookid = m.recipe, onhooktimes = Math.Max(1, m.times) })));
 			Server.On<PharmacyRecipeList>((s, m) =>
 			{
 				if (m.onhookid.Count > s.P.Info.pharmacylist_size)
@@ -211,6 +181,28 @@ namespace GameServer
 			foreach (int id in m.petids)
 				s.Send(new ReplyOnhook { guid = (ulong)id, state = m.state });
 			AutoStart(s, m.state);
+		}
+
+		/// <summary>
+		/// The "immediately" requests: a recipe with its materials is made at once; without them it waits in the cell's
+		/// queue (its rows show what is missing) while the queue (queued of size) has room.
+		/// </summary>
+		static void MakeOrQueue(Session s, State state, int recipe, int times, int queued, int size, Action enqueue)
+		{
+			Dictionary<string, string> row = Tables.Row(Table(state), "id", recipe);
+			if (row != null && !HasMaterials(s.P, row, times))
+			{
+				if (queued >= size)
+				{
+					Error(s, Result.E_ONHOOK_OVERLISTSIZE);
+					return;
+				}
+				enqueue();
+				SendQueue(s, state);
+				AutoStart(s, state);
+				return;
+			}
+			MakeNow(s, Table(state), recipe, times, state == State.SMITHING ? ItemAddType.SMITHINGADD : ItemAddType.PHARMACYADD);
 		}
 
 		/// <summary>A cell with pets and a queued id starts its first id (smithing and questing have no start request).</summary>

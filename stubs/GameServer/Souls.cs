@@ -18,7 +18,7 @@ namespace GameServer
 		{
 			Server.On<EquipGlyph>(OnEquip);
 			Server.On<UnEquipGlyph>(OnUnequip);
-			Server.On<GlyphLevelUp>((s, m) => LevelUp(s, m.index, m.guid, Result.E_SOUL_LEVEL_MORE));
+			Server.On<GlyphLevelUp>((s, m) => LevelUp(s, m.index, m.guid));
 			Server.On<SoulSetOperate>((s, m) =>
 			{
 				Actor a = s.P.FindActor(m.actor_guid);
@@ -84,7 +84,7 @@ namespace GameServer
 		/// given (bag item guids) are fed one each, without any the glyph's own soul item (item_id) is fed, as many as the
 		/// next level needs (all or nothing). Levels go up while the experience reaches next_exp (100 x level).
 		/// </summary>
-		static void LevelUp(Session s, int uindex, List<ulong> materials, Result atMax)
+		static void LevelUp(Session s, int uindex, List<ulong> materials)
 		{
 			PlayerState p = s.P;
 			Glyph g;
@@ -95,7 +95,7 @@ namespace GameServer
 			}
 			if (g.level >= MaxLevel)
 			{
-				s.Op(atMax, LogicOpType.GlyphOp, ItemOpType.SoulLevel);
+				s.Op(Result.E_SOUL_LEVEL_MORE, LogicOpType.GlyphOp, ItemOpType.SoulLevel);
 				return;
 			}
 			Dictionary<string, string> row = Tables.Row("t_glyph", "index", uindex);
