@@ -83,7 +83,8 @@ namespace GameServer
 			return x;
 		}
 
-		static List<Actor> PvpTeam(PlayerState p)
+		/// <summary>The heroes of the player's arena team (PVP_FIGHT_FORMA), else the common team.</summary>
+		public static List<Actor> PvpTeam(PlayerState p)
 		{
 			List<Actor> team = new List<Actor>();
 			FormationInfo f;
@@ -103,7 +104,7 @@ namespace GameServer
 			ArenaPlayer a = new ArenaPlayer
 			{
 				player_guid = p.Guid, name = p.Info.name, starlevel = 0, level = p.Info.level, segment = 0, rank = p.ArenaRank - 1,
-				fight_value = p.FightValue(), lastwin = 0, headIndex = p.Info.head, actors = new ArenaActors()
+				fight_value = Battles.Power(PvpTeam(p)), lastwin = 0, headIndex = p.Info.head, actors = new ArenaActors()
 			};
 			foreach (Actor x in PvpTeam(p))
 				a.actors.actor.Add(ArenaActorOf(p, x));
@@ -128,7 +129,7 @@ namespace GameServer
 			foreach (PlayerState p in Ranked())
 				if (p != s.P && h.competitions.Count < 5)
 				{
-					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = p.FightValue(), win = Beaten(s.P).Contains(p.Guid) ? 1 : 0 };
+					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = Battles.Power(PvpTeam(p)), win = Beaten(s.P).Contains(p.Guid) ? 1 : 0 };
 					foreach (Actor a in PvpTeam(p))
 						o.actor_profession.Add((int)a.profession);
 					h.competitions.Add(o);

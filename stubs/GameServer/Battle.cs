@@ -321,6 +321,12 @@ namespace GameServer
 			s.Send(new RetGoingBattle { ret = Result.S_OK, battle_type = BattleType.MAP_FIGHT, battle_id = scene });
 		}
 
+		/// <summary>The heroes a side fights with: its arena team in arena and hourly fights, else its common team.</summary>
+		static List<Actor> Fighters(PlayerState p, BattleType type)
+		{
+			return type == BattleType.PEOPLE_VS_PEOPLE || type == BattleType.HOURS_PEOPLE_VS_PEOPLE ? Arena.PvpTeam(p) : Team(p);
+		}
+
 		public static List<Actor> Team(PlayerState p)
 		{
 			List<Actor> team = new List<Actor>();
@@ -441,7 +447,7 @@ namespace GameServer
 			};
 		}
 
-		static int Power(List<Actor> team)
+		public static int Power(List<Actor> team)
 		{
 			int sum = 0;
 			foreach (Actor a in team)
@@ -463,7 +469,7 @@ namespace GameServer
 			PlayerState p = s.P;
 			BattleType type = p.Info.Cur_BattleType == BattleType.BATTLE_DEFAULT ? BattleType.MAP_FIGHT : p.Info.Cur_BattleType;
 			int id = (int)p.Info.Cur_BattleId;
-			List<Actor> team = Team(p);
+			List<Actor> team = Fighters(p, type);
 			if (team.Count == 0)
 				return;
 			bool pvp = type == BattleType.PEOPLE_VS_PEOPLE || type == BattleType.HOURS_PEOPLE_VS_PEOPLE || type == BattleType.PLAYER_SOLO_PLAYER;
@@ -481,7 +487,7 @@ namespace GameServer
 			if (pvp)
 			{
 				ArenaActors known = new ArenaActors();
-				List<Actor> theirs = Battles.Team(opponent);
+				List<Actor> theirs = Fighters(opponent, type);
 				// A PvP fight goes to the team of the higher fight value (the home team on a tie).
 				lost = Power(team) < Power(theirs);
 				for (int i = 0; i < theirs.Count; i++)
@@ -783,7 +789,7 @@ namespace GameServer
 				World.AddCoin(s, gold, CoinAddType.DropAdd);
 				World.AddPlayerExp(s, Math.Max(1, exp / 2));
 			}
-			foreach (Actor a in Team(p))
+			foreach (Actor a in Fighters(p, type))
 				World.AddActorExp(s, a, exp);
 		}
 	}

@@ -26,18 +26,22 @@ namespace GameTests
 			return arena;
 		}
 
-		/// <summary>The arena team from the arena's formation button (FORMATION_SELECTOR in arena mode): the first hero, saved.</summary>
-		static void SetArenaTeam(Player player, Arena arena)
+		/// <summary>The arena team from the arena's formation button (FORMATION_SELECTOR in arena mode): the first heroes ticked, saved.</summary>
+		static void SetArenaTeam(Player player, Arena arena, int heroes = 1)
 		{
 			arena.OnAdjustFormationClicked();
 			FormationModify modify = Global.GetUiManager().OpenPanel(UI_NAME.FORMATION_SELECTOR, false).GetComponent<FormationList>().m_FormationInfo;
-			FormationActorToSelect hero = modify.m_FormationActor.m_ToSelectActor[0];
-			if (!hero.m_Check.value)
-				hero.m_Check.OnClick();
-			modify.m_FormationActor.OnActorClicked(hero.m_Guid);
-			Assert.Equal(new[] { Game.Game.player[0] }, modify.m_ActorGuids.ToArray());
+			for (int i = 0; i < heroes; i++)
+			{
+				FormationActorToSelect hero = modify.m_FormationActor.m_ToSelectActor[i];
+				if (!hero.m_Check.value)
+					hero.m_Check.OnClick();
+				modify.m_FormationActor.OnActorClicked(hero.m_Guid);
+				Assert.Equal(Game.Game.player[i], modify.m_ActorGuids[i]);
+			}
+			Assert.Equal(heroes, modify.m_ActorGuids.Count);
 			modify.OnSave();
-			Assert.True(GameStart.Run(player, () => Game.Game.formation.GetCurTeamMemberCount() == 1, 10), GameStart.Tail());
+			Assert.True(GameStart.Run(player, () => Game.Game.formation.GetCurTeamMemberCount() == heroes, 10), GameStart.Tail());
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.ARENA));
 		}
 
@@ -68,12 +72,20 @@ namespace GameTests
 		[Fact]
 		public void ArenaShowsRanksAndFightsAnOpponent()
 		{
-			// The rival ranked just above the player: a level-9 hero (fight value 900).
+			// The rival ranked just above the player: a level-9 hero (fight value 900). The player has a level-1 hero in the
+			// common team and a level-10 one (1000) outside it.
 			string rivalAccount = GameStart.VeteranAccount("a21r", null, p => { p.Actors[0].level = 9; GameServer.World.SetLevelStats(p.Actors[0]); });
-			Player player = GameStart.Veteran("a21");
+			Player player = GameStart.Veteran("a21", p =>
+			{
+				Actor second = GameServer.World.NewActor(p, 1);
+				second.level = 10;
+				GameServer.World.SetLevelStats(second);
+				p.Actors.Add(second);
+			});
 			Arena arena = OpenArena(player);
 			DynamicAreaManager m = Game.Game.arena;
 			GameServer.PlayerState me = ServerSide();
+			Assert.Equal(me.Actors[0].fight_value, m.GetMyselfArenaData().fight_value);	// the team's, not all the heroes'
 			Assert.Equal("5", arena.m_ArenaRemainTimes.text);
 			Assert.False(arena.m_PvpPanel.gameObject.activeSelf);
 
@@ -133,9 +145,11 @@ namespace GameTests
 			Assert.Equal(myRank, m.GetMyselfArenaData().rank);
 			Assert.Equal(0, Game.Game.player.Honor);
 
-			// Nine levels up (1000 against 900) the same challenge is won; the win swaps the ranks.
-			LevelUp(player, 9);
+			// With the level-10 hero in the arena team too (1110 against 900) the same challenge is won, though the common
+			// team (110) is not changed; the win swaps the ranks.
 			arena = OpenArena(player);
+			SetArenaTeam(player, arena, 2);
+			Assert.Equal(new[] { Game.Game.player[0] }, ServerSide().Team.ToArray());
 			arena.OnPvpTabClicked();
 			target = arena.m_Competitions[0];
 			Assert.Equal(best.player_guid, target.m_Guid);
