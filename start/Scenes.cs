@@ -100,17 +100,23 @@ namespace Start
 			else Debug.LogError("host: no scene named " + level);
 		}
 
-		/// <summary>Runs frames of 1/30 s until done() holds, pausing pauseMs of real time between frames so the
-		/// network threads keep up; false when realSeconds pass first.</summary>
-		public static bool RunUntil(Func<bool> done, double realSeconds, Action eachFrame = null, int pauseMs = 2)
+		static readonly System.Diagnostics.Stopwatch s_Clock = System.Diagnostics.Stopwatch.StartNew();
+		static double s_LastFrame = -1;
+
+		/// <summary>Runs frames until done() holds, each advancing game time by the real time since the frame before, as
+		/// a player does (so Time.time follows the wall clock); between frames it pauses so the network threads keep up,
+		/// 2 ms at least and up to a 30th of a second a frame (a phone player's frame rate). False when realSeconds pass first.</summary>
+		public static bool RunUntil(Func<bool> done, double realSeconds, Action eachFrame = null)
 		{
 			DateTime end = DateTime.UtcNow.AddSeconds(realSeconds);
 			while (DateTime.UtcNow < end)
 			{
 				if (done()) return true;
-				Host.RunFrames(1);
+				double now = s_Clock.Elapsed.TotalSeconds;
+				Host.RunFrames(1, s_LastFrame < 0 ? 1f / 30f : (float)(now - s_LastFrame));
+				s_LastFrame = now;
 				if (eachFrame != null) eachFrame();
-				if (pauseMs > 0) Thread.Sleep(pauseMs);
+				Thread.Sleep(Math.Max(2, (int)((now + 1.0 / 30 - s_Clock.Elapsed.TotalSeconds) * 1000)));
 			}
 			return done();
 		}

@@ -100,6 +100,8 @@ namespace Game
                 // Cleared so a later Connect can open a fresh connection.
                 _conn = null;
             }
+            // The delayed messages belong to the closed connection: none is replayed into the next login.
+            m_BufferedMessage.Clear();
         }
 
         public override void SetServerIp(string ip)

@@ -46,11 +46,12 @@ namespace GameTests
 		}
 
 		/// <summary>Waits for the fight's result screen (BattleResult), reads its continue button ("继续挑战" after a win,
-		/// "继续尝试" after a loss) and goes back to idle fighting as its cancel button does, until the map battle is on.</summary>
+		/// "继续尝试" after a loss) and goes back to idle fighting as its cancel button does, until the map battle is on. A new skill
+		/// notice of a level-up, shown first, is closed.</summary>
 		static string FightResult(Player player)
 		{
 			Game.BattleResult result = null;
-			Assert.True(GameStart.Run(player, () => (result = GameStart.Shown<Game.BattleResult>()) != null, 30), GameStart.Tail());
+			Assert.True(BattleJobs.Until(player, () => (result = GameStart.Shown<Game.BattleResult>()) != null, 30), GameStart.Tail());
 			Idle(player, 0.2);
 			string text = result.m_ContinueButton.transform.Find("Label").GetComponent<UILabel>().text;
 			result.OnCancelClicked();
@@ -58,15 +59,14 @@ namespace GameTests
 			return text;
 		}
 
-		/// <summary>Levels the player's heroes up as the chat's GM command does (fight value 100 a level, plus the worn gear's); the level-up tips and
-		/// new skill notices that follow are closed as the player would.</summary>
+		/// <summary>Levels the player's heroes up as the chat's GM command does (fight value 100 a level, plus the worn gear's); the level-up tips
+		/// are closed as the player would (the new skill notices, three seconds later, by FightResult).</summary>
 		static void LevelUp(Player player, int levels)
 		{
 			int level = ServerSide().Actors[0].level + levels;
 			Game.Game.player.GameMasterCommand("alvup " + levels);
 			Assert.True(BattleJobs.Until(player, () => ServerSide().Actors[0].level == level && GameStart.Shown<GuiderLevelUpTips>() != null, 10), GameStart.Tail());
 			GameStart.Shown<GuiderLevelUpTips>().OnCloseClicked();
-			BattleJobs.Until(player, () => false, 1);
 		}
 
 		[Fact]

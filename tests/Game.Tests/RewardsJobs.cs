@@ -539,9 +539,9 @@ namespace GameTests
 			challenges.TakeReward(Challenges.KILL_COW_KING);
 			Assert.False(Until(player, () => Game.Game.bag.GetAllEquipmentInBag().Count(e => e.m_EquipmentData.id == 1013) != pieces + 1, 1));
 
-			// Within ten seconds of game time: frames paced at 20 ms of real time, about the pace the server's script keeps.
+			// Within ten seconds of game time, which follows the wall clock as the server's script does.
 			challenges.HelpChallenge(Challenges.KILL_ANDARIEL_IN_TIME);
-			Assert.True(Scenes.RunUntil(() => (Server().Info.challenge_bitmap & 2) == 2, 20, player.Act, 20), GameStart.Tail());
+			Assert.True(Until(player, () => (Server().Info.challenge_bitmap & 2) == 2, 20), GameStart.Tail());
 			Assert.Equal(BattleType.BOSS_CHALLENGE, BattleJobs.Ground().m_BattleMode);
 			Assert.True(Until(player, () => Game.Game.player.HasDefeatedBossLevel == 7), GameStart.Tail());
 		}
