@@ -101,12 +101,13 @@ namespace GameServer
 		public static ArenaPlayer PlayerOf(PlayerState p)
 		{
 			Ranked();
+			List<Actor> team = PvpTeam(p);
 			ArenaPlayer a = new ArenaPlayer
 			{
 				player_guid = p.Guid, name = p.Info.name, starlevel = 0, level = p.Info.level, segment = 0, rank = p.ArenaRank - 1,
-				fight_value = Battles.Power(PvpTeam(p)), lastwin = 0, headIndex = p.Info.head, actors = new ArenaActors()
+				fight_value = Battles.Power(team), lastwin = 0, headIndex = p.Info.head, actors = new ArenaActors()
 			};
-			foreach (Actor x in PvpTeam(p))
+			foreach (Actor x in team)
 				a.actors.actor.Add(ArenaActorOf(p, x));
 			return a;
 		}
@@ -129,8 +130,9 @@ namespace GameServer
 			foreach (PlayerState p in Ranked())
 				if (p != s.P && h.competitions.Count < 5)
 				{
-					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = Battles.Power(PvpTeam(p)), win = Beaten(s.P).Contains(p.Guid) ? 1 : 0 };
-					foreach (Actor a in PvpTeam(p))
+					List<Actor> team = PvpTeam(p);
+					HoursArenaOpponentPlayer o = new HoursArenaOpponentPlayer { player_guid = p.Guid, name = p.Info.name, fight_value = Battles.Power(team), win = Beaten(s.P).Contains(p.Guid) ? 1 : 0 };
+					foreach (Actor a in team)
 						o.actor_profession.Add((int)a.profession);
 					h.competitions.Add(o);
 				}

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Beltefen;
 using Game;
-using Start;
 using Player = Start.Player;
 using UnityEngine;
 using Xunit;
