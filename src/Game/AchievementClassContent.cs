@@ -74,7 +74,7 @@ namespace Game
 			foreach(int gid in groupids)
 			{
                 PlayerAchievementData rData = player.GetAchievementGroup(gid);
-                Achievement achievement = AchievementMgr.GetAchievement(rData.achieve_group_id, rData.achieve_rewardlevel + 1);
+                Achievement achievement = rData == null ? null : AchievementMgr.GetAchievement(rData.achieve_group_id, rData.achieve_rewardlevel + 1);
                 
                 if (achievement != null)
                 {
@@ -93,7 +93,7 @@ namespace Game
             foreach (int gid in groupids)
             {
                 PlayerAchievementData rData = player.GetAchievementGroup(gid);
-                Achievement achievement = AchievementMgr.GetAchievement(rData.achieve_group_id, rData.achieve_rewardlevel + 1);
+                Achievement achievement = rData == null ? null : AchievementMgr.GetAchievement(rData.achieve_group_id, rData.achieve_rewardlevel + 1);
 
                 if (achievement != null)
                 {
