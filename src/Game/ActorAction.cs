@@ -408,6 +408,8 @@ namespace Game
 
         public void ActorRevive()
         {
+            // A revived actor's next lethal hit shows its death again.
+            m_NoShowDeath = false;
             StateMachine(EVENT.REVIVE);
 
             MasterAudio.PlaySound ("Battle_Resurrection");
