@@ -129,9 +129,10 @@ namespace Game
 				return;	
 			}
 			
-			// An empty list leaves the previous bars and pie on screen unchanged.
+			// An empty list hides the previous bars and pie.
 			if (m_ActorStatistics.skill_damage.Count <= 0) {
 				Game.GameLog(DEBUG_LOG_MODULE.UNKNOWN, "no m_Statistics data");
+				ClearStatistics();
 				return;	
 			}
 
@@ -164,6 +165,7 @@ namespace Game
 			// Returning here also keeps the percent division and bar scaling from dividing by
 			// zero.
 			if (total == 0) {
+				ClearStatistics();
 				return;
 			}
 
