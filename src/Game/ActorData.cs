@@ -239,7 +239,7 @@ namespace Game
                 foreach (var cd in m_CDSet)
                 {
                     float t = cd.time;
-                    t -= Time.deltaTime;
+                    t -= 1.0f - m_CheckCdInterval;
                     if (t <= 0)
                     {
                         CheckedCDs.Add(cd);
@@ -783,7 +783,7 @@ namespace Game
                 buildId = m_ActiveEquipBuildNum;
             }
             int[] property = new int[(int)PropertyType.PROPERTY_MAX_MAX];
-            int[] orginProperty = GetEquipBuildPropertyAddNakedProperty(m_ActiveEquipBuildNum);
+            int[] orginProperty = GetEquipBuildPropertyAddNakedProperty(buildId);
             ulong[] orginEquipSuit = new ulong[Define.EQUIPMENT_MAX_COUNT];  //原来的装备
             ulong[] changedEquipSuit = new ulong[Define.EQUIPMENT_MAX_COUNT];    //改变后的装备
             int[] equipBaseProperty = e.GetBaseProperty();
