@@ -228,9 +228,9 @@ namespace Game
                 }
             }
 
-            // Fight-value changes are not filtered by actor guid, unlike EQUIP_BUILD, so any
+            // Fight-value changes are filtered by actor guid, like EQUIP_BUILD, so only this
             // actor's change animates this label.
-            if (type == ActorManager.ACTOR_DATA_CHANGE_TYPE.FIGHT_VALUE)
+            if (type == ActorManager.ACTOR_DATA_CHANGE_TYPE.FIGHT_VALUE && guid == m_CurrentActorGuid)
             {
                 int delta = value - oldValue;
                 if (delta > 0)
@@ -593,11 +593,11 @@ namespace Game
                 // than the arrow symbols.
                 bool Shorrt = false;
                 m_Attack.text += getSufixString(Shorrt, attack[0], attack[1]);
-                // The rate suffixes are divided by 100 on both sides, so the shown difference is
-                // the raw difference scaled down by 100.
-                m_CritRate.text += getSufixString(Shorrt, critRate[0] / 100, critRate[1] / 100);
+                // The rate suffixes are scaled by 100 to match the percentages shown above, and
+                // the crit damage suffix is divided by 100 like its base value.
+                m_CritRate.text += getSufixString(Shorrt, critRate[0] * 100, critRate[1] * 100);
                 m_CritDamage.text += getSufixString(Shorrt, critDamage[0] / 100, critDamage[1] / 100);
-                m_DodgeRate.text += getSufixString(Shorrt, dodgeRate[0] / 100, dodgeRate[1] / 100);
+                m_DodgeRate.text += getSufixString(Shorrt, dodgeRate[0] * 100, dodgeRate[1] * 100);
                 m_HP.text += getSufixString(Shorrt, hp[0], hp[1]);
                 m_Defence.text += getSufixString(Shorrt, defence[0], defence[1]);
                 m_Resist.text += getSufixString(Shorrt, resist[0], resist[1]);
@@ -608,17 +608,16 @@ namespace Game
 
                 m_FightPowerIncreament.text = getSufixString(Shorrt, fightvalue[0], fightvalue[1]);
 
-                // Plain assignment, not +=, so when the sets differ these labels show only the
-                // suffix and the base value written above is lost. The same applies to the damage,
-                // reduce damage and treat labels below.
-                m_Strength.text = getSufixString(Shorrt, strength[0], strength[1]);
-                m_Agility.text = getSufixString(Shorrt, agility[0], agility[1]);
-                m_Intelligence.text = getSufixString(Shorrt, intelligence[0], intelligence[1]);
-                m_Spirit.text = getSufixString(Shorrt, spirit[0], spirit[1]);
+                // The suffix is appended to the base value written above. The same applies to the
+                // damage, reduce damage and treat labels below.
+                m_Strength.text += getSufixString(Shorrt, strength[0], strength[1]);
+                m_Agility.text += getSufixString(Shorrt, agility[0], agility[1]);
+                m_Intelligence.text += getSufixString(Shorrt, intelligence[0], intelligence[1]);
+                m_Spirit.text += getSufixString(Shorrt, spirit[0], spirit[1]);
 
-                m_Damage.text = getSufixString(Shorrt, damage[0], damage[1]);
-                m_ReduceDamage.text = getSufixString(Shorrt, reduceDamage[0], reduceDamage[1]);
-                m_Treat.text = getSufixString(Shorrt, treat[0], treat[1]);
+                m_Damage.text += getSufixString(Shorrt, damage[0], damage[1]);
+                m_ReduceDamage.text += getSufixString(Shorrt, reduceDamage[0], reduceDamage[1]);
+                m_Treat.text += getSufixString(Shorrt, treat[0], treat[1]);
             }
         }
 
@@ -867,7 +866,10 @@ namespace Game
                 // This gives a voice index of 1 to 3, played once after SetCurrentActor. m_Shoot
                 // is cleared so later refreshes stay silent.
                 int soundIndex = UnityEngine.Random.Range(1, 4);
-                actorSound.playVoice(soundIndex);
+                if (actorSound != null)
+                {
+                    actorSound.playVoice(soundIndex);
+                }
 
                 m_Shoot = false;
             }
@@ -998,15 +1000,15 @@ namespace Game
         }
 
         /// <summary>
-        /// Unequips every slot of the current build. The slot check uses the one-argument
-        /// GetEquipmentOnSlot, which has no build parameter.
+        /// Unequips every slot of the current build. The slot check reads the slots of that same
+        /// build.
         /// </summary>
         public void OneKeyNothing()
         {           
             ActorData actor = Game.actors.FindActor(m_CurrentActorGuid);
             for (int i = 0; i < (int)(EquipmentSlot.EQUIPMENT_MAX); ++i)
             {
-                ulong equipmentID = actor.GetEquipmentOnSlot((EquipmentSlot)i);
+                ulong equipmentID = actor.GetEquipmentOnSlot((EquipmentSlot)i, m_CurrentBuild);
                 if (equipmentID != ulong.MaxValue)
                 {
                     Game.bag.Unequip(m_CurrentActorGuid, (EquipmentSlot)i, m_CurrentBuild);

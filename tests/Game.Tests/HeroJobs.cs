@@ -147,6 +147,12 @@ namespace GameTests
 			Assert.Equal(ulong.MaxValue, heads[1].m_ActorGuid);
 			Assert.True(heads[1].m_Lock.gameObject.activeSelf);
 			int strength = int.Parse(stats.m_Strength.text), fight = first.fight_value;
+			// Another equipment set, as its number button selects it: the stats keep their values, with no change to show.
+			stats.OnBuildClicked(first.m_ActiveEquipBuildNum == 0 ? 1 : 0);
+			Wait(() => false, 0.2);
+			Assert.True(stats.m_ActiveButton.activeSelf);
+			Assert.Equal(strength.ToString(), stats.m_Strength.text);
+			stats.OnBuildClicked(first.m_ActiveEquipBuildNum);
 
 			p.GameMasterCommand("addactor");
 			Assert.True(Wait(() => p.ActorCount == 2 && heads[1].m_ActorGuid != ulong.MaxValue), GameStart.Tail());
