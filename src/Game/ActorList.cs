@@ -186,7 +186,7 @@ namespace Game
         {
             // Browsing stops at the last filled slot. For example, with m_Count 3, index 2 cannot
             // move to the next actor.
-            if (m_CurrentSelectedIndex == m_Count - 1)
+            if (m_CurrentSelectedIndex >= m_Count - 1)
                 return;
 
             // Moving onto a locked slot passes MaxValue, which opens the unlock info instead of
