@@ -71,27 +71,28 @@ namespace Game
 			this.GetComponent<Animation> ().Play ("WidgetFadeIn");
 
 			ActorData avatar = null;
-			m_IsHyper = isHyper;
 
 			// Before switching actors the edits for the previous one are saved; m_CurrentActorGuid
 			// still holds the old actor here, and OnMedicOptionChanged saves to it.
-			if (!isHyper && m_CurrentActorGuid != UInt64.MaxValue) {
-				avatar = Game.actors.FindActor(guid);
+			if (!m_IsHyper && m_CurrentActorGuid != UInt64.MaxValue) {
+				avatar = Game.actors.FindActor(m_CurrentActorGuid);
 				if (avatar != null)
 				{
 					OnMedicOptionChanged();
 				}
 			}
 
+			m_IsHyper = isHyper;
 			m_CurrentActorGuid = guid;
 			if (isHyper) {
 				avatar = Game.hyper.GetActor (guid);
-				// avatar is used here before the null check below, so an unknown guid fails on
-				// this line.
-				m_Title.text = "查看[ff7900]" + avatar.name + "[-]的药水使用规则";
+				// The title is only set when the guid was found.
+				if (avatar != null)
+					m_Title.text = "查看[ff7900]" + avatar.name + "[-]的药水使用规则";
 			} else {
 				avatar = Game.actors.FindActor (guid);
-				m_Title.text = "设置[ff7900]" + avatar.name + "[-]的药水使用规则";
+				if (avatar != null)
+					m_Title.text = "设置[ff7900]" + avatar.name + "[-]的药水使用规则";
 			}
 
 			if (avatar != null)
