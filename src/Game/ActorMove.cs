@@ -821,7 +821,7 @@ namespace Game
             m_vec2LastDistance = Vector2.zero;
             if (m_fMoveSpeed <= 0)
             {
-                m_fMoveSpeed = speed;
+                m_fMoveSpeed = m_LastSpeed;
             }
 
             m_HasTarget = true;
