@@ -1203,6 +1203,10 @@ namespace Game
             {
                 return m_Class;
             }
+            set
+            {
+                m_Class = value;
+            }
         }
         public State state
         {

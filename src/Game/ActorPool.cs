@@ -71,8 +71,9 @@ namespace Game
 					if(arenaActor != null)
 					{
 						// An arena opponent that is not in the actor list gets a new ActorData
-						// that only has a name.
+						// that only has a name and a profession.
 						data = new ActorData();
+						data.profession = arenaActor.profession;
 						data.name = staticactormgr.GetNameByProfession(arenaActor.profession);
 					}else
 					{
