@@ -255,6 +255,7 @@ namespace Game
             this.m_NextSkillName.text = string.Empty;
             this.m_SkillChargeProcess.fillAmount = 0f;
             this.m_CurrentSkillId = -1;
+            this.m_NextSkillTime = -1f;
         }
 
         /// <summary>
@@ -292,6 +293,7 @@ namespace Game
             // Cleared before the skill query, so a bar reused from another hero carries no old
             // skill into GetCurrentActiveSkill.
             this.m_CurrentSkillId = -1;
+            this.m_SkillStartTimer = -1f;
             base.gameObject.SetActive(true);
             this.SetHp(Hp, HpMax, true);
             this.m_Head.spriteName = Head;
@@ -301,6 +303,9 @@ namespace Game
             if (Isbak)
             {
                 this.m_HpNow.text = "备战中";
+                this.m_NextSkillName.text = string.Empty;
+                this.m_SkillChargeProcess.fillAmount = 0f;
+                this.m_NextSkillTime = -1f;
             }
             else
             {
