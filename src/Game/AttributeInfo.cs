@@ -283,8 +283,8 @@ namespace Game
 					tips = "[00ff00]" + Game.attributemng.GetTipsAttributeDescription(21, value) + "[-]";
 					AddTipsToList(tips);
 
-					value = avatar.GetProperty (PropertyType.HPFinal, ( int )avatar.m_ActiveEquipBuildNum);
-					tips = "[00ff00]" + Game.attributemng.GetTipsAttributeDescription(57, value) + "[-]";
+					value = avatar.GetProperty (PropertyType.DamageDownFromDemonPercent, ( int )avatar.m_ActiveEquipBuildNum);
+					tips = "[00ff00]" + Game.attributemng.GetTipsAttributeDescription(22, value) + "[-]";
 					AddTipsToList(tips);
 
 					value = avatar.GetProperty (PropertyType.DamageDownFromElietPercent, ( int )avatar.m_ActiveEquipBuildNum);
