@@ -466,7 +466,7 @@ namespace Game
             if (m_SelectFloor > 1)
             {
                 m_SelectFloor -= 1;
-                OnShowFloors();
+                ShowInfo();
 
             }
         }
@@ -478,7 +478,7 @@ namespace Game
             if (m_SelectFloor < 50)
             {
                 m_SelectFloor += 1;
-                OnShowFloors();
+                ShowInfo();
 
             }
         }
