@@ -209,11 +209,11 @@ namespace Game
                 m_CurrentCount = ilist.Count;
                 
                 // Pulls the page back when items were removed. With 30 items and page 2 (start
-                // 50), the page becomes 30/25 = 1. An exact multiple such as 50 items gives page 2
-                // with start 50, which is not below the count, so the page shows empty.
-                if(ilist.Count < m_CurrentPage * m_ItemArray.Length)
+                // 50), the page becomes (30-1)/25 = 1. An exact multiple such as 50 items gives
+                // page 1, the last full page.
+                if(ilist.Count <= m_CurrentPage * m_ItemArray.Length)
                 {
-                    m_CurrentPage = ilist.Count / m_ItemArray.Length;
+                    m_CurrentPage = Math.Max(0, (ilist.Count - 1) / m_ItemArray.Length);
                 }
                 
                 int index = m_CurrentPage * m_ItemArray.Length;
@@ -238,9 +238,9 @@ namespace Game
             {
                 m_CurrentCount = elist.Count;
                 
-                if(elist.Count < m_CurrentPage * m_ItemArray.Length)
+                if(elist.Count <= m_CurrentPage * m_ItemArray.Length)
                 {
-                    m_CurrentPage = elist.Count / m_ItemArray.Length;
+                    m_CurrentPage = Math.Max(0, (elist.Count - 1) / m_ItemArray.Length);
                 }
                 
                 int index = m_CurrentPage * m_ItemArray.Length;
