@@ -269,6 +269,16 @@ namespace Game
             {
                 return;
             }
+            if(m_FilterResult.Contains(iib.m_Guid))
+            {
+                SubOneFromResult(iib.m_Guid);
+                m_ColorCountInt[(int)iib.m_Quality]--;
+            }
+            else
+            {
+                AddOneToResult(iib.m_Guid);
+                m_ColorCountInt[(int)iib.m_Quality]++;
+            }
             RefreshCurrentWindow();
             m_ColorCount[(int)iib.m_Quality].text = m_ColorCountInt[(int)iib.m_Quality].ToString();
         }
