@@ -926,6 +926,10 @@ namespace Game{
 				{
 					foreach (int dest in Dest)
 					{
+						if (!m_BattleIndex2ActorsDict.ContainsKey(dest))
+						{
+							continue;
+						}
 						Vector3 pos = m_BattleIndex2ActorsDict[dest].m_Actor.transform.localPosition;
 						ShowLegendSkill(skill.m_Name, m_BattleIndex2ActorsDict[dest].m_Actor);
 					}
@@ -944,9 +948,8 @@ namespace Game{
 			{
 				return;
 			}
-			// The indexer throws on an unknown Dest before the null check is reached.
-			ActorInBattleGround aib = m_BattleIndex2ActorsDict[Dest];
-			if (aib != null)
+			ActorInBattleGround aib;
+			if (m_BattleIndex2ActorsDict.TryGetValue(Dest, out aib) && aib != null)
             {
                 // OptType 1 adds an impact; any other value removes it. On removal the altar UI is
                 // told too, since altar buffs come through as impacts.
@@ -1590,6 +1593,7 @@ namespace Game{
 				else
 				{
 					Game.GameLogError("can not find scene: " + sceneId);
+					return;
 				}
 
 				// The refresh bar resets only when moving from a known scene to a different one,
