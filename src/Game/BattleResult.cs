@@ -492,6 +492,7 @@ namespace Game
             }
             else
             {
+                m_CommonLabel.gameObject.SetActive(false);
                 continuelable.text = "[b]继续尝试[/b]";
                 cancellable.text = "[b]回去挂机[/b]";
 
@@ -520,6 +521,7 @@ namespace Game
             {
          
                
+                m_CommonLabel.gameObject.SetActive(false);
                 continuelable.text = "[b]继续尝试[/b]";
                 cancellable.text = "[b]回去挂机[/b]";
 
