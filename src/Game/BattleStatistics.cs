@@ -80,6 +80,9 @@ public class BattleStatistics : MonoBehaviour
 
 	public void ShowActor(int i)
 	{
+		if (m_Statistics == null) {
+			return;
+		}
 		foreach (Beltefen.ActorBattleStatistics a in m_Statistics.statistics) {
 
 			if (a.actor_guid == m_ActorGuid [i]) {
@@ -212,7 +215,7 @@ public class BattleStatistics : MonoBehaviour
 					Show();
 				}
 			} else {
-				if(m_CurrentTab == m_ActorCount - 1) {
+				if(m_CurrentTab >= Mathf.Min(m_ActorCount, 4) - 1) {
 
 				} else {
 					m_CurrentTab ++;
