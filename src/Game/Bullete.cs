@@ -189,7 +189,7 @@ namespace Game
                     {
                         if( d.m_Target != null )
                         {
-                            Vector3 te = d.m_Target.transform.parent.InverseTransformPoint(m_targetAction.m_HitPosition.transform.position );
+                            Vector3 te = d.m_Target.transform.parent.InverseTransformPoint(d.m_Target.GetComponent<ActorAction>().m_HitPosition.transform.position );
 
                             Vector3 dis = te - CurPos;
 
