@@ -181,8 +181,7 @@ namespace Game
         }
 
         /// <summary>
-        /// Hides the bubble and queues DRAW_OVER, which moves WITHDRAW back to NULL on a later pass
-        /// and removes the front message there.
+        /// Hides the bubble and queues DRAW_OVER, which moves WITHDRAW back to NULL on a later pass.
         /// </summary>
         private void Mute()
         {
@@ -272,6 +271,8 @@ namespace Game
                     {
                         Bubble(m_BubbleMessages[0]);
                         m_State = State.BUBBLE;
+                        ResetBubblePosition();
+                        m_Timer = -1;
                     }
                     break;
                 case EventEnum.MUTE:
@@ -419,10 +420,9 @@ namespace Game
                 case EventEnum.TIMER:
                     break;
                 case EventEnum.DRAW_OVER:
-                    // Front message is removed here, on DRAW_OVER, so NULL state's UPDATE picks up
-                    // the next one.
+                    // Front message was already removed by the dismissing handler, so NULL state's
+                    // UPDATE picks up the next one.
                     m_State = State.NULL;
-                    ClearFrontMessage();
                     break;
             }
         }
