@@ -184,9 +184,11 @@ namespace Game
             if (m_Go == false) return;
             if (m_ActorDirty == true && Time.time - m_Time > 0.1f)
             {
-                // A second subscription is added on top of the one made in OnActorClicked, so each
-                // handler fires twice per event on this model.
+                // Any subscription made in OnActorClicked is removed first, so each handler fires
+                // once per event on this model.
                 SkeletonAnimation anim = m_CurrentModel.GetComponent<ActorAction>().m_ObjectHierarcyRoot.GetComponent<SkeletonAnimation>();
+                anim.state.End -= HandleAnimationEnd;
+                anim.state.Event -= HandleEvent;
                 anim.state.End += HandleAnimationEnd;
                 anim.state.Event += HandleEvent;
                 m_ActorDirty = false;
