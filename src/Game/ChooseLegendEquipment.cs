@@ -159,12 +159,12 @@ namespace Game
             }
 
             ResetEquipShow(m_CurrentModel);
+            m_SelectedEquipmentIndex = -1;
 
             if (isBack == true)
             {
                 m_Select.SetActive(true);
-                // Runs after ResetEquipShow; if index 0 is already selected it opens the tips
-                // panel instead of re-equipping, so the model stays stripped.
+                // Runs after ResetEquipShow and the selection reset, so the first item is equipped again.
                 OnEquipmentChoosed(0);
 
                 SetToAnimationStart(m_AnimationEquipmentIcon, "ChooseEquipmentOut");
