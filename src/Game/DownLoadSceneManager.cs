@@ -45,10 +45,11 @@ namespace Game
         string ForcedUpdate = string.Empty;
         string PatchSize = string.Empty;
 
-        string GameResRootPath = Application.persistentDataPath;
+        string GameResRootPath = string.Empty;
 
         void Awake()
         {
+            GameResRootPath = Application.persistentDataPath;
         }
 
 	    void Start ()

@@ -17,7 +17,7 @@ namespace Game
 		private string ForcedUpdate = string.Empty;
 		private string PatchSize = string.Empty;
 
-		private string rootPath = Application.persistentDataPath;
+		private string rootPath { get { return Application.persistentDataPath; } }
 		private string baseUrl = "http://203.0.113.10:80/v1.0.0.0/AssetBundles/";
 
 		public static AssetBundleManifest m_AssetBundleManifestSync = null;
