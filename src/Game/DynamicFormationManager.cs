@@ -100,14 +100,14 @@ namespace Game
         }
 
         /// <summary>
-        /// Any non-empty formation dictionary is taken to hold the PVP formation; if only other
-        /// types arrived, the lookup throws KeyNotFoundException.
+        /// Returns the PVP formation members, or an empty list if no PVP formation has
+        /// arrived yet.
         /// </summary>
         public List<ulong> GetCurTeamMember()
         {
             //暂时作为pvp队形
             List<ulong> memberlist = new List<ulong>();
-            if (m_Formationlist.Count>0)
+            if (m_Formationlist.ContainsKey(FormationType.PVP_FIGHT_FORMA))
             {
                 foreach (var value in m_Formationlist[FormationType.PVP_FIGHT_FORMA].actors)
                 {
@@ -119,7 +119,7 @@ namespace Game
 
         public int GetCurTeamMemberCount()
         {
-            if (m_Formationlist.Count > 0)
+            if (m_Formationlist.ContainsKey(FormationType.PVP_FIGHT_FORMA))
             {
                 return m_Formationlist[FormationType.PVP_FIGHT_FORMA].actors.Count;
             }
@@ -130,7 +130,7 @@ namespace Game
         public int GetCurFormationFightValue()
         {
             int fightValue=0;
-            if (m_Formationlist.Count > 0)
+            if (m_Formationlist.ContainsKey(FormationType.PVP_FIGHT_FORMA))
             {
                 foreach (var val in m_Formationlist[FormationType.PVP_FIGHT_FORMA].actors)
                 {
