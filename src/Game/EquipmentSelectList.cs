@@ -345,10 +345,9 @@ namespace Game
                         }
                         if (e.m_EquipmentData.equipmentType == v.Value)
                         {
-                            // This profession test is narrower than CheckEquip's. Items with no
-                            // profession are not counted when a class is set, so tab counts can be
-                            // lower than the rows shown.
-                            if (m_Helper == null || e.m_EquipmentData.profession == m_Helper.m_class || m_Helper.m_class == Class.InvalidProfession)
+                            // This profession test matches CheckEquip's. Items with no
+                            // profession are counted when a class is set, as they are shown.
+                            if (m_Helper == null || e.m_EquipmentData.profession == m_Helper.m_class || m_Helper.m_class == Class.InvalidProfession || e.m_EquipmentData.profession == Class.InvalidProfession)
                             {
                                 number++;
                             }
