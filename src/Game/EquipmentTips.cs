@@ -261,9 +261,8 @@ namespace Game
                     m_Slots[slotIndex].gameObject.SetActive(true);
                 }
                 slotIndex++;   
-                // slotIndex is at least 1 here, so this condition is always true and the loop
-                // renders only the first slot.
-                if (slotIndex >= 0)
+                // The loop stops once every slot sprite has been filled.
+                if (slotIndex >= m_Slots.Length)
                 {
                     break;
                 }
@@ -304,6 +303,7 @@ namespace Game
                     {
                         if (e.m_EnhanceLevel > 0)
                         {
+                            extraAttribute = 0;
                             if (attr.m_AttrName == "Defence")
                             {
                                 extraAttribute = enhanceData.m_defence[step]; //装备防御强化值
@@ -320,10 +320,12 @@ namespace Game
                             {
                                 extraAttribute = enhanceData.m_resist[step];//抗性强化值
                             }
-                            // extraAttribute keeps its value across attributes, so an attribute
-                            // that matches none of the branches above shows and adds the bonus of
-                            // the last matched one.
-                            extraString = "[+" + extraAttribute + "]";
+                            // An attribute that matches none of the branches above shows and adds
+                            // no bonus.
+                            if (extraAttribute != 0)
+                            {
+                                extraString = "[+" + extraAttribute + "]";
+                            }
                         }
                         f = (float)(attr.m_Value + extraAttribute);
                     }
@@ -443,7 +445,7 @@ namespace Game
                                     if (e.m_EquipedToActor != ulong.MaxValue)
                                     {
                                         ActorData owner = Game.actors.FindActor(e.m_EquipedToActor);
-                                        if (owner.CheckEquipOnBody(equipID))
+                                        if (owner != null && owner.CheckEquipOnBody(equipID))
                                         {
                                             m_SuitPart[i].color = Game.equipmentmgr.GetColorForQuality(Quality.QUALITY_SET);
                                         }
@@ -500,13 +502,16 @@ namespace Game
                                 m_Suit[skilli].gameObject.SetActive(true);
                                 skilli++;
                                 index++;
-                                // This break only leaves the chunk loop; the outer loop over the
-                                // five bonuses goes on, and its next write relies on skilli still
-                                // being below m_Suit.Length.
+                                // This break only leaves the chunk loop; the check after it then
+                                // stops the outer loop over the five bonuses.
                                 if (skilli >= m_Suit.Length)
                                 {
                                     break;
                                 }
+                            }
+                            if (skilli >= m_Suit.Length)
+                            {
+                                break;
                             }
                         }
                         else
