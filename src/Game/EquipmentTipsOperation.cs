@@ -316,13 +316,14 @@ string[] ReturnStringOfActorSelector(ActorData actor)
     Equipment equipmentInBag = Game.bag.GetEquipmentInBagByGuid(m_EquipmentGuid);
     if (equipmentInBag != null)
     {
-        // Caches the slot worked out for this actor in a field. Later rows and later Equip calls
-        // reuse it instead of working it out again.
-        if (m_CurrentSlot == Beltefen.EquipmentSlot.EQUIPMENT_INVALID)
+        // Works out the slot for this actor when none was set, without storing it, so each row
+        // uses its own actor's slot.
+        Beltefen.EquipmentSlot rowSlot = m_CurrentSlot;
+        if (rowSlot == Beltefen.EquipmentSlot.EQUIPMENT_INVALID)
         {
-            m_CurrentSlot = Game.equipmentmgr.GetEquipmentSlotByType(equipmentInBag.m_EquipmentData.equipmentType, actor.guid);
+            rowSlot = Game.equipmentmgr.GetEquipmentSlotByType(equipmentInBag.m_EquipmentData.equipmentType, actor.guid);
         }
-        actor.FightValueChangedAfterEquipThisEquipment(m_CurrentSlot, equipmentInBag, out attack, out tough, out heal);
+        actor.FightValueChangedAfterEquipThisEquipment(rowSlot, equipmentInBag, out attack, out tough, out heal);
     }
 
     string attackString = attack.ToString();
