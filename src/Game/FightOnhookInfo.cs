@@ -365,6 +365,7 @@ namespace Game
             m_InvadeMyScore.text        = string.Empty;
             m_InvadeLastTime.text       = string.Empty;
             m_InvadeRemainTime.text     = string.Empty;
+            m_LastSetScoreTime          = 0;
         }
 
         /// <summary>
@@ -673,6 +674,7 @@ namespace Game
         /// </summary>
         public void SetMode(BattleType type)
         {
+            m_LastSetScoreTime = 0;
             m_FightType = type;
             if (m_FightType == BattleType.MAP_FIGHT)
             {
