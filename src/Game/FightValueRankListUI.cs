@@ -69,8 +69,8 @@ namespace Game
         void OnEnable()
         {
 			Game.fightvalue.OnPlayerFightValueUpdate +=OnRankListUpdate;
-			// The send flag is only reset here, so at most one request goes out for each time the
-			// panel is enabled.
+			// The send flag is reset here and when a list update arrives, so at most one request
+			// is pending at a time.
 			send = false;
         }
 
@@ -152,6 +152,7 @@ namespace Game
 
 		void OnRankListUpdate()
 		{
+			send = false;
 			UpdateList();
 		}
 
