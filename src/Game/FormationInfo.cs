@@ -33,6 +33,10 @@ namespace Game
                 m_HeadIcon[i].spriteName = string.Empty;
             }
             Beltefen.FormationInfo formaion_info = Game.formation.GetFormationByType((FormationType)m_FormationType);
+            if (formaion_info == null)
+            {
+                return;
+            }
 
             int count = 0;
             int fightvalue = 0;
@@ -43,6 +47,8 @@ namespace Game
                 if (actor_guid.actor_guid != ulong.MaxValue && count < m_HeadIcon.Length)
                 {
                     ActorData data = Game.actors.FindActor(actor_guid.actor_guid);
+                    if (data == null)
+                        continue;
                     m_HeadIcon[count].spriteName = data.head;
                     fightvalue += data.CalculateAttack(actor_guid.equipbuild);
                     fightvalue += data.CalculateDefence(actor_guid.equipbuild);
