@@ -203,6 +203,7 @@ namespace Game
 				m_RefreshCountTitle.gameObject.SetActive( false );
 				m_RefreshCount.gameObject.SetActive( false );
 				m_LuckyValueProgressBar.gameObject.SetActive(false);
+                m_RefreshSeconds = 0;
                 m_RefreshTime.text = "购买不限次数！";
 				m_RefreshBtn.gameObject.SetActive( false );
 				m_AddRefreshTimeButton.gameObject.SetActive(false);
