@@ -80,7 +80,7 @@ namespace Game
                 case ChoiceType.eEquipGet:
                     {
                         AddTipsToList("赌博商店", string.Empty, true, CommonDefine.ChoiceType.eGambelStore);
-                        AddTipsToList("地狱商店", string.Empty, true, CommonDefine.ChoiceType.eBuySecretEquip);
+                        AddTipsToList("地狱商店", string.Empty, true, CommonDefine.ChoiceType.eBableStore);
                         AddTipsToList("荣誉商店", string.Empty, true, CommonDefine.ChoiceType.eArenaStore);
                         // This row has its button hidden and eDefault as its target, so it is
                         // shown as information only.
