@@ -645,6 +645,7 @@ namespace Game
                 if (attr.m_AttrName != string.Empty && attr.m_AttrName != "-1")
                 {
                     float attrValue = attr.m_Value;
+                    enhanceValue = 0;
                     if (currLevelData != null)
                     {
                         switch (attr.m_AttrName)
