@@ -296,7 +296,7 @@ namespace Game
 						level = srcItem.level;
 					}
 				}
-				listItemObj.transform.FindChild("EffectContent").GetComponent<UILabel>().text = legendAttr.GetLegendDescription(level, true);
+				listItemObj.transform.FindChild("EffectContent").GetComponent<UILabel>().text = legendAttr != null ? legendAttr.GetLegendDescription(level, true) : string.Empty;
 			}
 
 

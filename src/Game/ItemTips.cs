@@ -284,9 +284,12 @@ namespace Game
                 {
                     lvl = level;
                 }
-                // If there is no legend data for this id, data is null and this line throws.
-                m_GlyphLevel.text = lvl.ToString() + "/" + data.m_max_level.ToString();
-                m_GlyphLescription.text = data.GetLegendDescription(lvl, true);
+                // Without legend data for this id the level and description stay unset.
+                if (data != null)
+                {
+                    m_GlyphLevel.text = lvl.ToString() + "/" + data.m_max_level.ToString();
+                    m_GlyphLescription.text = data.GetLegendDescription(lvl, true);
+                }
                 m_Contant[5].gameObject.SetActive(true);
                 m_LeftBtn.gameObject.SetActive(true);
                 m_LeftType.text = "[b]分解[/b]";
