@@ -140,6 +140,10 @@ namespace Game
                         string strDesc = attributemng.GetTipsAttributeDescription(gdata.base_attri_type_0, gdata.base_attri_value_0);
                         m_BaseDesc.text = strDesc;
                     }
+                    else
+                    {
+                        m_BaseDesc.text = string.Empty;
+                    }
                     // 主属性 用策划配置的valueEx字段 5
                     int index = 5;
                     // The slot array needs at least 7 entries here, since index 6 is read below.
