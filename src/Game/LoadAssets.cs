@@ -109,7 +109,7 @@ namespace Game
                         string long_type_model_name = full_path.Substring(14, full_path.Length - 14);
 
                         //long_type_model_name ===》 (ItemsClothing/ITEM_CLOTHING00000)
-                        long_type_model_name = long_type_model_name.Substring(1, long_type_model_name.Length - 2);
+                        long_type_model_name = long_type_model_name.Substring(1, long_type_model_name.Length - 2).Trim('"');
 
                         //已经放到allAssetBundleName中，应该没有重复的key.有的话，应该是哪里出错了
                         if (m_allAssetBundleNameInType.ContainsKey(long_type_model_name))
@@ -169,7 +169,7 @@ namespace Game
                         string long_type_model_name = temp.Substring(14, temp.Length - 14);
 
                         //long_type_model_name ===》 (ItemsClothing/ITEM_CLOTHING00000)
-                        long_type_model_name = long_type_model_name.Substring(1, long_type_model_name.Length - 2);
+                        long_type_model_name = long_type_model_name.Substring(1, long_type_model_name.Length - 2).Trim('"');
 
                         //已经放到allAssetBundleName中，应该没有重复的key.有的话，应该是哪里出错了
                         if (m_allAssetBundleNameInType.ContainsKey(long_type_model_name))
