@@ -128,7 +128,7 @@ namespace Game
 				return false;
 			}
 
-			string saveFullPath = savePath + "/" + fileName;
+			string saveFullPath = filePath + "/" + fileName;
 			Debug.Log("Saving file: " + saveFullPath);
 			// 开始保存
 			try
@@ -175,6 +175,7 @@ namespace Game
                 if (m_LoadingAssetBundle.ContainsKey(assetBundleName))
                 {
                     Debug.LogError(assetBundleName + "is loading...");
+                    StartCoroutine(WaitLoadingAssetCoroutine(param, assetName, type, assetBundleName, callback));
                 }
                 else
                 {
@@ -190,6 +191,15 @@ namespace Game
                 callback(true, param, asset);
             }
             return;
+        }
+
+        private IEnumerator WaitLoadingAssetCoroutine(LoadAssetParamBase param, string assetName, string type, string assetBundleName, LoadResourcesAsyncCallback callback)
+        {
+            while (m_LoadingAssetBundle.ContainsKey(assetBundleName))
+            {
+                yield return null;
+            }
+            LoadAssetAsync(assetName, type, callback, param);
         }
 
         IEnumerator LoadAssetCoroutine(LoadAssetParamBase param, string assetBundleName, string assetName, LoadResourcesAsyncCallback callback)
@@ -256,7 +266,7 @@ namespace Game
 				}
 			}
 
-			callback(true, param, abRet);
+			callback(true, param, abRet.LoadAsset(assetName));
 		}
 
 		#endregion 异步加载资源
@@ -374,10 +384,14 @@ namespace Game
 			{
 				return null;
 			}
+			bool bAlreadyLoaded = m_SyncLoadedAssetBundles.ContainsKey(assetBundleName);
 			AssetBundle abRet = LoadAssetBundleSyncInternal(assetBundleName);
 
 			// 加载 depence
-			LoadAssetBundleDependency(assetBundleName);
+			if (!bAlreadyLoaded)
+			{
+				LoadAssetBundleDependency(assetBundleName);
+			}
 
 
 			return abRet;
@@ -587,6 +601,11 @@ namespace Game
 		{
 			string assetBundleName;
 			TextAsset textAsset = Global.GetLoadAssetsSync().LoadAsset<TextAsset>(csvName, "csv", out assetBundleName);
+			if (textAsset == null)
+			{
+				Debug.LogError("load csv " + csvName + " failed");
+				return;
+			}
 
 			List<Dictionary<string, string>> DataDB = loadCsvFromString(textAsset.text);
 			callback(DataDB);
