@@ -36,6 +36,7 @@ namespace Game
             if (immediet == true)
             {
                 m_ProgressBar.fillAmount = percent;
+                m_PercentTarget = percent;
             }
             else
             {
