@@ -211,7 +211,7 @@ namespace Game
                 m_password = strs[2];
             }
 
-            Debug.LogError("account type : " + strs[0] + " account : " + strs[1]);
+            Debug.LogError("account type : " + strs[0] + " account : " + (strs.Length > 1 ? strs[1] : string.Empty));
             m_U9SDKLogined = true;
         }
 
