@@ -35,9 +35,9 @@ public class MonsterGroup
         }
 
         string bossDrop = data[ "boss_drop_id" ];
-        // Every piece must parse; an empty boss_drop_id cell throws and stops the rest of the
-        // group table from loading.
-        string[] bossDropId = bossDrop.Split(new char[] { '|' });
+        // Empty pieces are skipped, so an empty boss_drop_id cell gives a group without
+        // boss drops.
+        string[] bossDropId = bossDrop.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < bossDropId.Length; i++ )
         {
             m_BossDrop.Add( Convert.ToInt32( bossDropId[ i ] ) );
@@ -47,7 +47,7 @@ public class MonsterGroup
         // 因为服务器只传一个奖励编号过来，会从m_DropBox.count开始取数据来开奖励
         // 如果是正序的话，一个箱子都没有，但是只有一个奖励编号开出来的奖励会是编号最大的箱子
         bossDrop = data[ "boss_drop_box" ];
-        string[] bossBoxDrops = bossDrop.Split( new char[] { '|' } );
+        string[] bossBoxDrops = bossDrop.Split( new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries );
         // Boxes are stored in reverse column order; the comment above explains why the order
         // matters.
         for( int i = bossBoxDrops.Length - 1; i >= 0; --i )

@@ -670,12 +670,12 @@ public class SceneInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first drop box of the monster group is shown; an empty m_DropBox would throw.
+    /// Only the first drop box of the monster group is shown; a group with none shows nothing.
     /// </summary>
     void ShowCommonRewardInfo(int groupid)
     {
         MonsterGroup monstergroup = MonsterGroupmgr.GetMonsterGroup(groupid);
-        if (monstergroup == null)
+        if (monstergroup == null || monstergroup.m_DropBox.Count == 0)
         {
             return;
         }
