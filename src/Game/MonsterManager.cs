@@ -183,7 +183,7 @@ namespace Game
                 }
 
                 // The callback runs even if storing the models threw. When success is false it is
-                // never called.
+                // still called below, after the failure is logged.
                 if (param1 != null && param1.cb != null)
                 {
                     param1.cb();
@@ -191,6 +191,15 @@ namespace Game
                 else
                 {
                     Game.GameLogError("error to call call back");
+                }
+            }
+            else
+            {
+                Game.GameLogError("monster preload failed");
+                LoadAssetParamNameList failParam = param as LoadAssetParamNameList;
+                if (failParam != null && failParam.cb != null)
+                {
+                    failParam.cb();
                 }
             }
         }
