@@ -35,7 +35,9 @@ namespace Game
             if (m_Init == false)
             {
                 InitData();
+                m_Init = true;
             }
+            Game.monsterpets.onPetHookUpdate -= OnPetHookDataUpdate;
             Game.monsterpets.onPetHookUpdate += OnPetHookDataUpdate;
         }
 

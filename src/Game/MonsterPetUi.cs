@@ -55,6 +55,7 @@ namespace Game
                 }
                 
                 Show();
+                Game.monsterpets.onPetHookUpdate -= OnPetHookDataUpdate;
                 Game.monsterpets.onPetHookUpdate += OnPetHookDataUpdate;
             }
             catch (Exception e)
