@@ -46,7 +46,7 @@ namespace Game
                 Destroy(m_CurrentModel);
             }
             GameObject prefab = Game.monsters.GetMonsterModelPrefab(MonsterShowId, false);
-            m_CurrentModel = Instantiate(prefab) as GameObject;               
+            m_CurrentModel = prefab != null ? Instantiate(prefab) as GameObject : null;
             if (m_CurrentModel == null)
             {
                 Game.GameLogError("Can not find monster model for " + MonsterShowId);
