@@ -956,9 +956,10 @@ namespace Game
                     }
                     break;
                 case 2:
+                    m_Step[(int)NewbieGuideContent.GUIDE_GOLD]++;
                     break;
-                // Steps 2 and 4 advance only through a dialogue end or a mask click. Nothing in
-                // this guide opens a dialogue at step 2.
+                // Step 4 advances only through a mask click. Steps 2 and 6 advance by themselves,
+                // because nothing in this guide opens a dialogue there.
                 case 3:
                     {
                         Global.GetMainUi().SetTab("battle");
@@ -973,6 +974,7 @@ namespace Game
                     m_Step[(int)NewbieGuideContent.GUIDE_GOLD]++;
                     break;
                 case 6:
+                    m_Step[(int)NewbieGuideContent.GUIDE_GOLD]++;
                     break;
                 default:
                     m_Mask.Off();
