@@ -115,6 +115,8 @@ namespace Game
 			}
 
 			transform.position = offset;
+			transform.localEulerAngles = localRotation;
+			m_Text.transform.localEulerAngles = -localRotation;
 		}
 
 		void onButtonClicked(GameObject go)
