@@ -290,7 +290,7 @@ namespace Game
 				m_EquipBack.gameObject.SetActive(true);
 				m_Particle.gameObject.SetActive(true);
 				m_Info.gameObject.SetActive(true);
-				m_Info.text = equip.m_EquipmentData.description;
+				m_Info.text = equip != null ? equip.m_EquipmentData.description : item.data.description;
 			}
 			else if (type == "glyph_gem")
 			{
