@@ -246,9 +246,9 @@ namespace Game
             for (j = 0; j < questsize; ++j)
             {
                 m_ItemInQuesting[j].gameObject.SetActive(true);
-                // Slots past the end of the list, or holding a negative id, stay reset and are
-                // left out of the count.
-                if (j < m_OnHookList.Count && m_OnHookList[j].id >= 0)
+                // Slots past the end of the list, or holding an id of 0 or below, stay reset and
+                // are left out of the count.
+                if (j < m_OnHookList.Count && m_OnHookList[j].id > 0)
                 {
                     //show quest
                     Quest quest = Game.questmgr.GetQuest(m_OnHookList[j].id);
