@@ -48,6 +48,7 @@ public class Scene1 : MonoBehaviour
             {
                 EndShow();
                 m_State = 2;
+                m_DisappearGarentiTime = Time.time + 1f;
             }
         }
         else //do the garenti
