@@ -519,8 +519,8 @@ public class SceneInfo : MonoBehaviour
                     else if (boxdata.m_drop_type[i] == "drop")
                     {
                         // Among all drop ids only the highest quality is kept; equal-quality parts
-                        // are merged, and a part key repeated at that quality makes Dictionary.Add
-                        // throw.
+                        // are merged, and a part key repeated at that quality keeps the higher
+                        // step.
                         foreach (var j in boxdata.m_drop_id[i].m_ids)
                         {
                             drop_info di = MonsterDropmgr.GetDropInfo(j);
@@ -541,7 +541,11 @@ public class SceneInfo : MonoBehaviour
                             {
                                 foreach (var part in di.m_parts)
                                 {
-                                    first.m_parts.Add(part.Key, part.Value);
+                                    int step;
+                                    if (!first.m_parts.TryGetValue(part.Key, out step) || step < part.Value)
+                                    {
+                                        first.m_parts[part.Key] = part.Value;
+                                    }
                                 }
                             }
                         }
