@@ -101,6 +101,10 @@ public class SceneInvadeResult : MonoBehaviour {
                 m_LeadKillers[i].gameObject.SetActive(true);
                 ++i;
             }
+            for (; i < m_LeadKillers.Length; ++i)
+            {
+                m_LeadKillers[i].gameObject.SetActive(false);
+            }
         }
         else if (reply.state == Beltefen.SceneState.DECISIVE)
         {
@@ -116,6 +120,10 @@ public class SceneInvadeResult : MonoBehaviour {
                 m_LeadKillers[i].SetIt(data.player_name, i + 1, data.damage_value, data.player_guid);
                 m_LeadKillers[i].gameObject.SetActive(true);
                 ++i;
+            }
+            for (; i < m_LeadKillers.Length; ++i)
+            {
+                m_LeadKillers[i].gameObject.SetActive(false);
             }
         }
     }
