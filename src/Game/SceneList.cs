@@ -86,6 +86,7 @@ public class SceneList : MonoBehaviour
             return;
         }
         m_curChapter--;
+        SyncChapterTab();
         OnUpdate();
     }
 
@@ -101,7 +102,16 @@ public class SceneList : MonoBehaviour
             return;
         }
         m_curChapter++;
+        SyncChapterTab();
         OnUpdate();
+    }
+
+    private void SyncChapterTab()
+    {
+        CommonDefine.eFunctionType[] types = { CommonDefine.eFunctionType.eChapter1, CommonDefine.eFunctionType.eChapter2,
+                                               CommonDefine.eFunctionType.eChapter3, CommonDefine.eFunctionType.eChapter4 };
+        m_Curtype = types[m_curChapter];
+        m_FunList.OnShow(m_List, m_Curtype);
     }
     
     void OnUpdate()
