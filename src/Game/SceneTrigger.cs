@@ -788,7 +788,7 @@ namespace Game
         /// <summary>
         /// First-run step. It does not wait for a boss; it follows the player's saved newbie
         /// content flags. With no actor, it runs the first-actor guide, then waits for flag 0. With
-        /// flag 1 but not 20, it resumes at the dialogue wait. With both flags, it finishes through
+        /// flag 1 but not 20, it resumes at the dialogue. With both flags, it finishes through
         /// 99, which falls into the default case. Otherwise it starts the on-hook guide.
         /// </summary>
         void ProcessNew()
@@ -809,10 +809,9 @@ namespace Game
                             }
                             else
                             {
-                                // Waits for a DIALOGUE_END from a dialogue that this path never
-                                // opens. It relies on the queue already holding that event or on a
-                                // later one arriving.
-                                m_CurrentDetailStep = 5;
+                                // Resumes at the dialogue, which is opened before its
+                                // DIALOGUE_END is awaited.
+                                m_CurrentDetailStep = 4;
                                 break;
                             }
                         }
@@ -1574,12 +1573,10 @@ namespace Game
                     {
                         ++m_CurrentDetailStep;
                     }
-                    // On timeout, the step still moves to 8, which waits for MODULE_NOTIFY_END.
-                    // Without a module pop-up, that event only comes from some other close of that
-                    // panel.
-                    if (CheckTimer(2.0f) == true)
+                    // On timeout without a module pop-up, the step goes straight to the guide at 9.
+                    else if (CheckTimer(2.0f) == true)
                     {
-                        m_CurrentDetailStep++;
+                        m_CurrentDetailStep = 9;
                     }
                     break;
                 case 8:

@@ -93,6 +93,16 @@ namespace GameTests
 			Assert.True(GameStart.Run(player, () => server.Info.main_thread_step == (int)SceneTriggerStep.EQUIPMENT1, 10), GameStart.Tail());
 		}
 
+		// A player who left after the first battle's scene (guide bit 1) but before its explanation (bit 20) is asked
+		// dialogue 5 again at the next login, and the explanation follows.
+		[Fact]
+		public void NewbieGuideGoesOnAtTheNextLogin()
+		{
+			Player player = GameStart.Veteran("g1", s => { s.Info.guide_bitmap = 3; s.Info.main_thread_step = (int)SceneTriggerStep.START; });
+			NewbieGuide guide = Global.GetNewbieGuide();
+			Assert.True(GameStart.Run(player, () => guide.IsGuideRunning(Beltefen.NewbieGuideContent.GUIDE_START_ON_HOOK2), 20), GameStart.Tail());
+		}
+
 		static List<string> Rows(UIGrid grid, string label)
 		{
 			List<string> rows = new List<string>();
