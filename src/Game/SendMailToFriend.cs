@@ -30,8 +30,7 @@ namespace Game
         }
         /// <summary>
         /// Builds the mail from the two inputs with no length or empty check. Mail id and start
-        /// time go out as 0. Every mail carries three identical attachment entries, each with the
-        /// same item id and a count of 200.
+        /// time go out as 0. Mail goes out without attachments.
         /// </summary>
         public void OnClickSendMailToFriend()
         {
@@ -47,14 +46,6 @@ namespace Game
             sendMail.mail.mail_content = strcontent;
             sendMail.mail.mail_fromid = Game.player.Guid;
             sendMail.mail.mail_fromname = Game.player.Name;
-
-            for (int i = 0; i < 3; i++)
-            {
-                Beltefen.ItemHelper item = new Beltefen.ItemHelper();
-                item.itemid = 100001019;
-                item.itemcount = 200;
-                sendMail.mail.items.Add(item);
-            }
 
             Game.network.Send(sendMail);
 
