@@ -102,7 +102,8 @@ namespace Game
 				}
 				
 				// 将具体数据放到页面控件上
-				m_IconSprite.atlas = atlas;
+				if (atlas != null)
+					m_IconSprite.atlas = atlas;
 				m_IconSprite.spriteName = iconname;
 				m_RewardNameLabel.text = rewardname;
 			}
