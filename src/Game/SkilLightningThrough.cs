@@ -59,11 +59,11 @@ namespace Game
 
 			m_Action.m_BattleGround.AddBullet(m_Bullete.gameObject);
 
-			// Only a record for the first target is attached at launch; later ones arrive through
+			// Records set before launch are attached here; later ones arrive through
 			// SetDamage.
-			if (m_DamageList.Count > 0 && m_DamageList[0].m_Target == m_Target[0])
+			for (int i = 0; i < m_DamageList.Count; ++i)
 			{
-				m_Bullete.SetDamageParm(m_DamageList[0]);
+				m_Bullete.SetDamageParm(m_DamageList[i]);
 			}
 
 			m_Showed = true;
