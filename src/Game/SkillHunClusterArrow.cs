@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Game
@@ -31,7 +32,7 @@ namespace Game
 			}
 			Skill skill = Game.skillmgr.GetSkill(this.m_SkillId);
 			// Every damage entry goes to the one bullet, including entries with a null target.
-			this.m_Bullete = SpawnBullet("Hammer", this.m_Target[0], 3.5f, this.m_Source, Vector3.zero, 0f, "Liudan", false, true, false);
+			this.m_Bullete = SpawnBullet("Hammer", this.m_Target.FirstOrDefault(), 3.5f, this.m_Source, Vector3.zero, 0f, "Liudan", false, true, false);
 			this.m_Action.m_BattleGround.AddBullet(this.m_Bullete.gameObject);
 			
 			foreach (DamageInfo _var in this.m_DamageList) {
