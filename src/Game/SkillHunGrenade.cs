@@ -33,6 +33,9 @@ namespace Game
 			if (this.m_Showed) {
 				return;
 			}
+			if (!System.Linq.Enumerable.Any(this.m_Target)) {
+				return;
+			}
 			// Bullet speed equals the world distance to the first target, so the flight lasts
 			// about one second whatever the range.
 			UnityEngine.Vector3 vector = ((UnityEngine.Component)this.m_Action).gameObject.transform.position - this.m_Target[0].transform.position;
