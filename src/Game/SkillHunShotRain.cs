@@ -39,6 +39,11 @@ namespace Game
 		{
 			if (m_showTimes <= 6)
 			{				
+				if (!m_Show)
+				{
+					// No hit point yet: the skill gives up at its timeout.
+					return Time.time >= m_EndTime;
+				}
 				if (Time.time - m_StartTime >= 0.25f)
 				{
 					HitPointReach(false);
