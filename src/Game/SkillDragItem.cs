@@ -46,7 +46,7 @@ namespace Game
 		// 拖拽结束时处理
 		protected override void OnDragDropRelease(GameObject surface) {
 
-			SkillInUse usr = surface.GetComponent<SkillInUse> ();
+			SkillInUse usr = surface != null ? surface.GetComponent<SkillInUse> () : null;
 			SkillInList li = this.gameObject.GetComponent<SkillInList> ();
 
 			// With no callback set, the drop only finishes the NGUI drag and assigns nothing.

@@ -55,7 +55,7 @@ namespace Game
 		protected override void OnDragDropRelease(GameObject surface) {
 
 			SkillInUse su1 = this.gameObject.GetComponent<SkillInUse>();
-			SkillInUse su2 = surface.GetComponent<SkillInUse>();
+			SkillInUse su2 = (surface != null) ? surface.GetComponent<SkillInUse>() : null;
 			
 			if (m_CallBack != null)
             {
