@@ -53,14 +53,15 @@ namespace Game
 		{
 				if(m_Showed)
 				{
-						// The first Update after the flag is set returns true and clears the list,
-						// often before 0.2 s has passed, so that hit may be skipped.
+						// Once 0.2 s has passed since the flag was set, the hit is applied,
+						// the list is cleared and the skill ends.
 						if(Time.time - m_StartTime >= 0.2f)
 						{
 								HitPointReach(false);
+								m_DamageList.Clear();
+								return true;
 						}
-						m_DamageList.Clear();
-						return true;
+						return false;
 				}
 				if(Time.time >= m_EndTime)
 				{
