@@ -53,14 +53,15 @@ namespace Game
 		{
 				if(m_Showed)
 				{
-						// Returns true on the first Update after showing whether or not 0.2 s has
+						// Returns true on the first Update after showing once 0.2 s has
 						// passed.
 						if(Time.time - m_StartTime >= 0.2f)
 						{
 								HitPointReach(false);
+								m_DamageList.Clear();
+								return true;
 						}
-						m_DamageList.Clear();
-						return true;
+						return false;
 				}
 				if(Time.time >= m_EndTime)
 				{
