@@ -48,6 +48,8 @@ namespace Game
 			// Stops half a unit short of the target on x so the caster does not land on top of it.
 			m_TargetPosion.x -= 0.5f;
 	
+			m_Move.OnReachTarget -= OnActorReachTarget;
+			m_Move.OnReachTarget += OnActorReachTarget;
 			m_Move.SkillRunTo(m_TargetPosion, m_Speed);
 
 			TrackEntry entry = m_Action.PlayAnimation(3, "skill3", false);
