@@ -54,6 +54,7 @@ namespace Game
 				else if(Time.time - m_StartTime >= 0.1f)
 				{
 					HitPointReach(false);
+					m_StartTime = Time.time;
 				}
 				return false;
 			}
