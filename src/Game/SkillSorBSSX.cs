@@ -50,7 +50,7 @@ namespace Game
             m_Action.ClearTrack(3);
 			
 			// Any damage still owed when casting ends lands in one hit.
-			if (m_DamageTotal > 0)
+			if (m_DamageTotal > 0 && m_TargetMe != null)
 			{
                 ActorAction Act = m_TargetMe.GetComponent<ActorAction>();
                 Act.OnHitPoint(m_DamageTotal, m_Flag, m_SkillId, m_Sn, m_Sound.weaponType);
@@ -64,7 +64,7 @@ namespace Game
 
         public override bool Update()
         {
-			if (m_Showed)
+			if (m_Showed && m_TargetMe != null)
 			{
                 ActorAction Act = m_TargetMe.GetComponent<ActorAction>();
 
