@@ -85,8 +85,8 @@ namespace Game
             if (m_Showed)
                 return;
 
-            // With no records, placeholders are made for each target. With no targets either, the
-            // read of index 0 below has no element.
+            // With no records, placeholders are made for each target. With no targets either, no
+            // meteor is shown.
             if (m_DamageList.Count == 0)
             {
                 foreach (GameObject goTarget in m_Target)
@@ -98,7 +98,7 @@ namespace Game
             }
 
             // The meteor is aimed only at the first record's target.
-            DamageInfo damageTemp = m_DamageList[0];
+            DamageInfo damageTemp = m_DamageList.Count > 0 ? m_DamageList[0] : null;
             if (damageTemp != null && damageTemp.m_Target != null)
             {
                 ActorAction actorAction = damageTemp.m_Target.GetComponent<ActorAction>();
