@@ -55,7 +55,7 @@ namespace Game {
 				m_Exp.text = string.Empty;
 			}
 			if (showLevelButton) {
-				m_LevelButton.gameObject.SetActive(false);
+				m_LevelButton.gameObject.SetActive(true);
 			} else {
 				m_LevelButton.gameObject.SetActive(false);
 			}
