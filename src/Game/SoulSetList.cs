@@ -88,6 +88,9 @@ namespace Game {
         }
 
         void OnShow() {
+            if(m_CurActor == null) {
+                return;
+            }
             // Reactivating here triggers OnEnable, which clears new souls again.
             gameObject.SetActive(true);
             while(m_ListGridRoot.transform.childCount > 0) {
@@ -99,7 +102,7 @@ namespace Game {
         
             Game.GameLog(Game.DEBUG_LOG_MODULE.UNKNOWN, "Soul Start!!");        
         
-            // m_CurActor must already be set; OnShow throws if it is null.
+            // m_CurActor is set here; OnShow returns early if it is null.
             SoulSet data = Game.SoulSetmgr.GetSoulSet(m_curGlyphSet, m_CurActor.profession);
             m_curSetName.text = data.name;
             // Four slots per set, matching the set id * 4 + index numbering.
@@ -144,7 +147,7 @@ namespace Game {
             GlyphTips glyphTips = m_UIManager.OpenPanel(UI_NAME.GLYPH_TIPS).GetComponent<GlyphTips>();
         
             if(glyphTips != null) {
-                glyphTips.ShowTips(curSoul, m_CurActor.profession, m_CurActor.guid, index, true);
+                glyphTips.ShowTips(curSoul, m_CurActor.profession, m_CurActor.guid, m_curGlyphSet * 4 + index, true);
             }
         }
 
