@@ -76,7 +76,7 @@ namespace Game
 				for(int i = 0;i < 4; i ++){
 					// 7-7更改为存技能ID
 					Skill skill = skillmgr.GetSkill(glyphData.skill[i]);
-					m_sgSkill[i].text = skill.m_Name;
+					m_sgSkill[i].text = skill != null ? skill.m_Name : "";
 				}
 				m_Source.text = glyphData.source;
 				// ResetInfo only runs when glyph data exists; otherwise the buttons and op panel
