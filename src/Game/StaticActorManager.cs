@@ -129,7 +129,7 @@ namespace Game
                 return;
             }
             // The callback stays inside the param object, so it runs only after the whole batch
-            // returns. That only happens on success, as shown in LoaderCallbackList.
+            // returns, on success or failure, as shown in LoaderCallbackList.
             Global.GetLoadAssets().ResourcesLoadAsyncList("particle", implList, LoaderCallbackList, new LoadAssetParamNameList( cb));
         }
         private void LoaderCallbackList(bool success, LoadAssetParamBase param,
@@ -165,8 +165,8 @@ namespace Game
                 {
                     Game.GameLogException(e);
                 }
-                // On failure the outer branch is skipped entirely, so the caller's callback never
-                // fires.
+                // On failure nothing is cached, but the caller's callback still fires from the
+                // else branch below.
                 if (null != pa && null != pa.cb)
                 {
                     pa.cb();
@@ -174,6 +174,14 @@ namespace Game
                 else 
                 {
                     Game.GameLogError("error to call call back");
+                }
+            }
+            else
+            {
+                LoadAssetParamNameList pa = param as LoadAssetParamNameList;
+                if (null != pa && null != pa.cb)
+                {
+                    pa.cb();
                 }
             }
         }
