@@ -325,12 +325,13 @@ namespace Game
         }
 
         /// <summary>
-        /// Also fires if the track ends after a skip to step 11, which can push the step one past
-        /// the intended stage.
+        /// Also fires if the track ends after a skip to step 11; it only advances while step 10
+        /// is waiting for the track.
         /// </summary>
         void track_onTrackViewEnd()
         {
-            m_Step++;
+            if (m_Step == 10)
+                m_Step++;
         }
 
         public void StartShow()
