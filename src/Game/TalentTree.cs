@@ -67,6 +67,10 @@ namespace Game
         /// </summary>
         public void Set_TalentTree(TalentType type)
         {
+            if (type != m_CurTalentTreeType)
+            {
+                m_CurTalentID = -1;
+            }
             m_CurTalentTreeType = type;
             if (m_CurTalentTreeType == TalentType.BATTLETALENT)
             {

@@ -393,6 +393,8 @@ namespace GameTests
 			screen.OnClickProduct();
 			Assert.True(tree.m_ProductTree.activeSelf);
 			Assert.False(tree.m_BattleTree.activeSelf);
+			// The production tree opens on its first talent.
+			Assert.Equal("Quick Hands I", tree.m_TalentName.text);
 			tree.m_ProductTalents[0].OnClick();
 			Assert.Equal("Quick Hands I", tree.m_TalentName.text);
 			Assert.Equal("4", tree.m_LeftPointsText.text);
