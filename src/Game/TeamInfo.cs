@@ -97,6 +97,7 @@ namespace Game
             }
             int num2 = 0;
             int num3 = 0;
+            List<ulong> shownGuids = new List<ulong>();
             // Members whose data is missing take no icon slot and add no fight value. Once the
             // icons are full the loop stops, so extra members are not counted in the total.
             foreach (ulong num4 in m_ActorGuids)
@@ -113,6 +114,7 @@ namespace Game
                 if (data != null)
                 {
                     m_HeadIcon[num2].spriteName = data.head;
+                    shownGuids.Add(num4);
                     num2++;
                     num3 += data.fight_value;
                     if (num2 >= m_HeadIcon.Length)
@@ -121,6 +123,7 @@ namespace Game
                     }
                 }
             }
+            m_ActorGuids = shownGuids;
             m_TeamFightValue.text = num3.ToString();
         }
 
