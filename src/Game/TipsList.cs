@@ -232,6 +232,8 @@ namespace Game
 			List<Transform> childList = m_ListGridRoot.GetChildList( false );
 			childList.Clear( );
 
+			m_isWin = false;
+
 			// Only these exact levels add unlock rows; any other level, and 40, adds none.
 			switch ( actorLevel )
 			{
