@@ -59,6 +59,14 @@ namespace Game
 			Game.dmranks.onMRankDataUpdate += new DynamicMilitaryRankManager.DynamicMilitaryDataUpdateHandler(dmranks_onMRankDataUpdate);
 		}
 
+		void OnDestroy( )
+		{
+			Game.player.OnPlayerUpdate -= new PlayerManager.PlayerDataUpdateHandler(OnPlayerInfoUpdate);
+			Game.player.OnPlayerCoinUpdate -= new PlayerManager.PlayerCoinDataUpdateHandler(player_OnPlayerCoinUpdate);
+			Game.player.OnPlayerTokenUpdate -= new PlayerManager.PlayerTokenDataUpdateHandler(player_OnPlayerTokenUpdate);
+			Game.dmranks.onMRankDataUpdate -= new DynamicMilitaryRankManager.DynamicMilitaryDataUpdateHandler(dmranks_onMRankDataUpdate);
+		}
+
 		/// <summary>
 		/// 钻石更新的接口
 		/// </summary>
@@ -226,7 +234,8 @@ namespace Game
 			}
 			else 
 			{
-				m_NowGold = (int)Mathf.SmoothDamp( m_NowGold, m_TargetGold, ref t, m_SmoothSpeed );
+				float nextGold = Mathf.SmoothDamp( m_NowGold, m_TargetGold, ref t, m_SmoothSpeed );
+				m_NowGold = m_TargetGold > m_NowGold ? Mathf.CeilToInt( nextGold ) : Mathf.FloorToInt( nextGold );
 			}
 			m_Gold.text = m_NowGold.ToString( );
 
@@ -236,7 +245,8 @@ namespace Game
 			}
 			else 
 			{
-				m_NowCrystal = (int)Mathf.SmoothDamp( m_NowCrystal, m_TargetCrystal, ref t, m_SmoothSpeed );
+				float nextCrystal = Mathf.SmoothDamp( m_NowCrystal, m_TargetCrystal, ref t, m_SmoothSpeed );
+				m_NowCrystal = m_TargetCrystal > m_NowCrystal ? Mathf.CeilToInt( nextCrystal ) : Mathf.FloorToInt( nextCrystal );
 			}
 			m_Diamond.text = m_NowCrystal.ToString( );
 		}

@@ -75,6 +75,12 @@ namespace GameTests
 			Assert.Equal(p.Diamonds.ToString(), info.m_Crystal.text);
 			Assert.Equal(p.Honor.ToString(), info.m_Hornor.text);
 			Assert.Equal(p.BabelToken.ToString(), info.m_BraveMedal.text);
+
+			// At a fast phone's 200 frames a second, too, the bar rolls all the way.
+			p.GameMasterCommand("addcoin 1250");
+			Assert.True(Wait(() => p.Coin == coin + 2500), GameStart.Tail());
+			Host.RunFrames(600, 0.005f);
+			Assert.Equal(p.Coin.ToString(), bar.m_Gold.text);
 		}
 			// Job 4 rules: a failed operation's OpResult becomes its text; a LevelUp from the server waits 0.5 s before it
 		// applies (then the profile shows exp as a share of the level's need); token tips open only for the four
