@@ -45,6 +45,8 @@ namespace Game
         /// own actors, and those must not be destroyed by name here.
         /// </summary>
         private Dictionary<string, GameObject> m_ActorMap = new Dictionary<string, GameObject>();
+        private List<GameObject> m_SpawnedActors = new List<GameObject>();
+        private bool m_CameraTaken;
 
         /// <summary>
         /// Time the current step began waiting. Each step's delta is measured from this. A step
@@ -90,8 +92,8 @@ namespace Game
 
         /// <summary>
         /// Ends the current scene. The stop callback runs first, while m_TrackNow is still set, and
-        /// the end event fires last, so listeners see the scene already cleared. Actors in
-        /// m_ActorMap are left in place.
+        /// the end event fires last, so listeners see the scene already cleared. Actors spawned by
+        /// a scene that did not finish are destroyed; borrowed actors are left in place.
         /// </summary>
         void ClearTrack()
         {
@@ -102,6 +104,18 @@ namespace Game
             m_TrackNow = null;
             m_TrackStopNow = null;
             m_LastPlayTime = 0;
+            if (m_CameraTaken)
+            {
+                ReleaseCamrea();
+            }
+            foreach (GameObject spawned in m_SpawnedActors)
+            {
+                if (spawned != null)
+                {
+                    Destroy(spawned);
+                }
+            }
+            m_SpawnedActors.Clear();
 
             // This fires even when no scene was running, so StopTrack with nothing playing still
             // notifies listeners.
@@ -135,6 +149,7 @@ namespace Game
                 }
                 if (bEnd)
                 {
+                    m_SpawnedActors.Clear();
                     ClearTrack();
                 }
             }
@@ -211,6 +226,7 @@ namespace Game
             {
                 actorMove.SetDirection(ActorMove.Direction.Left);
             }
+            m_SpawnedActors.Add(goActor);
             return goActor;
         }
 
@@ -239,6 +255,7 @@ namespace Game
             {
                 actorMove.SetDirection(ActorMove.Direction.Left);
             }
+            m_SpawnedActors.Add(goActor);
             return goActor;
         }
 
@@ -253,6 +270,7 @@ namespace Game
             instance.transform.parent = m_BattleGround.gameObject.transform;
             instance.transform.localPosition = position;
             instance.gameObject.SetActive(true);
+            m_SpawnedActors.Add(instance);
             return instance;
         }
 
@@ -455,11 +473,13 @@ namespace Game
         void TakeCamera()
         {
             m_BattleGround.TakeCameraControl(true);
+            m_CameraTaken = true;
         }
 
         void ReleaseCamrea()
         {
             m_BattleGround.TakeCameraControl(false);
+            m_CameraTaken = false;
         }
 
         /// <summary>
@@ -1194,6 +1214,7 @@ namespace Game
                         goActor = AddActor(Class.Barbarian, pos, true);
                         WearEquipmentByIconId(goActor, Class.Barbarian, "7a3");
                         ActorShowWing(goActor, true);
+                        m_ActorMap.Clear();
                         m_ActorMap.Add("a1", goActor);
                         pos.x = 3.5f;
                         ActorMoveTo("a1", pos, 1.5f);
@@ -1695,6 +1716,7 @@ namespace Game
                         {
                             break;
                         }
+                        m_ActorMap.Clear();
                         m_ActorMap.Add("a1", ai.m_Actor);
                         Vector3 pos = new Vector3();
 
