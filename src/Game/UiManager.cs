@@ -259,18 +259,19 @@ namespace Game
                 }
                 goo.SetActive(false);
                 
-                // A closed notify is kept in m_BufferedNotify so OpenNotify can reuse its object
-                // instead of instantiating the prefab again.
-                m_BufferedNotify.Add(m_NowOpenNotify);
-
+                // A closed notify not marked m_CloseDelete is kept in m_BufferedNotify so
+                // OpenNotify can reuse its object instead of instantiating the prefab again.
                 int nIndex = (int)m_NowOpenNotify.uiName;
-                // For names marked m_CloseDelete the object is destroyed but its entry stays in
-                // m_BufferedNotify, so a later OpenNotify for that name takes the destroyed object
-                // from the buffer.
+                // For names marked m_CloseDelete the object is destroyed and not buffered, so a
+                // later OpenNotify for that name instantiates the prefab again.
                 if (m_PrefabsDynamic[nIndex].m_CloseDelete)
                 {
                     NGUITools.Destroy(goo);
                     m_PrefabsDynamic[nIndex].m_Prefab = null;
+                }
+                else
+                {
+                    m_BufferedNotify.Add(m_NowOpenNotify);
                 }
                 m_NowOpenNotify = null;
              }
@@ -279,6 +280,7 @@ namespace Game
                 // A close request for any object other than the one currently shown logs an error
                 // and destroys that object; the current notify stays open.
                 Game.GameLogError("m_NowOpenNotify " + m_NowOpenNotify.goo + " is not " + goo);
+                m_NotifyWait.RemoveAll(item => item.goo == goo);
                 NGUITools.Destroy(goo);
              }
         }
