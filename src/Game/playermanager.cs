@@ -184,7 +184,10 @@ namespace Game
             {
                 // GetActor can return null for an actor the actor manager doesn't know.
                 ActorData a = GetActor(i);
-                fight_value += a.fight_value;
+                if (a != null)
+                {
+                    fight_value += a.fight_value;
+                }
             }
 
             return fight_value;
@@ -487,6 +490,8 @@ namespace Game
             // Bits 0..4 of auto_sell and auto_smelt each mark one quality index. The matching
             // index is added to the list that GetSellAuto and GetSmeltAuto search. A mask of
             // 0b00101 adds 0 and 2.
+            m_AutoSell = new List<int>();
+            m_AutoSmelt = new List<int>();
             for (int i = 0; i < 5; ++i)
             {
                 if ((player.auto_sell & (1 << i)) != 0)
@@ -1848,9 +1853,9 @@ namespace Game
 
         public bool CheckGUIDType(Beltefen.GUIDType type, ulong guid)
         {
-            // The GUID type sits in the bits from 47 upward. The shifted value is truncated to int
-            // before it is compared with the enum.
-            if ((int)(guid >> 47) == (int)type)
+            // The GUID type sits in bits 47 to 52, below the server id. The shifted value is
+            // masked to those bits before it is compared with the enum.
+            if ((int)((guid >> 47) & 0x3FUL) == (int)type)
             {
                 return true;
             }
