@@ -8,11 +8,18 @@ public class PerlinShake : MonoBehaviour
     public float speed = 1.0f;
     public float magnitude = 0.1f;
     public bool test = false;
+    private bool isShaking = false;
+    private Vector3 shakeOrigin;
 
     public void PlayShake()
     {
         // Cancels a running shake so only one coroutine moves the camera.
         StopAllCoroutines();
+        if (isShaking)
+        {
+            Camera.main.transform.position = shakeOrigin;
+            isShaking = false;
+        }
         StartCoroutine("Shake");
     }
 
@@ -31,6 +38,8 @@ public class PerlinShake : MonoBehaviour
         float elapsed = 0.0f;
 
         Vector3 originalCamPos = Camera.main.transform.position;
+        shakeOrigin = originalCamPos;
+        isShaking = true;
 
         float randomStart = UnityEngine.Random.Range(-1000.0f, 1000.0f);
 
@@ -50,9 +59,10 @@ public class PerlinShake : MonoBehaviour
             float y = Noise.GetNoise(0, alpha, 0) * 2.0f - 1.0f;
             x *= magnitude * damper;
             y *= magnitude * damper;
-            Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);    
+            Camera.main.transform.position = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);    
             yield return null;
         }
         Camera.main.transform.position = originalCamPos;
+        isShaking = false;
     }
 } 
