@@ -33,8 +33,8 @@ public class SkillBarHOA : ISkillBase {
     }
 
     /// <summary>
-    /// Spawns the effect once at the first damage target, raised 0.2. m_DamageList is never empty
-    /// here, because zero-damage entries are added when it is.
+    /// Spawns the effect once at the first damage target, raised 0.2. When m_DamageList is empty,
+    /// zero-damage entries are added for the targets; with no targets nothing is spawned.
     /// </summary>
     void CastingAnimationOver()
     {
@@ -49,6 +49,10 @@ public class SkillBarHOA : ISkillBase {
                 DamageInfo damage = new DamageInfo(target, m_SkillId, 0,m_Sn, 0);
                 SetDamage(damage);
             }
+        }
+        if (m_DamageList.Count == 0)
+        {
+            return;
         }
         DamageInfo di = m_DamageList[0];
         if (di != null)

@@ -54,8 +54,8 @@ namespace Game
 					base.SetDamage(d);
 				}
 			}
-			// Reads index 0 with no count check, so an empty m_Target leaves the list empty here.
-			DamageInfo dmg = m_DamageList[0];
+			// An empty m_Target leaves the list empty here, and nothing is shown.
+			DamageInfo dmg = m_DamageList.Count > 0 ? m_DamageList[0] : null;
 			if(dmg != null && dmg.m_Target != null)
 			{
 				ActorAction acter = dmg.m_Target.GetComponent<ActorAction>();

@@ -44,9 +44,8 @@ using DarkTonic.MasterAudio;
                 }
             }
 
-            // Reads index 0 right after the fill; with no damage and no targets the list is empty
-            // here.
-            DamageInfo targetDamage = m_DamageList[0];
+            // With no damage and no targets the list is empty here, and nothing is shown.
+            DamageInfo targetDamage = m_DamageList.Count > 0 ? m_DamageList[0] : null;
             if (targetDamage != null && targetDamage.m_Target != null)
             {
                 ActorAction Act = targetDamage.m_Target.GetComponent<ActorAction>();
@@ -69,7 +68,7 @@ using DarkTonic.MasterAudio;
                     SetDamage(damage);
                 }
             }
-            DamageInfo targetDamage = m_DamageList[0];
+            DamageInfo targetDamage = m_DamageList.Count > 0 ? m_DamageList[0] : null;
             if ( targetDamage != null && targetDamage.m_Target != null)
             {
                 ActorAction Act = targetDamage.m_Target.GetComponent<ActorAction>();
