@@ -77,7 +77,7 @@ public class DialogBox : MonoBehaviour
 			}
 			else if(type == Type.AutoCloseTip)
 			{
-				InvokeRepeating("closeDialog",1.5f,1.5f);
+				InvokeRepeating("autoCloseDialog",1.5f,1.5f);
 			}
 		}
 
@@ -97,10 +97,15 @@ public class DialogBox : MonoBehaviour
 	{
 		if(m_dlgType == Type.AutoCloseTip)
 		{
-			CancelInvoke("closeDialog");
+			CancelInvoke("autoCloseDialog");
 		}
 		gameObject.SetActive(false);
 		GameObject.Destroy(gameObject);
+	}
+
+	private void autoCloseDialog()
+	{
+		closeDialog(gameObject);
 	}
 
 	public void setButtonCount(int count)

@@ -318,7 +318,7 @@ namespace Game
                 if (curStrengCellData.m_OnHookID != -1)
                 {
 
-                    Global.GetUiManager().Dialog("移除配方", "移除当前制药配方，会停止当前锻造，确定继续么？", DialogBox.Type.AutoCloseTip, 2, OnOverCurOnhook, "确认", null, "取消");
+                    Global.GetUiManager().Dialog("移除配方", "移除当前制药配方，会停止当前锻造，确定继续么？", DialogBox.Type.Ask, 2, OnOverCurOnhook, "确认", null, "取消");
 					return;
                 }
             }

@@ -307,7 +307,7 @@ namespace Game
                 OnHookCellData cell_data = Game.onhook.GetOnHookCellByState(State.QUESTING, m_index);
                 if (cell_data.m_OnHookID != -1)
                 {
-                    Global.GetUiManager().Dialog(string.Empty, "确定移除当前悬赏？", DialogBox.Type.AutoCloseTip, 2, OnOverCurOnhook, "确认", null, "取消");
+                    Global.GetUiManager().Dialog(string.Empty, "确定移除当前悬赏？", DialogBox.Type.Ask, 2, OnOverCurOnhook, "确认", null, "取消");
                     return;
                 }
             }

@@ -325,7 +325,10 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.onhook.GetPlayerBuilsLevel((int)BUILD_TYPE.BUILD_SMITHING) == 2), GameStart.Tail());
 			Assert.True(Until(player, () => p.Coin == coin - 1000 && Game.Game.bag.GetItemCountByID(101) == ore - 4), GameStart.Tail());
 			Assert.Equal("Lv.2", forge.m_BuildLevel.text);
-			Assert.Equal("铁匠铺升级到2级", GameStart.Shown<DialogBox>().mMessage.text);
+			DialogBox tip = GameStart.Shown<DialogBox>();
+			Assert.Equal("铁匠铺升级到2级", tip.mMessage.text);
+			// The tip closes by itself after a second and a half.
+			Assert.True(Until(player, () => tip == null, 3), GameStart.Tail());
 
 			DynamicSceneManager scenes = Game.Game.scenes;
 			Camera.main.GetComponent<MainSceneManager>().OnWorldMapClicked();
