@@ -1,4 +1,4 @@
-// Job tests of the bag: bag and equipment (job 12) and the Horadric cube (job 13), through the game's own panels and managers.
+// Job tests of the bag: bag and equipment and the Horadric cube, through the game's own panels and managers.
 using System;
 using System.Collections.Generic;
 using Beltefen;
@@ -306,7 +306,7 @@ namespace GameTests
 			Assert.False(p.GetSmeltAuto(Quality.QUALITY_NORMAL));
 			Assert.Equal(40, p.GetHpRevertInBattle());
 		}
-		/// <summary>Job 12, use item from the battle result: a boss win while the bag holds the boss's first-kill box; the result's
+		/// <summary>Use item from the battle result: a boss win while the bag holds the boss's first-kill box; the result's
 		/// label claims it (one box of the stack is opened, a waiting panel covers the screen until the reply).</summary>
 		[Fact]
 		public void BossWinOpensItsBoxFromTheResult()
@@ -339,7 +339,7 @@ namespace GameTests
 			Assert.True(Run(() => Game.Game.player.Coin > coin), GameStart.Tail());
 		}
 
-		/// <summary>Job 12, the tips' share: a bag piece's link goes into the battle tab's chat input, is sent, comes back in the
+		/// <summary>The tips' share: a bag piece's link goes into the battle tab's chat input, is sent, comes back in the
 		/// chat, and a click on it opens the linked piece (from the server) in tips that only compare (no share of a link).</summary>
 		[Fact]
 		public void ShareAPieceIntoTheChatAndOpenItsLink()

@@ -39,7 +39,7 @@ namespace GameTests
 
 		internal static T Open<T>(UI_NAME name) where T : Component { return Global.GetUiManager().OpenPanel(name).GetComponent<T>(); }
 
-		/// <summary>Job 6: a map battle from SceneInfo's fight button: the field fills, heroes and monsters act through their skills, the rating and the rewards arrive;
+		/// <summary>A map battle from SceneInfo's fight button: the field fills, heroes and monsters act through their skills, the rating and the rewards arrive;
 		/// each kill pays its drop (gold and experience keyed to the monster's battle index) just before it dies, and the field shows it there.</summary>
 		[Fact]
 		public void MapBattleFromSceneInfo()
@@ -100,7 +100,7 @@ namespace GameTests
 			return l;
 		}
 	
-		/// <summary>Job 25: the boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows; the battle report counts the boss met and won.</summary>
+		/// <summary>The boss challenge from SceneInfo: refused while the last scene is not fully explored, then two map wins explore it, the boss falls and the result screen shows; the battle report counts the boss met and won.</summary>
 		[Fact]
 		public void BossChallengeFromSceneInfo()
 		{
@@ -143,7 +143,7 @@ namespace GameTests
 			Assert.True(Until(player, () => report.m_MeetBossTimes.text == "1次" && report.m_WinBossTimes.text == "1次"), report.m_MeetBossTimes.text + "/" + report.m_WinBossTimes.text);
 		}
 	
-		/// <summary>Job 26: the monster invasion: the server's invaded scene reaches DynamicSceneManager; SceneInfo's scramble
+		/// <summary>The monster invasion: the server's invaded scene reaches DynamicSceneManager; SceneInfo's scramble
 		/// fights it (a scene that is not invaded is refused), the kills fill its progress until the boss waits (DECISIVE, which
 		/// SceneInfo shows at once); the next scramble is sent to the boss (RetGoingBattle, MAP_FIGHTWORLDBOSS), whose hp falls;
 		/// at none the scene is captured: SceneInfo offers its boss (the player has opened it, fight value 300), who falls.</summary>
@@ -208,7 +208,7 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.player.HasDefeatedBossLevel == scene), GameStart.Tail());
 		}
 	
-		/// <summary>Job 28 (and job 8's reset): the battle screen's onhook report: shown, it asks RequestOnhookInfo and shows the
+		/// <summary>The battle screen's onhook report (and the statistics' reset): shown, it asks RequestOnhookInfo and shows the
 		/// server's BattleData for the idle battles fought since the login; refresh asks again; reset clears it on both sides. The offline
 		/// report at the login counts the ten minutes away on scene 0 (a fight each 60 s, 3 monsters of 10 gold and 10 experience), is paid,
 		/// shows on its panel and is cleared once sent.</summary>
@@ -266,7 +266,7 @@ namespace GameTests
 			Assert.Equal(0, p.m_BattleDataOffline.battle_time);
 		}
 	
-		/// <summary>Job 7: altars: a map win brings an altar into the battle screen's first slot; tapping an empty slot sends
+		/// <summary>Altars: a map win brings an altar into the battle screen's first slot; tapping an empty slot sends
 		/// nothing; tapping the altar uses it (UseAltar): its progress shows, the altar stands on the field and the slot empties.</summary>
 		[Fact]
 		public void AltarFromMapWin()
@@ -290,17 +290,17 @@ namespace GameTests
 			Assert.Equal(-1, slots[0].m_altarid);
 		}
 
-		// ---- job 5: town, world map, scene progress, town buildings ----
+		// ---- town, world map, scene progress, town buildings ----
 
 		static TownManager Town() { return Global.GetMainUi().transform.Find("contentTown/TownPrefab").GetComponent<TownManager>(); }
 
 		static string Text(Transform row, string child) { return row.Find(child).GetComponent<UILabel>().text; }
 
-		/// <summary>Job 5: the town's forge levels up (RequestLavelUpBuild: level, coins and ore from t_buildlevelup) and
+		/// <summary>The town's forge levels up (RequestLavelUpBuild: level, coins and ore from t_buildlevelup) and
 		/// shows its new level; the world map's scene list (one row a scene group, its MapScenes state) opens a locked
 		/// group's next scene in SceneInfo and fights an open one, whose exploration shows.</summary>
 		[Fact]
-		public void Job5_WorldMapAndTownForge()
+		public void WorldMapAndTownForge()
 		{
 			Start.Player player = GameStart.Veteran("m5", s =>
 			{
@@ -370,11 +370,11 @@ namespace GameTests
 			Assert.Equal(0.5f, explored.m_Progress.fillAmount);
 		}
 
-		/// <summary>Job 5's refusals: the upgrade screen shows a short material in red and a building at its last level;
+		/// <summary>The town buildings' refusals: the upgrade screen shows a short material in red and a building at its last level;
 		/// the server's refusals (player level, materials, last level) leave the level as it was with their notice; the
 		/// gathering camp cannot be upgraded (no request).</summary>
 		[Fact]
-		public void Job5_BuildLevelUpRefusals()
+		public void BuildLevelUpRefusals()
 		{
 			// The starter bag holds no iron ore.
 			Start.Player player = GameStart.Veteran("r5", s =>
@@ -411,10 +411,10 @@ namespace GameTests
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.BUILD_LEVELUPUI));
 		}
 
-		/// <summary>Job 5's town and progress rules: a drag pans the town and its far layers follow, not while a panel is
+		/// <summary>The town and progress rules: a drag pans the town and its far layers follow, not while a panel is
 		/// open; the exploration's next-scene button refuses until the scene is fully explored, then opens the next scene.</summary>
 		[Fact]
-		public void Job5_TownSlideAndExploredNext()
+		public void TownSlideAndExploredNext()
 		{
 			Start.Player player = GameStart.Veteran("t5");
 			Transform middle = GameObject.FindGameObjectWithTag("TownScene").transform.Find("town_middle");
@@ -443,13 +443,13 @@ namespace GameTests
 			Assert.Equal(1, GameStart.Shown<SceneInfo>().m_SceneId);
 		}
 
-		// ---- job 8: battle statistics and income history ----
+		// ---- battle statistics and income history ----
 
-		/// <summary>Job 8: after two map wins with two heroes (the second a sorceress, whose skills cast from her cast point) the battle screen's statistics (GetStatistics) rank the heroes'
+		/// <summary>After two map wins with two heroes (the second a sorceress, whose skills cast from her cast point) the battle screen's statistics (GetStatistics) rank the heroes'
 		/// damage with the sum and the pie, a hero's tab shows its skills; clearing empties them on both sides
 		/// (ResetStatistics). The onhook report's history (DATA_HISTORY) charts the gold and experience of the periods.</summary>
 		[Fact]
-		public void Job8_StatisticsAndIncomeHistory()
+		public void StatisticsAndIncomeHistory()
 		{
 			Start.Player player = GameStart.Veteran("s8", s =>
 			{

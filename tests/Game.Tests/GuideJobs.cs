@@ -30,7 +30,7 @@ namespace GameTests
 			return GameStart.Tail(100000).Contains(text);
 		}
 
-		// Job 46: after the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
+		// After the start's first guide (story, dialogue, naming, the first hero) the main-thread guide points at the
 		// battle tab; a click on it saves the team, starts the first battle held for the scripted scene, plays the scene,
 		// then a dialogue asks, the next guide lets the battle run and explains it tip by tip, and the main thread goes on.
 		[Fact]
@@ -111,7 +111,7 @@ namespace GameTests
 			return rows;
 		}
 
-		// Job 46, help: the help list's two tabs, a row that opens where a resource comes from, and the rules panel.
+		// Help: the help list's two tabs, a row that opens where a resource comes from, and the rules panel.
 		[Fact]
 		public void HelpListsAndRules()
 		{
@@ -167,7 +167,7 @@ namespace GameTests
 			Assert.False(ui.IsPanelOpen(UI_NAME.RULE_TIPS));
 		}
 
-		// Job 46, dialogue: lines typed a character at a time (a click finishes the typing, the next one moves on), the
+		// Dialogue: lines typed a character at a time (a click finishes the typing, the next one moves on), the
 		// "#0" speaker is the first hero, a choice line waits for its button, an unknown group closes at once.
 		[Fact]
 		public void DialogueLinesChoicesAndSpeakers()
@@ -218,7 +218,7 @@ namespace GameTests
 			Assert.True(Logged("can not find dialogue group 99"), GameStart.Tail());
 		}
 
-		// Job 46, level-up tips: between the main-thread steps the guide shows the queued level-up of a hero (GM alvup):
+		// Level-up tips: between the main-thread steps the guide shows the queued level-up of a hero (GM alvup):
 		// its row tells the levels and the attribute gains; a second level-up while it shows updates the same row.
 		[Fact]
 		public void GuiderLevelUpTipsShowTheHeroesLevelUps()
@@ -274,7 +274,7 @@ namespace GameTests
 			return null;
 		}
 
-		// Job 49: a server with a newer client asks the SDK to update; a server with a changed bundle shows the download
+		// A server with a newer client asks the SDK to update; a server with a changed bundle shows the download
 		// notice and the bundle is downloaded before Init; a login refused for its version offers the new client.
 		[Fact]
 		public void ClientUpdateAndBundleDownload()
@@ -409,7 +409,7 @@ namespace GameTests
 			Assert.NotNull(Game.Game.GatheringMaterialmgr.GetGatheringMaterial(101));
 		}
 
-		// Job 52: the start's analytics calls reach the DataEye stand-in, the SDK role events the SDK stand-in, a UI click the server.
+		// The start's analytics calls reach the DataEye stand-in, the SDK role events the SDK stand-in, a UI click the server.
 		[Fact]
 		public void AnalyticsAndSdkEventsAndUiClicks()
 		{
@@ -453,7 +453,7 @@ namespace GameTests
 			Assert.Equal("MAIL", server.Clicks[2]);
 		}
 
-		// Job 47: the settings panel mutes music and sound, saves the config file, sends the battle settings; a restart shows them back.
+		// The settings panel mutes music and sound, saves the config file, sends the battle settings; a restart shows them back.
 		[Fact]
 		public void SettingsSurviveARestart()
 		{
@@ -527,7 +527,7 @@ namespace GameTests
 			}
 		}
 
-		// Job 47, the rule under the settings: the battle ground's BackGroundMusic plays the scene's clip and the fighters'
+		// The rule under the settings: the battle ground's BackGroundMusic plays the scene's clip and the fighters'
 		// ActorSound their hits (caster's weapon + victim's flesh) through MasterAudio; the settings panel's music and sound
 		// toggles mute that playlist and mixer (and the config file keeps them), the game plays on through them muted, and
 		// unchecking them gives the sound back.
@@ -584,7 +584,7 @@ namespace GameTests
 				MasterAudio.PlaylistMuted = MasterAudio.MixerMuted = false;
 			}
 		}
-		// Job 46, the login story watched to its end (no skip): the three CG scenes, the fight at the gate (the heroes and the
+		// The login story watched to its end (no skip): the three CG scenes, the fight at the gate (the heroes and the
 		// boss of the track, its lines), then the login music and Cain's dialogue; after it the data load goes on to Main.
 		[Fact]
 		public void LoginStoryPlaysThroughWithoutSkip()

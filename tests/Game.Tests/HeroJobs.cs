@@ -35,10 +35,10 @@ namespace GameTests
 			return null;
 		}
 
-		// Job 4: the title bar opens the profile; the GM reward the player asks for comes back as CoinUp/TokenUp/HonorUp/
+		// The title bar opens the profile; the GM reward the player asks for comes back as CoinUp/TokenUp/HonorUp/
 		// BabelTokenUp; the title bar rolls to the new gold and the profile shows the new currencies when reopened.
 		[Fact]
-		public void Job4_ProfileShowsThePlayerAndTheCurrenciesTheServerChanges()
+		public void ProfileShowsThePlayerAndTheCurrenciesTheServerChanges()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;
@@ -82,11 +82,11 @@ namespace GameTests
 			Host.RunFrames(600, 0.005f);
 			Assert.Equal(p.Coin.ToString(), bar.m_Gold.text);
 		}
-			// Job 4 rules: a failed operation's OpResult becomes its text; a LevelUp from the server waits 0.5 s before it
+			// The profile's rules: a failed operation's OpResult becomes its text; a LevelUp from the server waits 0.5 s before it
 		// applies (then the profile shows exp as a share of the level's need); token tips open only for the four
 		// currency names and keep the old number for a count of 0.
 		[Fact]
-		public void Job4_OpResultTextDelayedLevelUpAndTokenTips()
+		public void OpResultTextDelayedLevelUpAndTokenTips()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;
@@ -133,10 +133,10 @@ namespace GameTests
 			return GameObject.FindGameObjectWithTag("ActorTab").transform.FindChild("ActorInfoEx").GetComponent<ActorInfo>();
 		}
 
-		// Job 9: the actor tab shows the hero list and the hero's stats; a hero the server adds (AddActor) fills the
+		// The actor tab shows the hero list and the hero's stats; a hero the server adds (AddActor) fills the
 		// next slot and is chosen by its head; a level-up (ActorLevelUp) shows on the screen; a locked slot tells why.
 		[Fact]
-		public void Job9_HeroListStatsLevelUpAndAnAddedHero()
+		public void HeroListStatsLevelUpAndAnAddedHero()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;
@@ -189,11 +189,11 @@ namespace GameTests
 			Assert.Equal("我知道了", info.m_ButtonLabel.text);
 			Assert.Equal(first.name, stats.m_ActorName.text);
 		}
-		// Job 9, a hero past level 10: t_actor_attribute and t_defence_level_fix have its level (to the server's top, 80),
+		// A hero past level 10: t_actor_attribute and t_defence_level_fix have its level (to the server's top, 80),
 		// so the server's skill list (ActorSkills, asked for by the hero screen) holds its normal attack, which the
 		// battle's status bar charges, and its damage reduction is computed.
 		[Fact]
-		public void Job9_HeroPastLevel10HasItsNormalAttack()
+		public void HeroPastLevel10HasItsNormalAttack()
 		{
 			GameStart.Veteran("j9l", s => { s.Actors[0].level = 13; GameServer.Bags.Restat(s, s.Actors[0]); });
 			ActorData hero = Game.Game.actors.FindActor(Game.Game.player[0]);
@@ -220,11 +220,11 @@ namespace GameTests
 			return null;
 		}
 
-		// Job 10: the skill tab lists the class's skills and the three set slots; dragging a learned skill onto a slot
+		// The skill tab lists the class's skills and the three set slots; dragging a learned skill onto a slot
 		// sends SetSkill, moving it to another slot UnSetSkill + SetSkill, dragging it off UnSetSkill; the server's
 		// UpdateSettingActorSkillSet refills the slots. A locked slot takes nothing; a skill twice is refused.
 		[Fact]
-		public void Job10_SetMoveAndUnsetHeroSkills()
+		public void SetMoveAndUnsetHeroSkills()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;
@@ -273,12 +273,12 @@ namespace GameTests
 			Assert.Equal("Rush", tips.m_SkillName.text);
 			Assert.Equal("1", tips.m_Level.text);
 		}
-		// Job 10, a skill book: SkillTips' level-up (called as its button would: the tips hide the button) lists the bag's
+		// A skill book: SkillTips' level-up (called as its button would: the tips hide the button) lists the bag's
 		// books in ITEM_SELECTOR; the pick sends UseItemRequest (src_guid MaxValue, the skill in
 		// user_data); ActorSkillLevelUp raises the skill in the learned list and the slot, the skill list shows the level,
 		// UseItemReply names the book. A book on a skill not learned yet is refused and kept.
 		[Fact]
-		public void Job10_SkillBookRaisesTheSkill()
+		public void SkillBookRaisesTheSkill()
 		{
 			GameStart.Veteran("j10s");
 			PlayerManager p = Game.Game.player;
@@ -323,11 +323,11 @@ namespace GameTests
 			Assert.False(hero.m_LearnSkills.ContainsKey(24));
 			Assert.Equal(2, hero.m_LearnSkills[22].skilllevel);
 		}
-		// Job 11: the potion tab shows the hero's potion rules; the player picks "HP below 50 %", leaving the tab saves
+		// The potion tab shows the hero's potion rules; the player picks "HP below 50 %", leaving the tab saves
 		// the rules (MedicOptionSetting) and the server keeps them for the next login; a combat slot with no combat
 		// potion in the bag offers the potion store instead of the list.
 		[Fact]
-		public void Job11_PotionRulesSavedAndNoPotionOffersTheStore()
+		public void PotionRulesSavedAndNoPotionOffersTheStore()
 		{
 			string account = NewAccount();
 			GameStart.ToMain(account, "pw");
@@ -377,11 +377,11 @@ namespace GameTests
 			return rows;
 		}
 
-		// Job 11, a buff potion slot: the combat slot's click lists the bag's combat potions (class 2) in ITEM_SELECTOR, the
+		// A buff potion slot: the combat slot's click lists the bag's combat potions (class 2) in ITEM_SELECTOR, the
 		// tactics slot's only the tactics one; the pick fills the slot (count, text) and closes the list; leaving the tab
 		// saves the rules (MedicOptionSetting), which the server checks and keeps and the next login shows.
 		[Fact]
-		public void Job11_BuffPotionChosenFromTheItemSelector()
+		public void BuffPotionChosenFromTheItemSelector()
 		{
 			string account = GameStart.VeteranAccount("j10m");
 			GameStart.ToMain(account, "pw");
@@ -433,11 +433,11 @@ namespace GameTests
 			Assert.Equal(2, combat.GetWhen2Use());
 			Assert.Equal("Raises damage more in battle.", combat.m_Description.text);
 		}
-		// Job 20: the formation button opens the onhook team; the player picks a second hero and saves: SaveCommonFormation
+		// The formation button opens the onhook team; the player picks a second hero and saves: SaveCommonFormation
 		// and FormationRequest go out, CommonFormationUpdate gives TeamManager the new team; a fourth hero is refused
 		// by the panel. The arena team (SaveOtherFormation) comes back in FormationListUpdate to DynamicFormationManager.
 		[Fact]
-		public void Job20_OnhookAndArenaTeams()
+		public void OnhookAndArenaTeams()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;
@@ -497,11 +497,11 @@ namespace GameTests
 			Assert.Equal(p[3], arena.actor_guid);
 			Assert.Equal(1, arena.equipbuild);
 		}
-		// Job 9, another player's hero (HYPER_ACTOR_INFO): the friend card's "team" shows the player's team (TEAM_INFO, from
+		// Another player's hero (HYPER_ACTOR_INFO): the friend card's "team" shows the player's team (TEAM_INFO, from
 		// HyperLinkPlayerReply); a head opens the hero's info, "<player>的<hero>" with the hero's stats and equipment from the
 		// reply; a head with no hero opens nothing. The hero stage (TextureCamera/ChooseActor) shows while it is open.
 		[Fact]
-		public void Job9_AnotherPlayersHeroFromHisTeam()
+		public void AnotherPlayersHeroFromHisTeam()
 		{
 			string other = "Oth" + new System.Random().Next(10000, 99999);
 			string account = GameStart.VeteranAccount("j10o", other, s => s.Actors.Add(GameServer.World.NewActor(s, 1)));
@@ -548,11 +548,11 @@ namespace GameTests
 			return Global.GetMainUi().m_NotifyTextUp.entries.Exists(e => e.text == text);
 		}
 
-		// Job 20 rules, FightRequestReply → TeamManager: the server answers a battle request (GoBattle, GoBabel) from the
+		// The team's rules, FightRequestReply → TeamManager: the server answers a battle request (GoBattle, GoBabel) from the
 		// player's state; a refusal shows its text and changes nothing; an accepted map fight becomes the team's current
 		// fight (type, scene, the player's fight type), closes the open panels, shows the battle tab and tells listeners.
 		[Fact]
-		public void Job20_FightRequestRepliesToTheTeam()
+		public void FightRequestRepliesToTheTeam()
 		{
 			GameStart.Veteran("j10f");
 			PlayerManager p = Game.Game.player;
@@ -588,11 +588,11 @@ namespace GameTests
 				team.onFightRequestReply -= listener;
 			}
 		}
-		// Job 9 rules, the hero selector (items and equipment ask it for a hero): one row per hero of the class asked
+		// The heroes' rules, the hero selector (items and equipment ask it for a hero): one row per hero of the class asked
 		// for; in single mode a click answers at once; in multi mode the count caps the checks (the unchecked rows
 		// are taken away until one is unchecked) and Ok answers with the checked heroes.
 		[Fact]
-		public void Job9_HeroSelectorModes()
+		public void HeroSelectorModes()
 		{
 			GameStart.ToMain(NewAccount(), "pw");
 			PlayerManager p = Game.Game.player;

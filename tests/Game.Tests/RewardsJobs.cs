@@ -73,10 +73,10 @@ namespace GameTests
 			return grid.GetChildList().Select(t => t.GetComponent<T>()).Where(c => c != null).ToList();
 		}
 
-		// Job 41: a gift code the server knows is exchanged for its gold once (a second time is refused), one it does not
+		// A gift code the server knows is exchanged for its gold once (a second time is refused), one it does not
 		// know is answered E_INVALID_CDKCODE; PlayerManager shows each answer.
 		[Fact]
-		public void Job41_CdkExchange()
+		public void CdkExchange()
 		{
 			Player player = Veteran();
 			CDKExchange cdk = Open<CDKExchange>(UI_NAME.CDK_EXCHANGE);
@@ -94,9 +94,9 @@ namespace GameTests
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CDK_EXCHANGE));
 		}
 
-		// Job 33: the panel asks for the achievements, lists a class, a reached one is taken and its row shows done.
+		// The panel asks for the achievements, lists a class, a reached one is taken and its row shows done.
 		[Fact]
-		public void Job33_AchievementsListAndReward()
+		public void AchievementsListAndReward()
 		{
 			Player player = Veteran();
 			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
@@ -128,9 +128,9 @@ namespace GameTests
 			Assert.False(Until(player, () => Game.Game.player.GetAchievementGroup(1).achieve_rewardlevel != 0, 1));
 		}
 
-		// Job 39: week sign day 1, month sign day 1 through the day's tips, a day not yet open, and a re-sign.
+		// Week sign day 1, month sign day 1 through the day's tips, a day not yet open, and a re-sign.
 		[Fact]
-		public void Job39_WeekAndMonthSign()
+		public void WeekAndMonthSign()
 		{
 			Player player = Veteran();
 			Reward reward = Open<Reward>(UI_NAME.REWARD);
@@ -180,10 +180,10 @@ namespace GameTests
 			}
 		}
 
-		// Job 40: the activity tabs open within their dates; a reached reward is taken, one not reached is refused
+		// The activity tabs open within their dates; a reached reward is taken, one not reached is refused
 		// by the server, and a row past its end date is refused by the item itself.
 		[Fact]
-		public void Job40_ActivityRewards()
+		public void ActivityRewards()
 		{
 			Player player = Veteran();
 			Reward reward = Open<Reward>(UI_NAME.REWARD);
@@ -220,12 +220,12 @@ namespace GameTests
 			Assert.True(Noted("活动已经结束，亲！"), "muted " + Global.GetMainUi().m_MuteNotify + " enabled " + Global.GetMainUi().m_NotifyTextUp.enabled + " guide " + Game.Game.player.m_SceneTriggerManager.m_CurrentStep + "\n" + GameStart.Tail());
 		}
 
-		// Job 35: the gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
+		// The gamble market lists its offers, one is bought and leaves the list, a refresh costs crystals and
 		// counts; the potion shop buys two through BuyTips (which refuses to go below none); the crystal store lists
 		// its equipment market; the arena shop sells
 		// for honor until the honor is short.
 		[Fact]
-		public void Job35_Stores()
+		public void Stores()
 		{
 			Player player = Veteran(p => p.Info.honor = 400);
 			GoldStore store = Open<GoldStore>(UI_NAME.GOLD_STORE);
@@ -287,10 +287,10 @@ namespace GameTests
 			Assert.Equal(100, Game.Game.player.Honor);
 		}
 
-		// Job 36: a crystal draw brings a piece of equipment shown by NotifyPanelItem; a gold draw doubles the next
+		// A crystal draw brings a piece of equipment shown by NotifyPanelItem; a gold draw doubles the next
 		// one's price, which the tips then show red when the coins are short, and the server refuses it.
 		[Fact]
-		public void Job36_Draw()
+		public void Draw()
 		{
 			Player player = Veteran();
 			DrawPanel draw = Open<DrawPanel>(UI_NAME.DRAW_PANEL);
@@ -323,11 +323,11 @@ namespace GameTests
 			Assert.Equal(coin - 2500, Game.Game.player.Coin);
 		}
 
-		// Job 37: the charge store lists the real-money items, whose click sends nothing (they are paid through the
+		// The charge store lists the real-money items, whose click sends nothing (they are paid through the
 		// SDK); a receipt the SDK reports is sent to the server, which never verifies it: refused, nothing granted.
 		// A coin pack (crystals for gold) is bought through the same list.
 		[Fact]
-		public void Job37_ChargeStoreRefusesPayments()
+		public void ChargeStoreRefusesPayments()
 		{
 			Player player = Veteran();
 			Global.GetMainUi().OnPlayerCrystalBuyClicked();
@@ -365,10 +365,10 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.player.Coin == coin + 1000 && Game.Game.player.Diamonds == crystal - 10), GameStart.Tail());
 		}
 
-		// Job 38: the VIP tab shows the level, the exp to the next one and the pages of privileges; a VIP takes the
+		// The VIP tab shows the level, the exp to the next one and the pages of privileges; a VIP takes the
 		// day reward once a day.
 		[Fact]
-		public void Job38_Vip()
+		public void Vip()
 		{
 			Player player = Veteran(p => { p.Info.vip_level = 2; p.Info.vip_exp = 400; });
 			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
@@ -394,9 +394,9 @@ namespace GameTests
 			Assert.Equal(crystal + 20, Game.Game.player.Diamonds);
 		}
 
-		// Job 38, rule: below VIP 1 the day reward is refused.
+		// Rule: below VIP 1 the day reward is refused.
 		[Fact]
-		public void Job38_DayRewardNeedsVip()
+		public void DayRewardNeedsVip()
 		{
 			Player player = Veteran();
 			ChargeStore store = Open<ChargeStore>(UI_NAME.CHARGE_STORE);
@@ -410,12 +410,12 @@ namespace GameTests
 			Assert.Equal(crystal, Game.Game.player.Diamonds);
 		}
 
-		// Job 34: at level 1 the shop is locked (UiManager.OnUIGoTo tells the condition, the town's shop button shows
+		// At level 1 the shop is locked (UiManager.OnUIGoTo tells the condition, the town's shop button shows
 		// its lock, the formation button is hidden); the exp of an achievement brings level 2: the modules of level 2
 		// open, their notices show one at a time (the first two here; not closable in their first 2 seconds), and the
 		// shop opens.
 		[Fact]
-		public void Job34_ModuleUnlocks()
+		public void ModuleUnlocks()
 		{
 			Player player = Veteran();
 			ModuleOpener opener = Game.Game.player.m_ModuleOpener;
@@ -462,11 +462,11 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.GOLD_STORE));
 		}
 
-		// Job 32: the main-thread quest ticks once the main scene is handed over. At EQUIPMENT1 it waits for its boss;
+		// The main-thread quest ticks once the main scene is handed over. At EQUIPMENT1 it waits for its boss;
 		// when the boss of scene 1 is beaten (the game's GM command sets it) Cain asks to go on; a click on Cain plays
 		// Cain's dialogue, and the quest moves to EQUIPMENT2 and tells the server.
 		[Fact]
-		public void Job32_MainThreadQuest()
+		public void MainThreadQuest()
 		{
 			Player player = Veteran(p => p.Info.main_thread_step = (int)SceneTriggerStep.EQUIPMENT1);
 			SceneTrigger quest = Game.Game.player.m_SceneTriggerManager;
@@ -496,13 +496,13 @@ namespace GameTests
 			Assert.Contains("player: dialogue: \"You found better gear again", GameStart.Tail(2000));
 		}
 
-		// Job 32, challenges: the challenge list ticks after the main scene is handed over. The Cow King, the cow farm's boss,
+		// Challenges: the challenge list ticks after the main scene is handed over. The Cow King, the cow farm's boss,
 		// falls in a fight of the farm (opened as the town's farm building opens it): the challenge is done, QuestNotify
 		// tells it with its pick-one reward, ChooseReward takes the second piece, and closing the notice takes the
 		// reward from the server (its gold and the chosen piece only). A second take brings nothing. Then Andariel's help
 		// (the challenge book's help button) fights scene 7's boss, Andariel, and her quick kill does that challenge too.
 		[Fact]
-		public void Job32_ChallengeDoneNotifyAndChosenReward()
+		public void ChallengeDoneNotifyAndChosenReward()
 		{
 			Player player = GameStart.Veteran("j16c", p => p.Info.kill_boss_scene_id = 6);
 			ChallengesList challenges = Game.Game.player.m_ChallengeManager;
@@ -545,11 +545,11 @@ namespace GameTests
 			Assert.True(Until(player, () => Game.Game.player.HasDefeatedBossLevel == 7), GameStart.Tail());
 		}
 
-		// Job 32, rules: the challenges the server keeps as done and taken are done after the login (one done but not taken
+		// Rules: the challenges the server keeps as done and taken are done after the login (one done but not taken
 		// is not); a click on Cain's head with no bubble makes Cain talk (gossip in green), a click on the bubble sends it
 		// away; the quest log opens from the battle screen's option button on its main-thread tab.
 		[Fact]
-		public void Job32_ChallengeStateCainAndQuestLog()
+		public void ChallengeStateCainAndQuestLog()
 		{
 			Player player = GameStart.Veteran("j16k", p => { p.Info.challenge_bitmap = 6; p.Info.challenge_reward_bitmap = 4; });
 			Assert.True(Game.Game.player.m_ChallengeManager.IsDone(Challenges.HELL_GATE_LEVEL3));
@@ -582,12 +582,12 @@ namespace GameTests
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.HORADRIC_PANEL));
 		}
 
-		// Jobs 40 and 33: the exp of an achievement brings level 5: the server gives the level's reward row and tells it
+		// The exp of an achievement brings level 5: the server gives the level's reward row and tells it
 		// (PlayerRewardLevel), and tells the level achievements their value (UpdatePlayerAchievement): the level-5 one is
 		// reached and its class shows the red dot. GM lvup pays the level rows it passes too, and the first fall of a
 		// scene's boss pays the scene's row and tells it (PlayerRewardScene).
 		[Fact]
-		public void Job40_LevelRewardAndAchievementUpdate()
+		public void LevelRewardAndAchievementUpdate()
 		{
 			Player player = GameStart.Veteran("j16l", p => { p.Info.level = 4; p.Info.exp = 1550; p.Info.kill_boss_scene_id = 1; p.Info.scene_explored = 100; });
 			AchievementUi ui = Open<AchievementUi>(UI_NAME.ACHIEVEMENT);
@@ -626,10 +626,10 @@ namespace GameTests
 			Assert.Equal(2, Server().Info.scene_reward_index);
 		}
 
-		// Job 35, babel store: opened as the babel screen's store button opens it, its item tab lists the brave-token
+		// Babel store: opened as the babel screen's store button opens it, its item tab lists the brave-token
 		// material; two are bought for tokens until the tokens are short.
 		[Fact]
-		public void Job35_BabelStore()
+		public void BabelStore()
 		{
 			Player player = GameStart.Veteran("j16b", p => p.Info.babel_token = 120);
 			BabelStore store = Global.GetUiManager().OpenPanel(UI_NAME.BABEL_STORE, false).GetComponent<BabelStore>();

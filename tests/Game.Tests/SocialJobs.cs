@@ -47,10 +47,10 @@ namespace GameTests
 			Assert.True(GameStart.Run(p, cond, 20), what + "\n" + GameStart.Tail());
 		}
 
-		// ---- job 29: friends ----
+		// ---- friends ----
 
 		[Fact]
-		public void Job29_FriendsFromTheSocialTab()
+		public void FriendsFromTheSocialTab()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			// The social tab shows its content: SocialInfo asks for the friend lists (AskFriendInfo), the reply opens FRIEND_FRAM.
@@ -101,7 +101,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void Job29_FindAndTheErrorsTheGameShows()
+		public void FindAndTheErrorsTheGameShows()
 		{
 			string me = "Me" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
@@ -130,7 +130,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void Job29_ApplyThenAcceptAndRefuse()
+		public void ApplyThenAcceptAndRefuse()
 		{
 			int n = new System.Random().Next(10000, 99999);
 			string nameA = "Ann" + n, nameB = "Bea" + n, nameC = "Cal" + n;
@@ -174,10 +174,10 @@ namespace GameTests
 			Assert.Empty(Game.Game.friend.GetFriendList());
 		}
 
-		// ---- job 30: mail ----
+		// ---- mail ----
 
 		[Fact]
-		public void Job30_MailboxClaimSendAndDelete()
+		public void MailboxClaimSendAndDelete()
 		{
 			string me = "Mia" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
@@ -228,7 +228,7 @@ namespace GameTests
 			Assert.False(Game.Game.player.MailCheck());
 		}
 
-		// ---- job 31: chat and hyperlinks ----
+		// ---- chat and hyperlinks ----
 
 		/// <summary>The chat window lives in the battle tab's content (contentBattle/Battle): the battle tab shows it, and its Start runs on the next frame.</summary>
 		static ChatHandler Chat(Player p)
@@ -239,7 +239,7 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void Job31_ChatAndThePlayerLink()
+		public void ChatAndThePlayerLink()
 		{
 			string me = "Cid" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
@@ -279,7 +279,7 @@ namespace GameTests
 		// whose own share links him again (then from the cache). The equipment tips' share links a worn piece: clicked, the
 		// tips open on the reply's copy. A link to equipment the player does not own is refused with its text.
 		[Fact]
-		public void Job31_SharedLinksOfHeroesAndEquipment()
+		public void SharedLinksOfHeroesAndEquipment()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			ChatHandler chat = Chat(p);
@@ -335,7 +335,7 @@ namespace GameTests
 		// NotifyMessage: the server tells every player online of a first boss kill (t_dictionary notice_kill_boss, the
 		// boss as "#Monster#id"); FriendDataManager fills the text with the names and MainUi shows it.
 		[Fact]
-		public void Job31_ServerNoticeOfABossKill()
+		public void ServerNoticeOfABossKill()
 		{
 			string me = "Kai" + new System.Random().Next(10000, 99999);
 			Player p = GameStart.ToMain(Made(me), "pw");
@@ -348,10 +348,10 @@ namespace GameTests
 			}, 30), GameStart.Tail());
 		}
 
-		// ---- job 48: system notice ----
+		// ---- system notice ----
 
 		[Fact]
-		public void Job48_SystemNoticeListAndDetail()
+		public void SystemNoticeListAndDetail()
 		{
 			// On the way into Main, MainSceneManager fetched the CSV over HTTP and filled the notice (the player closed it);
 			// the town's notice button opens it again.
@@ -380,12 +380,12 @@ namespace GameTests
 			Assert.Equal(new[] { 1, 2 }, Rows<SystemNoticeItem>(notice.m_ListGridRoot).Select(i => i.m_NoticeId));
 		}
 
-		// ---- job 50: feedback and logout ----
+		// ---- feedback and logout ----
 
 		// Then another account in the same run: a new one, whose hero's new-skill notices still wait in the scene trigger's
 		// queue at its logout, then a made one: its own skill notice shows, and none of the last account's throws.
 		[Fact]
-		public void Job50_SuggestionAndLogout()
+		public void SuggestionAndLogout()
 		{
 			string account = NewAccount();
 			Player p = GameStart.ToMain(account, "pw");
@@ -425,10 +425,10 @@ namespace GameTests
 			Assert.DoesNotContain("NullReferenceException", GameStart.Tail(100000));
 		}
 
-		// ---- job 51: GM tools ----
+		// ---- GM tools ----
 
 		[Fact]
-		public void Job51_DebugCommandsItemMakerAndTimeScale()
+		public void DebugCommandsItemMakerAndTimeScale()
 		{
 			Player p = GameStart.ToMain(NewAccount(), "pw");
 			ChatHandler chat = Chat(p);
@@ -480,15 +480,15 @@ namespace GameTests
 			Assert.Equal(1f, Time.timeScale);
 		}
 
-		// ---- job 30: the mail red dot in the town ----
+		// ---- the mail red dot in the town ----
 
 		/// <summary>
-		/// Job 30: the town's mail dot (TownManager, from PlayerManager.MailCheck each frame) is lit by the welcome mail, goes
+		/// The town's mail dot (TownManager, from PlayerManager.MailCheck each frame) is lit by the welcome mail, goes
 		/// out when its reward is taken, lights again when a new mail arrives (sent through the friend card's mail form) and
 		/// goes out when that one is deleted.
 		/// </summary>
 		[Fact]
-		public void Job30_MailRedDotInTheTown()
+		public void MailRedDotInTheTown()
 		{
 			Player p = GameStart.ToMain(Made(null), "pw");
 			TownManager town = Global.GetMainUi().transform.Find("contentTown/TownPrefab").GetComponent<TownManager>();

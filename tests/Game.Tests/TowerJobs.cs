@@ -1,4 +1,4 @@
-// Tests of the tower jobs: the Babel tower (job 24) and the bonus farms (job 27).
+// Tests of the tower jobs: the Babel tower and the bonus farms.
 using System;
 using Beltefen;
 using Game;
@@ -45,7 +45,7 @@ namespace GameTests
 			return farm;
 		}
 
-		/// <summary>Job 24: the tower's floors (a locked and a not yet reachable floor refused), floor 1's monsters, a difficulty
+		/// <summary>The tower's floors (a locked and a not yet reachable floor refused), floor 1's monsters, a difficulty
 		/// raised once (twice is refused), the fight, and the result: floor, tokens and the floor's difficulty shown on the list.</summary>
 		[Fact]
 		public void BabelFloorFight()
@@ -97,7 +97,7 @@ namespace GameTests
 			Assert.Equal("2", babel.m_WeekLeftTimes.text);
 		}
 
-		/// <summary>Job 24's rules: the floors' best difficulties arrive packed at login (eight floors a word); a cleared floor
+		/// <summary>The tower's rules: the floors' best difficulties arrive packed at login (eight floors a word); a cleared floor
 		/// starts one above its best and a repeat at a won difficulty pays half, as the screen previews and the server pays;
 		/// with no attempt left the screen refuses, and the server refuses a difficulty two above the best.</summary>
 		[Fact]
@@ -148,7 +148,7 @@ namespace GameTests
 			Assert.Equal(1, GameServer.World.Find(p.Guid).Day.babel_challenge_times);
 		}
 
-		/// <summary>Job 27: the cow farm's screen (monsters, boss, the four difficulties' rewards, attempts left); the hard
+		/// <summary>The cow farm's screen (monsters, boss, the four difficulties' rewards, attempts left); the hard
 		/// difficulty is refused below its level; the normal one is fought and won: the result counts the attempt, the screen
 		/// shows one attempt less, and closing it on the battle tab sends the team back to the map (GoStartBattle).</summary>
 		[Fact]
@@ -192,7 +192,7 @@ namespace GameTests
 			Assert.True(BattleJobs.Until(player, () => BattleJobs.Ground().m_BattleMode == BattleType.MAP_FIGHT), GameStart.Tail());
 		}
 
-		/// <summary>Job 27's rules: the rainbow farm pays its coins and has one attempt a day (VIP 1 adds none): once used, the
+		/// <summary>The farms' rules: the rainbow farm pays its coins and has one attempt a day (VIP 1 adds none): once used, the
 		/// screen refuses, and a request sent anyway is refused by the server too (E_LIMIT_COUNT), as is a difficulty above the
 		/// player's level.</summary>
 		[Fact]

@@ -67,7 +67,7 @@ namespace GameTests
 			GameStart.Run(null, () => false, seconds);
 		}
 
-		/// <summary>Job 14: the forge opens from its building; a recipe with its materials is made at once, one without them waits in the queue, a pet starts it, and removing it asks first.</summary>
+		/// <summary>The forge opens from its building; a recipe with its materials is made at once, one without them waits in the queue, a pet starts it, and removing it asks first.</summary>
 		[Fact]
 		public void SmithingMakesQueuesAndCancels()
 		{
@@ -128,7 +128,7 @@ namespace GameTests
 			Assert.Equal("未知", view.m_RemainTime.text);
 		}
 
-		/// <summary>Job 15: the pharmacy brews a recipe at once (a count of 0 is refused); with too few herbs the picker queues the brews, a pet
+		/// <summary>The pharmacy brews a recipe at once (a count of 0 is refused); with too few herbs the picker queues the brews, a pet
 		/// starts them, a brew counts down by the pet's power and pays its potion, the next one runs, and taking the pet away stops it after asking.</summary>
 		[Fact]
 		public void PharmacyBrewsStartsAndStops()
@@ -196,7 +196,7 @@ namespace GameTests
 			Assert.Equal("0", view.m_TotalTime.text);
 		}
 
-		/// <summary>Job 16: gathering pays each minute the materials its pet's donated power covers (here two minutes of ore while away);
+		/// <summary>Gathering pays each minute the materials its pet's donated power covers (here two minutes of ore while away);
 		/// the screen shows the power and the donation, power that doesn't cover a material (herbs, 5 a piece) is refused, and
 		/// begin (which clears the gathering's pets first) is accepted with the gathered totals.</summary>
 		[Fact]
@@ -253,7 +253,7 @@ namespace GameTests
 			Assert.DoesNotContain(Global.GetMainUi().m_NotifyTextUp.entries, e => e.text == "请求数据不存在");
 		}
 
-		/// <summary>Job 17: today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
+		/// <summary>Today's quests are listed and refreshed, one is taken (an unknown one is not sent), a pet starts it, and removing the pet stops it after asking.</summary>
 		[Fact]
 		public void QuestingTakesRunsAndStops()
 		{
@@ -312,7 +312,7 @@ namespace GameTests
 			Assert.Equal("0", view.m_TotalPower.text);
 		}
 
-		/// <summary>Job 18: a pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
+		/// <summary>A pet's head opens the pet screen; the catchable bosses are listed and shown when clicked; a pet given to a job is reported busy and freed.</summary>
 		[Fact]
 		public void MonsterPetsShownAndAssigned()
 		{
@@ -361,7 +361,7 @@ namespace GameTests
 			Game.Game.monsterpets.onPetHookUpdate -= updates.Add;
 		}
 
-		/// <summary>Job 42: the talent screen shows the trees; a talent above the player's level is refused on the client, learned at level 5, shown on both tabs, and cleared with its points back.</summary>
+		/// <summary>The talent screen shows the trees; a talent above the player's level is refused on the client, learned at level 5, shown on both tabs, and cleared with its points back.</summary>
 		[Fact]
 		public void TalentsLearnedAndCleared()
 		{
@@ -409,7 +409,7 @@ namespace GameTests
 		}
 
 		/// <summary>
-		/// Job 19: the soul panel shows the glyphs in rows of five (six souls for each class: four rows, the last four wait for a
+		/// The soul panel shows the glyphs in rows of five (six souls for each class: four rows, the last four wait for a
 		/// full row); a locked glyph only tells where it drops; an owned one opens its tips, where feeding it its own souls raises
 		/// its level, and too few souls are refused.
 		/// </summary>
