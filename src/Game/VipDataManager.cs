@@ -1,48 +1,153 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System;
-using Beltefen;
 
 namespace Game
 {
-	public class VipData
-	{
-		public int m_Id;
-		public string m_Title;
-		public int m_Exp;
-		public int m_Day_Reward;
+    /// <summary>
+    /// Holds the VIP level table and the VIP ability table, each keyed by id. Both dictionaries
+    /// stay null until their load callbacks run, so the getters must not be called before Init has
+    /// completed.
+    /// </summary>
+    public class VipDataManager: IManager
+    {
+        private Dictionary<int, VipData> m_VipDatas;
+        private Dictionary<int, VipAbility> m_VipAbilitys;
 
-        public VipData(Dictionary<string, string> data)
+	    public VipDataManager() {}
+
+        public void PostInit() {}
+        public void Reset() {}
+
+        public void Init()
         {
-            m_Id = System.Convert.ToInt32(data["id"]);
-            m_Title = data["title"];
-            m_Exp = System.Convert.ToInt32(data["charge_count"]);
-            m_Day_Reward = System.Convert.ToInt32(data["day_reward"]);
+            Global.GetLoadAssetsSync().LoadCsvFromAssetBundle( "t_vip", CallbackForLoadCsv_vip );
+            Global.GetLoadAssetsSync().LoadCsvFromAssetBundle( "t_vip_ability", CallbackForLoadCsv_vip_ability );
         }
-	}
 
-	public class VipAbility
-	{
-		public int m_Id;
-		public string m_String;
-        public int m_Switch;
-
-		/// <summary>
-		/// Columns v1 to v15 map to indices 0 to 14. For example, VIP level 3 is stored at
-		/// m_Value[2].
-		/// </summary>
-		public int[] m_Value = new int[15]; //最高15级VIP
-
-        public VipAbility(Dictionary<string, string> data)
+        /// <summary>
+        /// Returns the ability text for a VIP level, or empty when the level is zero or below, the
+        /// id is unknown, the ability is switched off, or its value is not positive.
+        /// </summary>
+        public string GetAbilityContent(int id, int level)
         {
-            m_Id = System.Convert.ToInt32(data["id"]);
-            m_String = data["content"];
-            for (int i = 0; i < 15; i++)
+            if (level <= 0)
             {
-                string tempKey = ("v" + (i + 1).ToString());
-                m_Value[i] = System.Convert.ToInt32(data[tempKey]);
+                return string.Empty;
             }
-            m_Switch = System.Convert.ToInt32(data["switch"]);
+
+            if( !m_VipAbilitys.ContainsKey(id) )
+            {
+                return string.Empty;
+            }
+
+            if (m_VipAbilitys[id].m_Switch == 0)
+            {
+                return string.Empty;
+            }
+
+            // Level is one-based: level 1 reads m_Value[0]. A level above the length of m_Value
+            // throws instead of returning empty.
+            int val = m_VipAbilitys[id].m_Value[level-1];
+            if (val <= 0)
+            {
+                return string.Empty;
+            }
+
+            // m_String is a format string whose {0} is replaced by the value. For example, "{0}%"
+            // with a value of 5 gives "5%".
+            return string.Format(m_VipAbilitys[id].m_String, val);
         }
-	}
+
+        /// <summary>
+        /// Returns 0 for a non-positive level or an unknown id. Unlike GetAbilityContent, it
+        /// ignores m_Switch.
+        /// </summary>
+        public int GetAbilityValue(int id, int level)
+        {
+            if (level <= 0)
+            {
+                return 0;
+            }
+
+            if (!m_VipAbilitys.ContainsKey(id))
+            {
+                return 0;
+            }
+
+            return m_VipAbilitys[id].m_Value[level - 1];
+        }
+
+        public VipData GetVipData(int level)
+        {
+            if (!m_VipDatas.ContainsKey(level))
+            {
+                return null;
+            }
+
+            return m_VipDatas[level];
+        }
+
+        /// <summary>
+        /// Rebuilds the table from scratch on every load. A duplicate id keeps the first row and
+        /// logs an error. An exception stops the loop but keeps the rows already added.
+        /// </summary>
+        private void CallbackForLoadCsv_vip(List<Dictionary<string, string>> VipDataDB)
+        {
+            m_VipDatas = new Dictionary<int, VipData>();
+
+            try {
+                foreach (Dictionary<string, string> item in VipDataDB) {
+                    // Empty rows are skipped rather than parsed.
+                    if( item.Count == 0 ) {
+                        continue;
+                    }
+
+                    VipData v = new VipData(item);
+
+                    if( !m_VipDatas.ContainsKey( v.m_Id ) ) {
+                        m_VipDatas.Add( v.m_Id, v );
+                    } else {
+                        Game.GameLogError( "load vip data " + v.m_Id + " already exist" );
+                    }
+                }
+            }
+            catch ( System.Exception e ) {
+                Game.GameLogError( "vip data load failed:" + e.ToString() );
+            }
+        }
+
+        private void CallbackForLoadCsv_vip_ability(List<Dictionary<string, string>> VipAbilityDB)
+        {
+            m_VipAbilitys = new Dictionary<int, VipAbility>();
+            try
+            {
+                foreach (Dictionary<string, string> item in VipAbilityDB)
+                {
+                    if (item.Count == 0)
+                    {
+                        continue;
+                    }
+
+                    VipAbility v = new VipAbility(item);
+
+                    if (!m_VipAbilitys.ContainsKey(v.m_Id))
+                    {
+                        m_VipAbilitys.Add(v.m_Id, v);
+                    }
+                    else
+                    {
+                        Game.GameLogError("load vip ability data " + v.m_Id + " already exist");
+                    }
+                }
+            }
+            catch (System.Exception e)
+            {
+                Game.GameLogError("vip ability data load failed:" + e.ToString());
+            }
+
+            // Printed even when the ability load failed. It is written only after the ability
+            // table, which Init requests second.
+            Game.GameLog(Game.DEBUG_LOG_MODULE.UNKNOWN, "load vip data ok");
+        }
+    }
 }
