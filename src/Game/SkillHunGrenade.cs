@@ -33,7 +33,7 @@ namespace Game
 			if (this.m_Showed) {
 				return;
 			}
-			if (!System.Linq.Enumerable.Any(this.m_Target)) {
+			if (this.m_Target.Count == 0) {
 				return;
 			}
 			// Bullet speed equals the world distance to the first target, so the flight lasts
