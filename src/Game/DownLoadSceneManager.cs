@@ -30,9 +30,9 @@ namespace Game
         public UI2DSprite       m_Logo_Pocket;
         public UI2DSprite       m_Logo_Onhook;
 
-        private string m_VersionFileUrl = "http://203.0.113.10:80/v1.0.0.0/AssetBundles/Android/asset_bundle_version.txt";
+        private string m_VersionFileUrl = "https://203.0.113.10/v1.0.0.0/AssetBundles/Android/asset_bundle_version.txt";
         
-        private string m_AssetBundleBaseUrl = "http://203.0.113.10:80/v1.0.0.0/AssetBundles/Android/";
+        private string m_AssetBundleBaseUrl = "https://203.0.113.10/v1.0.0.0/AssetBundles/Android/";
 
         private string notifyText_1 = "有新的资源包需要下载更新，大小为 ";
         private string notifyText_2 = " M，下载前请先确定WIFI已经连接。请注意：不更新资源将无法进入游戏！";
@@ -212,7 +212,7 @@ namespace Game
                     {
                         m_TextLabel.text = "正在更新 AssetBundle 列表 ！";
                     }
-                    WWW www_dic_file = new WWW("http://203.0.113.10:80/v1.0.0.0/AssetBundles/dictionary_file.txt");
+                    WWW www_dic_file = new WWW("https://203.0.113.10/v1.0.0.0/AssetBundles/dictionary_file.txt");
                     yield return www_dic_file;
 
                     if (string.IsNullOrEmpty(www_dic_file.error) == false) //下载失败的处理
@@ -272,7 +272,7 @@ namespace Game
                 m_TextLabel.text = "正在检查资源列表";
             }
 		    
-            WWW www_dic_file = new WWW("http://203.0.113.10:80/v1.0.0.0/AssetBundles/dictionary_file.txt");
+            WWW www_dic_file = new WWW("https://203.0.113.10/v1.0.0.0/AssetBundles/dictionary_file.txt");
             yield return www_dic_file;
        
 		
@@ -452,7 +452,7 @@ namespace Game
                         {
                             m_TextLabel.text = "正在更新 AssetBundle 列表 ！";
                         }
-                        WWW www_dic_file = new WWW("http://203.0.113.10:80/v1.0.0.0/AssetBundles/dictionary_file.txt");
+                        WWW www_dic_file = new WWW("https://203.0.113.10/v1.0.0.0/AssetBundles/dictionary_file.txt");
                         yield return www_dic_file;
 
                         if (string.IsNullOrEmpty(www_dic_file.error) == false) //下载失败的处理
@@ -492,7 +492,7 @@ namespace Game
                 {
                     m_TextLabel.text = "正在更新 AssetBundle 列表 ！";
                 }
-                WWW www_dic_file = new WWW("http://203.0.113.10:80/v1.0.0.0/AssetBundles/dictionary_file.txt");
+                WWW www_dic_file = new WWW("https://203.0.113.10/v1.0.0.0/AssetBundles/dictionary_file.txt");
                 yield return www_dic_file;
 
                 if (string.IsNullOrEmpty(www_dic_file.error) == false) //下载失败的处理
@@ -539,7 +539,7 @@ namespace Game
                 m_TextLabel.text = "正在检查资源列表";
             }
 		    
-            WWW www_dic_file = new WWW("http://203.0.113.10:80/v1.0.0.0/AssetBundles/dictionary_file.txt");
+            WWW www_dic_file = new WWW("https://203.0.113.10/v1.0.0.0/AssetBundles/dictionary_file.txt");
             yield return www_dic_file;
 			
             if (string.IsNullOrEmpty(www_dic_file.error) == false) //下载失败的处理
@@ -765,7 +765,7 @@ namespace Game
 				m_TextLabel.text = "正在检查版本更新";
 			}
 
-            WWW www_json = new WWW("http://203.0.113.10:80/v1.0.0.0/version_json.txt");
+            WWW www_json = new WWW("https://203.0.113.10/v1.0.0.0/version_json.txt");
             yield return www_json;
 
 

@@ -18,7 +18,7 @@ namespace Game
 		private string PatchSize = string.Empty;
 
 		private string rootPath { get { return Application.persistentDataPath; } }
-		private string baseUrl = "http://203.0.113.10:80/v1.0.0.0/AssetBundles/";
+		private string baseUrl = "https://203.0.113.10/v1.0.0.0/AssetBundles/";
 
 		public static AssetBundleManifest m_AssetBundleManifestSync = null;
 		public static Dictionary<string, SyncLoadedAssetBundle> m_SyncLoadedAssetBundles = new Dictionary<string, SyncLoadedAssetBundle>();
@@ -759,7 +759,7 @@ namespace Game
 		/// <returns>The player update.</returns>
 		IEnumerator CheckPlayerUpdate()
 		{
-			WWW www_json = new WWW("http://203.0.113.10:80/v1.0.0.0/version_json.txt");
+			WWW www_json = new WWW("https://203.0.113.10/v1.0.0.0/version_json.txt");
 
 			yield return www_json;
 

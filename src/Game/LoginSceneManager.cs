@@ -317,7 +317,7 @@ namespace Game
             CloseDialog();
             if (m_ServerVesion != string.Empty)
             {
-                Application.OpenURL("http://203.0.113.10/apk/dabolo." + m_ServerVesion + ".apk");
+                Application.OpenURL("https://203.0.113.10/apk/dabolo." + m_ServerVesion + ".apk");
             }
         }
 

@@ -359,7 +359,7 @@ namespace GameTests
 				DialogBox box = OnScreenDialog();
 				Assert.Equal("您当前版本是[Version: 0.1.29]是否下载服务器版本[0.1.30]", box.mMessage.text);
 				box.OnLeftClicked();
-				Assert.True(Logged("Application.OpenURL(http://203.0.113.10/apk/dabolo.0.1.30.apk)"), GameStart.Tail());
+				Assert.True(Logged("Application.OpenURL(https://203.0.113.10/apk/dabolo.0.1.30.apk)"), GameStart.Tail());
 			}
 			finally
 			{
