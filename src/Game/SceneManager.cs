@@ -309,8 +309,8 @@ namespace Game
         private LACallBack m_CallBack;
 
         /// <summary>
-        /// Fires only after both halves report done; flags are cleared after the callback, so a
-        /// callback that starts a new preload has its flags reset again by that call.
+        /// Fires only after both halves report done; flags are cleared before the callback, so a
+        /// callback that starts a new preload keeps that preload's flags.
         /// </summary>
         void TryCallBack()
         {
@@ -321,10 +321,10 @@ namespace Game
                 m_SceneIsLoading = false;
                 Global.GetUiManager().ClosePanel(UI_NAME.WAITING_PANEL);
 
-                m_CallBack();
-
                 m_ParticleLoaded = false;
                 m_MonsterLoaded = false;
+
+                m_CallBack();
             }
         }
         
