@@ -32,12 +32,12 @@ namespace Game
 		}
 
 		/// <summary>
-		/// Every 0.25 seconds one hit is applied; after seven ticks (counts 0 through 6) the list
+		/// Every 0.25 seconds one hit is applied; after six ticks (counts 0 through 5) the list
 		/// is cleared and true ends the skill.
 		/// </summary>
 		public override bool Update ()
 		{
-			if (m_showTimes <= 6)
+			if (m_showTimes < 6)
 			{				
 				if (!m_Show)
 				{
