@@ -155,13 +155,11 @@ namespace Game
 		{
 			foreach (KeyValuePair<int, ModuleLimitData> data in m_Modules)
 			{
-				// Only the first entry in dictionary enumeration order is examined before
-				// returning.
+				// True as soon as any module's limits are met.
 				if (playerLevel >= data.Value.leveilimit && sceneId >= data.Value.scene_limit)
 				{
 					return true;
 				}
-				return false;
 			}
 			
 			return false;
