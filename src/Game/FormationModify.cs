@@ -113,9 +113,6 @@ namespace Game
                     Game.GameLogError("error formation type");
                     return;
             }
-            // Children are set before m_ActorGuids is rebuilt. The actor list therefore checks its
-            // toggles against the previous guids.
-            m_FormationActor.SetFormation();
             m_FormationSkill.SetFormation(m_FormationInfo);
             m_FormationEquipment.SetFormation(m_FormationInfo);//实际上不用从这里设置
 
@@ -131,6 +128,8 @@ namespace Game
                    }
                     i++;
              }
+            // The actor list checks its toggles against the guids just rebuilt.
+            m_FormationActor.SetFormation();
             //guid要合法，buildid指定了指定guid对应的英雄第几套装备
             
             RefreshHead();

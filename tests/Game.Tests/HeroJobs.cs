@@ -482,13 +482,10 @@ namespace GameTests
 			Assert.Equal("竞技场阵容", modify.m_FoemationTitle.text);
 			Assert.True(modify.m_SkillTab.activeSelf);
 			Assert.Empty(modify.m_ActorGuids);
-			// The check boxes still show the last team shown (ShowTeam refreshes them before it takes the new list):
-			// the player unchecks those three, then checks hero 4.
-			foreach (int i in new[] { 0, 1, 2, 3 })
-			{
-				pick.m_ToSelectActor[i].m_Check.OnClick();
-				pick.OnActorClicked(pick.m_ToSelectActor[i].m_Guid);
-			}
+			// The check boxes show the arena team (none yet), not the onhook team shown before; the player checks hero 4.
+			Assert.All(pick.m_ToSelectActor, t => Assert.False(t.m_Check.value));
+			pick.m_ToSelectActor[3].m_Check.OnClick();
+			pick.OnActorClicked(pick.m_ToSelectActor[3].m_Guid);
 			Assert.Equal(new[] { p[3] }, modify.m_ActorGuids.ToArray());
 			modify.m_FormationEquipment.OnCheckBox2();
 			modify.OnSave();
