@@ -94,7 +94,8 @@ namespace Game
             }
 
             ids = data["soul_id"];
-            string[] idList2 = ids.Split('|');
+            // An empty cell gives no soul parts, as the manager's own check expects.
+            string[] idList2 = ids.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < idList2.Length; i++)
             {
                 this.m_DropSoul.Add(System.Convert.ToInt32(idList2[i]));
