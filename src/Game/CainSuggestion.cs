@@ -142,6 +142,7 @@ namespace Game
         void Start()
         {
             UiManager uiManager = Global.GetUiManager();
+            uiManager.onPanelOpenClose += new UiManager.PanelOpenCloseNotify(uiManager_onPanelOpenClose);
             MainUi mainScene = Global.GetMainUi();
             mainScene.onTabSwitch +=new MainUi.TabSwitchNotify(mainScene_onTabSwitch);
         }

@@ -547,7 +547,8 @@ namespace GameTests
 
 		// Rules: the challenges the server keeps as done and taken are done after the login (one done but not taken
 		// is not); a click on Cain's head with no bubble makes Cain talk (gossip in green), a click on the bubble sends it
-		// away; the quest log opens from the battle screen's option button on its main-thread tab.
+		// away; the quest log opens from the battle screen's option button on its main-thread tab; Cain keeps quiet while a
+		// panel is open.
 		[Fact]
 		public void ChallengeStateCainAndQuestLog()
 		{
@@ -580,6 +581,13 @@ namespace GameTests
 			book.OnCloseClicked();
 			Assert.False(Global.GetUiManager().IsPanelOpen(UI_NAME.CAIN_S_BOOK));
 			Assert.True(Global.GetUiManager().IsPanelOpen(UI_NAME.HORADRIC_PANEL));
+			// While a panel is open Cain is muted: his head brings no bubble.
+			for (int n = 0; n < 20; n++)
+			{
+				cain.OnHeadClicked();
+				Until(player, () => cain.m_Bubble.gameObject.activeSelf, 0.05);
+			}
+			Assert.False(cain.m_Bubble.gameObject.activeSelf);
 		}
 
 		// The exp of an achievement brings level 5: the server gives the level's reward row and tells it
