@@ -93,7 +93,7 @@ namespace Game
             if (m_BattleGround != null) return m_BattleGround;
 
             GameObject bg = GameObject.FindGameObjectWithTag("BattleGround");
-            m_BattleGround = bg.GetComponent<BattleGround>();
+            m_BattleGround = bg != null ? bg.GetComponent<BattleGround>() : null;
             return m_BattleGround;
         }
 
@@ -550,6 +550,11 @@ namespace Game
                     }
                     break;
                 case 1:
+                    // A new fight, after one lost or left, times from its own start.
+                    if (m_EventQueues[(int)Challenges.KILL_ANDARIEL_IN_TIME].Contains(ChallengeEvent.BOSS_FIGHT_START))
+                    {
+                        m_TimerOfKillAndariel = Time.time;
+                    }
                     if (CheckEvent(ChallengeEvent.BOSS_DIE, Challenges.KILL_ANDARIEL_IN_TIME))
                     {
                         // The elapsed time is measured from the first frame that saw
