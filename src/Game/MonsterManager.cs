@@ -91,8 +91,9 @@ namespace Game
 
         public string GetPropertyName(PropertyType property)
         {
-            // Nothing in the code shown fills m_PropertyName, so this indexer throws
-            // KeyNotFoundException for any property.
+            // Filled on first use with the attribute table's name for the property.
+            if (!m_PropertyName.ContainsKey(property))
+                m_PropertyName[property] = Game.attributemng.GetAttributeCName((int)property);
             return m_PropertyName[property];
         }
 
