@@ -37,8 +37,8 @@ namespace Game.Tests
 		[Fact]
 		public void AMonsterRowWithAnEmptySoulPartCellLoads()
 		{
-			string table = System.IO.File.ReadAllText(System.IO.Path.Combine(Start.Scenes.FindRepoRoot(), "assets/www/v1.0.0.0/AssetBundles/Android/t_monster_type.unity3d"));
-			Dictionary<string, string> row = LoadAssetsSync.loadCsvFromString(table.Substring(table.IndexOf('\n') + 1))[0];
+			string table = UnityEngine.AssetBundle.LoadFromFile(System.IO.Path.Combine(Start.Scenes.FindRepoRoot(), "assets/www/v1.0.0.0/AssetBundles/Android/t_monster_type.unity3d")).LoadAsset<UnityEngine.TextAsset>("t_monster_type").text;
+			Dictionary<string, string> row = LoadAssetsSync.loadCsvFromString(table)[0];
 			row["soul_id"] = "";
 
 			Assert.Empty(new MonsterType(row).m_DropSoul);
